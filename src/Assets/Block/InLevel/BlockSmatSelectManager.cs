@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class BlockSmatSelectManager : MonoBehaviour {
+	private	BlockManager	blockManager;
+	private	BlockEvent		blockEvent;
+
+	private static BlockSmatSelectManager _instance = null;
+	public static BlockSmatSelectManager GetInstance()
+	{
+		if (_instance == null) {
+			_instance = new BlockSmatSelectManager ();
+		}
+		return _instance;
+	}
+}

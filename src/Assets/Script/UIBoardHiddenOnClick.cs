@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+
+public class UIBoardHiddenOnClick : MonoBehaviour, IPointerClickHandler {
+	
+	public void OnPointerClick(PointerEventData eventData) {
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using WelroTro;
+using WelroTro.Data.Shop;
+using WelroTro.Data.Task;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// 每日任务相关指示牌
+/// </summary>
+public class ActivityGroupTaskItem : ActivityGruopItem
+{
+    public ActivityTaskData data;
+    void Start()
+    {
+
+    }
+    public override void IsActivation(int status)
+    {
+        base.IsActivation(status);
+        if (status == 1)
+        {
+            data.Activity_IsShowRed = true;
+        }
+        else
+        {
+            data.Activity_IsShowRed = false;
+        }
+    }
+    public override void InitItemData(ActivityData data)
+    {
+        this.data = (ActivityTaskData)data;
+        Name.text = this.data.Activity_Name;
+        Icon.sprite = WelroTro.WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        StartCoroutine(LoadSpriteAndShow());
+
+        bool IsActicationByToday = IsActivationByToday();
+        if (IsActicationByToday && data.Activity_IsFinish != 2)
+        {
+            IsActivation(1);
+        }
+        else
+        {
+            IsActivation(this.data.Activity_Status);
+        }
+
+        btn.onClick.AddListener(() => { PopActivityPanel(this.data); });
+    }
+    /// <summary>
+    /// 加载图片
+    /// </summary>
+    /// <returns></returns>
+    IEnumerator LoadSpriteAndShow()
+    {
+        string Name = "activity/Activity";
+        AssetResources.instance.LoadAssetBundleByName(Name);
+        while (!AssetResources.instance.IsRequestDone(Name))
+        {
+            yield return 0;
+        }
+        if (Icon != null && data != null)
+        {
+            Icon.sprite = WelroTro.WelrotroSprite.LoadSprite(this.data.Activity_IconFileName, "Activity");
+        }
+    }
+
+    public override void PopActivityPanel(ActivityData data)
+    {
+        RectTransform promptTrans = GameObject.Find("ActivityGridScroll").GetComponent<RectTransform>();
+        GameObject go = Resources.Load("Prefabs/Activity/SmallPanel/ActivityTaskSmallPanel") as GameObject;
+        GameObject panelPrefab = Instantiate(go) as GameObject;
+        panelPrefab.transform.SetParent(promptTrans.parent);
+        panelPrefab.transform.localScale = new Vector3(1, 1, 1);
+        panelPrefab.transform.localPosition = go.transform.localPosition;
+        ActivityTaskSmallPanel activity = panelPrefab.GetComponent<ActivityTaskSmallPanel>();
+        activity.RedTagEventCallback = this.IsActivation;
+        activity.Init((ActivityTaskData)data);
+        bool IsActicationByToday = IsActivationByToday();
+        if (IsActicationByToday && this.data.Activity_Status != 1)
+        {
+            IsActivation(2);
+        }
+        SaveActivationByToday();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PropApearData
+{
+    public int NeedConditions;
+    public int OpenNumber;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RewardPropData : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using WelroTro;
+using WelroTro.Data;
+using WelroTro.HttpCommand;
+using WelroTro.Data.PlayerData;
+
+namespace WelroTro.HttpCommand.Data
+{
+    public class HttpMessageHelpData
+    {
+        public int messageCode;		//信息编码
+
+        public int messageState;	//求助信息的状态  0已读 1未读	  
+
+        public int playerID;			//玩家ID
+
+        public string playerName;	//玩家名字
+
+        public string playerHeadCode; //玩家头像编码
+
+        public int levelID;			//关卡ID
+
+        public int helpNum;	  //求助次数
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.iOS;
+
+using System.Security.AccessControl;
+
+
+public class FileUtils
+{
+    public FileUtils() { }     
+
+    public static void SetNoBackupFlag(string _path)
+    {
+    }
+
+
+    public static void ResetNoBackupFlag(string _path)
+    {
+
+    }
+
+}

@@ -1,0 +1,13 @@
+public class RQOrdeFriendReward : RQOrderBase
+{
+    public string inviteID;
+	public RQOrdeFriendReward()
+	{
+        m_strAction = "PlayerInviteAction/bulidInviteRelation/";
+	}
+
+    public RQOrdeFriendReward(string code):this()
+    {
+        inviteID = code;
+    }
+}

@@ -1,0 +1,7 @@
+public class RQOrderAskFriend : RQOrderBase
+{
+    public RQOrderAskFriend()
+	{
+        m_strAction = "PlayerInviteAction/getInviteInfo/";
+	}
+}

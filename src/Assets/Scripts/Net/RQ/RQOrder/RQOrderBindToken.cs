@@ -1,0 +1,20 @@
+using UnityEngine;
+using WelroTro.Data.PlayerData;
+
+public class RQOrderBindToken : RQOrderBase
+{
+    public string bindsuid;
+    public string bindname_notencode;
+    public string bindtoken;
+    public int bindchannelid;
+
+    public RQOrderBindToken()
+    {
+        m_strAction = "LoginGame/updatebingWeiboToken/";
+        bindsuid = PlayerInfo.instance.playerData.bindSuid;
+        bindname_notencode = PlayerInfo.instance.playerData.bindName;
+        bindtoken = PlayerInfo.instance.playerData.bindToken;
+        bindchannelid = LinesDefine.WeiBoChannelId;
+
+    }
+}

@@ -1,0 +1,7 @@
+public class RQOrderCopyReset : RQOrderBase
+{
+    public RQOrderCopyReset()
+	{
+        m_strAction = "PlayerLevelAction/resetCopyLevel/";
+	}
+}

@@ -1,0 +1,7 @@
+public class RQOrderCopyRward : RQOrderBase
+{
+    public RQOrderCopyRward()
+    {
+        m_strAction = "PlayerLevelAction/getCopyLevelReward/";
+    }
+}

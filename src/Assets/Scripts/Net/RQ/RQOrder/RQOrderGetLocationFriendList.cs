@@ -1,0 +1,7 @@
+public class RQOrderGetLocationFriendList : RQOrderBase
+{
+    public RQOrderGetLocationFriendList()
+	{
+        m_strAction = "PlayerFriendInfoAction/getLoactionPlayer/";
+	}
+}

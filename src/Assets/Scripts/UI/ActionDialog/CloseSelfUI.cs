@@ -1,0 +1,10 @@
+using UnityEngine;
+using WelroTro;
+
+public class CloseSelfUI : MonoBehaviour {
+
+    public void CloseSelf()
+    {
+        Destroy(this.gameObject);
+    }
+}

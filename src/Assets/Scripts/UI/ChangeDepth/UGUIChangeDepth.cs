@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class UGUIChangeDepth : MonoBehaviour {
+
+    public Transform TargetObj;
+
+    int targetDepth;
+
+    void Start()
+    {
+        targetDepth = TargetObj.GetSiblingIndex();
+    }
+
+    void OnEnable()
+    {
+        this.transform.SetSiblingIndex(targetDepth);
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MonthlyIcon : MonoBehaviour
+{
+	void Start() {
+	    
+	}
+
+	void Update() {
+	    
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TimedChallengeCamera : MonoBehaviour
+{
+	public void Dispose()
+	{
+
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RPQrderFortuneCatInit : RQOrderBase {
+    public RPQrderFortuneCatInit()
+        : base()
+    {
+        this.m_strAction = "playerMoneyCatAction/getInitParam/";
+    }
+}

@@ -1,0 +1,7 @@
+public class RPQrderShakeTreeFree : RQOrderBase
+{
+    public RPQrderShakeTreeFree()
+    {
+        m_strAction = "playerMoneyTreeAction/freePlay/";
+    }
+}

@@ -1,0 +1,7 @@
+public class RPQrderShakeTreeInit : RQOrderBase
+{
+    public RPQrderShakeTreeInit()
+    {
+        m_strAction = "playerMoneyTreeAction/getInitParam/";
+    }
+}

@@ -1,0 +1,7 @@
+public class RPQrderShakeTreePay : RQOrderBase
+{
+    public RPQrderShakeTreePay()
+    {
+        m_strAction = "playerMoneyTreeAction/payPlay/";
+    }
+}

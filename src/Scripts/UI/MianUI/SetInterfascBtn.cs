@@ -1,0 +1,180 @@
+using WelroTro.Data;
+using WelroTro.Data.PlayerData;
+using WelroTro.Data.ServerData;
+using WelroTro.HttpCommand;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using WelroTro;
+using DG.Tweening;
+using WelroTro.Common.Message;
+using ProtoBuf;
+using WelroTro.Language;
+
+public class SetInterfascBtn : MonoBehaviour
+{
+
+    public GameObject setbtn;
+    public GameObject bj;
+	public Animator ani;
+    public GameObject Parent;
+    public GameObject cavns;
+    public GameObject FirstCharge;
+   
+    void Start()
+    {
+        if(FirstCharge!=null)
+        {
+            FirstCharge.gameObject.SetActive(PlayerInfo.instance.playerData.isFirstCharge);
+        }
+    }
+    public void ButtonOnClick(GameObject obj)
+    {
+    }
+
+    //好友
+    public void FriendPanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        StartCoroutine(LoadResutBoardAsset("common/FriendPanelPrefab", "FriendPanelPrefab"));
+        NetLoading.GetInstance().ShowLoading();
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickFriend, 0);
+    }
+
+    //邮件
+    public void MailPanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        StartCoroutine(LoadResutBoardAsset("common/MailPanel", "MailPanel"));
+        NetLoading.GetInstance().ShowLoading();
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickMail, 0);
+    }
+
+    //商店
+    public void ShopPanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        StartCoroutine(LoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab"));
+        NetLoading.GetInstance().ShowLoading();
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickShop, 0);
+    }
+
+    //点击首冲  
+    public void OnFirstChargeBtnClick(GameObject obj)
+    {
+        if (!LinesDefine.IsConnnet)
+        {
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg(PlayerInfo.instance.GetTipbyKey(10000), "PlayerInfoUICanvas");
+        }
+        else 
+        {
+            ActivityCenter.IsOnlyPackage = 2;
+            ActivityCenter.OpenType = ActivityData.ActivityType.Type_FirstCharge;
+            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
+            NetLoading.GetInstance().ShowLoading();
+        }
+
+    }
+
+    public IEnumerator LoadActivityPanel()
+    {
+        while (!AssetResources.instance.IsRequestDone("common/ActivityCenterPanel"))
+        {
+            yield return 0;
+        }
+        ActivityGroup ActivityGroup = GameObject.Find("ActivityGroup").GetComponent<ActivityGroup>();
+        ActivityData activityData = null;
+        if (ActivityGroup != null)
+        {
+            while (ActivityGroup.groupItems.Length == 0)
+            {
+                yield return 0;
+            }
+            for (int i = 0; i < ActivityGroup.groupItems.Length; i++)
+            {
+                if (ActivityGroup.groupItems[i].name == "ActivityGroupFirstChargeItem(Clone)")
+                {
+                    ActivityGroup.Selected(i,false);
+                    ActivityGroup.groupItems[i].PopActivityPanel(activityData);  
+                    break;
+                }
+            }
+        }
+        NetLoading.GetInstance().EndLoading();
+    }
+
+    //活动
+    public void ActivityPanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        ActivityCenter.IsOnlyPackage = 2;
+        StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
+        NetLoading.GetInstance().ShowLoading();
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickActivity, 0);
+    }
+
+    //礼包
+    public void PackagePanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        ActivityCenter.IsOnlyPackage = 1;
+        StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
+        NetLoading.GetInstance().ShowLoading();
+        TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickActivity, 0);
+    }
+
+   
+
+    //排行
+    public void OnlinePanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        StartCoroutine(LoadResutBoardAsset("common/OnlinePanel", "OnlinePanel"));
+        NetLoading.GetInstance().ShowLoading();
+    }
+
+    public void CatPanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        if (!LinesDefine.IsConnnet)
+        {
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg(PlayerInfo.instance.GetTipbyKey(10000), "PlayerInfoUICanvas");
+        }
+        else
+        {
+            ActivityCenter.IsOnlyPackage = 2;
+            ActivityCenter.OpenType = ActivityData.ActivityType.Type_LuckyCatNew;
+            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
+            NetLoading.GetInstance().ShowLoading();
+        }
+    }
+
+    public void ShakeTreePanelPrefabButtonOnClickCoroutine(GameObject obj)
+    {
+        if (!LinesDefine.IsConnnet)
+        {
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg(PlayerInfo.instance.GetTipbyKey(10000), "PlayerInfoUICanvas");
+        }
+        else
+        {
+            ActivityCenter.IsOnlyPackage = 2;
+            ActivityCenter.OpenType = ActivityData.ActivityType.Type_ShakeTreeNew;
+            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
+            NetLoading.GetInstance().ShowLoading();
+        }
+    }
+
+    private IEnumerator LoadResutBoardAsset(string assetName, string prefabName)
+    {
+        string AssetName = assetName;
+        AssetResources.instance.AddAssetName(AssetName);
+        AssetResources.instance.LoadAssetBundleByName(AssetName);
+        while (!AssetResources.instance.IsRequestDone(AssetName))
+        {
+            yield return 0;
+        }
+        NetLoading.GetInstance().EndLoading();
+        GameObject prefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(AssetName, prefabName);
+        GameObject go = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+        go.transform.SetParent(Parent.transform);
+        go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        go.transform.localPosition = Vector3.zero;
+        RectTransform rt = go.transform as RectTransform;
+        rt.anchoredPosition = Vector2.zero;
+        rt.sizeDelta = (Parent.transform as RectTransform).sizeDelta;
+    }
+
+}

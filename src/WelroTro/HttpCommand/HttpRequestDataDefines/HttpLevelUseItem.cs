@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HttpLevelUseItem : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HttpTriggerGuideData {
+
+    public string GuideTriggerData;
+
+    public HttpTriggerGuideData(string Data_)
+    {
+        this.GuideTriggerData = Data_;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace WelroTro{
+	public class WelrotroAssetBundleResultData  {
+
+		public string resultName;
+		public WelrotroAssetBundleDelegate resultDelegate;
+		public GameObject resultOBJ;
+		public bool isReturn;
+	}
+}
