@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using WelroTro.Assets.Scripts.UI.Guide;
 using System;
-using WelroTro.Assets.Scripts.UI;
 
 public class PropsCk : MonoBehaviour {
 	public Sprite bj1;       //背景1

@@ -2,7 +2,7 @@ using UnityEngine;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using LitJson;
-using Debuger;
+using static Debuger;
 using UnityEngine.UI;
 public class PropsPrefabDialog : MonoBehaviour {
 	public Sprite backSprite1;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Debuger;
+using static Debuger;
 using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
 using LitJson;

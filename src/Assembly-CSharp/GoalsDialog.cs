@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using WelroTro;
 using WelroTro.Data.Level;
-using WelroTro.Data.User;
 using WelroTro.Data.Customs;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;

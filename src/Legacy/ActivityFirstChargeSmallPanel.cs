@@ -37,7 +37,7 @@ public class ActivityFirstChargeSmallPanel : MonoBehaviour
         
         if (!LinesDefine.IsConnnet)
         {
-            WelroTro.Data.SystemPopUpBox.GetInstance().ShowPromptInfoBg(WelroTro.Data.PlayerData.PlayerInfo.instance.GetTipbyKey(10000), "PlayerInfoUICanvas");
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg(WelroTro.Data.PlayerData.PlayerInfo.instance.GetTipbyKey(10000), "PlayerInfoUICanvas");
             return;
         }
 

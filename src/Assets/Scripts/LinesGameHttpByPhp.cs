@@ -2431,7 +2431,7 @@ public class LinesGameHttpByPhp
     }
 
     //邮件检查
-    public void MailCheckEvent(int mailStatus)
+    public void MailCheckEvent(int mailStatus = 0)
     {
         if (MailCheckCallBack != null)
         {
@@ -2440,7 +2440,7 @@ public class LinesGameHttpByPhp
     }
 
     //活动检查
-    public void ActivityCheckEvent(int activityStatus)
+    public void ActivityCheckEvent(int activityStatus = 0)
     {
         if (ActivityCheckCallBack != null)
         {
@@ -3044,6 +3044,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)

@@ -2,13 +2,9 @@ using UnityEngine;
 using WelroTro.Data.Level;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.Shop;
-using WelroTro.BaseFramework.Data;
-using PureMVC.Interfaces;
-using PureMVC.Core;
 using WelroTro;
 using WelroTro.HttpCommand;
 using LitJson;
-using WelroTro.Other;
 using UnityEngine.UI;
 
 

@@ -90,7 +90,7 @@ public class StoryDataManager : UnityEngine.MonoBehaviour {
 	public void StoryOver(StoryData storyData)
 	{
 		StoryLocalData.GetInstance().AddCompleteStory(nowStoryData.storyID);
-		if(storyData.functionType == GameFunctionInternalCall.GameFunctionType.GameFunctionTypeNull)
+		if(storyData.functionType == GameFunctionInternalCall.GameFunctionType.GameFunctionNone)
 		{
 			StoryOverWithFunctionOver();
 			return;
@@ -115,7 +115,7 @@ public class StoryData
 	
 	public IList<StoryDataCell> dataCells;
 	
-	public GameFunctionInternalCall.GameFunctionType functionType = GameFunctionInternalCall.GameFunctionType.GameFunctionTypeNull;
+	public GameFunctionInternalCall.GameFunctionType functionType = GameFunctionInternalCall.GameFunctionType.GameFunctionNone;
 	public string functionValue = null;
 	
 	public StoryData(StoryDataCell dataCell)
@@ -175,7 +175,7 @@ public class StoryDataCell
 	
 	public float storyTextFixPositionX = 0f;
 	
-	public GameFunctionInternalCall.GameFunctionType functionType = GameFunctionInternalCall.GameFunctionType.GameFunctionTypeNull;
+	public GameFunctionInternalCall.GameFunctionType functionType = GameFunctionInternalCall.GameFunctionType.GameFunctionNone;
 	public string functionValue = null;
 	
 	private static char[] connectorCharSplit = new char[]{';'};

@@ -93,7 +93,7 @@ public class sweepstake1 : MonoBehaviour {
     //消失曲线
     public AnimationCurve curve;
 
-    public Time whittimae;
+    public float whittimae;
 
     private float addSpeedTime;
 

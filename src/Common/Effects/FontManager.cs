@@ -55,7 +55,7 @@ public class FontManager : MonoBehaviour
     {
         Font font = GetUIFont();
         font.RequestCharactersInTexture(text, fontSize, fontStype);
-        CharacterInfo info;
+        UnityEngine.CharacterInfo info;
         float fontWidth = 0;
         for( int i = 0; i < text.Length; i++)
         {

@@ -5,7 +5,6 @@ using WelroTro;
 using WelroTro.HttpCommand;
 using WelroTro.HttpCommand.Data;
 using WelroTro.Data.PlayerData;
-using WelroTro.XingTu;
 
 
 public class FriendList : MonoBehaviour {

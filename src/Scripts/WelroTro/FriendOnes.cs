@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using WelroTro.HttpCommand;
 using WelroTro.Data;
 using WelroTro.Data.PlayerData;
+using WelroTro.HttpCommand.Data;
 
 
 public class FriendOnes : ScrollCell {
@@ -30,11 +31,11 @@ public class FriendOnes : ScrollCell {
 		}
 		else if (PlayerInfo.instance.playerData.seekHelpFriendNum < 0)
 		{
-			SystemPopUpBox.GetInstance().ShowOneBtn("请连接网络!", null);
+			SystemPopUpBox.GetInstance().ShowOneBtn("请连接网络!");
 		}
 		else
 		{
-			SystemPopUpBox.GetInstance().ShowOneBtn("次数已用尽!", null);
+			SystemPopUpBox.GetInstance().ShowOneBtn("次数已用尽!");
 		}
 	}
 
@@ -46,11 +47,11 @@ public class FriendOnes : ScrollCell {
 		}
 		else if (PlayerInfo.instance.playerData.requestFriendNum < 0)
 		{
-			SystemPopUpBox.GetInstance().ShowOneBtn("请连接网络!", null);
+			SystemPopUpBox.GetInstance().ShowOneBtn("请连接网络!");
 		}
 		else
 		{
-			SystemPopUpBox.GetInstance().ShowOneBtn("次数已用尽!", null);
+			SystemPopUpBox.GetInstance().ShowOneBtn("次数已用尽!");
 		}
 	}
 

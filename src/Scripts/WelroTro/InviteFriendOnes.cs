@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using WelroTro.HttpCommand;
 using WelroTro.HttpCommand.Data;
 using WelroTro.Data.PlayerData;
-using WelroTro.XingTu;
 
 
 public class InviteFriendOnes : ScrollCell {

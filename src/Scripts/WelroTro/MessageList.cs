@@ -4,7 +4,6 @@ using System.Collections;
 using WelroTro.HttpCommand;
 using WelroTro.HttpCommand.Data;
 using WelroTro.Data.PlayerData;
-using WelroTro.XingTu;
 
 
 public class MessageList : MonoBehaviour {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.Level.LevelScoreAndDropsData;
+using static WelroTro.Data.Level.LevelScoreAndDropsData;
 using WelroTro.Data.Customs;
 
 public class CopyLevelTitle : MonoBehaviour {

@@ -126,7 +126,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour
 
         if (isSuccess)
         {
-            WelroTro.Data.SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
 
             tmpItem.OnFinishState();
             tmpItem.data.CurStart = 3;
@@ -155,7 +155,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour
 
         if (isSuccess)
         {
-            WelroTro.Data.SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功", "PlayerInfoUICanvas");
 
             fristTmpItem.OnFinishState();
             fristTmpItem.data.CurStart = 3;

@@ -22,7 +22,7 @@ public class AwardManager
     /// </summary>
     /// <param name="list">item的信息集合</param>
     /// <param name="parent">展示框的父物体</param>
-    public void ShowAward(List<AwardData> list, Transform parent, int number)
+    public void ShowAward(List<AwardData> list, Transform parent, int number = 0)
     {
         if (list == null || list.Count == 0)
         {

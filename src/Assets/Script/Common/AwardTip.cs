@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
+using WelroTro;
 
 public class AwardItem : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using WelroTro;
 using WelroTro.Data.Shop;
-using WelroTro.Data.Task;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 using WelroTro.Character.LevelUp;
-using WelroTro.Character.Grow;
 using WelroTro.Data.CharacterData;
 using WelroTro.Data.PlayerData;
 

@@ -17,6 +17,7 @@ public class GuideDataManager{
 		StoryMother,//亲子互动引导
 		ClickMapLevel1,//点击第1关
 		EnterMapLevel1,//进入第1关之后的界面
+		EnterLevel1,//第1关的关卡界面点击开始
 		PlayedGuideLevel1,//第1关的战斗结果之后
 		
 		OpenLevel3,//打开第3关之前（3级）
@@ -45,6 +46,8 @@ public class GuideDataManager{
 		UnlockItemID2,//解锁战齐物品（道具1），并购买
 		BuyBeforeBattleItemID2,//访问商城，购买道具1
 		EnterMapLevel7,//进入第7关之后的界面
+		PreItemLevel7Step1,//第7关的关卡界面选择战前道具
+		EnterLevel7,//第7关的关卡界面点击开始
 		PlayedGuideItemID2,//第7关的战斗结果之后
 		
 		OpenLevel11,//打开第11关之前（11级）
@@ -93,6 +96,7 @@ public class GuideDataManager{
 		
 		OpenLevel36,//打开第36关之前（36级）
 		ClickMapLevel36,//自动选择并点击第36关
+		PlayedLevel36,//第36关的关卡界面新功能道具7
 		PlayedGuideItemID7,//第36关的战斗结果之后
 		
 		OpenLevel40,//打开第40关之前（40级）
@@ -386,23 +390,23 @@ public class GuideDataManager{
 				step == (int)GuideDataManager.MainGuideStep.PlayedGuideItemID7||
 				step == (int)GuideDataManager.MainGuideStep.PlayedGuideItemID6)
 			{
-				if (PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x < 100)
-					PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x = 100;
+				if (PlayerInfo.instance.playerData.playerRemainEnergy < 100)
+					PlayerInfo.instance.playerData.playerRemainEnergy = 100;
 			}
 			else if(step == (int)GuideDataManager.MainGuideStep.ClickFunctionCharacter||
 				step == (int)GuideDataManager.MainGuideStep.GetCharacterID1||
 				step == (int)GuideDataManager.MainGuideStep.GetCharacterID3||
 				step == (int)GuideDataManager.MainGuideStep.ClickFunctionSign)
 			{
-				if (PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x < 50)
-					PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x = 50;
+				if (PlayerInfo.instance.playerData.playerRemainEnergy < 50)
+					PlayerInfo.instance.playerData.playerRemainEnergy = 50;
 				
 			}
 			else if(step == (int)GuideDataManager.MainGuideStep.ClickLevelUpSureID0||
 				step == (int)GuideDataManager.MainGuideStep.GetCharacterID2)
 			{
-				if (PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x < 30)
-					PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x = 30;
+				if (PlayerInfo.instance.playerData.playerRemainEnergy < 30)
+					PlayerInfo.instance.playerData.playerRemainEnergy = 30;
 				
 			}
 			else if(step == (int)GuideDataManager.MainGuideStep.ClickCharacterBackMap||
@@ -410,8 +414,8 @@ public class GuideDataManager{
 				step == (int)GuideDataManager.MainGuideStep.ClickCopyLevel||
 				step == (int)GuideDataManager.MainGuideStep.ClickCharacterDetailUpID0)
 			{
-				if (PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x < 20)
-					PlayerInfo.instance.playerData.electricLeftAndUpdateTime.x = 20;
+				if (PlayerInfo.instance.playerData.playerRemainEnergy < 20)
+					PlayerInfo.instance.playerData.playerRemainEnergy = 20;
 				
 			}
 			
@@ -519,8 +523,8 @@ public class GuideDataManager{
 				if(nfp == null){ 
 					nfp = panelGO.AddComponent<NewFunctionPanel>(); 
 				} 
-				nfp.SetClickCallBack(callBack);
-				nfp.SetMapLevelWin(mapLevelWin);
+				nfp.clickSureCallBack = callBack;
+				nfp.mapLevelWin = mapLevelWin;
 				return true;
 			}
 		}
@@ -543,11 +547,11 @@ public class GuideDataManager{
 		return -1;
 	}
 	public void CheckGuideCharacterIsGet(){
-		if (!PlayerInfo.instance.characterList.GetCharacter(15).isGeted){
+		if (PlayerInfo.instance.characterList.getOneByID(15) == null){
 			mainGuideStep = (int)GuideDataManager.MainGuideStep.GetCharacterID1;
-		} else if (!PlayerInfo.instance.characterList.GetCharacter(16).isGeted){
+		} else if (PlayerInfo.instance.characterList.getOneByID(16) == null){
 			mainGuideStep = (int)GuideDataManager.MainGuideStep.GetCharacterID2;
-		} else if (!PlayerInfo.instance.characterList.GetCharacter(30).isGeted){
+		} else if (PlayerInfo.instance.characterList.getOneByID(30) == null){
 			mainGuideStep = (int)GuideDataManager.MainGuideStep.GetCharacterID3;
 		}
 	}
@@ -563,6 +567,12 @@ public class GuideDataManager{
 	/// </summary>
 	private static int[] hasStoryLevelID = new int[]{
 		3, 5, 15, 20, 25, 40, 60, 80, 100, 120, 140, 160, 180
+	};
+	/// <summary>
+	/// 引导中获得角色的关卡 (GetCharacterID1, GetCharacterID3, GetCharacterID2 in openLevelStep)
+	/// </summary>
+	private static int[] getCharacterLevelGuide = new int[]{
+		5, 15, 25
 	};
 	private static GuideDataManager.MainGuideStep[] hasStoryLevelGuideStep = new GuideDataManager.MainGuideStep[]
 	{

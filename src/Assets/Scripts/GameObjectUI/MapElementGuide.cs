@@ -57,7 +57,7 @@ public class MapElementGuide : MonoBehaviour {
         }
 
 
-        if (data.imageReadType == GuideMapElementData.GuideMapElementImageReadType.GuideMapElementImageReadTypeResourcesLoad) {
+        if (data.imageReadType == GuideMapElementData.GuideMapElementImageReadType.GuideMapElementImageReadTypeResourceLoad) {
             targetSprite.sprite = Resources.Load<Sprite>(data.imageName);
         } else if (data.imageReadType == GuideMapElementData.GuideMapElementImageReadType.GuideMapElementImageReadTypeAssetLoad) {
             targetSprite.sprite = GetSpriteWithAsset(data.imageName);

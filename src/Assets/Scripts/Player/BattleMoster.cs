@@ -810,7 +810,7 @@ using WelroTro.Data.PlayerData;
                                 bool isMarch = false;
                                 for (int j = 0; j < block.attachments.Count; j++)
                                 {
-                                    if (block.attachments[j].data.category == BlockAttachmentData.BlockAttachmentCategory.BlockMarsh)
+                                    if (block.attachments[j].data.category == BlockAttachmentData.AttachmentCategory.AttachmentMucus)
                                         isMarch = true;
                                 }
                                 if (isMarch)

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using WelroTro;
 using WelroTro.Data.PlayerData;
-using WelroTro.AI;
 
 public class InstanceBrowe : MonoBehaviour {
 	public GameObject OkBtn;

@@ -5,7 +5,6 @@ using System.Runtime;
 using WelroTro.Data.PlayerData;
 using WelroTro;
 using UnityEngine.EventSystems;
-using WelroTro.AI;
 
 public class UsePropPrefabs : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerClickHandler
 {

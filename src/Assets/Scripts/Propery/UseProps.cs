@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 
 using WelroTro.Data.PlayerData;
-using WelroTro.AI;
 
 public class UseProps : MonoBehaviour {
     public GameObject a;

@@ -7,7 +7,8 @@ public class BlockAttachmentData  {
 		AttachmentMucus,
 		AttachmentLock,
 		AttachmentCage,
-		AttachmentKeyCage
+		AttachmentKeyCage,
+		AttachmentCageBack
 	}
 
 

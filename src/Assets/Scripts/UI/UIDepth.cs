@@ -39,7 +39,7 @@ public class UIDepth : MonoBehaviour
             }
         }
     }
-    public void SetOrder(int tempOrder,bool tempIsUI)
+    public void SetOrder(int tempOrder,bool tempIsUI = true)
     {
         order = tempOrder;
         isUI = tempIsUI;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WelroTro.Data.Customs;
 using WelroTro.Data.Level;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.PlayerData.NetWork;
 using UnityEngine;
 
 public class BigMap_M_N : MonoBehaviour
@@ -104,7 +103,7 @@ public class BigMap_M_N : MonoBehaviour
 				Debuger.Log("child.name:" + transform.name);
 				if (transform.name == "AN")
 				{
-					using (IEnumerator enumerator2 = ((IEnumerable)transform.transform).GetEnumerator())
+					IEnumerator enumerator2 = ((IEnumerable)transform.transform).GetEnumerator();
 					{
 						while (enumerator2.MoveNext())
 						{

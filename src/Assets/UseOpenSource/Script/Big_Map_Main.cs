@@ -4,7 +4,6 @@ using WelroTro;
 using WelroTro.Data.Customs;
 using WelroTro.Data.Level;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.PlayerData.NetWork;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

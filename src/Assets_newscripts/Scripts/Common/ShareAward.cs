@@ -6,6 +6,7 @@ using System;
 using WelroTro.Data;
 using WelroTro;
 using System.Collections.Generic;
+using WelroTro.Data.PlayerData;
 
 public class ShareAward : MonoBehaviour
 {
@@ -32,7 +33,7 @@ public class ShareAward : MonoBehaviour
     }
     private void Init()
     {
-        askText.text = PlayerData.PlayerInfo.instance.playerData.playerID.ToString();
+        askText.text = PlayerInfo.instance.playerData.playerID.ToString();
         RQOrderAskFriend askFried = new RQOrderAskFriend();
         HttpManager.GetInstance().SendPost(askFried, new RPOrderAskFriend(InitCallBack));
     }
@@ -78,12 +79,12 @@ public class ShareAward : MonoBehaviour
     {
         isCanClick = false;
         Debuger.Log("===============OnClickShare=========");
-        NativeManager.Instance.WeixinShare(ShareCallBack, "来自小丸子的邀请", "樱桃小丸子冒险世界，2016年最炫酷的消除类休闲游戏，让你一刻都停不下来。", "http://cdn.example/share/icon.png");
+        NativeManager.Instance.WeixinShare(ShareCallBack, "来自小丸子的邀请", "樱桃小丸子冒险世界，2016年最炫酷的消除类休闲游戏，让你一刻都停不下来。", "http://cdn.example/share/icon.png", 1, 1);
     }
     public void OnClickCopy()
     {
         Debuger.Log("===============OnClickCopy=========");
-        NativeManager.Instance.CopyToClipBoard(PlayerData.PlayerInfo.instance.playerData.playerID.ToString());
+        NativeManager.Instance.CopyToClipBoard(PlayerInfo.instance.playerData.playerID.ToString());
         SystemPopUpBox.GetInstance().ShowPromptInfoBg("复制成功", "PlayerInfoUICanvas");
     }
 

@@ -3,6 +3,7 @@ using WelroTro.Data.PlayerData;
 using System;
 using UnityEngine.UI;
 using WelroTro.Data.Customs;
+using WelroTro;
 
 public class MapLevelReward : MonoBehaviour
 {
@@ -196,7 +197,7 @@ public class MapLevelReward : MonoBehaviour
         PlayerInfo.instance.playerData.addPlayerDiamonds(diamondNum);
         diamondNum = 0;
         StartCreatFlyReward();
-        WelroTroAudioSource.GetInstance().PlaySoundOnName("UI_OutMatch_Gold");
+        WelrotroAudioSource.GetInstance().PlaySoundOnName("UI_OutMatch_Gold");
     }
     public void VirusOver()
     {
@@ -204,7 +205,7 @@ public class MapLevelReward : MonoBehaviour
         PlayerInfo.instance.playerData.addPlayerVirus(viruNum);
         viruNum = 0;
         StartCreatFlyReward();
-        WelroTroAudioSource.GetInstance().PlaySoundOnName("Mix_Gain&Box_Reward_Virus");
+        WelrotroAudioSource.GetInstance().PlaySoundOnName("Mix_Gain&Box_Reward_Virus");
     }
 
     public void GremsOver()
@@ -213,7 +214,7 @@ public class MapLevelReward : MonoBehaviour
         PlayerInfo.instance.playerData.addPlayerGerms(gremNum);
         gremNum = 0;
         StartCreatFlyReward();
-         WelroTroAudioSource.GetInstance().PlaySoundOnName("Mix_Gain&Box_Reward_Germ");
+         WelrotroAudioSource.GetInstance().PlaySoundOnName("Mix_Gain&Box_Reward_Germ");
     }
 
     public void RewardOver()

@@ -1,7 +1,6 @@
 using System.Collections;
 using System;
 
-using Debuger = WelrotroLog;
 
 namespace WelroTro.Data.Customs{
 	public class AttachmentDataList
@@ -28,7 +27,7 @@ namespace WelroTro.Data.Customs{
 		private	void InitData(string data)
 		{
 			if (data.Equals (String.Empty)) {
-				Debuger.Debug ("AttachmentDataList  InitData : Data initialization failed!");
+				WelrotroLog.Debug ("AttachmentDataList  InitData : Data initialization failed!");
 				return;
 			} 
 			attachList = new ArrayList();
@@ -48,7 +47,7 @@ namespace WelroTro.Data.Customs{
 				attData.baseScore = int.Parse(cowIndex[5]);
 				attachList.Add(attData);
 			}
-			Debuger.Debug ("AttachmentDataList InitData Sucess!");
+			WelrotroLog.Debug ("AttachmentDataList InitData Sucess!");
 		}
 
 		public	AttachmentData	GetAttachForID(int attachID)

@@ -1,7 +1,6 @@
 using System.Collections;
 using System;
 
-using Debuger = WelrotroLog;
 
 namespace WelroTro.Data.Customs{
 	public class BlockGroundDataList
@@ -28,7 +27,7 @@ namespace WelroTro.Data.Customs{
 		private	void InitData(string data)
 		{
 			if (data.Equals (String.Empty)) {
-				Debuger.Debug ("BlockGroundDataList  InitData : Data initialization failed!");
+				WelrotroLog.Debug ("BlockGroundDataList  InitData : Data initialization failed!");
 				return;
 			} 
 			groundList = new ArrayList();
@@ -44,7 +43,7 @@ namespace WelroTro.Data.Customs{
 				groundData.baseScore = int.Parse (cowIndex [5]);
 				groundList.Add(groundData);
 			}
-			Debuger.Debug ("BlockGroundDataList InitData Sucess!");
+			WelrotroLog.Debug ("BlockGroundDataList InitData Sucess!");
 		}
 
 		public	BlockGroundData	CopyGroundWithID(int groundID)

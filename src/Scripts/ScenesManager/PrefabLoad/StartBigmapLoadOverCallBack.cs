@@ -47,7 +47,7 @@ public class StartBigmapLoadOverCallBack : LoadAssetBundleClass
 
     if (gameObject.GetComponent<LoginBtnJudge>().isLogIn)
       return;
-    WelroTroAudioSource.GetInstance().PlaySoundOnName("Music_UI_InMatch");
+    WelrotroAudioSource.GetInstance().PlaySoundOnName("Music_UI_InMatch");
     gameObject.GetComponent<LoginBtnJudge>().isLogIn = true;
     if (Application.platform != RuntimePlatform.OSXEditor && Application.platform != RuntimePlatform.WindowsEditor)
     {

@@ -1,15 +1,11 @@
 using WelroTro.Data;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.ServerData;
 using WelroTro.HttpCommand;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using WelroTro;
 using DG.Tweening;
-using WelroTro.Common.Message;
-using ProtoBuf;
-using WelroTro.Language;
 
 public class SetInterfascBtn : MonoBehaviour
 {

@@ -2,16 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.SpellData;
-using Assets.WelroTro.Scripts.Data.TavernData;
 using WelroTro;
 using WelroTro.HttpCommand;
-using Assets.Scripts.HttpCommand;
-using Assets.WelroTro.Scripts.WelroTroDebuger;
-using WelroTro.Data.ProductData;
-using Assets.Scripts.Data;
-using Assets.WelroTro.Scripts.WelroTroSave;
-using WelroTro.Data.ElfStudent;
 
 public class SignInDialog : MonoBehaviour
 {

@@ -91,7 +91,7 @@ namespace WelroTro.HttpCommand
             {
                 SystemPopUpBox.GetInstance().ShowOneBtn(
                      "本好友当天索要礼物次数用尽",
-                      null);
+                      (PublicPopUpBoxOneBtn.Sure)null);
             }
             else
             {

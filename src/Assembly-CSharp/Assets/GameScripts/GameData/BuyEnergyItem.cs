@@ -3,8 +3,6 @@ using System;
 using UnityEngine.UI;
 using LitJson;
 using WelroTro.HttpCommand;
-using WelroTro.DebugHelper;
-using workSpace;
 using WelroTro.Data.PlayerData;
 
 public class BuyEnergyItem : MonoBehaviour
@@ -31,7 +29,7 @@ public class BuyEnergyItem : MonoBehaviour
 
         if (LinesDefine.isChannelVersion)
         {
-            if (workSpace.NativeManager.Instance.isWeiboBind)
+            if (NativeManager.Instance.isWeiboBind)
             {
                 btnBuy.gameObject.SetActive(true);
                 btnHui.gameObject.SetActive(false);
@@ -81,7 +79,7 @@ public class BuyEnergyItem : MonoBehaviour
 
             if (LinesDefine.isChannelVersion)
             {
-                if (workSpace.NativeManager.Instance.isWeiboBind)
+                if (NativeManager.Instance.isWeiboBind)
                 {
                     btnBuy.gameObject.SetActive(true);
                     btnHui.gameObject.SetActive(false);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using WelroTro;
-using Debuger = WelrotroLog;
 public class BlockGroundManager : MonoBehaviour {
 	public	BlockManager	blockManager;
 

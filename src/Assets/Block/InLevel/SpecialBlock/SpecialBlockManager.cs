@@ -1,4 +1,3 @@
-using Debuger = WelrotroLog;
 
 public class SpecialBlockManager
 {
@@ -85,7 +84,7 @@ public class SpecialBlockManager
 		}
 
 		System.DateTime dtNow = System.DateTime.Now;
-		Debuger.Debug((dtNow-dtser).ToString());
+		WelrotroLog.Debug((dtNow-dtser).ToString());
 	}
 
 	public	void	ActiviteSpeciaBlock(Block block)

@@ -1,5 +1,5 @@
 using UnityEngine;
-using BSBezierMove;
+using static BSBezierMove;
 
 public class UnlockLevelAnimation : MonoBehaviour {
 

@@ -107,7 +107,7 @@ public class EnergyItem : MonoBehaviour {
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("体力+" + itemdata.energy, "PlayerInfoUICanvas");
             int tmp_math = int.Parse(itemdata.energy);
-            PlayerInfo.instance.playerData.addPlayerRemainEnergy(tmp_math, true, PlayerData.PlayerDataEnumName.PlayerLogType.Add_PlayerEnergy_GetActivtyShakyTree);
+            PlayerInfo.instance.playerData.addPlayerRemainEnergy(tmp_math, true);
 
             itemdata.type = 1;
             SetItemType(itemdata.type);

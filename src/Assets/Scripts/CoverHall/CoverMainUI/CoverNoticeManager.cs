@@ -5,11 +5,9 @@ using System;
 using System.Net.Sockets;
 using LitJson;
 using WelroTro;
-using WelroTro.Data.DropsystemData;
 using WelroTro.Data.PlayerData;
 using WelroTro.HttpCommand;
-using WelroTro.HttpCommand.Share;
-using WelroTro.HttpCommand.LinesGameHttp;
+using static WelroTro.HttpCommand.LinesGameHttp;
 
 public class CoverNoticeManager : MonoBehaviour {
     public CoverNoticeBoard noticeBoard;

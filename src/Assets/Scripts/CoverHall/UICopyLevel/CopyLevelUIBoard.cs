@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine;
 using WelroTro.Data.PlayerData;
 using WelroTro.HttpCommand;
-using WelroTro.Data.VIP;
 using WelroTro.Data;
 
 /*

@@ -84,7 +84,7 @@ namespace WelroTro.Data.PlayerData
         /// 同步，打包发送本地数据
         /// </summary>
         
-        public void Synchronous(CommandDelegateGameCallBack gameEventCallBack, bool isBattlePauseState=false)
+        public void Synchronous(CommandDelegateGameCallBack gameEventCallBack = null, bool isBattlePauseState=false)
         {
             //记录需要同步的数据            
             ArrayList synchronousList = new ArrayList();

@@ -1,4 +1,3 @@
-using WelroTro.BattleControl;
 using System.Collections;
 using UnityEngine;
 

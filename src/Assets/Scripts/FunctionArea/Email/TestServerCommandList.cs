@@ -52,7 +52,7 @@ public class TestServerCommandList : MonoBehaviour
         serverAddress.color = HttpServerData.ServerStateColor[(int)serverData.serverState];
         RequestTotalNumber.color = HttpServerData.ServerStateColor[(int)serverData.serverState];
 
-        if (serverData.serverState == HttpServerData.SERVER_STATE.NULL)
+        if (serverData.serverState == HttpServerData.SERVER_STATE.NONE)
         {
             toggle.gameObject.SetActive(false);
             toggleButton.SetActive(false);

@@ -6,6 +6,7 @@ using WelroTro.HttpCommand;
 using WelroTro.Data.Shop;
 using System.Collections.Generic;
 using WelroTro.Data.PlayerData;
+using WelroTro;
 
 public class ActivityGroup : MonoBehaviour {
 

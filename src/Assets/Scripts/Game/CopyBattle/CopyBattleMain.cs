@@ -5,10 +5,17 @@ using WelroTro;
 using WelroTro.Data.Level;
 using WelroTro.Data.Customs;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.TaskData;
 
 public class CopyBattleMain : MonoBehaviour
 {
+	// The guide steps shown on this screen, after ClickFunctionCopyLevel.
+	static class KeyCode
+	{
+		public const int ShortGuide_CopyBattleMain2 = (int)GuideDataManager.MainGuideStep.StoryCopyLevel;
+		public const int ShortGuide_CopyBattleMain3 = (int)GuideDataManager.MainGuideStep.ClickCopyLevel;
+		public const int ShortGuide_CopyBattleMain4 = (int)GuideDataManager.MainGuideStep.StoryCopyLevel2;
+	}
+
 	private Vector3 moveSpeed = new Vector3 (120, 0, 0);
 	public GameObject info;
 	public GameObject infoTip;

@@ -4,9 +4,7 @@ using WelroTro;
 using WelroTro.Data.Level;
 using Spine;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.BuffEffect;
 
-using SimpleJSON;
 using UnityEngine.UI;
 
 public class CopyItem: MonoBehaviour

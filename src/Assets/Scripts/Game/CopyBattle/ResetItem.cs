@@ -2,9 +2,7 @@ using UnityEngine;
 using WelroTro.Data.Level;
 using Spine;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.BuffEffect;
 
-using SimpleJSON;
 
 public class ResetItem : MonoBehaviour
 {

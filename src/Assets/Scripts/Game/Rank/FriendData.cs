@@ -2,8 +2,7 @@ using WelroTro.Data.Level;
 using WelroTro.Data.CharacterData;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data;
-using LinesDefine;
-using SimpleJSON;
+using static LinesDefine;
 using UnityEngine;
 
 public class FriendData

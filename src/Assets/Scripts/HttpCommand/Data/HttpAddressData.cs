@@ -42,7 +42,9 @@ namespace WelroTro.HttpCommand.Data
 		/// </returns>
 		public string  GetLoginAddress()
 		{
-			string addrStr = "http://login.example/api/game_server_ios/index.php/LoginGame/getRequestAdress/";
+			string addrStr = WelrotroSave.GetString("ADDRESS_LOGIN");
+			if( addrStr.Equals(string.Empty) )
+				addrStr = "http://login.example/api/game_server_ios/index.php/LoginGame/getRequestAdress/";
 			
 			return addrStr ;
 		}

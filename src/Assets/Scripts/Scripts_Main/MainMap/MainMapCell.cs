@@ -79,8 +79,13 @@ public class MainMapCell : MonoBehaviour
         return getIndex + starIndex * 2 + levelIndex * 6;
     }
 
+    public static MainMapCell instance;
+
+    public bool movetoNewLevel;
+
     private void Awake()
     {
+        instance = this;
         camera = moveCamera.GetComponent<Camera> ();
         SetCameraStatus ();
 

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using WelroTro.Data.Shop;
-using ZenroRio.NetManager;
-using Debuger = DebugTools.Debuger;
-using WelroTro.Data.Mail;
-using WelroTro.Data.Battle;
 
 public class MainMap_Change : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using WelroTro.Facebook.Data;
 using WelroTro.Data.Customs;
 
 public class TimeBattleManager {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using WelroTro;
+using WelroTro.Data.PlayerData;
 
 public class SettingExChange : MonoBehaviour
 {

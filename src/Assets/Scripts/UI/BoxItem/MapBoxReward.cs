@@ -33,7 +33,7 @@ public class MapBoxReward : MonoBehaviour {
 		buttonUnable.SetActive (false);
 		buttonEnable.SetActive (false);
 		buttonHasReceived.SetActive (false);
-		if (boxPlayerData.boxStatue == MapBoxRewardPlayerData.MapBoxRewardStatue.MapBoxRewardStatueOff) {
+		if (boxPlayerData.boxStatue == MapBoxRewardPlayerData.MapBoxRewardStatue.MapBoxRewardStatueUnable) {
 			buttonUnable.SetActive (true);
 		} else if (boxPlayerData.boxStatue == MapBoxRewardPlayerData.MapBoxRewardStatue.MapBoxRewardStatueEnable) {
 			buttonEnable.SetActive (true);

@@ -8,7 +8,6 @@ using WelroTro.Data.Level;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.CharacterData;
 using WelroTro.Data.Shop;
-using WelroTro.EventCenter;
 using LitJson;
 using WelroTro.Data;
 using Spine.Unity;
@@ -146,7 +145,7 @@ public class NewCheckpointDialog : MonoBehaviour {
 	}
 
 	public void GoLevelBeforeNext(GameObject selectedGameObject,GuideTriggerData.TriggerType type,int ID,int Step){
-		GuideTriggerManager.instance.GuideTriggerEvent(_StartButton.gameObject,type,ID,Step+1);
+		GuideTriggerManager.instance.GuideTriggerEvent(_StartButton.gameObject,type,ID,Step+1,null,null);
 	}
 		
 	//解锁新功能

@@ -1,9 +1,6 @@
 using System;
-using WelroTro.Data.CharactorPlayerData;
 using WelroTro.Data.Level;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.PlayerData.NetWork;
-using WelroTro.Data.PlayerData.TalkManager;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -304,38 +304,38 @@ namespace WelroTro.HttpCommand
 			switch(stateCode)
 			{
 				case 1000:
-				SystemPopUpBox.GetInstance().ShowOneBtn("指令不存在",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("指令不存在");
 				return true;
 
 				case 1001:
-				SystemPopUpBox.GetInstance().ShowOneBtn("作弊数据",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("作弊数据");
 				return true;
 
 				case 1002:
-				SystemPopUpBox.GetInstance().ShowOneBtn("玩家ID不正确",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("玩家ID不正确");
 				return true;
 
 				case 1003:
-				SystemPopUpBox.GetInstance().ShowOneBtn("信息无效",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("信息无效");
 				return true;
 
 				case 1004:
 				return true;
 
 				case 1005:
-				SystemPopUpBox.GetInstance().ShowOneBtn("无可用次数",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("无可用次数");
 				return true;
 
 				case 1006:
-				SystemPopUpBox.GetInstance().ShowOneBtn("钻石不足",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("钻石不足");
 				return true;
 
 				case 1007:
-				SystemPopUpBox.GetInstance().ShowOneBtn("细菌不足",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("细菌不足");
 				return true;
 
 				case 1008:
-				SystemPopUpBox.GetInstance().ShowOneBtn("病毒不足",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn("病毒不足");
 				return true;
 
 				default:

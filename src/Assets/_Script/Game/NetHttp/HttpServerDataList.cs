@@ -38,7 +38,7 @@ namespace WelroTro.HttpCommand.Data
 			serverList = new ArrayList ();
 			int serverCount = welrotroByte.ReadInt ();   //服务器个数
 			if (serverCount <= 0) {
-				SystemPopUpBox.GetInstance().ShowOneBtn ("数据错误",null);
+				SystemPopUpBox.GetInstance().ShowOneBtn ("数据错误");
 				return;
 			}
 			for(int i=0;i<serverCount;i++) {

@@ -36,7 +36,7 @@ namespace WelroTro.HttpCommand.Data
 			int emailCount = welrotroByte.ReadInt(); //获取服务器信件个数
 			if (emailCount < 0) 
 			{
-				SystemPopUpBox.GetInstance ().ShowOneBtn ("数据错误", null);
+				SystemPopUpBox.GetInstance ().ShowOneBtn ("数据错误");
 						return;
 			}
 			emailList=new string[emailCount];

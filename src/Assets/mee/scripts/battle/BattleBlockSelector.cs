@@ -17,7 +17,7 @@ public class BattleBlockSelector {
         for (int kk = 0; kk < blockManager.blocks.Length; kk++)
         {
             Block temp = blockManager.blocks[kk];
-            if (temp != null && (temp.blockData.category >= WelroTro.BlockData.ColorRoot && temp.blockData.category <= WelroTro.BlockData.ColorEnd))
+            if (temp != null && (temp.blockData.category >= BlockData.ColorRoot && temp.blockData.category <= BlockData.ColorEnd))
             {
                 if (temp.attachments == null || temp.attachments.Count <= 0)
                 {
@@ -34,7 +34,7 @@ public class BattleBlockSelector {
         for (int kk = 0; kk < blockManager.blocks.Length; kk++)
         {
             Block temp = blockManager.blocks[kk];
-            if (temp != null && temp.blockData.category != WelroTro.BlockData.BlockCategory.BlockEmpty)
+            if (temp != null && temp.blockData.category != BlockData.BlockCategory.BlockEmpty)
             {
                 tempBlocks.Add(temp);
             }

@@ -103,7 +103,7 @@ public class BattleSpriteLoader
         return tempSprite;
     }
     
-    public UnityEngine.Sprite GetBlockSprite(WelroTro.BlockData blockData)
+    public UnityEngine.Sprite GetBlockSprite(BlockData blockData)
     {
         if (blockData.atlasID == 0)
             return WelroTro.WelrotroSprite.LoadSprite(blockData.imageName, "Blocks");
@@ -142,7 +142,7 @@ public class BattleSpriteLoader
         return GetBattleSprie(imageName, fenceData.atlasID);
     }
 
-    public UnityEngine.Sprite GetAttachmentSprite(WelroTro.BlockAttachmentData blockData)
+    public UnityEngine.Sprite GetAttachmentSprite(BlockAttachmentData blockData)
     {
         return null;
     }

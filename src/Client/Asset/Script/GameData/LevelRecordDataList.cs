@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using WelroTro;
-using WelroTro_GameData;
 
 /// <summary>
 ///  关卡记录表

@@ -35,7 +35,7 @@ public class LevelFailed : MonoBehaviour
 
     void Awake()
     {
-        WelroTroAudioSource.GetInstance().StopMusic();
+        WelrotroAudioSource.GetInstance().StopMusic();
     }
 
     void Start()

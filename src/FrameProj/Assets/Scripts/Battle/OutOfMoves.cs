@@ -76,7 +76,7 @@ public class OutOfMoves : MonoBehaviour {
         {
             name = "怪物头像";
         }
-        if (type >= LevelTarget.TargetType.TargetA && type <= LevelTarget.TargetType.TargetE)
+        if (type >= LevelTarget.TargetType.TargetPurple && type <= LevelTarget.TargetType.TargetYellow)
         {
             name = BlockData.ImageNames[(int)type];
         }

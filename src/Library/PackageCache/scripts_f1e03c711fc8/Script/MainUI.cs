@@ -6,7 +6,6 @@ using WelroTro.Data.Level;
 using WelroTro.Data.Customs;
 using LitJson;
 using UnityEngine;
-using Connected;
 public class BackPackBiao
 {
     public int type;

@@ -56,6 +56,15 @@ public class GuideViewManager : MonoBehaviour {
 		guideObject = new Dictionary<string, GuideSelectObject>();
 	}
 
+    // A guide level passed already: the guide in progress is jumped.
+    public static void ShowOneMessage()
+    {
+        if (_instance != null)
+        {
+            _instance.nowGuideObject = null;
+        }
+    }
+
     public void SetMainCanvasGuideObject()
     {
     }

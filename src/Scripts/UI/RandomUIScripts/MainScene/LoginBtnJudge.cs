@@ -10,6 +10,13 @@ using System.Collections;
 /// </summary>
 public class LoginBtnJudge : MonoBehaviour
 {
+    // playerData.loginType of an SDK login (0 tourist, 1 Weibo, 2 WeChat); a test package's token logs in as a test.
+    public enum LoginType
+    {
+        NormalLogin = 1,
+        TestLogin = 3
+    }
+
     public GameObject PlayGameButton;
 
     public GameObject SwitchAccountButton;
@@ -39,7 +46,7 @@ public class LoginBtnJudge : MonoBehaviour
 
     void Start()
     {
-        if (WelroTro.Data.PlayerData.LoginData.LastLoginType== WelroTro.Data.PlayerData.LoginData.LoginType.none ||
+        if (WelroTro.Data.PlayerData.LoginData.LastLoginType== WelroTro.Data.PlayerData.LoginData.LoginType.LoginNone ||
              WelroTro.Data.PlayerData.LoginData.LastLoginType == WelroTro.Data.PlayerData.LoginData.LoginType.LoginTourist)
         {
         }

@@ -54,7 +54,7 @@ public class GuideTriggerManager
     /// <returns></returns>
     public bool IsPropGuide()
     {
-        if (curGuideType >= GuideTriggerData.TriggerType.PropColoe && curGuideType <= GuideTriggerData.TriggerType.Prop7)
+        if (curGuideType >= GuideTriggerData.TriggerType.TriggerType_PropShuaxin && curGuideType <= GuideTriggerData.TriggerType.TriggerType_PropSanbu)
         {
             return true;
         }

@@ -3,8 +3,6 @@ using System.Collections;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.CharacterData;
-using WelroTro.UI;
-using WelroTro.Effect;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -186,7 +184,7 @@ public class BattlePetPrefabs : MonoBehaviour
         //未解锁
         if (num == 0)
         {
-            Unlock.SetActive(true);
+            this.Unlock.SetActive(true);
             //图片
             Unimodal.SetActive(false);
             Bimodal.SetActive(false);
@@ -238,7 +236,7 @@ public class BattlePetPrefabs : MonoBehaviour
         //未解锁
         if (num == 0)
         {
-            Unlock.SetActive(true);
+            this.Unlock.SetActive(true);
             //图片
             Unimodal.SetActive(false);
             Bimodal.SetActive(false);

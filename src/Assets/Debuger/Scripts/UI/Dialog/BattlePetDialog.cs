@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.CharacterData;
-using WelroTro.UI;
-using WelroTro.Effect;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -496,7 +496,7 @@ public class MailPanel : MonoBehaviour
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("领取成功");
             MailDataList.GetInstance().FriendMaillist.Remove(tmpCurItem2.data);
             Destroy(tmpCurItem2.gameObject);
-            PlayerInfo.instance.AddInfoDataByPropID(16);
+            PlayerInfo.instance.AddInfoDataByPropID(16, 1);
             LinesGameHttpByPhp.GetInstance().MailCheckEvent();
 			FriendMailReadTagsEvent();
         }

@@ -365,7 +365,7 @@ public class MapLevelWin : MonoBehaviour
         }
     }
 
-    public void WeixinTips(int i, string shareImageName)
+    public void WeixinTips(int i, string shareImageName = "")
     {
         if (i == 4)
         {

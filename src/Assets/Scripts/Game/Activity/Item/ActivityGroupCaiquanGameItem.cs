@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using WelroTro.Data.PlayerData;
+using WelroTro;
 
 public class ActivityGroupCaiquanGameItem : ActivityGruopItem {
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using WelroTro.HttpCommand;
+using WelroTro;
 
 public class ActivityGroupChengqiItem : ActivityGruopItem {
     

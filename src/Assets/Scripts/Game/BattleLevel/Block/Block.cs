@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using BooSkeleton;
 using DG.Tweening;
 
 public class Block : MonoBehaviour

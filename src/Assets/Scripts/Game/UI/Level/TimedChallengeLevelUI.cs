@@ -80,7 +80,7 @@ public class TimedChallengeLevelUI : MonoBehaviour {
     /// 更新重置数量
     /// </summary>
     public void RefreshResetNum() {
-        ResetBtnTxt.text = "X" + PlayerData.PropCkDataList.GetInstance().GetBuyNumber(Prop.ProID.PROP_Scout).ToString();
+        ResetBtnTxt.text = "X" + PropCkDataList.GetInstance().GetBuyNumber(Prop.ProID.PROP_Scout).ToString();
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ public class TimedChallengeLevelUI : MonoBehaviour {
 			return;
 		}
 		
-		if (PlayerData.PropCkDataList.GetInstance().GetBuyNumber(Prop.ProID.PROP_Scout) > 0) {
+		if (PropCkDataList.GetInstance().GetBuyNumber(Prop.ProID.PROP_Scout) > 0) {
 			SendResetComm();
 		} else {
 			SystemPopUpBox.GetInstance ().ShowPromptInfoBg ("刷新券不足", "PlayerInfoUICanvas");
@@ -151,9 +151,9 @@ public class TimedChallengeLevelUI : MonoBehaviour {
             {
                 return;
             }
-            if (PlayerData.PropCkDataList.GetInstance().GetPropCkdata(Prop.ProID.PROP_Scout).BuyNumber > 0)
+            if (PropCkDataList.GetInstance().GetPropCkdata(Prop.ProID.PROP_Scout).BuyNumber > 0)
             {
-                PlayerData.PropCkDataList.GetInstance().GetPropCkdata(Prop.ProID.PROP_Scout).BuyNumber--;
+                PropCkDataList.GetInstance().GetPropCkdata(Prop.ProID.PROP_Scout).BuyNumber--;
             }
             RefreshResetNum();
             LevelRecordDataList.GetInstance().ClearTimeLevelPassData();

@@ -77,7 +77,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 	void Update ()
 	{
 
-		if (PlayerData.PlayerInfo.instance.playerData.sweepstakeGiveTime == 0) {
+		if (PlayerInfo.instance.playerData.sweepstakeGiveTime == 0) {
 		} else {
 		}
 
@@ -92,7 +92,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 	{
 
 		HttpFormData gameEventData = new HttpFormData ();
-		gameEventData.AddField ("playerID", PlayerData.PlayerInfo.instance.playerData.playerID);
+		gameEventData.AddField ("playerID", PlayerInfo.instance.playerData.playerID);
 		HttpCommandByPhp CatSmallDataCommand = new HttpCommandByPhp ();
 		CatSmallDataCommand.HttpCommandByPHP (CatSmallDataByPHPCallBack, gameEventCallBack, "PlayerSignAction/getPlayerSignNum/", gameEventData);
 	}
@@ -121,8 +121,8 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 					}
 
-					PlayerData.PlayerInfo.instance.playerData.sweepstakeGiveTime = int.Parse ((string)signArrayData ["signname"]);
-					PlayerData.PlayerInfo.instance.playerData.sweepstakeGiveTime = 0;
+					PlayerInfo.instance.playerData.sweepstakeGiveTime = int.Parse ((string)signArrayData ["signname"]);
+					PlayerInfo.instance.playerData.sweepstakeGiveTime = 0;
 					PropCkDataList.GetInstance ().SetData ();
 				}
 
@@ -160,7 +160,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 
 
-		if (PlayerData.PlayerInfo.instance.playerData.LuckyFreeGiveTime == 0) {
+		if (PlayerInfo.instance.playerData.LuckyFreeGiveTime == 0) {
 
 			shopbutton.sprite = Resources.Load<Sprite> ("Texture/SweepStakemade/textbencimianfei");
 			shopbutton.SetNativeSize ();
@@ -251,7 +251,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 		exitbutton.enabled = false;
 		showbutton.enabled = false;
 
-		if (PlayerData.PlayerInfo.instance.playerData.LuckyFreeGiveTime == 0) {
+		if (PlayerInfo.instance.playerData.LuckyFreeGiveTime == 0) {
 
 			sss = 0;
 			LinesGameHttpByPhp.GetInstance ().CatCheckEvent (1);
@@ -261,7 +261,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 			TalkDataManager.getInstance ().EventWithLevelAndRole (TalkDataManager.ShowFortuneCatFree, 0);
 			berewardedwith0 (AnimationOver);
-		} else if (PlayerData.PlayerInfo.instance.playerData.playerDiamonds < 50) {
+		} else if (PlayerInfo.instance.playerData.playerDiamonds < 50) {
 
 			SystemPopUpBox.GetInstance ().ShowPromptInfoBg ("钻石不足请及时充值", "PlayerInfoUICanvas"); 
 			sss = -100;
@@ -272,7 +272,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 			ShopButtonImage.SetNativeSize ();
 			uibutton.enabled = true;
 		} else {
-			PlayerData.PlayerInfo.instance.playerData.playerDiamonds -= 50;
+			PlayerInfo.instance.playerData.playerDiamonds -= 50;
 			AnimaionInstance ();
 
 
@@ -300,7 +300,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 	{
 
 		HttpFormData gameEventData = new HttpFormData ();
-		gameEventData.AddField ("playerID", PlayerData.PlayerInfo.instance.playerData.playerID);
+		gameEventData.AddField ("playerID", PlayerInfo.instance.playerData.playerID);
 		HttpCommandByPhp homeCommand = new HttpCommandByPhp ();
 		homeCommand.HttpCommandByPHP (berewardedwithhome0, gameEventCallBack, "PlayerLuckDrawAction/luckDraw2/", gameEventData);
 	}
@@ -404,7 +404,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 				}
 			} else {
-				PlayerData.PlayerInfo.instance.playerData.LuckyFreeGiveTime = 1 * 24 * 60 * 60;
+				PlayerInfo.instance.playerData.LuckyFreeGiveTime = 1 * 24 * 60 * 60;
 				hourtransform.gameObject.SetActive (true);
 
 			}
@@ -444,13 +444,13 @@ public class ActivityCatSmallPanel : MonoBehaviour
 			hourtransform.gameObject.SetActive (true);
 		}
 		if (IconID == 11) {
-			PlayerData.PlayerInfo.instance.playerData.playerGolds += number1;
+			PlayerInfo.instance.playerData.playerGolds += number1;
 		} else if (IconID == 12) {
-			PlayerData.PlayerInfo.instance.playerData.playerDiamonds += number1;
+			PlayerInfo.instance.playerData.playerDiamonds += number1;
 		} else if (IconID == 14) {
-			PlayerData.PlayerInfo.instance.playerData.playerGerms += number1;
+			PlayerInfo.instance.playerData.playerGerms += number1;
 		} else if (IconID == 15) {
-			PlayerData.PlayerInfo.instance.playerData.playerVirus += number1;
+			PlayerInfo.instance.playerData.playerVirus += number1;
 
 
 		} else {

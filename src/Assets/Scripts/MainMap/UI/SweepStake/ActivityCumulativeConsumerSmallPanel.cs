@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using WelroTro.Common;
 using WelroTro.HttpCommand;
 using WelroTro.Data.PlayerData;
 

@@ -228,7 +228,7 @@ public class ShopMain : MonoBehaviour {
     //点击购买之后的回调事件
     public void PopActivityShopCallBack(ActivityShopData data)
     {
-        ShopDataList.GetInstance().BuyCallBack(data, 1, data.Item_SpendData.Value, isCostLife: true);
+        ShopDataList.GetInstance().BuyCallBack(data, 1, data.Item_SpendData.Value, isTips: true);
     }
 
     //横向列表显示商品

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Data;
 using WelroTro.Data.PlayerData;
 using WelroTro.Data.Shop;
 using WelroTro.HttpCommand;
@@ -212,7 +211,7 @@ namespace WelroTro.Data.Shop
             {
                 if (data.Item_Id == 30)      //解锁全部角色
                 {
-                    WelroTro.HttpCommand.LinesGameHttpByPhp.GetInstance().openAllRoleByPHP((bool b) =>
+                    LinesGameHttpByPhp.GetInstance().openAllRoleByPHP((bool b) =>
                     {
                         if (b)
                         {
@@ -225,7 +224,7 @@ namespace WelroTro.Data.Shop
                 //解锁地图cheat
                 else if (data.Item_PropID == 12)
                 {
-                    WelroTro.HttpCommand.LinesGameHttpByPhp.GetInstance().CheatShopByPHP((bool b) =>
+                    LinesGameHttpByPhp.GetInstance().CheatShopByPHP((bool b) =>
                     {
                         if (b)
                         {
@@ -259,7 +258,7 @@ namespace WelroTro.Data.Shop
                 else if (data.Item_Id == 20 || data.Item_Id == 21 || data.Item_Id == 29)
                 {
                     NetLoading.GetInstance().ShowLoading();
-                    WelroTro.HttpCommand.LinesGameHttpByPhp.GetInstance().CheatShopByPHP((bool b) =>
+                    LinesGameHttpByPhp.GetInstance().CheatShopByPHP((bool b) =>
                     {
                         if (b)
                         {
@@ -335,7 +334,7 @@ namespace WelroTro.Data.Shop
 
             if (conditionOk)
             {
-                WelroTro.HttpCommand.LinesGameHttpByPhp.GetInstance().BuyShopByPHP((bool b) =>
+                LinesGameHttpByPhp.GetInstance().BuyShopByPHP((bool b) =>
                 {
                     if (b)
                     {

@@ -2,7 +2,6 @@ using UnityEngine;
 using LitJson;
 using WelroTro;
 using System.Collections.Generic;
-using Data;
 
 public class SignConfigData : GameDataManagerBase
 {

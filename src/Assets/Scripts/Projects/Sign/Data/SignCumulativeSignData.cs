@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
-using Data;
 public class SignCumulativeSignData  {
 
     public int CumulativeSignState;                  //累计签到状态

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using WelroTro;
-using WelroTro_GameData;
 
 namespace WelroTro.Data.LoadingTip {
     public class TipData {

@@ -73,7 +73,7 @@ public class FunctionLevelLimit {
 		WelrotroSave.SetString(saveDataKey,saveString);
 	}
 
-	public string GetFunctionLevelLimit(FunctionID[] ids)
+	public string GetFunctionLevelLimit(params FunctionID[] ids)
 	{
 		string rtnVale = string.Empty;
 		for(int i = 0; i < ids.Length;i++)

@@ -7,7 +7,6 @@ using WelroTro.Data.PlayerData;
 using WelroTro.Data.Customs;
 using WelroTro.Data.Level;
 using WelroTro.HttpCommand;
-using Connected;
 
 public class PauseDialog : MonoBehaviour
 {

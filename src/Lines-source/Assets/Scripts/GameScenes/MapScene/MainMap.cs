@@ -1,27 +1,11 @@
 using UnityEngine;
 using WelroTro;
-using WelroTro.GameControler;
 using UnityEngine.UI;
 using WelroTro.HttpCommand;
-using WelroTro.HttpCommandList;
-using WelroTro.HttpParse;
 using LitJson;
-using WelroTro.Res;
 using Spine;
 using WelroTro.Data.PlayerData;
-using WelroTro.HttpCommandParameters;
-using WelroTro.Controls;
-using QUARETRA.OMS.Core;
 using WelroTro.Data.Customs;
-using WelroTro.GameScript;
-using WelroTro.ResData;
-using QUARETRA.CommonPlatform.Receiver;
-using WelroTro.DialogModule;
-using BribeNixChatCenter;
-using BribeNixGame.Modules.TipBlockModule;
-using BribeNixGame.Modules;
-using TNB;
-using ResMapSystemDefine;
 public class MainMap : MonoBehaviour
 {
     public UnityEngine.UI.InputField inputField;

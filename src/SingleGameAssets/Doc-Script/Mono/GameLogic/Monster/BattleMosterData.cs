@@ -17,7 +17,8 @@ public class BattleMosterData  {
         TOOTH,
         MUCUS,
         PAKAN,
-        NONE
+        NONE,
+        HEAL
     }
     public enum MOSTER_TYPE
     {

@@ -8,7 +8,6 @@ using LitJson;
 
 using WelroTro.HttpCommand;
 using WelroTro.Data.PlayerData;
-using WelroTro.Data.Sweepstake;
 
 public class ActivityRechargeSmallPanel : MonoBehaviour {
     public delegate void ActivityRedTagEvent(int state);

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using WelroTro.HttpCommand.game;
 using WelroTro.Data;
 using WelroTro.Data.PlayerData;
 

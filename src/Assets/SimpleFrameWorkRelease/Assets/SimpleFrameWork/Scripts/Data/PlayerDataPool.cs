@@ -1023,6 +1023,14 @@ public class PlayerData
         get { return _notification; }
     }
 
+    // The guide's completed step and the level reached, as the guide reads them.
+    public int completeGuideStep;
+
+    public int curLevel
+    {
+        get { return maxLevel; }
+    }
+
     public int maxLevel
     {
         set

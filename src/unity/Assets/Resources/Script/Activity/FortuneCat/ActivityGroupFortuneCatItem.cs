@@ -4,8 +4,6 @@ using UnityEngine.UI;
 using WelroTro;
 using WelroTro.Data.PlayerData;
 using System;
-using WelroTro.Tutorial;
-using WelroTro.Data.ActivityData;
 
 public class ActivityGroupFortuneCatItem : ActivityGruopItem {
     public ActivityFortuneCatData data;

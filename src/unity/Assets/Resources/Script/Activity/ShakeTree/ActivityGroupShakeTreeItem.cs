@@ -5,7 +5,6 @@ using WelroTro.Data.PlayerData;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using WelroTro.Data.ActivityData;
 
 public class ActivityGroupShakeTreeItem : ActivityGruopItem {
     public ActivityShakeTreeData data;

@@ -72,7 +72,7 @@ public class PetSkill
             }
             if (petList[i].colorInt == color)
             {
-                CharacterData.CharacterSkillData skillData = CharacterData.CharacterSkillList.GetInstance().GetPetSkill(petList[i].characterAllData.playerCharacterData.curSkillID);
+                CharacterSkillData skillData = CharacterSkillList.GetInstance().GetPetSkill(petList[i].characterAllData.playerCharacterData.curSkillID);
                 return skillData.GetBlockData();
             }
         }

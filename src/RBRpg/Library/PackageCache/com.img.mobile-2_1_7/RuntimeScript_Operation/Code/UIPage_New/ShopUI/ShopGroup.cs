@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using WelroTro;
 using LitJson;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 public class ShopGroup : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 {

@@ -1,0 +1,31 @@
+// The player's one table: for each scene, the root objects Unity's scene would hold (path: the game's classes on it),
+// and the buttons the scene wires to the game's methods (path -> path:Class.Method).
+using System.Collections.Generic;
+
+public static class Scenes
+{
+    public const string First = "Loading";
+
+    public static readonly Dictionary<string, string[]> Objects = new Dictionary<string, string[]>
+    {
+        ["Loading"] = new[]
+        {
+            "WelrotroEngine: WelrotroEngine",
+            "Canvas: Canvas",
+            "Canvas/Logo: LogoContorl",
+            "Canvas/StartButton: LoginBtnJudge",
+            "PlayerInfoUICanvas: Canvas",
+        },
+    };
+
+    public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
+    {
+        ["Loading"] = new[]
+        {
+            "Canvas/StartButton/PlayGameButton -> Canvas/StartButton:LoginBtnJudge.PlayGameCallBack",
+            "Canvas/StartButton/SwitchAccountButton -> Canvas/StartButton:LoginBtnJudge.SwitchAccountCallBack",
+            "Canvas/StartButton/AccountLoginButton -> Canvas/StartButton:LoginBtnJudge.AccountLoginCallBack",
+            "Canvas/StartButton/TouristLoginButton -> Canvas/StartButton:LoginBtnJudge.TouristLoginCallBack",
+        },
+    };
+}

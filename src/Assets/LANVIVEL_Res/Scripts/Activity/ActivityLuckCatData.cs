@@ -1,0 +1,6 @@
+/// <summary>
+/// Lucky cat activity
+/// </summary>
+public class ActivityLuckCatData : ActivityData
+{
+}

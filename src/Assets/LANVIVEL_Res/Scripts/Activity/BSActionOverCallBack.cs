@@ -1,0 +1,4 @@
+/// <summary>
+/// Called when a move or animation is over.
+/// </summary>
+public delegate void BSActionOverCallBack();

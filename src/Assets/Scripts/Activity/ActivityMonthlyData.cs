@@ -1,0 +1,7 @@
+/// <summary>
+/// First monthly card activity
+/// </summary>
+public class ActivityMonthlyData : ActivityData
+{
+    public int state; //ActivityData.ActivityState
+}

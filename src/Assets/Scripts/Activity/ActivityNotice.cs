@@ -1,0 +1,6 @@
+/// <summary>
+/// Notice shown in the activity center
+/// </summary>
+public class ActivityNotice : ActivityData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Single recharge rebate activity
+/// </summary>
+public class ActivityRechargeData : ActivityData
+{
+}

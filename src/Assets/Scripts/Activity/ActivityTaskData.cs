@@ -1,0 +1,6 @@
+/// <summary>
+/// Daily task activity
+/// </summary>
+public class ActivityTaskData : ActivityData
+{
+}

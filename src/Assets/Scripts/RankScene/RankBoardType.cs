@@ -1,0 +1,8 @@
+/// <summary>
+/// Result board the rank board is shown on
+/// </summary>
+public enum RankBoardType
+{
+    Type_BattleWin,
+    Type_BattleLose,
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+/// <summary>
+/// The loading screen between two scenes: Load opens it, and it then opens the scene asked for.
+/// </summary>
+public class LoadingScene : MonoBehaviour
+{
+    //the scene that holds this loading screen
+    public const string SceneName = "LoadingScene";
+
+    private static string nextSceneName;
+
+    //loading progress bar
+    public Slider progressSlider;
+
+    public static void Load(string sceneName)
+    {
+        nextSceneName = sceneName;
+        Application.LoadLevel(SceneName);
+    }
+
+    IEnumerator Start()
+    {
+        progressSlider.value = 0;
+        //let the loading screen show for one frame first
+        yield return null;
+        if (string.IsNullOrEmpty(nextSceneName))
+        {
+            yield break;
+        }
+        AsyncOperation async_ = Application.LoadLevelAsync(nextSceneName);
+        while (!async_.isDone)
+        {
+            progressSlider.value = async_.progress;
+            yield return null;
+        }
+    }
+}

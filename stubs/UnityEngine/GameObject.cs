@@ -1,0 +1,437 @@
+// Stand-in for UnityEngine.GameObject: the object tree, active state and components; placeholders stand for prefabs that are not here.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal static readonly List<GameObject> roots = new List<GameObject>();
+
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfValue = true;
+        internal bool keepOnLoad;
+
+        // A blank stand-in for a prefab or scene object that is not here: it gives any component asked of it.
+        internal bool placeholder;
+
+        // A loaded prefab: outside the scene, never awake; Instantiate makes scene objects of it.
+        internal bool asset;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            var t = new RectTransform();
+            t.gameObjectRef = this;
+            components.Add(t);
+            roots.Add(this);
+        }
+
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (Type type in components)
+            {
+                AddComponent(type);
+            }
+        }
+
+        public Transform transform
+        {
+            get { return (Transform)components[0]; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return this; }
+        }
+
+        public string tag { get; set; } = "Untagged";
+
+        public int layer { get; set; }
+
+        public bool activeSelf
+        {
+            get { return activeSelfValue; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get { return activeSelfValue && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+        }
+
+        public bool active
+        {
+            get { return activeSelf; }
+            set { SetActive(value); }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return this.tag == tag;
+        }
+
+        public void SetActive(bool value)
+        {
+            if (value == activeSelfValue || destroyed)
+            {
+                return;
+            }
+            bool parentActive = transform.parent == null || transform.parent.gameObject.activeInHierarchy;
+            if (!value && parentActive)
+            {
+                foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>(false))
+                {
+                    b.Deactivated();
+                }
+            }
+            activeSelfValue = value;
+            if (value && parentActive)
+            {
+                WakeTree();
+            }
+        }
+
+        // Awake and OnEnable for what has just become active.
+        internal void WakeTree()
+        {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
+            foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>(false))
+            {
+                b.Activated();
+            }
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            if (componentType == typeof(Transform) || componentType == typeof(RectTransform))
+            {
+                return transform;
+            }
+            var c = (Component)Activator.CreateInstance(componentType, true);
+            c.gameObjectRef = this;
+            components.Add(c);
+            if (placeholder)
+            {
+                FillReferences(c);
+            }
+            if (c is MonoBehaviour b && activeInHierarchy)
+            {
+                b.Activated();
+            }
+            return c;
+        }
+
+        // A placeholder's component gets blank children for its serialized references, as the prefab's children would.
+        void FillReferences(Component c)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.GetValue(c) != null)
+                    {
+                        continue;
+                    }
+                    Type ft = f.FieldType;
+                    if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    {
+                        var child = new GameObject(f.Name) { placeholder = true };
+                        child.transform.SetParent(transform, false);
+                        f.SetValue(c, ft == typeof(GameObject) ? child : (object)child.GetComponent(ft));
+                    }
+                }
+            }
+        }
+
+        internal Component Lookup(Type type)
+        {
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && type.IsInstanceOfType(c))
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        // What a placeholder lacks, it is given.
+        internal Component LookupOrGive(Type type)
+        {
+            Component c = Lookup(type);
+            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            {
+                c = AddComponent(type);
+            }
+            return c;
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)LookupOrGive(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return LookupOrGive(type);
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && c.GetType().Name == type)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+        }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive = false)
+        {
+            Component[] all = GetComponentsInChildren(type, includeInactive);
+            return all.Length > 0 ? all[0] : LookupOrGive(type);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            var found = new List<Component>();
+            Collect(type, includeInactive, found);
+            return found.ToArray();
+        }
+
+        void Collect(Type type, bool includeInactive, List<Component> found)
+        {
+            if (!includeInactive && !activeSelfValue)
+            {
+                return;
+            }
+            found.AddRange(GetComponents(type));
+            foreach (Transform child in transform.children.ToArray())
+            {
+                child.gameObject.Collect(type, includeInactive, found);
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                Component c = t.gameObject.Lookup(typeof(T));
+                if (c != null)
+                {
+                    return (T)(object)c;
+                }
+            }
+            return default(T);
+        }
+
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (m != null)
+                {
+                    Frames.Call(b, m, m.GetParameters().Length == 0 ? null : new[] { value });
+                }
+            }
+        }
+
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            foreach (Transform t in transform.children.ToArray())
+            {
+                t.gameObject.BroadcastMessage(methodName, value, options);
+            }
+            SendMessage(methodName, value, options);
+        }
+
+        // Active objects by name anywhere, or by path from a root.
+        public static GameObject Find(string name)
+        {
+            string first = name.TrimStart('/').Split('/')[0];
+            foreach (GameObject root in roots.ToArray())
+            {
+                if (!root.activeSelf || root.destroyed)
+                {
+                    continue;
+                }
+                if (name.Contains("/"))
+                {
+                    if (root.name == first)
+                    {
+                        Transform t = name.IndexOf('/', 1) < 0 ? root.transform : root.transform.Find(name.TrimStart('/').Substring(first.Length + 1));
+                        if (t != null && t.gameObject.activeInHierarchy)
+                        {
+                            return t.gameObject;
+                        }
+                    }
+                    continue;
+                }
+                GameObject found = root.FindActive(name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        GameObject FindActive(string name)
+        {
+            if (!activeSelfValue)
+            {
+                return null;
+            }
+            if (this.name == name)
+            {
+                return this;
+            }
+            foreach (Transform child in transform.children)
+            {
+                GameObject found = child.gameObject.FindActive(name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return FindGameObjectWithTag(tag);
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            var found = new List<GameObject>();
+            foreach (Transform t in FindObjectsOfType<Transform>())
+            {
+                if (t.gameObject.tag == tag)
+                {
+                    found.Add(t.gameObject);
+                }
+            }
+            return found.ToArray();
+        }
+
+        internal GameObject CopyTree(Dictionary<object, object> map)
+        {
+            var copy = new GameObject(name) { activeSelfValue = activeSelfValue, tag = tag, layer = layer, placeholder = placeholder };
+            map[this] = copy;
+            map[transform] = copy.transform;
+            transform.CopyValuesTo(copy.transform);
+            foreach (Component c in components)
+            {
+                if (c is Transform || c.destroyed)
+                {
+                    continue;
+                }
+                var cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                cc.gameObjectRef = copy;
+                copy.components.Add(cc);
+                map[c] = cc;
+            }
+            foreach (Transform child in transform.children)
+            {
+                GameObject childCopy = child.gameObject.CopyTree(map);
+                childCopy.transform.SetParent(copy.transform, false);
+            }
+            return copy;
+        }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed)
+            {
+                return;
+            }
+            if (activeInHierarchy)
+            {
+                foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>(false))
+                {
+                    b.Deactivated();
+                }
+            }
+            foreach (Transform child in transform.children.ToArray())
+            {
+                child.gameObject.DestroyNow();
+            }
+            foreach (Component c in components.ToArray())
+            {
+                c.DestroyNow();
+            }
+            transform.SetParent(null, false);
+            roots.Remove(this);
+            destroyed = true;
+        }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver,
+        DontRequireReceiver
+    }
+}
