@@ -2,12 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// Encodes a texture (a screenshot to share) to JPEG bytes.
-/// The engine's encoder does the work here, so the quality asked for is kept but not applied.
+/// The engine's encoder does the work here, at its own quality: the quality asked for is not applied.
 /// </summary>
 public class JPGEncoder
 {
     private Texture2D texture;
-    private int quality;
     private byte[] bytes;
 
     public bool isDone;
@@ -15,7 +14,6 @@ public class JPGEncoder
     public JPGEncoder(Texture2D texture_, int quality_)
     {
         texture = texture_;
-        quality = Mathf.Clamp(quality_, 1, 100);
         isDone = false;
     }
 
