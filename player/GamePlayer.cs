@@ -65,7 +65,11 @@ public class GamePlayer
             string[] method = target[1].Split('.');
             Component c = Make(target[0]).GetComponent(FindType(method[0]));
             MethodInfo m = c.GetType().GetMethod(method[1]);
-            Make(ends[0].Trim()).GetComponent<Button>().onClick.AddListener(() => m.Invoke(c, null));
+            Make(ends[0].Trim()).GetComponent<Button>().onClick.AddListener(() =>
+            {
+                try { m.Invoke(c, null); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            });
         }
     }
 
@@ -73,7 +77,11 @@ public class GamePlayer
     {
         string[] names = path.Split('/');
         GameObject root = Frames.Roots.FirstOrDefault(r => r.name == names[0]);
-        if (root == null) root = Frames.Placeholder(names[0]);
+        if (root == null)
+        {
+            root = Frames.Placeholder(names[0]);
+            if (root.name == "Main Camera") root.tag = "MainCamera";
+        }
         return names.Length == 1 ? root : root.transform.Find(string.Join("/", names.Skip(1))).gameObject;
     }
 

@@ -11,10 +11,28 @@ public static class Scenes
         ["Loading"] = new[]
         {
             "WelrotroEngine: WelrotroEngine",
+            "WelrotroEngine/m_welrotroAudioSource: WelrotroAudioSource",
+            "GlobleTime: GlobleTime",
+            "KeyManager: KeyManager",
+            "AssetResources: AssetResources",
+            "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
             "Canvas/StartButton: LoginBtnJudge",
             "PlayerInfoUICanvas: Canvas",
+        },
+        ["LoadingScene"] = new[]
+        {
+            "Canvas: Canvas",
+            "Canvas/Loading: LoadingScene",
+        },
+        ["MapScene"] = new[]
+        {
+            "Main Camera: Camera",
+            "Canvas: Canvas",
+            "Canvas/MainMap: MainMap_Change",
+            "PlayerInfoUICanvas: Canvas",
+            "GuideViewManager: GuideViewManager",
         },
     };
 

@@ -146,7 +146,12 @@ namespace UnityEngine
                         continue;
                     }
                     Type ft = f.FieldType;
-                    if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract && InChain(ft) != null)
+                    {
+                        // A reference to a component of this object or one above it: the prefab's own, not a new one.
+                        f.SetValue(c, InChain(ft));
+                    }
+                    else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                     {
                         var child = new GameObject(f.Name) { placeholder = true };
                         child.transform.SetParent(transform, false);
@@ -154,6 +159,19 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        Component InChain(Type type)
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                Component found = t.gameObject.Lookup(type);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         internal Component Lookup(Type type)

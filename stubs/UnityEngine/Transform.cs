@@ -97,6 +97,11 @@ namespace UnityEngine
             {
                 return;
             }
+            if (p != null && p.IsChildOf(this))
+            {
+                Debug.LogError("Setting the parent of " + name + " to its own child " + p.name + " is refused.");
+                return;
+            }
             Vector3 pos = position;
             Quaternion rot = rotation;
             bool wasActive = gameObject.activeInHierarchy;
