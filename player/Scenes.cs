@@ -23,11 +23,13 @@ public static class Scenes
         },
         ["LoadingScene"] = new[]
         {
+            "WelrotroEngine: WelrotroEngine",
             "Canvas: Canvas",
             "Canvas/Loading: LoadingScene",
         },
         ["MapScene"] = new[]
         {
+            "WelrotroEngine: WelrotroEngine",
             "Main Camera: Camera",
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",

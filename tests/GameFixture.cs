@@ -1,0 +1,97 @@
+// The game as the player program runs it: the server stand-in on loopback, a fresh save folder, and the start-up
+// scene; a test logs in once and then drives the game through the player's commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class GameFixture : IDisposable
+{
+    public readonly GamePlayer Player;
+    public readonly GameServer Server;
+    public readonly string DataDir;
+
+    public GameFixture()
+    {
+        string root = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "stubs", "GameServer", "data"))) root = Path.GetDirectoryName(root);
+        Resources.SourceRoot = root;
+        // The server's answers are copied so that a test may change one.
+        DataDir = Path.Combine(Path.GetTempPath(), "lines-tests-" + Guid.NewGuid().ToString("N"));
+        Copy(Path.Combine(root, "stubs", "GameServer", "data"), Path.Combine(DataDir, "server"));
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        Server = new GameServer(port, Path.Combine(DataDir, "server"));
+        Server.Start();
+        Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"));
+        Player.Do("frames 5");
+        Player.Do("click Canvas/StartButton/TouristLoginButton");
+        RunUntil(() => Application.loadedLevelName == "MapScene" && Frames.frameCount > 0, 300);
+        Player.Do("frames 10");
+    }
+
+    static void Copy(string from, string to)
+    {
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+    }
+
+    // Frames until the condition holds (the server's answers take real time to come back).
+    public bool RunUntil(Func<bool> done, int frames = 200)
+    {
+        for (int i = 0; i < frames && !done(); i++) GamePlayer.RunFrames(1);
+        return done();
+    }
+
+    // Sets the server's answer to one action (a test's own change of the example data).
+    public void Answer(string action, string json)
+    {
+        string file = Path.Combine(DataDir, "server", action + ".json");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, json);
+    }
+
+    public void Restore(string action)
+    {
+        string source = Path.Combine(Resources.SourceRoot, "stubs", "GameServer", "data", action + ".json");
+        string file = Path.Combine(DataDir, "server", action + ".json");
+        if (File.Exists(source)) File.Copy(source, file, true);
+        else File.Delete(file);
+    }
+
+    public List<Dictionary<string, string>> Sent(string action)
+    {
+        lock (Server.Requests)
+        {
+            return Server.Requests.Where(r => r.Key == action).Select(r => r.Value).ToList();
+        }
+    }
+
+    // The texts the screen shows under an object path (or everywhere).
+    public string Screen()
+    {
+        return Player.Do("tree");
+    }
+
+    public void Dispose()
+    {
+        Server.Stop();
+    }
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<GameFixture>
+{
+}
