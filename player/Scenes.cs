@@ -35,11 +35,19 @@ public static class Scenes
             "Canvas/MainMap: MainMap_Change",
             "PlayerInfoUICanvas: Canvas",
             "GuideViewManager: GuideViewManager",
+            "StoryDataManager: StoryDataManager",
+            "CanvasMainMap: Canvas",
+            "WWWLoadAssets: WWWLoadAssets",
+            "Map_Change: Canvas",
         },
     };
 
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        ["MapScene"] = new[]
+        {
+            "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
+        },
         ["Loading"] = new[]
         {
             "Canvas/StartButton/PlayGameButton -> Canvas/StartButton:LoginBtnJudge.PlayGameCallBack",

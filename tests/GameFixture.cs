@@ -19,8 +19,7 @@ public sealed class GameFixture : IDisposable
 
     public GameFixture()
     {
-        string root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "stubs", "GameServer", "data"))) root = Path.GetDirectoryName(root);
+        string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
         Resources.SourceRoot = root;
         // The server's answers are copied so that a test may change one.
         DataDir = Path.Combine(Path.GetTempPath(), "lines-tests-" + Guid.NewGuid().ToString("N"));
@@ -36,6 +35,11 @@ public sealed class GameFixture : IDisposable
         Player.Do("click Canvas/StartButton/TouristLoginButton");
         RunUntil(() => Application.loadedLevelName == "MapScene" && Frames.frameCount > 0, 300);
         Player.Do("frames 10");
+    }
+
+    static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "")
+    {
+        return path;
     }
 
     static void Copy(string from, string to)

@@ -215,7 +215,7 @@ namespace UnityEngine
         // A scene object standing for one that Unity's scene would hold: it gives what it is asked for.
         public static GameObject Placeholder(string name)
         {
-            return new GameObject(name) { placeholder = true };
+            return new GameObject(name) { placeholder = true }.Shaped();
         }
 
         public static GameObject[] Roots

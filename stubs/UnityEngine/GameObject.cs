@@ -134,6 +134,83 @@ namespace UnityEngine
             return c;
         }
 
+        // How many blank entries a placeholder's serialized array gets (enough for the digits 0-9).
+        public const int BlankArrayLength = 10;
+
+        // A prefab whose list holds another number of entries: "Class.field" -> how many (set by the scene table).
+        public static readonly Dictionary<string, int> BlankArrayLengths = new Dictionary<string, int>();
+
+        // A prefab's own children and classes where the game finds them by name or asks the prefab for a base class
+        // ("prefab name" -> "child/path #Tag: Class, Class"; an empty path is the prefab itself), set by the player's table.
+        public static readonly Dictionary<string, string[]> PrefabShapes = new Dictionary<string, string[]>();
+
+        internal GameObject Shaped()
+        {
+            if (!PrefabShapes.TryGetValue(name, out string[] entries))
+            {
+                return this;
+            }
+            foreach (string entry in entries)
+            {
+                string[] parts = entry.Split(':');
+                // "path #Tag": the part's tag
+                string[] tagged = parts[0].Split('#');
+                string path = tagged[0].Trim();
+                GameObject target = path.Length == 0 ? this : transform.Find(path).gameObject;
+                if (tagged.Length > 1)
+                {
+                    target.tag = tagged[1].Trim();
+                }
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    foreach (string cls in parts[i].Split(',', StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        // "Class{field=value; ...}": the prefab's serialized values (a number, the path of a part of the prefab, or @another prefab)
+                        string[] spec = cls.Trim().TrimEnd('}').Split('{');
+                        Component c = target.AddComponent(TypeNamed(spec[0].Trim()));
+                        foreach (string pair in spec.Length > 1 ? spec[1].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                        {
+                            string[] kv = pair.Split('=');
+                            FieldInfo f = c.GetType().GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            string value = kv[1].Trim();
+                            if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
+                            {
+                                GameObject part = value.StartsWith("@") ? (GameObject)Resources.Load(value.Substring(1), typeof(GameObject)) : transform.Find(value).gameObject;
+                                f.SetValue(c, f.FieldType == typeof(GameObject) ? part : (object)part.GetComponent(f.FieldType));
+                            }
+                            else
+                            {
+                                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                            }
+                        }
+                    }
+                }
+            }
+            return this;
+        }
+
+        static Type TypeNamed(string name)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(name, false);
+                if (t != null)
+                {
+                    return t;
+                }
+            }
+            throw new ArgumentException("no class " + name);
+        }
+
+        [ThreadStatic]
+        static bool makingPrefab;
+
+        // A behaviour with no blank constructor is one the game makes itself with new, never a part of a prefab.
+        static bool MadeByCode(Type t)
+        {
+            return typeof(MonoBehaviour).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null;
+        }
+
         // A placeholder's component gets blank children for its serialized references, as the prefab's children would.
         void FillReferences(Component c)
         {
@@ -141,21 +218,74 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.GetValue(c) != null)
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.IsNotSerialized || f.GetValue(c) != null)
                     {
                         continue;
                     }
                     Type ft = f.FieldType;
-                    if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract && InChain(ft) != null)
+                    if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !MadeByCode(ft)) && f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && !asset && !makingPrefab)
+                    {
+                        // A prefab the game copies from (blockPrefabs, BuyPrefab ...): an asset outside the scene, as Resources.Load gives
+                        // (inside such an asset, its own prefab fields are its children, which an asset never runs).
+                        makingPrefab = true;
+                        try
+                        {
+                            f.SetValue(c, Resources.Placeholder(ft == typeof(GameObject) ? typeof(GameObject) : ft, f.Name));
+                        }
+                        finally
+                        {
+                            makingPrefab = false;
+                        }
+                    }
+                    else if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract && InChain(ft) != null)
                     {
                         // A reference to a component of this object or one above it: the prefab's own, not a new one.
                         f.SetValue(c, InChain(ft));
                     }
-                    else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !MadeByCode(ft))
                     {
-                        var child = new GameObject(f.Name) { placeholder = true };
-                        child.transform.SetParent(transform, false);
+                        // the prefab's part of that name when its shape holds one (anywhere in a shaped prefab), else a blank child
+                        GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name)?.gameObject : transform.children.Find(x => x.name == f.Name)?.gameObject;
+                        if (child == null)
+                        {
+                            child = new GameObject(f.Name) { placeholder = true };
+                            child.transform.SetParent(transform, false);
+                        }
                         f.SetValue(c, ft == typeof(GameObject) ? child : (object)child.GetComponent(ft));
+                    }
+                    else if (ft == typeof(string))
+                    {
+                        // Unity's serialized texts are never null: a blank prefab's are empty.
+                        f.SetValue(c, "");
+                    }
+                    else if (ft.IsArray && (ft.GetElementType() == typeof(string) || typeof(Object).IsAssignableFrom(ft.GetElementType()) && !ft.GetElementType().IsAbstract))
+                    {
+                        // A prefab's lists of texts, art and children (one per state, digit, day ...): blank entries.
+                        Type et = ft.GetElementType();
+                        Array entries = Array.CreateInstance(et, BlankArrayLengths.TryGetValue(t.Name + "." + f.Name, out int length) ? length : BlankArrayLength);
+                        for (int i = 0; i < entries.Length; i++)
+                        {
+                            if (et == typeof(string))
+                            {
+                                entries.SetValue("", i);
+                            }
+                            else if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
+                            {
+                                var child = new GameObject(f.Name + i) { placeholder = true };
+                                child.transform.SetParent(transform, false);
+                                entries.SetValue(et == typeof(GameObject) ? child : (object)child.GetComponent(et), i);
+                            }
+                            else
+                            {
+                                entries.SetValue(Resources.Placeholder(et, f.Name + i), i);
+                            }
+                        }
+                        f.SetValue(c, entries);
+                    }
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(ft.GetGenericArguments()[0]))
+                    {
+                        // A prefab's serialized list of its parts is never null: a blank prefab's is empty.
+                        f.SetValue(c, Activator.CreateInstance(ft));
                     }
                 }
             }
@@ -170,6 +300,13 @@ namespace UnityEngine
                 {
                     return found;
                 }
+            }
+            // in a shaped prefab, the game's own behaviour that the prefab holds elsewhere (a sibling's) is that one
+            Transform root = transform.root;
+            bool gameType = type.Namespace == null || !type.Namespace.StartsWith("UnityEngine");
+            if (gameType && root != transform && PrefabShapes.ContainsKey(root.name.Replace("(Clone)", "")))
+            {
+                return Array.Find(root.gameObject.GetComponentsInChildren(type, true), x => x.gameObject.placeholder);
             }
             return null;
         }

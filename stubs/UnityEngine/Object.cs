@@ -303,7 +303,8 @@ namespace UnityEngine
             if (v is Array array)
             {
                 Array copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++)
+                // a grid (int[,]) holds plain values: its copy is enough
+                for (int i = 0; i < copy.Length && copy.Rank == 1; i++)
                 {
                     copy.SetValue(CloneValue(array.GetValue(i), map, depth + 1), i);
                 }

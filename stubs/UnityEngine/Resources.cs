@@ -113,6 +113,7 @@ namespace UnityEngine
             {
                 var go = new GameObject(shortName) { placeholder = true, asset = true };
                 GameObject.roots.Remove(go);
+                go.Shaped();
                 return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
             }
             Object o;

@@ -440,7 +440,7 @@ public class sweepstake1 : MonoBehaviour {
     {
         number = PlayerInfo.instance.playerData.ShakeTreeNumber;
 
-        if (number > 0)
+        if (number > 0 && sss != 0)
         {
             PlayerInfo.instance.playerData.playerDiamonds = PlayerInfo.instance.playerData.playerDiamonds - 50;
         }

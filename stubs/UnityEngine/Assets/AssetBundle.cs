@@ -20,9 +20,10 @@ namespace UnityEngine
             return new AssetBundleCreateRequest(CreateFromMemoryImmediate(binary));
         }
 
+        // A pack's main asset is its prefab, named after the pack.
         public Object mainAsset
         {
-            get { return Load(string.Empty, typeof(Object)); }
+            get { return Load(name.Split('.')[0]); }
         }
 
         // Without a type, an asset of a pack is taken to be a prefab.

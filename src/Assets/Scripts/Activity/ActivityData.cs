@@ -9,22 +9,22 @@ public class ActivityData
     public enum ActivityType
     {
         Type_None = 0,
-        Type_Shop,
-        Type_Notice,
-        Type_Login,
-        Type_Task,
-        Type_Chengqi,
-        Type_Hualun,
-        Type_Recharge,
-        Type_Monthly,
-        Type_ShakeTree,
-        Type_AddEnergy,
-        Type_LuckyCatNew,
-        Type_ShakeTreeNew,
-        Type_FirstCharge,
-        Type_CumulativeRecharge,
-        Type_CumulativeConsumer,
-        Type_CaiQuanGame,
+        Type_Shop = 1,          //the list's "Goods", not a "Type"
+        Type_Notice = 2,
+        Type_Login = 3,
+        Type_Task = 4,
+        Type_Chengqi = 5,
+        Type_Hualun = 6,
+        Type_Recharge = 7,
+        Type_Monthly = 8,
+        Type_ShakeTree = 9,
+        Type_AddEnergy = 10,
+        Type_LuckyCatNew = 11,
+        Type_ShakeTreeNew = 12,
+        Type_FirstCharge = 13,
+        Type_CumulativeRecharge = 14,
+        Type_CumulativeConsumer = 15,
+        Type_CaiQuanGame = 16,
     }
 
     /// <summary>

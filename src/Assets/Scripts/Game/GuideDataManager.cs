@@ -365,7 +365,7 @@ public class GuideDataManager{
 	
 	public int CompleteGuideStep(GuideType type,int step){
 		if(IsGuideStep(type,step)){
-			SetGuideData(step,(int)WelroTro.Define.EventGuildStatus.IsFinish);
+			SetGuideData(step + 1,(int)WelroTro.Define.EventGuildStatus.IsFinish);
 			return step;
 		}
 		return -1;

@@ -7,7 +7,8 @@ using WelroTro.Data.PlayerData;
 /// </summary>
 public class TaskUIList : MonoBehaviour
 {
-	// the main map that opened it (MainMap_Change.GotoTask)
+	// the main map that opened it (MainMap_Change.GotoTask); set when opened, not held by the prefab
+	[System.NonSerialized]
 	public MainMap_Change mainmap;
 
 	public delegate void CloseTaskBack();

@@ -155,12 +155,12 @@ public class sweepstake : MonoBehaviour
         StartCoroutine(screenshot1(0.2f));
         if (s > 0)
         {
-            shopbutton.sprite = (Sprite)Resources.Load("Texture/SweepStakemade/textbencimianfei_gray");
+            shopbutton.sprite = Resources.Load<Sprite>("Texture/SweepStakemade/textbencimianfei_gray");
             shopbutton.SetNativeSize();
         }
         else
         {
-            shopbutton.sprite = (Sprite)Resources.Load("Texture/SweepStakemade/textkaishi_gray");
+            shopbutton.sprite = Resources.Load<Sprite>("Texture/SweepStakemade/textkaishi_gray");
             shopbutton.SetNativeSize();
         }
 
@@ -326,13 +326,13 @@ public class sweepstake : MonoBehaviour
         }
         if (s > 0)
         {
-            shopbutton.sprite = (Sprite)Resources.Load("Texture/SweepStakemade/textbencimianfei");
+            shopbutton.sprite = Resources.Load<Sprite>("Texture/SweepStakemade/textbencimianfei");
             shopbutton.SetNativeSize();
             hourtransform.gameObject.SetActive(false);
         }
         else
         {
-            shopbutton.sprite = (Sprite)Resources.Load("Texture/SweepStakemade/textkaishi");
+            shopbutton.sprite = Resources.Load<Sprite>("Texture/SweepStakemade/textkaishi");
             shopbutton.SetNativeSize();
             hourtransform.gameObject.SetActive(true);
         }

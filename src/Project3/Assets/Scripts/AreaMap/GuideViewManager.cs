@@ -217,26 +217,71 @@ public class GuideViewManager : MonoBehaviour {
 
     void AddUIButtonCickCallBack(GameObject uiObject)
     {
+        if (uiObject == null)
+        {
+            return;
+        }
+        Button uiButton = uiObject.GetComponent<Button>();
+        if (uiButton == null)
+        {
+            return;
+        }
+        uiButton.onClick.RemoveListener(UIGuideObjectOnClick);
+        uiButton.onClick.AddListener(UIGuideObjectOnClick);
     }
 
     public void CompleteGuideWithTypeAndStep(GuideDataManager.GuideType guideType_, int guideStep_)
     {
+        if (GuideDataManager.instance.CompleteGuideStep(guideType_, guideStep_) < 0)
+        {
+            return;
+        }
+        if (guideUIAddChild != null)
+        {
+            Destroy(guideUIAddChild.gameObject);
+            guideUIAddChild = null;
+        }
+        nowGuideObject = null;
+        CheckGuideStep(guideType_, GuideDataManager.instance.GetGuideStep(guideType_));
     }
 
     public void UIGuideObjectOnClick()
     {
+        CompleteNowShowGuide();
     }
 
     void CompleteNowShowGuide()
     {
+        if (nowGuideObject == null)
+        {
+            return;
+        }
+        CompleteGuideWithTypeAndStep(nowGuideObject.guideType, nowGuideObject.guideStep);
     }
 
     public void AddGuideObject(GuideSelectObject.GuideSelectObjectType type_, GameObject selectObject_, GuideDataManager.GuideType guideType_, int guideStep_)
     {
+        GuideSelectObject selectObject = new GuideSelectObject(type_, selectObject_, guideType_, guideStep_);
+        guideObject[selectObject.guideKey] = selectObject;
+        if (GuideDataManager.instance.GetGuideStep(guideType_) == guideStep_)
+        {
+            StartGuideInShow(selectObject);
+        }
     }
 
     void RemoveGuideObjectFormCach(GuideDataManager.GuideType guideType_, int guideStep_)
     {
+        string guideKey = "" + guideType_ + "" + guideStep_;
+        guideObject.Remove(guideKey);
+        if (nowGuideObject != null && nowGuideObject.guideKey == guideKey)
+        {
+            if (guideUIAddChild != null)
+            {
+                Destroy(guideUIAddChild.gameObject);
+                guideUIAddChild = null;
+            }
+            nowGuideObject = null;
+        }
     }
 
     public static void CheckGuideStepStatic(GuideDataManager.GuideType type, int step)
@@ -249,14 +294,38 @@ public class GuideViewManager : MonoBehaviour {
 
     public void CheckGuideStep(GuideDataManager.GuideType type, int step)
     {
+        GuideSelectObject selectObject;
+        if (guideObject.TryGetValue("" + type + "" + step, out selectObject))
+        {
+            StartGuideInShow(selectObject);
+        }
     }
 
     public void StartGuideInShow(GuideSelectObject selectObject)
     {
+        if (selectObject == null || selectObject == nowGuideObject)
+        {
+            return;
+        }
+        nowGuideObject = selectObject;
+        if (selectObject.type == GuideSelectObject.GuideSelectObjectType.UIObject)
+        {
+            StartUIGuide(selectObject);
+        }
+        else
+        {
+            StartWorldGuide(selectObject);
+        }
     }
 
     public void StartUIGuide(GuideSelectObject selectObject)
     {
+        guideUIAddChild = GetGuideUIAnimation(selectObject.guideType, selectObject.guideStep);
+        if (guideUIAddChild != null && selectObject.selectObject != null)
+        {
+            guideUIAddChild.SetParent(selectObject.selectObject.transform, false);
+        }
+        AddUIButtonCickCallBack(selectObject.selectObject);
     }
 
     public Transform StartGuildItemLevel8(GuideSelectObject selectObject)
@@ -266,6 +335,7 @@ public class GuideViewManager : MonoBehaviour {
 
     public void StartWorldGuide(GuideSelectObject selectObject)
     {
+        StartUIGuide(selectObject);
     }
 
     public void GetNewGuideCharacter()

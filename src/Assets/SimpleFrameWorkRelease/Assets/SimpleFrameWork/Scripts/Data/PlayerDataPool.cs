@@ -686,7 +686,7 @@ public class PlayerData
         {
             if (_channelName == null || _channelName == string.Empty)
             {
-                _channelSUID = "YOUR_DEFAULT_SUID";
+                _channelSUID = "-1";
             }
             return _channelSUID;
         }

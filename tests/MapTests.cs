@@ -1,0 +1,436 @@
+// Jobs 4, 5, 8, 9: the main map (open levels, stars, star boxes, moving to a level), the level entry dialog (targets,
+// pets, pre-battle props, energy), the copy levels and the timed challenge.
+using System;
+using System.Linq;
+using UnityEngine;
+using WelroTro;
+using WelroTro.Data.Customs;
+using WelroTro.Data.Level;
+using WelroTro.Data.PlayerData;
+using Xunit;
+
+[Collection("Game")]
+public class MapTests : IDisposable
+{
+    readonly GameFixture game;
+
+    public MapTests(GameFixture game)
+    {
+        this.game = game;
+        LinesDefine.IsConnnet = true;
+        // The game's settings pack (gameConfig) that start-up downloads (job 2): its text is the game's config table.
+        try
+        {
+            GameConfig.instance().getConfigValue("openMaxLevel");
+        }
+        catch (NullReferenceException)
+        {
+            AssetResources.instance.InitGameConfig(Resources.Load<TextAsset>("Text_Data/Config_Data").text);
+        }
+    }
+
+    public void Dispose()
+    {
+        foreach (NewCheckpointDialog dialog in UnityEngine.Object.FindObjectsOfType<NewCheckpointDialog>())
+        {
+            UnityEngine.Object.Destroy(dialog.gameObject);
+        }
+        foreach (MapBoxReward board in UnityEngine.Object.FindObjectsOfType<MapBoxReward>())
+        {
+            UnityEngine.Object.Destroy(board.gameObject);
+        }
+        ChangeScene.RemoveNowMainMapStatic();
+        Big_Map_Main.hasNewCheckpointDialog = false;
+        game.Player.Do("frames 2");
+    }
+
+    // A pack that start-up downloads (job 2) stands as downloaded; its main asset is the prefab named after it.
+    static void Downloaded(string name, string type)
+    {
+        if (AssetResources.instance.IsLoaded(name))
+        {
+            return;
+        }
+        var asset = new Asset(name, type);
+        AssetResources.instance.nameAssets[name] = asset;
+        var file = new BundleFile(asset, false);
+        file.Loaded((AssetBundle)Resources.Placeholder(typeof(AssetBundle), name.Substring(name.IndexOf('/') + 1) + ".unity3d"));
+        AssetResources.instance.bundleFiles[name] = file;
+    }
+
+    MainMapCell OpenMap()
+    {
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 70");
+        return ChangeScene.GetMainMapCell();
+    }
+
+    NewCheckpointDialog OpenEntry(int level)
+    {
+        Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
+        CustomsDataList.GetInstance().ReadLevelData(level);
+        game.Player.Do("open NewCheckpointDialog");
+        game.Player.Do("frames 3");
+        return NewCheckpointDialog.Instance;
+    }
+
+    static bool Shown(Component c)
+    {
+        return c.gameObject.activeSelf;
+    }
+
+    // Job 4: the map shows each level up to the highest open one, the stars of the played ones, and the locks beyond.
+    [Fact]
+    public void TheMapShowsTheOpenLevelsAndTheirStars()
+    {
+        MainMapCell cell = OpenMap();
+        Assert.NotNull(cell);
+        Assert.Equal(1, cell.mapRootIndex);
+        int max = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
+        Assert.True(max > 1);
+        Assert.Equal(max.ToString(), cell.mapMaruko.name);
+        Assert.True(Shown(cell.mapMaruko));
+        Assert.Same(cell.mapButtonNormal[max - 1].parent, cell.mapMaruko.parent);
+        int stars = LevelRecordDataList.GetInstance().GetBestRecordDataByLevelID(1).LevelStar;
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal(i < stars, Shown(cell.mapButtonStars[MainMapCell.GetStarIndex(0, i, 0)]));
+            Assert.Equal(i >= stars, Shown(cell.mapButtonStars[MainMapCell.GetStarIndex(0, i, 1)]));
+        }
+        Assert.True(Shown(cell.mapButtonStarsParent[0]));
+        Assert.True(Shown(cell.mapButtonLockDD[max]));
+        Assert.False(Shown(cell.mapButtonNormal[max]));
+    }
+
+    // Job 4: moving to a level reads its map and opens its entry dialog.
+    [Fact]
+    public void MovingToALevelOpensItsEntryDialog()
+    {
+        Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
+        Downloaded("common/NewCheckpointDialogPrefabs2", "common");
+        MainMap_Change.changeInstance.AttackPrepare(2);
+        game.RunUntil(() => NewCheckpointDialog.Instance != null);
+        Assert.NotNull(NewCheckpointDialog.Instance);
+        Assert.Equal(2, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Assert.Same(MainMap_Change.changeInstance.bigmapmain.CheckpointDialogCanvas.transform, NewCheckpointDialog.Instance.transform.parent);
+    }
+
+    // Job 4: a star box the server has opened shows the player's stars and its rewards; taking it asks the server.
+    [Fact]
+    public void AStarBoxWithEnoughStarsIsTaken()
+    {
+        MapBoxRewardPlayerDataManager boxes = MapBoxRewardPlayerDataManager.GetInstance();
+        boxes.boxState = LitJson.JsonMapper.ToObject("{\"1\":1}");
+        OpenMap();
+        int stars = LevelRecordDataList.GetInstance().GetPlayerStarNumber();
+        Assert.True(stars >= 3);
+        MapBoxReward board = OpenBox(1);
+        Assert.Equal("3/3", board.pecentLabel.text);
+        Assert.True(board.buttonEnable.activeSelf);
+        Assert.False(board.buttonUnable.activeSelf);
+        Assert.Contains("\"200\"", game.Screen());
+
+        int sent = game.Sent("playerLevelAction/getLevelBox").Count;
+        Frames.Errors.Clear();
+        board.ClickReceive();
+        game.RunUntil(() => board == null);
+        System.IO.File.WriteAllText("/tmp/jmapdiag/box2.txt", game.Sent("playerLevelAction/getLevelBox").Count + " " + sent + "\n" + string.Join("\n----\n", Frames.Errors.Select(e => e.ToString())));
+        Assert.True(board == null);
+        Assert.Equal("1", game.Sent("playerLevelAction/getLevelBox").Skip(sent).First()["boxID"]);
+        Assert.Equal(MapBoxRewardPlayerData.MapBoxRewardStatue.MapBoxRewardStatueReceived, boxes.GetData(1).boxStatue);
+    }
+
+    MapBoxReward OpenBox(int id)
+    {
+        MapBoxRewardPlayerDataManager.GetInstance().OpenMapBoxBoard(id, (GameObject)Resources.Load("common/MapBoxBoard"));
+        game.Player.Do("frames 2");
+        return UnityEngine.Object.FindObjectOfType<MapBoxReward>();
+    }
+
+    // Job 4: a box without enough stars cannot be taken; a box the server refuses shows its message and stays.
+    [Fact]
+    public void AStarBoxNeedsItsStarsAndTheServersConsent()
+    {
+        MapBoxRewardPlayerDataManager boxes = MapBoxRewardPlayerDataManager.GetInstance();
+        boxes.boxState = LitJson.JsonMapper.ToObject("{\"1\":1,\"2\":1}");
+        OpenMap();
+        MapBoxReward board = OpenBox(2);
+        Assert.True(board.buttonUnable.activeSelf);
+        Assert.False(board.buttonEnable.activeSelf);
+        UnityEngine.Object.Destroy(board.gameObject);
+        game.Player.Do("frames 2");
+
+        game.Answer("playerLevelAction/getLevelBox", "{\"status\":0,\"info\":{\"message\":\"宝箱已领取过\"},\"data\":{}}");
+        board = OpenBox(1);
+        board.ClickReceive();
+        game.RunUntil(() => game.Screen().Contains("宝箱已领取过"));
+        game.Restore("playerLevelAction/getLevelBox");
+        Assert.Contains("宝箱已领取过", game.Screen());
+        Assert.NotNull(board);
+    }
+
+    // Job 5: the entry dialog shows the level's targets and moves, the fighting pets and the pre-battle props.
+    [Fact]
+    public void TheEntryDialogShowsTheLevelsTargetsPetsAndProps()
+    {
+        NewCheckpointDialog dialog = OpenEntry(2);
+        LevelManagerData level = CustomsDataList.GetInstance().levelData.levelManager;
+        Assert.Equal("请在" + level.levelMoves + "步内通关", dialog.move.text);
+        Assert.True(dialog.goal1.gameObject.activeSelf);
+        Assert.Contains(dialog.text1.text, new[] { level.misBox, level.misDiamond, level.misBomb, level.misMonster }.Select(n => n.ToString()));
+        PlayerCharacterData pet = PlayerInfo.instance.characterList.getAllIsFightingList().First();
+        int colour = (int)WelroTro.Data.CharacterData.CharacterBasicList.instance.getOneById(pet.id).color;
+        Assert.True(dialog.PetTransform[colour].childCount > 0);
+        Assert.Equal(1, dialog.preItems[0].GetComponent<BattlePreItem>().ItemID);
+        Assert.True(dialog.preItems[2].activeSelf);
+    }
+
+    // Job 5: starting spends the level's energy and leaves the map for the battle.
+    [Fact]
+    public void StartingALevelSpendsItsEnergy()
+    {
+        NewCheckpointDialog dialog = OpenEntry(2);
+        PlayerData data = PlayerInfo.instance.playerData;
+        data.infiniteEneryLeftTime = 0;
+        data.playerRemainEnergy = 30;
+        int cost = CustomsDataList.GetInstance().levelData.levelManager.levelCostEnergy;
+        dialog.StartAnimation1();
+        game.Player.Do("frames 2");
+        Assert.Equal(new Vector3(1.1f, 1.1f, 1.1f), dialog._StartButton.transform.localScale);
+        // The start animation ends in StartAnimation; the battle's packs loaded, the dialog's loader enters the battle.
+        dialog.loadBattleMapOverCallBack.ChoseAssetsBundle(null);
+        game.Player.Do("frames 2");
+        Assert.Equal(30 - cost, data.playerRemainEnergy);
+        Assert.True(dialog == null);
+        Assert.Null(ChangeScene.GetMainMapCell());
+        MainMap_Change.DestoryBattleScene();
+    }
+
+    // Job 5: with too little energy the energy board opens instead, and nothing is spent.
+    [Fact]
+    public void TooLittleEnergyOpensTheEnergyBoard()
+    {
+        Downloaded("common/EnergyBoard", "common");
+        NewCheckpointDialog dialog = OpenEntry(2);
+        PlayerData data = PlayerInfo.instance.playerData;
+        data.infiniteEneryLeftTime = 0;
+        data.playerRemainEnergy = 0;
+        dialog.StartAnimation1();
+        game.Player.Do("frames 3");
+        Transform board = dialog.transform.parent.Cast<Transform>().FirstOrDefault(t => t.name.StartsWith("EnergyBoard"));
+        Assert.NotNull(board);
+        Assert.NotNull(board.GetComponent<BuyEnergyBoard>());
+        Assert.True(dialog.isCanClickStart);
+        Assert.Equal(Vector3.one, dialog._StartButton.transform.localScale);
+        UnityEngine.Object.Destroy(board.gameObject);
+    }
+
+    // Job 5: a chosen pre-battle prop is bought from the server before the battle; a refusal shows its message.
+    [Fact]
+    public void AChosenPreBattlePropIsBoughtFirst()
+    {
+        NewCheckpointDialog dialog = OpenEntry(2);
+        PlayerData data = PlayerInfo.instance.playerData;
+        data.playerDiamonds = 100;
+        data.playerGolds = 1000;
+        data.playerRemainEnergy = 30;
+        game.Answer("PlayerShopAction/buyBeforFightProp", "{\"status\":0,\"info\":{\"message\":\"钻石不足\"},\"data\":{}}");
+        int sent = game.Sent("PlayerShopAction/buyBeforFightProp").Count;
+        dialog.ChooseItem(dialog.preItems[0]);
+        dialog.StartAnimation1();
+        game.RunUntil(() => game.Sent("PlayerShopAction/buyBeforFightProp").Count > sent && game.Screen().Contains("钻石不足"));
+        game.Restore("PlayerShopAction/buyBeforFightProp");
+        Assert.Contains("钻石不足", game.Screen());
+        Assert.Equal(new Vector3(1.1f, 1.1f, 1.1f), dialog._StartButton.transform.localScale);
+    }
+
+    // The copy levels' screen as the copy button opens it: the server's extra rewards and reset time, then the screen.
+    CopyBattleMain OpenCopy()
+    {
+        Downloaded("copyBattle/CopyBattlePrefabs", "copyBattle");
+        Downloaded("common/EnterCopyDialogPrefab", "common");
+        Frames.Errors.Clear();
+        CopyBattleManager.GetInstance().EnterCopyLevel();
+        game.RunUntil(() => CopyBattleMain.instance != null);
+        System.IO.File.WriteAllText("/tmp/jmapdiag/copy2.txt", string.Join("\n----\n", Frames.Errors.Select(e => e.ToString())) + game.Screen());
+        game.Player.Do("frames 3");
+        return CopyBattleMain.instance;
+    }
+
+    void CloseCopy()
+    {
+        if (CopyBattleMain.instance != null)
+        {
+            CopyBattleMain.instance.OnClickClose();
+        }
+        game.Player.Do("frames 2");
+    }
+
+    static int PropCount(int id)
+    {
+        return Math.Max(PropCkDataList.GetInstance().GetBuyNumber(id), 0);
+    }
+
+    // Job 8: entering shows the copy levels with the server's reset time; the open stone enters its level's dialog.
+    [Fact]
+    public void TheCopyLevelsOpenWithTheirResetTimeAndEnterTheCurrentOne()
+    {
+        int sent = game.Sent("PlayerLevelAction/getCopyLevelReward").Count;
+        CopyBattleMain copy = OpenCopy();
+        try
+        {
+            Assert.NotNull(copy);
+            Assert.True(game.Sent("PlayerLevelAction/getCopyLevelReward").Count > sent);
+            Assert.Contains("剩余重置时间", copy.tip.text);
+            Assert.Contains("1天", copy.tip.text);
+            Assert.Equal(3, CopyBattleManager.GetInstance().GetExtraReward("10").PropID);
+            CopyItem[] stones = copy.GetComponentsInChildren<CopyItem>();
+            Assert.Equal(3, stones.Length);
+            Assert.Equal(1001, CopyBattleManager.GetInstance().curLevel);
+
+            stones[1].ClickLevel();
+            game.Player.Do("frames 2");
+            Assert.Contains("您还不能挑战此关", game.Screen());
+            stones[0].ClickLevel();
+            game.RunUntil(() => NewCheckpointDialog.Instance != null);
+            NewCheckpointDialog dialog = NewCheckpointDialog.Instance;
+            Assert.NotNull(dialog);
+            Assert.Equal(1001, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+            Assert.Same(copy.transform.Find("Canvas"), dialog.transform.parent);
+            // a copy level shows its win reward: 200 gold
+            Assert.True(dialog.RewardObj.gameObject.activeSelf);
+        }
+        finally
+        {
+            CloseCopy();
+        }
+    }
+
+    // Job 8: resetting needs a reset ticket; with one, the server resets the levels and a ticket is spent.
+    [Fact]
+    public void ResettingTheCopyLevelsSpendsATicket()
+    {
+        CopyBattleMain copy = OpenCopy();
+        try
+        {
+            PropCkDataList props = PropCkDataList.GetInstance();
+            props.SetBuyNum(CopyBattleManager.ResetItemID, -PropCount(CopyBattleManager.ResetItemID));
+            copy.ClickReset();
+            game.Player.Do("frames 2");
+            Assert.Contains("您没有刷新符", game.Screen());
+
+            props.SetBuyNum(CopyBattleManager.ResetItemID, 2);
+            copy.ClickReset();
+            Assert.True(copy.infoTip.activeSelf || copy.infoTip2.activeSelf);
+            int sent = game.Sent("PlayerLevelAction/resetCopyLevel").Count;
+            copy.ClickInfoTip2OK();
+            game.RunUntil(() => PropCount(CopyBattleManager.ResetItemID) == 1);
+            Assert.Equal(sent + 1, game.Sent("PlayerLevelAction/resetCopyLevel").Count);
+            Assert.Equal("x1", copy.Num.text);
+            Assert.Equal(1001, CopyBattleManager.GetInstance().curLevel);
+        }
+        finally
+        {
+            CloseCopy();
+        }
+    }
+
+    // Job 8: a refused reset shows the server's message and keeps the ticket.
+    [Fact]
+    public void ARefusedCopyResetShowsTheServersMessage()
+    {
+        CopyBattleMain copy = OpenCopy();
+        try
+        {
+            PropCkDataList.GetInstance().SetBuyNum(CopyBattleManager.ResetItemID, 1);
+            int before = PropCount(CopyBattleManager.ResetItemID);
+            game.Answer("PlayerLevelAction/resetCopyLevel", "{\"status\":0,\"info\":{\"message\":\"今日重置次数已用完\"},\"data\":{}}");
+            copy.ClickInfoTip2OK();
+            game.RunUntil(() => game.Screen().Contains("今日重置次数已用完"));
+            game.Restore("PlayerLevelAction/resetCopyLevel");
+            Assert.Contains("今日重置次数已用完", game.Screen());
+            Assert.Equal(before, PropCount(CopyBattleManager.ResetItemID));
+        }
+        finally
+        {
+            CloseCopy();
+        }
+    }
+
+    // The timed challenge's view as the controller makes it (its prefab), run until the server's settings arrive.
+    TimedChallengeView OpenTimed()
+    {
+        TimedChallengeController.instance().data.rewards.Clear();
+        TimedChallengeController.instance().data.randomReward.Clear();
+        Frames.Errors.Clear();
+        TimedChallengeView view = TimedChallengeController.instance().view;
+        game.RunUntil(() => view.MainCanvas.LevelUI.CountDownTxt.text.Contains("后重置"), 400);
+        System.IO.File.WriteAllText("/tmp/jmapdiag/tv.txt", view.name + " " + view.MinorCamera.name + " " + view.MinorCamera.viewPaths.Length + " " + view.MinorCamera.movePaths.Length + " " + view.MinorCamera.GetType().Name + " " + view.MinorCamera.transform.parent.name);
+        System.IO.File.WriteAllText("/tmp/jmapdiag/timed2.txt", string.Join("\n----\n", Frames.Errors.Select(e => e.ToString())) + game.Screen());
+        return view;
+    }
+
+    void CloseTimed(TimedChallengeView view)
+    {
+        UnityEngine.Object.Destroy(view.gameObject);
+        TimedChallengeController.instance().view = null;
+        game.Player.Do("frames 2");
+    }
+
+    // Job 9: the timed challenge shows the server's rewards and counts down to its reset.
+    [Fact]
+    public void TheTimedChallengeCountsDownToItsReset()
+    {
+        int sent = game.Sent("PlayerDeadlineCopyAction/getConfig").Count;
+        TimedChallengeView view = OpenTimed();
+        try
+        {
+            Assert.True(game.Sent("PlayerDeadlineCopyAction/getConfig").Count > sent);
+            TimedChallengeData data = TimedChallengeController.instance().data;
+            Assert.Equal(3, data.rewards.Count);
+            Assert.Equal(3, data.GetRandomRewardByLevelID(2).PropID);
+            Assert.True(data.countdown > 172700 && data.countdown <= 172800);
+            Assert.EndsWith("后重置", view.MainCanvas.LevelUI.CountDownTxt.text);
+        }
+        finally
+        {
+            CloseTimed(view);
+        }
+    }
+
+    // Job 9: resetting needs a played level and a ticket; a reset asks the server and spends the ticket.
+    [Fact]
+    public void ResettingTheTimedChallengeNeedsAPlayedLevelAndATicket()
+    {
+        TimedChallengeView view = OpenTimed();
+        try
+        {
+            view.isLocked = false;
+            TimedChallengeLevelUI ui = view.MainCanvas.LevelUI;
+            LevelRecordDataList records = LevelRecordDataList.GetInstance();
+            records.ClearTimeLevelPassData();
+            ui.OnRefreshBtnClick();
+            game.Player.Do("frames 2");
+            Assert.Contains("尚未挑战关卡，不能刷新", game.Screen());
+
+            records.AddTimeLevelPassData(1);
+            PropCkDataList props = PropCkDataList.GetInstance();
+            props.SetBuyNum(Prop.ProID.PROP_Scout, -PropCount(Prop.ProID.PROP_Scout));
+            ui.OnRefreshBtnClick();
+            game.Player.Do("frames 2");
+            Assert.Contains("刷新券不足", game.Screen());
+
+            props.SetBuyNum(Prop.ProID.PROP_Scout, 1);
+            int sent = game.Sent("PlayerDeadlineCopyAction/reset").Count;
+            ui.OnRefreshBtnClick();
+            game.RunUntil(() => game.Screen().Contains("限时挑战关卡已重置"));
+            Assert.Equal(sent + 1, game.Sent("PlayerDeadlineCopyAction/reset").Count);
+            Assert.Equal(0, PropCount(Prop.ProID.PROP_Scout));
+            Assert.Equal(1, records.GetTimePassMaxLevel());
+        }
+        finally
+        {
+            CloseTimed(view);
+        }
+    }
+}
