@@ -7,8 +7,7 @@ using WelroTro.Data.PlayerData;
 using Xunit;
 using Object = UnityEngine.Object;
 
-[Collection("Game")]
-public class ActivityTests : IDisposable
+public class ActivityTests : IClassFixture<GameFixture>, IDisposable
 {
     // The bundles (activity/<name>) the activity panels come in.
     static readonly string[] Bundles =

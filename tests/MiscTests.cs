@@ -7,8 +7,7 @@ using WelroTro;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
-[Collection("Game")]
-public class MiscTests
+public class MiscTests : IClassFixture<GameFixture>
 {
     readonly GameFixture game;
 

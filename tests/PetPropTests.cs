@@ -7,8 +7,7 @@ using WelroTro.Data.CharacterData;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
-[Collection("Game")]
-public class PetPropTests
+public class PetPropTests : IClassFixture<GameFixture>
 {
     readonly GameFixture game;
 
