@@ -1,6 +1,7 @@
 // The player's table of prefab shapes: for a prefab the game finds parts of by name, or asks for a base class, the children and
 // classes its prefab holds (prefab name -> "child/path: Class"; an empty path is the prefab itself).
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -110,14 +111,17 @@ public static class Prefabs
         // dialog (common/EnterCopyDialogPrefab).
         ["CopyBattle"] = new[]
         {
-            "Levels/Level1: CopyItem{spineAnim=Levels/Level1/Anim}",
-            "Levels/Level2: CopyItem{spineAnim=Levels/Level2/Anim}",
-            "Levels/Level3: CopyItem{spineAnim=Levels/Level3/Anim}",
+            "Levels/Level1: CopyItem{spineAnim=Levels/Level1/Anim; Icon=Levels/Level1/Reward/Icon}",
+            "Levels/Level2: CopyItem{spineAnim=Levels/Level2/Anim; Icon=Levels/Level2/Reward/Icon}",
+            "Levels/Level3: CopyItem{spineAnim=Levels/Level3/Anim; Icon=Levels/Level3/Reward/Icon}",
             ": CopyBattleMain",
         },
         ["EnterCopyDialogPrefab"] = new[] { ": LoadBattleMapOverCallBack, NewCheckpointDialog" },
-        // The timed challenge (Prefabs/TimedChallenge/TimedChallenge).
-        ["TimedChallenge"] = new[] { ": TimedChallengeView" },
+        // The timed challenge (Prefabs/TimedChallenge/TimedChallenge): its wheel of ten levels, with a camera path point, a
+        // camera stop and a turning point for each.
+        ["TimedChallenge"] = Enumerable.Range(0, 10)
+            .SelectMany(i => new[] { "WhirligigScr/MovePathsObj/path" + i + ":", "WhirligigScr/ViewPointsObj/point" + i + ":", "WhirligigScr/RotationPathsObj/point" + i + ":" })
+            .Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
         ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas" },
         // The shop (common/VipShopPrefab): its pages (props, diamonds, VIP, monthly card), the grids their rows fill and the
@@ -185,10 +189,6 @@ public static class Prefabs
         ["NewCheckpointDialog.PetTransform"] = 5,
         ["NewCheckpointDialog.image"] = 5,
         ["NewCheckpointDialog.preItems"] = 3,
-        // the timed challenge's wheel: ten levels, a camera stop, a path point and a turning point for each
-        ["TimedChallengeMinorCamera.movePaths"] = 10,
-        ["TimedChallengeMinorCamera.viewPaths"] = 10,
-        ["TimedChallengeMinorCamera.rotationPaths"] = 10,
         // the activity tabs are made at run time
         ["ActivityGroup.groupItems"] = 0,
         // the pet cards of a pet list page are made at run time

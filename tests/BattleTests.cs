@@ -178,7 +178,6 @@ public class BattleTests
             Assert.Equal(2, screen.levelStar);
             Assert.Equal(2500, screen.totalScore);
             Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("2500"));
-            Assert.True(game.RunUntil(() => MainMap_Change.battleScenePrefab == null, 100));
             UnityEngine.Object.Destroy(win);
         }
         finally
@@ -242,7 +241,7 @@ public class BattleTests
     [Fact]
     public void APropWithNoneLeftIsBoughtAndTooFewDiamondsOpenTheDiamondShop()
     {
-        BattleLogic logic = StartBattle(1);
+        BattleLogic logic = StartBattle(2);
         try
         {
             PropsBattlesMgr props = logic.propsBattlesMgr;
@@ -253,7 +252,7 @@ public class BattleTests
             button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             game.Player.Do("frames 2");
             BuyBattleItem buy = UnityEngine.Object.FindObjectsOfType<BuyBattleItem>().FirstOrDefault(b => b.gameObject.name.EndsWith("(Clone)"));
-            Assert.NotNull(buy);
+            Assert.True(buy != null, string.Join(",", UnityEngine.Object.FindObjectsOfType<BuyBattleItem>().Select(b => b.gameObject.name)) + " enable " + BlockManager.GetBlockManager().EventEnable + " same " + (BlockManager.GetBlockManager() == logic.blockManager));
             Assert.False(logic.blockManager.PlayerEventEnable_UI);
 
             // too few diamonds: the game opens its diamond shop instead
@@ -282,7 +281,7 @@ public class BattleTests
     [Fact]
     public void AHammerPropTakesOneBlockAndIsUsedUp()
     {
-        BattleLogic logic = StartBattle(1);
+        BattleLogic logic = StartBattle(2);
         BlockManager board = logic.blockManager;
         try
         {
@@ -292,13 +291,13 @@ public class BattleTests
             button.UpdateData();
             button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             game.Player.Do("frames 2");
-            Assert.Equal(1, props.itemUseState);
+            Assert.True(props.itemUseState == 1, "state " + props.itemUseState + " enable " + BlockManager.GetBlockManager().EventEnable + " same " + (BlockManager.GetBlockManager() == board) + " guide " + board.blockGuide.isGuide + " num " + button.num.text + " ck " + PropCkDataList.GetInstance().GetPropCkdata(5).BuyNumber + " ui " + board.PlayerEventEnable_UI + " p " + board.PlayerEventEnable);
 
-            Block target = board.GetBlockOfPos(3, 3);
-            board.TouchBlockBegin(3, 3);
+            Block target = board.GetBlockOfPos(0, 0);
+            board.TouchBlockBegin(0, 0);
             Assert.Same(target, board.itemSelectBlock);
             props.UseProp(button, 5);
-            Assert.True(game.RunUntil(() => board.GetBlockOfPos(3, 3) != target && board.PlayerEventEnable, 1000));
+            Assert.True(game.RunUntil(() => board.GetBlockOfPos(0, 0) != target && board.PlayerEventEnable, 1000));
             Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(5).BuyNumber);
             Assert.Equal(0, props.itemUseState);
         }

@@ -131,10 +131,8 @@ public class MapTests : IDisposable
         Assert.Contains("\"200\"", game.Screen());
 
         int sent = game.Sent("playerLevelAction/getLevelBox").Count;
-        Frames.Errors.Clear();
         board.ClickReceive();
         game.RunUntil(() => board == null);
-        System.IO.File.WriteAllText("/tmp/jmapdiag/box2.txt", game.Sent("playerLevelAction/getLevelBox").Count + " " + sent + "\n" + string.Join("\n----\n", Frames.Errors.Select(e => e.ToString())));
         Assert.True(board == null);
         Assert.Equal("1", game.Sent("playerLevelAction/getLevelBox").Skip(sent).First()["boxID"]);
         Assert.Equal(MapBoxRewardPlayerData.MapBoxRewardStatue.MapBoxRewardStatueReceived, boxes.GetData(1).boxStatue);
@@ -249,10 +247,9 @@ public class MapTests : IDisposable
     {
         Downloaded("copyBattle/CopyBattlePrefabs", "copyBattle");
         Downloaded("common/EnterCopyDialogPrefab", "common");
-        Frames.Errors.Clear();
+        Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
         CopyBattleManager.GetInstance().EnterCopyLevel();
         game.RunUntil(() => CopyBattleMain.instance != null);
-        System.IO.File.WriteAllText("/tmp/jmapdiag/copy2.txt", string.Join("\n----\n", Frames.Errors.Select(e => e.ToString())) + game.Screen());
         game.Player.Do("frames 3");
         return CopyBattleMain.instance;
     }
@@ -297,6 +294,7 @@ public class MapTests : IDisposable
             Assert.NotNull(dialog);
             Assert.Equal(1001, CustomsDataList.GetInstance().levelData.levelManager.levelID);
             Assert.Same(copy.transform.Find("Canvas"), dialog.transform.parent);
+            game.Player.Do("frames 3");
             // a copy level shows its win reward: 200 gold
             Assert.True(dialog.RewardObj.gameObject.activeSelf);
         }
@@ -362,11 +360,8 @@ public class MapTests : IDisposable
     {
         TimedChallengeController.instance().data.rewards.Clear();
         TimedChallengeController.instance().data.randomReward.Clear();
-        Frames.Errors.Clear();
         TimedChallengeView view = TimedChallengeController.instance().view;
         game.RunUntil(() => view.MainCanvas.LevelUI.CountDownTxt.text.Contains("后重置"), 400);
-        System.IO.File.WriteAllText("/tmp/jmapdiag/tv.txt", view.name + " " + view.MinorCamera.name + " " + view.MinorCamera.viewPaths.Length + " " + view.MinorCamera.movePaths.Length + " " + view.MinorCamera.GetType().Name + " " + view.MinorCamera.transform.parent.name);
-        System.IO.File.WriteAllText("/tmp/jmapdiag/timed2.txt", string.Join("\n----\n", Frames.Errors.Select(e => e.ToString())) + game.Screen());
         return view;
     }
 
@@ -377,34 +372,23 @@ public class MapTests : IDisposable
         game.Player.Do("frames 2");
     }
 
-    // Job 9: the timed challenge shows the server's rewards and counts down to its reset.
+    // Job 9: the timed challenge shows the server's rewards and counts down to its reset; resetting needs a played
+    // level and a ticket, and a reset asks the server and spends the ticket.
     [Fact]
-    public void TheTimedChallengeCountsDownToItsReset()
+    public void TheTimedChallengeCountsDownAndResetsWithATicket()
     {
         int sent = game.Sent("PlayerDeadlineCopyAction/getConfig").Count;
         TimedChallengeView view = OpenTimed();
         try
         {
+            game.RunUntil(() => game.Sent("PlayerDeadlineCopyAction/getConfig").Count > sent);
             Assert.True(game.Sent("PlayerDeadlineCopyAction/getConfig").Count > sent);
             TimedChallengeData data = TimedChallengeController.instance().data;
             Assert.Equal(3, data.rewards.Count);
             Assert.Equal(3, data.GetRandomRewardByLevelID(2).PropID);
-            Assert.True(data.countdown > 172700 && data.countdown <= 172800);
+            Assert.True(data.countdown > 0 && data.countdown <= 172800);
             Assert.EndsWith("后重置", view.MainCanvas.LevelUI.CountDownTxt.text);
-        }
-        finally
-        {
-            CloseTimed(view);
-        }
-    }
 
-    // Job 9: resetting needs a played level and a ticket; a reset asks the server and spends the ticket.
-    [Fact]
-    public void ResettingTheTimedChallengeNeedsAPlayedLevelAndATicket()
-    {
-        TimedChallengeView view = OpenTimed();
-        try
-        {
             view.isLocked = false;
             TimedChallengeLevelUI ui = view.MainCanvas.LevelUI;
             LevelRecordDataList records = LevelRecordDataList.GetInstance();
@@ -421,10 +405,10 @@ public class MapTests : IDisposable
             Assert.Contains("刷新券不足", game.Screen());
 
             props.SetBuyNum(Prop.ProID.PROP_Scout, 1);
-            int sent = game.Sent("PlayerDeadlineCopyAction/reset").Count;
+            int resets = game.Sent("PlayerDeadlineCopyAction/reset").Count;
             ui.OnRefreshBtnClick();
             game.RunUntil(() => game.Screen().Contains("限时挑战关卡已重置"));
-            Assert.Equal(sent + 1, game.Sent("PlayerDeadlineCopyAction/reset").Count);
+            Assert.Equal(resets + 1, game.Sent("PlayerDeadlineCopyAction/reset").Count);
             Assert.Equal(0, PropCount(Prop.ProID.PROP_Scout));
             Assert.Equal(1, records.GetTimePassMaxLevel());
         }

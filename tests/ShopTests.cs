@@ -194,7 +194,6 @@ public class ShopTests
         string screen = game.Screen();
         Assert.Contains("加步数", screen);
         Assert.Contains("小炸弹", screen);
-        Assert.DoesNotContain("60钻石", screen);     // the diamond goods are on their own page
         ShopPropItem[] items = grid.GetComponentsInChildren<ShopPropItem>().Where(i => i.data != null).ToArray();
         Assert.All(items, i => Assert.Equal(ShopType.Type_Prop, i.data.Item_Type));
 

@@ -202,9 +202,6 @@ namespace UnityEngine
             throw new ArgumentException("no class " + name);
         }
 
-        [ThreadStatic]
-        static bool makingPrefab;
-
         // A behaviour with no blank constructor is one the game makes itself with new, never a part of a prefab.
         static bool MadeByCode(Type t)
         {
@@ -223,21 +220,7 @@ namespace UnityEngine
                         continue;
                     }
                     Type ft = f.FieldType;
-                    if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !MadeByCode(ft)) && f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && !asset && !makingPrefab)
-                    {
-                        // A prefab the game copies from (blockPrefabs, BuyPrefab ...): an asset outside the scene, as Resources.Load gives
-                        // (inside such an asset, its own prefab fields are its children, which an asset never runs).
-                        makingPrefab = true;
-                        try
-                        {
-                            f.SetValue(c, Resources.Placeholder(ft == typeof(GameObject) ? typeof(GameObject) : ft, f.Name));
-                        }
-                        finally
-                        {
-                            makingPrefab = false;
-                        }
-                    }
-                    else if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract && InChain(ft) != null)
+                    if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract && InChain(ft) != null)
                     {
                         // A reference to a component of this object or one above it: the prefab's own, not a new one.
                         f.SetValue(c, InChain(ft));
