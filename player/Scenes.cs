@@ -39,6 +39,7 @@ public static class Scenes
             "CanvasMainMap: Canvas",
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
+            "CanvasChoose: Canvas",
         },
     };
 

@@ -6,8 +6,7 @@ using WelroTro;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
-[Collection("Game")]
-public class FriendTests
+public class FriendTests : IClassFixture<GameFixture>
 {
     readonly GameFixture game;
 

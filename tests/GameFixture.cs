@@ -53,7 +53,7 @@ public sealed class GameFixture : IDisposable
     }
 
     // Frames until the condition holds (the server's answers take real time to come back).
-    public bool RunUntil(Func<bool> done, int frames = 200)
+    public bool RunUntil(Func<bool> done, int frames = 600)
     {
         for (int i = 0; i < frames && !done(); i++) GamePlayer.RunFrames(1);
         return done();

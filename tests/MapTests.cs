@@ -9,8 +9,7 @@ using WelroTro.Data.Level;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
-[Collection("Game")]
-public class MapTests : IDisposable
+public class MapTests : IClassFixture<GameFixture>, IDisposable
 {
     readonly GameFixture game;
 
@@ -187,8 +186,10 @@ public class MapTests : IDisposable
     [Fact]
     public void StartingALevelSpendsItsEnergy()
     {
+        Downloaded("common/BattleScene", "common");
         NewCheckpointDialog dialog = OpenEntry(2);
         PlayerData data = PlayerInfo.instance.playerData;
+        int energy = data.playerRemainEnergy;
         data.infiniteEneryLeftTime = 0;
         data.playerRemainEnergy = 30;
         int cost = CustomsDataList.GetInstance().levelData.levelManager.levelCostEnergy;
@@ -197,11 +198,16 @@ public class MapTests : IDisposable
         Assert.Equal(new Vector3(1.1f, 1.1f, 1.1f), dialog._StartButton.transform.localScale);
         // The start animation ends in StartAnimation; the battle's packs loaded, the dialog's loader enters the battle.
         dialog.loadBattleMapOverCallBack.ChoseAssetsBundle(null);
-        game.Player.Do("frames 2");
         Assert.Equal(30 - cost, data.playerRemainEnergy);
+        game.Player.Do("frames 2");
         Assert.True(dialog == null);
         Assert.Null(ChangeScene.GetMainMapCell());
+        // the battle itself is job 6's: it is taken away again
+        game.RunUntil(() => MainMap_Change.battleScenePrefab != null);
         MainMap_Change.DestoryBattleScene();
+        MainMap_Change.changeInstance.Sences3D.SetActive(true);
+        MainMap_Change.changeInstance.playerInfo.gameObject.SetActive(true);
+        data.playerRemainEnergy = energy;
     }
 
     // Job 5: with too little energy the energy board opens instead, and nothing is spent.
@@ -211,6 +217,7 @@ public class MapTests : IDisposable
         Downloaded("common/EnergyBoard", "common");
         NewCheckpointDialog dialog = OpenEntry(2);
         PlayerData data = PlayerInfo.instance.playerData;
+        int energy = data.playerRemainEnergy;
         data.infiniteEneryLeftTime = 0;
         data.playerRemainEnergy = 0;
         dialog.StartAnimation1();
@@ -221,6 +228,7 @@ public class MapTests : IDisposable
         Assert.True(dialog.isCanClickStart);
         Assert.Equal(Vector3.one, dialog._StartButton.transform.localScale);
         UnityEngine.Object.Destroy(board.gameObject);
+        data.playerRemainEnergy = energy;
     }
 
     // Job 5: a chosen pre-battle prop is bought from the server before the battle; a refusal shows its message.
@@ -236,7 +244,7 @@ public class MapTests : IDisposable
         int sent = game.Sent("PlayerShopAction/buyBeforFightProp").Count;
         dialog.ChooseItem(dialog.preItems[0]);
         dialog.StartAnimation1();
-        game.RunUntil(() => game.Sent("PlayerShopAction/buyBeforFightProp").Count > sent && game.Screen().Contains("钻石不足"));
+        game.RunUntil(() => game.Sent("PlayerShopAction/buyBeforFightProp").Count > sent && game.Screen().Contains("钻石不足"), 800);
         game.Restore("PlayerShopAction/buyBeforFightProp");
         Assert.Contains("钻石不足", game.Screen());
         Assert.Equal(new Vector3(1.1f, 1.1f, 1.1f), dialog._StartButton.transform.localScale);

@@ -6,8 +6,7 @@ using WelroTro.Data.PlayerData;
 using WelroTro.Data.Shop;
 using Xunit;
 
-[Collection("Game")]
-public class ShopTests
+public class ShopTests : IClassFixture<GameFixture>
 {
     readonly GameFixture game;
 

@@ -5,8 +5,7 @@ using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
-[Collection("Game")]
-public class SignMailTaskTests
+public class SignMailTaskTests : IClassFixture<GameFixture>
 {
     readonly GameFixture game;
 
