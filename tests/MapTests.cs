@@ -43,19 +43,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("frames 2");
     }
 
-    // A pack that start-up downloads (job 2) stands as downloaded; its main asset is the prefab named after it.
-    static void Downloaded(string name, string type)
-    {
-        if (AssetResources.instance.IsLoaded(name))
-        {
-            return;
-        }
-        var asset = new Asset(name, type);
-        AssetResources.instance.nameAssets[name] = asset;
-        var file = new BundleFile(asset, false);
-        file.Loaded((AssetBundle)Resources.Placeholder(typeof(AssetBundle), name.Substring(name.IndexOf('/') + 1) + ".unity3d"));
-        AssetResources.instance.bundleFiles[name] = file;
-    }
 
     MainMapCell OpenMap()
     {
@@ -66,7 +53,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
 
     NewCheckpointDialog OpenEntry(int level)
     {
-        Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
+        GameFixture.Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
         CustomsDataList.GetInstance().ReadLevelData(level);
         game.Player.Do("open NewCheckpointDialog");
         game.Player.Do("frames 3");
@@ -105,8 +92,8 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void MovingToALevelOpensItsEntryDialog()
     {
-        Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
-        Downloaded("common/NewCheckpointDialogPrefabs2", "common");
+        GameFixture.Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
+        GameFixture.Downloaded("common/NewCheckpointDialogPrefabs2", "common");
         MainMap_Change.changeInstance.AttackPrepare(2);
         game.RunUntil(() => NewCheckpointDialog.Instance != null);
         Assert.NotNull(NewCheckpointDialog.Instance);
@@ -186,7 +173,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void StartingALevelSpendsItsEnergy()
     {
-        Downloaded("common/BattleScene", "common");
+        GameFixture.Downloaded("common/BattleScene", "common");
         NewCheckpointDialog dialog = OpenEntry(2);
         PlayerData data = PlayerInfo.instance.playerData;
         int energy = data.playerRemainEnergy;
@@ -214,7 +201,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void TooLittleEnergyOpensTheEnergyBoard()
     {
-        Downloaded("common/EnergyBoard", "common");
+        GameFixture.Downloaded("common/EnergyBoard", "common");
         NewCheckpointDialog dialog = OpenEntry(2);
         PlayerData data = PlayerInfo.instance.playerData;
         int energy = data.playerRemainEnergy;
@@ -253,9 +240,9 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     // The copy levels' screen as the copy button opens it: the server's extra rewards and reset time, then the screen.
     CopyBattleMain OpenCopy()
     {
-        Downloaded("copyBattle/CopyBattlePrefabs", "copyBattle");
-        Downloaded("common/EnterCopyDialogPrefab", "common");
-        Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
+        GameFixture.Downloaded("copyBattle/CopyBattlePrefabs", "copyBattle");
+        GameFixture.Downloaded("common/EnterCopyDialogPrefab", "common");
+        GameFixture.Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
         CopyBattleManager.GetInstance().EnterCopyLevel();
         game.RunUntil(() => CopyBattleMain.instance != null);
         game.Player.Do("frames 3");

@@ -38,19 +38,6 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         return canvas != null ? null : new GameObject(name, typeof(Canvas));
     }
 
-    // A pack that start-up downloads (job 2) stands as downloaded; its main asset is the prefab named after it.
-    static void Downloaded(string name, string type)
-    {
-        if (AssetResources.instance.IsLoaded(name))
-        {
-            return;
-        }
-        var asset = new Asset(name, type);
-        AssetResources.instance.nameAssets[name] = asset;
-        var file = new BundleFile(asset, false);
-        file.Loaded((AssetBundle)Resources.Placeholder(typeof(AssetBundle), name.Substring(name.IndexOf('/') + 1) + ".unity3d"));
-        AssetResources.instance.bundleFiles[name] = file;
-    }
 
     // Frames until the request has reached the server and its answer has come back (and what it shows is shown).
     void Answered(string action, int before, System.Func<bool> shown = null)
@@ -155,7 +142,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         MailItem[] mails = panel.SystemGridPanel.GetComponentsInChildren<MailItem>();
         Assert.Equal(new[] { "新年礼包", "维护公告" }, mails.Select(m => m.Title.text).ToArray());
 
-        Downloaded("common/MailAttachmentOpenPanel", "common");
+        GameFixture.Downloaded("common/MailAttachmentOpenPanel", "common");
         int opened = game.Sent("PlayerMailAction/getMailDetail").Count;
         GamePlayer.Click(mails[0].btn.gameObject);
         Answered("PlayerMailAction/getMailDetail", opened, () => Object.FindObjectOfType<MailAttachmentsOpenPanel>()?.GetComponentsInChildren<MailAttachItem>().Length > 0);
@@ -246,8 +233,8 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
     public void TheTaskActivityGivesTheRewardOfAFinishedTask()
     {
         GameObject canvas = SceneCanvas("CanvasMainMap");
-        Downloaded("activity/Activity", "activity");
-        Downloaded("activity/task_bg", "activity");
+        GameFixture.Downloaded("activity/Activity", "activity");
+        GameFixture.Downloaded("activity/task_bg", "activity");
         game.Player.Do("open ActivityCenter");
         ActivityGroup group = Object.FindObjectOfType<ActivityGroup>();
         Assert.True(game.RunUntil(() => group.groupItems != null && group.groupItems.Length > 0));
