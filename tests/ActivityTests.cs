@@ -348,9 +348,11 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => (panel = Object.FindObjectsOfType<ActivityShopSmallPanel>().FirstOrDefault(p => p.data != null && p.data.activityShopData.Item_Id == 20)) != null));
         Player.playerDiamonds = 100;
         int lists = game.Sent("PlayerShopAction/getActivitList").Count;
+        int firsts = game.Sent("PlayerRechargActivityAction/getFirstReward").Count;
         Click(panel.btn);
-        // bought: the diamonds are paid and the centre asks for its list again
-        Assert.True(game.RunUntil(() => game.Sent("PlayerShopAction/getActivitList").Count > lists));
+        // bought: the diamonds are paid and the centre lays out its list again (its first panel opens anew)
+        Assert.True(game.RunUntil(() => game.Sent("PlayerShopAction/getActivitList").Count > lists
+            && game.Sent("PlayerRechargActivityAction/getFirstReward").Count > firsts));
         Assert.Equal("20", game.Sent("PlayerShopAction/playerBuyGoods").Last()["shopGoodsID"]);
         Assert.Equal(70, Player.playerDiamonds);
     }
