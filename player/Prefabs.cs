@@ -93,7 +93,7 @@ public static class Prefabs
             "OnlineGridPanel/OnlineRow/Rewards: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow/Reward}",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
-        ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton" },
+        ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton", "!DownScene/losterstart" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
@@ -189,10 +189,18 @@ public static class Prefabs
         ["NewCheckpointDialog.PetTransform"] = 5,
         ["NewCheckpointDialog.image"] = 5,
         ["NewCheckpointDialog.preItems"] = 3,
+        // the map's four function buttons that open with a level (pets, sign-in, copies, lucky cat)
+        ["GuideMainCanvas.functionButtons"] = 4,
         // the activity tabs are made at run time
         ["ActivityGroup.groupItems"] = 0,
         // the pet cards of a pet list page are made at run time
         ["CharacterListPagePanel.petGameObjects"] = 0,
+    };
+
+    // References to prefabs that the game instantiates, not parts of the object
+    static readonly string[] PrefabFields =
+    {
+        "BattleMoster.mapLevelWin",
     };
 
     [ModuleInitializer]
@@ -200,5 +208,6 @@ public static class Prefabs
     {
         foreach (var entry in Shapes) GameObject.PrefabShapes[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
+        foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
     }
 }

@@ -10,11 +10,10 @@ public static class Scenes
     {
         ["Loading"] = new[]
         {
-            "WelrotroEngine: WelrotroEngine",
             "WelrotroEngine/m_welrotroAudioSource: WelrotroAudioSource",
+            "WelrotroEngine: WelrotroEngineOld, AssetResources",
             "GlobleTime: GlobleTime",
             "KeyManager: KeyManager",
-            "AssetResources: AssetResources",
             "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
@@ -23,13 +22,12 @@ public static class Scenes
         },
         ["LoadingScene"] = new[]
         {
-            "WelrotroEngine: WelrotroEngine",
             "Canvas: Canvas",
             "Canvas/Loading: LoadingScene",
+            "Canvas/Loading/LoadingLine: LoadingLine",
         },
         ["MapScene"] = new[]
         {
-            "WelrotroEngine: WelrotroEngine",
             "Main Camera: Camera",
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",

@@ -28,6 +28,9 @@ public sealed class GameFixture : IDisposable
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
+        // the login answer names the stand-in's default port for the asset list
+        string login = Path.Combine(DataDir, "server", "LoginGame", "login.json");
+        File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8080", "127.0.0.1:" + port));
         Server = new GameServer(port, Path.Combine(DataDir, "server"));
         Server.Start();
         Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"));

@@ -1,5 +1,6 @@
 // Stand-in for the game's PHP server: on 127.0.0.1 only, each POST to /<Controller>/<action>/ is answered with
-// DATA_DIR/<Controller>/<action>.json (404 when there is none), and each request's form fields are logged.
+// DATA_DIR/<Controller>/<action>.json (404 when there is none), each GET of a file under DATA_DIR with that file,
+// and each request's form fields are logged.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -87,6 +88,11 @@ public class GameServer
         {
             answer = File.ReadAllBytes(file);
             context.Response.ContentType = "application/json; charset=utf-8";
+        }
+        else if (context.Request.HttpMethod == "GET" && File.Exists(Path.Combine(dataDir, path)))
+        {
+            // a file the game downloads (the asset list the login answer names)
+            answer = File.ReadAllBytes(Path.Combine(dataDir, path));
         }
         else
         {

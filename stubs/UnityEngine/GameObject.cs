@@ -140,8 +140,12 @@ namespace UnityEngine
         // A prefab whose list holds another number of entries: "Class.field" -> how many (set by the scene table).
         public static readonly Dictionary<string, int> BlankArrayLengths = new Dictionary<string, int>();
 
+        // A reference that is a prefab, not a part ("Class.field", set by the player's table): its blank stays out of the scene.
+        public static readonly HashSet<string> PrefabFields = new HashSet<string>();
+
         // A prefab's own children and classes where the game finds them by name or asks the prefab for a base class
-        // ("prefab name" -> "child/path #Tag: Class, Class"; an empty path is the prefab itself), set by the player's table.
+        // ("prefab name" -> "[!]child/path #Tag: Class, Class"; an empty path is the prefab itself, ! a part switched off),
+        // set by the player's table.
         public static readonly Dictionary<string, string[]> PrefabShapes = new Dictionary<string, string[]>();
 
         internal GameObject Shaped()
@@ -156,7 +160,14 @@ namespace UnityEngine
                 // "path #Tag": the part's tag
                 string[] tagged = parts[0].Split('#');
                 string path = tagged[0].Trim();
+                // "!path": a part that the prefab holds switched off until the game shows it
+                bool off = path.StartsWith("!");
+                path = path.TrimStart('!');
                 GameObject target = path.Length == 0 ? this : transform.Find(path).gameObject;
+                if (off)
+                {
+                    target.SetActive(false);
+                }
                 if (tagged.Length > 1)
                 {
                     target.tag = tagged[1].Trim();
@@ -229,7 +240,11 @@ namespace UnityEngine
                     {
                         // the prefab's part of that name when its shape holds one (anywhere in a shaped prefab), else a blank child
                         GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name)?.gameObject : transform.children.Find(x => x.name == f.Name)?.gameObject;
-                        if (child == null)
+                        if (child == null && PrefabFields.Contains(t.Name + "." + f.Name))
+                        {
+                            child = (GameObject)Resources.Placeholder(typeof(GameObject), f.Name);
+                        }
+                        else if (child == null)
                         {
                             child = new GameObject(f.Name) { placeholder = true };
                             child.transform.SetParent(transform, false);

@@ -105,6 +105,19 @@ namespace UnityEngine
             return Array.ConvertAll(Array.FindAll(LoadAll(path), o => o is T), o => (T)o);
         }
 
+        // The data file of that file name in any Resources folder, or null.
+        internal static TextAsset DataFile(string fileName)
+        {
+            foreach (KeyValuePair<string, string> f in Files)
+            {
+                if (Path.GetFileNameWithoutExtension(f.Value) == fileName)
+                {
+                    return Load<TextAsset>(f.Key);
+                }
+            }
+            return null;
+        }
+
         // A blank object of the asked type standing for art that is not here; a GameObject or component comes on a placeholder prefab.
         public static Object Placeholder(Type type, string name)
         {

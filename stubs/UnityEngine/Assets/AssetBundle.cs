@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.AssetBundle and AssetBundleCreateRequest (Unity's downloadable asset packs): the packs hold art that is not here, so their assets come back as blank placeholders.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -10,9 +11,19 @@ namespace UnityEngine
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         bool unloaded;
 
+        // The bytes of a pack file that is not here, each standing for its file's name.
+        static readonly ConditionalWeakTable<byte[], string> blanks = new ConditionalWeakTable<byte[], string>();
+
+        internal static byte[] Blank(string fileName)
+        {
+            var bytes = new byte[0];
+            blanks.Add(bytes, fileName);
+            return bytes;
+        }
+
         public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
         {
-            return new AssetBundle { name = string.Empty };
+            return new AssetBundle { name = blanks.TryGetValue(binary, out string fileName) ? fileName : string.Empty };
         }
 
         public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
@@ -20,10 +31,10 @@ namespace UnityEngine
             return new AssetBundleCreateRequest(CreateFromMemoryImmediate(binary));
         }
 
-        // A pack's main asset is its prefab, named after the pack.
+        // A pack's main asset is named after the pack: the game's data file of that name where it ships one, else its prefab.
         public Object mainAsset
         {
-            get { return Load(name.Split('.')[0]); }
+            get { return (Object)Resources.DataFile(name.Split('.')[0]) ?? Load(name.Split('.')[0]); }
         }
 
         // Without a type, an asset of a pack is taken to be a prefab.

@@ -59,7 +59,12 @@ namespace UnityEngine
             try
             {
                 var uri = new Uri(url);
-                if (uri.IsFile)
+                if (uri.IsFile && !File.Exists(uri.LocalPath) && uri.LocalPath.EndsWith(".unity3d"))
+                {
+                    // a pack file of the app's own: its art is not here, so it stands as a blank pack
+                    result = AssetBundle.Blank(Path.GetFileName(uri.LocalPath));
+                }
+                else if (uri.IsFile)
                 {
                     result = await File.ReadAllBytesAsync(uri.LocalPath, cancel.Token);
                 }

@@ -26,6 +26,23 @@ public class LoadingScene : MonoBehaviour
         progressSlider.value = 0;
         //let the loading screen show for one frame first
         yield return null;
+        //after login: the asset list, then the packs it loads first (the game's settings among them)
+        if (!AssetResources.instance.assetInfoLoaded)
+        {
+            AssetResources.instance.isFirstLoadStep = true;
+            AppAssetLocalManager.instance.LoadAssetInfo();
+            while (!AssetResources.instance.assetInfoLoaded)
+            {
+                yield return null;
+            }
+            AssetResources.instance.AutoPreLoadAssets();
+            yield return null;
+            while (!AssetResources.instance.IsRequestDone())
+            {
+                yield return null;
+            }
+            AssetResources.instance.isFirstLoadStep = false;
+        }
         if (string.IsNullOrEmpty(nextSceneName))
         {
             yield break;
