@@ -9,15 +9,6 @@ using Object = UnityEngine.Object;
 
 public class ActivityTests : IClassFixture<GameFixture>, IDisposable
 {
-    // The bundles (activity/<name>) the activity panels come in.
-    static readonly string[] Bundles =
-    {
-        "ActivityFirstChargeSmallPanel", "ActivityLoginRewardSmallPanel", "ActivityChengqiSmallPanel", "ActivityHualunSmallPanel",
-        "ActivityRechargeSmallPanel", "ActivityRechargeSmallPanelPrefabs", "ActivityShakeTreeSmallPanel", "ActivityFortuneCatSmallPanel",
-        "ActivityAddEnergy", "ActivityCumulativeRechargeSmallPanel", "ActivityCumulativeConsumerSmallPanel", "ActivitycaiquangameSmallPanel",
-        "ActivityShopSmallPanel", "Activity",
-    };
-
     const string Tabs = "Canvas/ActivityCenter/ActivityGridScroll/ActivityGroup/Grid/";
 
     readonly GameFixture game;
@@ -26,15 +17,6 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
     public ActivityTests(GameFixture game)
     {
         this.game = game;
-        // No list of downloadable bundles is served here: the activity bundles are taken as already downloaded.
-        foreach (string name in Bundles)
-        {
-            var asset = new Asset("activity/" + name, "activity");
-            AssetResources.instance.nameAssets["activity/" + name] = asset;
-            var bundle = new BundleFile(asset);
-            bundle.Loaded((AssetBundle)Resources.Placeholder(typeof(AssetBundle), name + ".unity3d"));
-            AssetResources.instance.bundleFiles["activity/" + name] = bundle;
-        }
         // The map scene's canvas that the reward tips open on.
         if (GameObject.Find("CanvasChoose") == null)
         {

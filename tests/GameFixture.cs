@@ -92,20 +92,6 @@ public sealed class GameFixture : IDisposable
         return Player.Do("tree");
     }
 
-    // A pack that start-up downloads (job 2) stands as downloaded; its main asset is the prefab named after it.
-    public static void Downloaded(string name, string type)
-    {
-        if (AssetResources.instance.IsLoaded(name))
-        {
-            return;
-        }
-        var asset = new Asset(name, type);
-        AssetResources.instance.nameAssets[name] = asset;
-        var file = new BundleFile(asset, false);
-        file.Loaded((AssetBundle)Resources.Placeholder(typeof(AssetBundle), name.Substring(name.IndexOf('/') + 1) + ".unity3d"));
-        AssetResources.instance.bundleFiles[name] = file;
-    }
-
     public void Dispose()
     {
         Server.Stop();

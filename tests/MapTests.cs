@@ -17,15 +17,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     {
         this.game = game;
         LinesDefine.IsConnnet = true;
-        // The game's settings pack (gameConfig) that start-up downloads (job 2): its text is the game's config table.
-        try
-        {
-            GameConfig.instance().getConfigValue("openMaxLevel");
-        }
-        catch (NullReferenceException)
-        {
-            AssetResources.instance.InitGameConfig(Resources.Load<TextAsset>("Text_Data/Config_Data").text);
-        }
     }
 
     public void Dispose()
@@ -53,7 +44,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
 
     NewCheckpointDialog OpenEntry(int level)
     {
-        GameFixture.Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
         CustomsDataList.GetInstance().ReadLevelData(level);
         game.Player.Do("open NewCheckpointDialog");
         game.Player.Do("frames 3");
@@ -92,8 +82,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void MovingToALevelOpensItsEntryDialog()
     {
-        GameFixture.Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
-        GameFixture.Downloaded("common/NewCheckpointDialogPrefabs2", "common");
         MainMap_Change.changeInstance.AttackPrepare(2);
         game.RunUntil(() => NewCheckpointDialog.Instance != null);
         Assert.NotNull(NewCheckpointDialog.Instance);
@@ -173,7 +161,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void StartingALevelSpendsItsEnergy()
     {
-        GameFixture.Downloaded("common/BattleScene", "common");
         NewCheckpointDialog dialog = OpenEntry(2);
         PlayerData data = PlayerInfo.instance.playerData;
         int energy = data.playerRemainEnergy;
@@ -201,7 +188,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void TooLittleEnergyOpensTheEnergyBoard()
     {
-        GameFixture.Downloaded("common/EnergyBoard", "common");
         NewCheckpointDialog dialog = OpenEntry(2);
         PlayerData data = PlayerInfo.instance.playerData;
         int energy = data.playerRemainEnergy;
@@ -240,9 +226,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     // The copy levels' screen as the copy button opens it: the server's extra rewards and reset time, then the screen.
     CopyBattleMain OpenCopy()
     {
-        GameFixture.Downloaded("copyBattle/CopyBattlePrefabs", "copyBattle");
-        GameFixture.Downloaded("common/EnterCopyDialogPrefab", "common");
-        GameFixture.Downloaded("petPrefabs/PetPrefabs", "petPrefabs");
         CopyBattleManager.GetInstance().EnterCopyLevel();
         game.RunUntil(() => CopyBattleMain.instance != null);
         game.Player.Do("frames 3");

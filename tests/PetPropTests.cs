@@ -26,23 +26,9 @@ public class PetPropTests : IClassFixture<GameFixture>
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
-    // The pet pictures come in the asset bundle that start-up downloads (job 2); here it stands as downloaded.
-    static void PetPrefabsDownloaded()
-    {
-        const string name = "petPrefabs/PetPrefabs";
-        if (AssetResources.instance.IsLoaded(name))
-        {
-            return;
-        }
-        var file = new BundleFile(new Asset(name, "petPrefabs"), false);
-        file.Loaded(AssetBundle.CreateFromMemoryImmediate(new byte[0]));
-        AssetResources.instance.bundleFiles[name] = file;
-    }
-
     // The pet list as the player opens it, with its pages of pet cards made.
     CharacterListPanel OpenPets()
     {
-        PetPrefabsDownloaded();
         LinesDefine.IsConnnet = true;
         game.Player.Do("open CharacterListPanel");
         game.RunUntil(() => Object.FindObjectsOfType<CharacterListPagePanel>().Length == 5);

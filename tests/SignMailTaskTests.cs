@@ -142,7 +142,6 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         MailItem[] mails = panel.SystemGridPanel.GetComponentsInChildren<MailItem>();
         Assert.Equal(new[] { "新年礼包", "维护公告" }, mails.Select(m => m.Title.text).ToArray());
 
-        GameFixture.Downloaded("common/MailAttachmentOpenPanel", "common");
         int opened = game.Sent("PlayerMailAction/getMailDetail").Count;
         GamePlayer.Click(mails[0].btn.gameObject);
         Answered("PlayerMailAction/getMailDetail", opened, () => Object.FindObjectOfType<MailAttachmentsOpenPanel>()?.GetComponentsInChildren<MailAttachItem>().Length > 0);
@@ -233,8 +232,6 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
     public void TheTaskActivityGivesTheRewardOfAFinishedTask()
     {
         GameObject canvas = SceneCanvas("CanvasMainMap");
-        GameFixture.Downloaded("activity/Activity", "activity");
-        GameFixture.Downloaded("activity/task_bg", "activity");
         game.Player.Do("open ActivityCenter");
         ActivityGroup group = Object.FindObjectOfType<ActivityGroup>();
         Assert.True(game.RunUntil(() => group.groupItems != null && group.groupItems.Length > 0));

@@ -60,6 +60,22 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.Equal(180, WelrotroConfig.instance().getConfigValueInt("openMaxLevel"));
     }
 
+    // Job 2: after login the loading screen reads the asset list the login answer names and loads its first packs.
+    [Fact]
+    public void TheAssetListIsReadAndItsPacksLoad()
+    {
+        Assert.Single(game.Sent("asset_info/asset_info_android.json"));
+        Assert.True(AssetResources.instance.IsLoaded("petPrefabs/PetPrefabs"));
+        // the settings pack fills the game's settings
+        Assert.Equal("180", GameConfig.instance().getConfigValue("openMaxLevel"));
+        // a listed pack loads when asked for; one the list doesn't name fails
+        AssetResources.instance.LoadAssetBundleByName("common/EnergyBoard");
+        AssetResources.instance.LoadAssetBundleByName("common/NotListed");
+        Assert.True(game.RunUntil(() => AssetResources.instance.IsRequestDone("common/EnergyBoard")));
+        Assert.True(AssetResources.instance.IsLoaded("common/EnergyBoard"));
+        Assert.True(AssetResources.instance.IsRequestError("common/NotListed"));
+    }
+
     [Fact]
     public void PlayerDataIsSavedAndLoadedBack()
     {

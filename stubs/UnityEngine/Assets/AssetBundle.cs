@@ -59,10 +59,11 @@ namespace UnityEngine
             return asset;
         }
 
-        // The names in a pack are not known here, so there is nothing to list.
+        // The names of a pack's art are not known here: it lists only the game's data file of its name, where one ships.
         public Object[] LoadAll()
         {
-            return new Object[0];
+            TextAsset data = Resources.DataFile(name.Split('.')[0]);
+            return data == null ? new Object[0] : new Object[] { data };
         }
 
         public void Unload(bool unloadAllLoadedObjects)
