@@ -17,7 +17,7 @@ public static class Scenes
             "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
-            "Canvas/StartButton: LoginBtnJudge",
+            "Canvas/StartButton: LoginBtnJudge, StartBigmapLoadOverCallBack",
             "PlayerInfoUICanvas: Canvas",
         },
         ["LoadingScene"] = new[]

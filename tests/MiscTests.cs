@@ -652,8 +652,7 @@ public class MiscTests : IClassFixture<GameFixture>
     [Fact]
     public void TheNativeBridgeAnswersNotSignedInUnpaidAndNoShare()
     {
-        NativeManager.Instance.InitNative();
-        game.Player.Do("frames 1");
+        // the start button's loader started the bridge
         Assert.NotNull(GameObject.Find("NativeManager").GetComponent<JalvabexGameManager>());
         Assert.False(NativeManager.Instance.IsLogin());
 
