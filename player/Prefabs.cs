@@ -93,7 +93,7 @@ public static class Prefabs
             "OnlineGridPanel/OnlineRow/Rewards: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow/Reward}",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
-        ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton", "!DownScene/losterstart" },
+        ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },

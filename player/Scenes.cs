@@ -29,6 +29,7 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Main Camera: Camera",
+            "CameraNew: Camera",
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",
             "PlayerInfoUICanvas: Canvas",

@@ -235,10 +235,12 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
-    [Fact(Skip = "Level 2 takes minutes to lay out on the placeholder prefabs; the prop flow is not verified yet")]
+    [Fact]
     public void APropWithNoneLeftIsBoughtAndTooFewDiamondsOpenTheDiamondShop()
     {
-        BattleLogic logic = StartBattle(2);
+        BattleLogic logic = StartBattle(1);
+        // a player past the tutorial: no guide holds the props
+        GuideDataManager.instance.isInGuide = false;
         try
         {
             PropsBattlesMgr props = logic.propsBattlesMgr;
@@ -275,10 +277,12 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
-    [Fact(Skip = "Level 2 takes minutes to lay out on the placeholder prefabs; the prop flow is not verified yet")]
+    [Fact]
     public void AHammerPropTakesOneBlockAndIsUsedUp()
     {
-        BattleLogic logic = StartBattle(2);
+        BattleLogic logic = StartBattle(1);
+        // a player past the tutorial: no guide holds the props
+        GuideDataManager.instance.isInGuide = false;
         BlockManager board = logic.blockManager;
         try
         {

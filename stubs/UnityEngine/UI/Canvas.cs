@@ -11,7 +11,14 @@ namespace UnityEngine
 
         public float planeDistance { get; set; } = 100f;
 
-        public Camera worldCamera { get; set; }
+        Camera camera;
+
+        // A scene's canvas draws with the scene's main camera unless another is set.
+        public Camera worldCamera
+        {
+            get { return camera ?? Camera.main; }
+            set { camera = value; }
+        }
 
         public Rect pixelRect
         {
