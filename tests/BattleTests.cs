@@ -36,8 +36,14 @@ public class BattleTests : IClassFixture<GameFixture>
     void EndBattle()
     {
         Time.timeScale = 1;
+        // the result screens go with the battle
+        foreach (BattleFail screen in UnityEngine.Object.FindObjectsOfType<BattleFail>())
+        {
+            UnityEngine.Object.Destroy(screen.gameObject);
+        }
         MainMap_Change.DestoryBattleScene();
-        game.Player.Do("frames 2");
+        // answers still on their way (the win screen's sync) land before the next battle
+        game.Player.Do("frames 30");
     }
 
     static BlockData.BlockCategory Colour(BattleLogic logic, int x, int y)
@@ -204,6 +210,13 @@ public class BattleTests : IClassFixture<GameFixture>
             Assert.Single(game.Sent("PlayerAction/fiveStep"));
             Assert.Equal(80, PlayerInfo.instance.playerData.playerDiamonds);
             Assert.False(logic.losterstart.gameObject.activeSelf);
+
+            // out of moves again: giving up shows the failed screen
+            logic.levelMoves = board.roundIndex + 1;
+            Link(board, (0, 5), (1, 5), (2, 5));
+            Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 1500));
+            logic.losterstart.ClickShowFailUI();
+            Assert.True(game.RunUntil(() => GameObject.Find("BattleFail(Clone)") != null, 300));
         }
         finally
         {
