@@ -224,6 +224,49 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
+    // Job 8: a copy level lost shows its lose screen.
+    [Fact]
+    public void ALostCopyLevelShowsItsLoseScreen()
+    {
+        BattleLogic logic = StartBattle(1001);
+        try
+        {
+            logic.InstanceLose();
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<DuplicateLevelLose>() != null, 300));
+        }
+        finally
+        {
+            foreach (DuplicateLevelLose screen in UnityEngine.Object.FindObjectsOfType<DuplicateLevelLose>())
+            {
+                UnityEngine.Object.Destroy(screen.gameObject);
+            }
+            EndBattle();
+        }
+    }
+
+    // Job 9: a timed level whose time runs out shows its lose screen and sends the sync.
+    [Fact]
+    public void ATimedLevelOutOfTimeShowsItsLoseScreen()
+    {
+        BattleLogic logic = StartBattle(2001);
+        try
+        {
+            int syncs = game.Sent("SynchroDataAction/index").Count;
+            logic.TimeBattleLose();
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<TimeBattleLose>() != null
+                && game.Sent("SynchroDataAction/index").Count > syncs, 300));
+            Assert.False(logic.blockManager.PlayerEventEnable);
+        }
+        finally
+        {
+            foreach (TimeBattleLose screen in UnityEngine.Object.FindObjectsOfType<TimeBattleLose>())
+            {
+                UnityEngine.Object.Destroy(screen.gameObject);
+            }
+            EndBattle();
+        }
+    }
+
     [Fact]
     public void ThePauseButtonStopsTheBattleAndResumes()
     {
