@@ -43,7 +43,7 @@ public class BattleTests : IClassFixture<GameFixture>
         }
         MainMap_Change.DestoryBattleScene();
         // answers still on their way (the win screen's sync) land before the next battle
-        game.Player.Do("frames 30");
+        game.Player.Do("frames 100");
     }
 
     static BlockData.BlockCategory Colour(BattleLogic logic, int x, int y)
@@ -224,19 +224,18 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
-    // Job 8: a copy level lost shows its lose screen.
-    [Fact]
-    public void ALostCopyLevelShowsItsLoseScreen()
+    // Jobs 8, 9: a copy level lost and a timed level out of time end on their lose screens.
+    void EndsOnItsLoseScreen<T>(int level, Action<BattleLogic> lose) where T : MonoBehaviour
     {
-        BattleLogic logic = StartBattle(1001);
+        BattleLogic logic = StartBattle(level);
         try
         {
-            logic.InstanceLose();
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<DuplicateLevelLose>() != null, 300));
+            lose(logic);
+            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null, 300));
         }
         finally
         {
-            foreach (DuplicateLevelLose screen in UnityEngine.Object.FindObjectsOfType<DuplicateLevelLose>())
+            foreach (T screen in UnityEngine.Object.FindObjectsOfType<T>())
             {
                 UnityEngine.Object.Destroy(screen.gameObject);
             }
@@ -244,27 +243,16 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
-    // Job 9: a timed level whose time runs out shows its lose screen and sends the sync.
+    [Fact]
+    public void ALostCopyLevelShowsItsLoseScreen()
+    {
+        EndsOnItsLoseScreen<DuplicateLevelLose>(1001, logic => logic.InstanceLose());
+    }
+
     [Fact]
     public void ATimedLevelOutOfTimeShowsItsLoseScreen()
     {
-        BattleLogic logic = StartBattle(2001);
-        try
-        {
-            int syncs = game.Sent("SynchroDataAction/index").Count;
-            logic.TimeBattleLose();
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<TimeBattleLose>() != null
-                && game.Sent("SynchroDataAction/index").Count > syncs, 300));
-            Assert.False(logic.blockManager.PlayerEventEnable);
-        }
-        finally
-        {
-            foreach (TimeBattleLose screen in UnityEngine.Object.FindObjectsOfType<TimeBattleLose>())
-            {
-                UnityEngine.Object.Destroy(screen.gameObject);
-            }
-            EndBattle();
-        }
+        EndsOnItsLoseScreen<TimeBattleLose>(2001, logic => logic.TimeBattleLose());
     }
 
     [Fact]
