@@ -83,16 +83,17 @@ public class GameServer
 
         string[] parts = path.Split('/');
         string file = parts.Length == 2 ? Path.Combine(dataDir, parts[0], parts[1] + ".json") : null;
+        string download = Path.Combine(dataDir, path);
         byte[] answer;
         if (context.Request.HttpMethod == "POST" && file != null && File.Exists(file))
         {
             answer = File.ReadAllBytes(file);
             context.Response.ContentType = "application/json; charset=utf-8";
         }
-        else if (context.Request.HttpMethod == "GET" && File.Exists(Path.Combine(dataDir, path)))
+        else if (context.Request.HttpMethod == "GET" && File.Exists(download))
         {
             // a file the game downloads (the asset list the login answer names)
-            answer = File.ReadAllBytes(Path.Combine(dataDir, path));
+            answer = File.ReadAllBytes(download);
         }
         else
         {

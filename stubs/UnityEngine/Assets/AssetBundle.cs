@@ -31,10 +31,16 @@ namespace UnityEngine
             return new AssetBundleCreateRequest(CreateFromMemoryImmediate(binary));
         }
 
+        // The pack's file name without its platform and extension ("EnergyBoard.Android.unity3d" -> "EnergyBoard").
+        string Stem
+        {
+            get { return name.Split('.')[0]; }
+        }
+
         // A pack's main asset is named after the pack: the game's data file of that name where it ships one, else its prefab.
         public Object mainAsset
         {
-            get { return (Object)Resources.DataFile(name.Split('.')[0]) ?? Load(name.Split('.')[0]); }
+            get { return (Object)Resources.DataFile(Stem) ?? Load(Stem); }
         }
 
         // Without a type, an asset of a pack is taken to be a prefab.
@@ -62,7 +68,7 @@ namespace UnityEngine
         // The names of a pack's art are not known here: it lists only the game's data file of its name, where one ships.
         public Object[] LoadAll()
         {
-            TextAsset data = Resources.DataFile(name.Split('.')[0]);
+            TextAsset data = Resources.DataFile(Stem);
             return data == null ? new Object[0] : new Object[] { data };
         }
 
