@@ -201,6 +201,8 @@ public static class Prefabs
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",
+        "CharacterListPanel.levelUpBoardPrefabs",
+        "CharacterListPanel.growUpBoardPrefabs",
     };
 
     [ModuleInitializer]

@@ -18,7 +18,7 @@ public static class Scenes
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
             "Canvas/StartButton: LoginBtnJudge, StartBigmapLoadOverCallBack",
-            "PlayerInfoUICanvas: Canvas",
+            "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
         },
         ["LoadingScene"] = new[]
         {
@@ -32,7 +32,7 @@ public static class Scenes
             "CameraNew: Camera",
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",
-            "PlayerInfoUICanvas: Canvas",
+            "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
             "GuideViewManager: GuideViewManager",
             "StoryDataManager: StoryDataManager",
             "CanvasMainMap: Canvas",

@@ -344,17 +344,15 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 25: sweepstake ----
 
-    // The wheel's dialog as its prefab holds it, under the player-info canvas it puts its parts on.
+    // The wheel's dialog as its prefab holds it (it puts its parts on the scene's player-info canvas).
     sealed class Wheel : IDisposable
     {
-        public readonly GameObject infoUI = new GameObject("PlayerInfoUI");
         public readonly sweepstake1 wheel;
         readonly Spine.SkeletonData skeleton;
         readonly Spine.Animation turn;
 
         public Wheel()
         {
-            new GameObject("PlayerInfoUICanvas").transform.SetParent(infoUI.transform, false);
             wheel = Prefab("Sweepstake1").AddComponent<sweepstake1>();
             wheel.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
             // The wheel's turning animation calls the game back ("huidiao") when it stops.
@@ -368,7 +366,6 @@ public class MiscTests : IClassFixture<GameFixture>
         {
             skeleton.Animations.Remove(turn);
             UnityEngine.Object.Destroy(wheel.gameObject);
-            UnityEngine.Object.Destroy(infoUI);
             foreach (Sweepstakeup up in UnityEngine.Object.FindObjectsOfType<Sweepstakeup>()) UnityEngine.Object.Destroy(up.gameObject);
         }
     }
@@ -464,8 +461,6 @@ public class MiscTests : IClassFixture<GameFixture>
         int free = data.LuckyFreeGiveTime;
         float golds = data.playerGolds;
         data.LuckyFreeGiveTime = 0;
-        GameObject infoUI = new GameObject("PlayerInfoUI");
-        new GameObject("PlayerInfoUICanvas").transform.SetParent(infoUI.transform, false);
         sweepstake cat = Prefab("FortuneCat").AddComponent<sweepstake>();
         Spine.SkeletonData skeleton = cat.skeleanimation.skeletonDataAsset.GetSkeletonData(false);
         var run = new Spine.Animation("zhaocaimao_run", 0.5f);
@@ -486,7 +481,6 @@ public class MiscTests : IClassFixture<GameFixture>
         {
             skeleton.Animations.Remove(run);
             UnityEngine.Object.Destroy(cat.gameObject);
-            UnityEngine.Object.Destroy(infoUI);
             foreach (Sweepstakeup up in UnityEngine.Object.FindObjectsOfType<Sweepstakeup>()) UnityEngine.Object.Destroy(up.gameObject);
             data.LuckyFreeGiveTime = free;
             data.playerGolds = golds;
@@ -504,6 +498,8 @@ public class MiscTests : IClassFixture<GameFixture>
         int status = data.fiveStarRewardStatus;
         game.Player.Do("open FiveStarRequestBoard");
         FiveStarRequestBoard board = UnityEngine.Object.FindObjectOfType<FiveStarRequestBoard>();
+        // the player answers once the board shows (its art pack loaded)
+        Assert.True(game.RunUntil(() => board.ShowPannel.activeSelf));
         bool? result = null;
         LinesGameHttpByPhp.GetInstance().ReceiveFiveStarRewardByPHP(ok => { board.ReceiveFiveStarRewardCallBack(ok); result = ok; });
         game.RunUntil(() => result.HasValue);

@@ -236,17 +236,17 @@ public class ShopTests : IClassFixture<GameFixture>
         Assert.Equal(ShopDataList.GetInstance().GetShopdataByType(ShopType.Type_Prop).Count, items.Length);
         Assert.Contains("彩虹球", game.Screen());
 
-        game.Player.Do("click PlayerInfoUICanvas/ShopPrefabVertical(Clone)/TopButtons/DiamondBtn");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/ShopPrefabVertical(Clone)/TopButtons/DiamondBtn");
         items = shop.ShopGridPanel.GetComponentsInChildren<ShopItem>();
         Assert.Equal(new[] { "60钻石", "300钻石" }, items.Select(i => i.name.text));
         Assert.Equal("6", items[0].price.text);
 
-        game.Player.Do("click PlayerInfoUICanvas/ShopPrefabVertical(Clone)/TopButtons/ActivityBtn");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/ShopPrefabVertical(Clone)/TopButtons/ActivityBtn");
         Assert.True(shop.ActivityGridPanel.activeSelf);
         Assert.False(shop.ShopGridPanel.activeSelf);
         Assert.Single(shop.ActivityGridPanel.GetComponentsInChildren<ActivityShopItem>());
 
-        game.Player.Do("click PlayerInfoUICanvas/ShopPrefabVertical(Clone)/TopButtons/PropBtn");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/ShopPrefabVertical(Clone)/TopButtons/PropBtn");
         ShopItem rainbow = shop.ShopGridPanel.GetComponentsInChildren<ShopItem>().First(i => i.data.Item_Id == 2);
         GamePlayer.Click(rainbow.btn.gameObject);
         BuyPanel buy = shop.GetComponentsInChildren<BuyPanel>().Last();

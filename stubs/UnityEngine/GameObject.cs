@@ -219,6 +219,12 @@ namespace UnityEngine
             return typeof(MonoBehaviour).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null;
         }
 
+        // A game's class behind a reference hidden from the inspector is one the game hands over itself, never a part of the prefab.
+        static bool SetByCode(FieldInfo f)
+        {
+            return f.GetCustomAttribute<HideInInspector>() != null && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(MonoBehaviour).Assembly;
+        }
+
         // A placeholder's component gets blank children for its serialized references, as the prefab's children would.
         void FillReferences(Component c)
         {
@@ -236,7 +242,7 @@ namespace UnityEngine
                         // A reference to a component of this object or one above it: the prefab's own, not a new one.
                         f.SetValue(c, InChain(ft));
                     }
-                    else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !MadeByCode(ft))
+                    else if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !MadeByCode(ft)) && !SetByCode(f))
                     {
                         // the prefab's part of that name when its shape holds one (anywhere in a shaped prefab), else a blank child
                         GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name)?.gameObject : transform.children.Find(x => x.name == f.Name)?.gameObject;
