@@ -197,12 +197,20 @@ public static class Prefabs
         ["CharacterListPagePanel.petGameObjects"] = 0,
     };
 
-    // References to prefabs that the game instantiates, not parts of the object
+    // References to prefabs that the game instantiates, or to objects it hands over itself (the block an attachment
+    // sits on, the battle a combo board or a result screen belongs to), not parts of the object
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",
         "CharacterListPanel.levelUpBoardPrefabs",
         "CharacterListPanel.growUpBoardPrefabs",
+        "BlockAttachment.block",
+        "ComboUI.manager",
+        "BattleFail.battleLogic",
+        "DuplicateLevelWin.battlelogic",
+        "DuplicateLevelLose.battlelogic",
+        "TimeBattleWin.battlelogic",
+        "TimeBattleLose.battlelogic",
     };
 
     [ModuleInitializer]

@@ -170,11 +170,10 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         dialog.StartAnimation1();
         game.Player.Do("frames 2");
         Assert.Equal(new Vector3(1.1f, 1.1f, 1.1f), dialog._StartButton.transform.localScale);
-        // The start animation ends in StartAnimation; the battle's packs loaded, the dialog's loader enters the battle.
-        dialog.loadBattleMapOverCallBack.ChoseAssetsBundle(null);
+        // The start animation ends in StartAnimation: the battle's packs load and the dialog's loader enters the battle.
+        dialog.StartAnimation();
+        Assert.True(game.RunUntil(() => dialog == null));
         Assert.Equal(30 - cost, data.playerRemainEnergy);
-        game.Player.Do("frames 2");
-        Assert.True(dialog == null);
         Assert.Null(ChangeScene.GetMainMapCell());
         // the battle itself is job 6's: it is taken away again
         game.RunUntil(() => MainMap_Change.battleScenePrefab != null);

@@ -24,6 +24,14 @@ public class MiscTests : IClassFixture<GameFixture>
         return go;
     }
 
+    static GameObject Button(string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<UnityEngine.UI.Button>();
+        go.transform.SetParent(GameObject.Find("Canvas").transform, false);
+        return go;
+    }
+
     // ---- 23: guide and story ----
 
     [Fact]
@@ -86,8 +94,9 @@ public class MiscTests : IClassFixture<GameFixture>
         int level = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
         GuideTriggerData row = GuideTriggerManager.instance.TriggerDataList.First(d => d.Type == GuideTriggerData.TriggerType.TriggerType_GoLevelBefore_Prop1 && d.Step == 1);
         Assert.Equal(level, row.ParameterID);
-        GameObject button = Prefab("PropGuideButton");
-        GameObject second = Prefab("PropGuideStart");
+        // the entry's prop and start buttons: plain buttons (a blank prefab would answer the guide's asks for a pet card)
+        GameObject button = Button("PropGuideButton");
+        GameObject second = Button("PropGuideStart");
         GuideTriggerCheck linkCheck = TriggerPanel(GuideTriggerData.TriggerType.TriggerType_Link, button, second);
         GuideTriggerCheck check = null;
         try

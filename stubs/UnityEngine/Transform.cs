@@ -152,7 +152,8 @@ namespace UnityEngine
             foreach (string part in name.Split('/'))
             {
                 Transform next = t.children.Find(c => c.name == part);
-                if (next == null && t.gameObject.placeholder && part.Length > 0)
+                // a blank prefab holds the parts asked for, but no copies: those only Instantiate makes
+                if (next == null && t.gameObject.placeholder && part.Length > 0 && !part.EndsWith("(Clone)"))
                 {
                     var go = new GameObject(part) { placeholder = true };
                     go.transform.SetParent(t, false);
