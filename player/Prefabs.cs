@@ -202,6 +202,8 @@ public static class Prefabs
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",
+        "MainMap_Change.settin",
+        "MainMap_Change.settingprefab",
         "CharacterListPanel.levelUpBoardPrefabs",
         "CharacterListPanel.growUpBoardPrefabs",
         "BlockAttachment.block",
@@ -219,5 +221,7 @@ public static class Prefabs
         foreach (var entry in Shapes) GameObject.PrefabShapes[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
         foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
+        // the map's settings prefab (its field settin) is the settings dialog
+        GameObject.PrefabShapes["settin"] = Shapes["Setting"];
     }
 }

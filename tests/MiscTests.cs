@@ -265,8 +265,9 @@ public class MiscTests : IClassFixture<GameFixture>
     {
         PlayerData data = PlayerInfo.instance.playerData;
         float volume = data.playerMusicValue;
-        game.Player.Do("open Setting");
-        Setting setting = GameObject.Find("Canvas/Setting").GetComponent<Setting>();
+        // the map's settings button
+        MainMap_Change.changeInstance.GoToSetting();
+        Setting setting = UnityEngine.Object.FindObjectOfType<Setting>();
         try
         {
             game.Player.Do("frames 1");
@@ -276,8 +277,8 @@ public class MiscTests : IClassFixture<GameFixture>
             Assert.Equal(0.25f, data.playerMusicValue);
             Assert.Equal(0.25f, WelrotroAudioSource.GetInstance().musicAudio.volume);
 
-            string clicked = game.Player.Do("click Canvas/Setting/TopBtns/UserBtn");
-            Assert.True(setting.ObjUser.activeSelf, clicked);
+            GamePlayer.Click(setting.transform.Find("TopBtns/UserBtn").gameObject);
+            Assert.True(setting.ObjUser.activeSelf);
             Assert.False(setting.ObjSound.activeSelf);
             // The account tab shows the bind state the player's channel and binding give (not bound here).
             Assert.False(NativeManager.Instance.isWeiboBind);
