@@ -98,6 +98,10 @@ public static class Prefabs
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
         ["BattleFail"] = new[] { ": BattleFail" },
+        // The copy level's win and lose screens (common/DuplicateWinPrefabs, common/DuplicateLosePrefabs): the battle asks each
+        // for both classes to tell them apart, so each holds only its own.
+        ["DuplicateWinPrefabs"] = new[] { ": DuplicateLevelWin" },
+        ["DuplicateLosePrefabs"] = new[] { ": DuplicateLevelLose" },
         // The map scenes (BigMap/Bigmap/MainMap_<n>, 60 levels each) and the star box board opened on the map (common/MapBoxBoard).
         ["MainMap_0"] = new[] { ": MainMapCell{mapRootIndex=1}" },
         ["MainMap_1"] = new[] { ": MainMapCell{mapRootIndex=61}" },
@@ -202,6 +206,7 @@ public static class Prefabs
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",
+        "BattleLogic.roundFlyPrefabs",
         "MainMap_Change.settin",
         "MainMap_Change.settingprefab",
         "CharacterListPanel.levelUpBoardPrefabs",
@@ -221,6 +226,7 @@ public static class Prefabs
         foreach (var entry in Shapes) GameObject.PrefabShapes[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
         foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
+        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
     }

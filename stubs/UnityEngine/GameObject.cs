@@ -16,6 +16,9 @@ namespace UnityEngine
         // A blank stand-in for a prefab or scene object that is not here: it gives any component asked of it.
         internal bool placeholder;
 
+        // A prefab that holds the game's classes its shape names and no others (the game asks it for others to tell it apart).
+        internal bool shapedClasses;
+
         // A loaded prefab: outside the scene, never awake; Instantiate makes scene objects of it.
         internal bool asset;
 
@@ -142,11 +145,15 @@ namespace UnityEngine
 
         // A reference that is a prefab, not a part ("Class.field", set by the player's table): its blank stays out of the scene.
         public static readonly HashSet<string> PrefabFields = new HashSet<string>();
+        static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
 
         // A prefab's own children and classes where the game finds them by name or asks the prefab for a base class
         // ("prefab name" -> "[!]child/path #Tag: Class, Class"; an empty path is the prefab itself, ! a part switched off),
         // set by the player's table.
         public static readonly Dictionary<string, string[]> PrefabShapes = new Dictionary<string, string[]>();
+
+        // Prefabs that hold only the game's classes their shapes name (set by the player's table).
+        public static readonly HashSet<string> ClosedShapes = new HashSet<string>();
 
         internal GameObject Shaped()
         {
@@ -154,6 +161,7 @@ namespace UnityEngine
             {
                 return this;
             }
+            shapedClasses = ClosedShapes.Contains(name);
             foreach (string entry in entries)
             {
                 string[] parts = entry.Split(':');
@@ -248,7 +256,11 @@ namespace UnityEngine
                         GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name)?.gameObject : transform.children.Find(x => x.name == f.Name)?.gameObject;
                         if (child == null && PrefabFields.Contains(t.Name + "." + f.Name))
                         {
-                            child = (GameObject)Resources.Placeholder(typeof(GameObject), f.Name);
+                            // one prefab asset per field, as Unity has (prefabs that refer to each other end there)
+                            if (!prefabAssets.TryGetValue(t.Name + "." + f.Name, out child))
+                            {
+                                prefabAssets[t.Name + "." + f.Name] = child = (GameObject)Resources.Placeholder(typeof(GameObject), f.Name);
+                            }
                         }
                         else if (child == null)
                         {
@@ -291,6 +303,11 @@ namespace UnityEngine
                         // A prefab's serialized list of its parts is never null: a blank prefab's is empty.
                         f.SetValue(c, Activator.CreateInstance(ft));
                     }
+                    else if (ft.IsClass && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.Assembly != typeof(object).Assembly && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        // Nor is a serialized plain class of the game's: a blank prefab's holds its defaults.
+                        f.SetValue(c, Activator.CreateInstance(ft));
+                    }
                 }
             }
         }
@@ -331,7 +348,7 @@ namespace UnityEngine
         internal Component LookupOrGive(Type type)
         {
             Component c = Lookup(type);
-            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !(shapedClasses && typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly != typeof(MonoBehaviour).Assembly))
             {
                 c = AddComponent(type);
             }
@@ -538,7 +555,7 @@ namespace UnityEngine
 
         internal GameObject CopyTree(Dictionary<object, object> map)
         {
-            var copy = new GameObject(name) { activeSelfValue = activeSelfValue, tag = tag, layer = layer, placeholder = placeholder };
+            var copy = new GameObject(name) { activeSelfValue = activeSelfValue, tag = tag, layer = layer, placeholder = placeholder, shapedClasses = shapedClasses };
             map[this] = copy;
             map[transform] = copy.transform;
             transform.CopyValuesTo(copy.transform);

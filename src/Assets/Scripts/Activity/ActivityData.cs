@@ -1,6 +1,7 @@
 /// <summary>
 /// One activity of the activity center, as the server's activity list sends it
 /// </summary>
+[System.Serializable]
 public class ActivityData
 {
     /// <summary>

@@ -1,6 +1,7 @@
 /// <summary>
 /// Single recharge rebate activity
 /// </summary>
+[System.Serializable]
 public class ActivityRechargeData : ActivityData
 {
 }
