@@ -111,6 +111,8 @@ public static class Prefabs
         // battle (LoadBattleMapOverCallBack) sits on the dialog itself.
         ["NewCheckpointDialogPrefabs2"] = new[] { ": LoadBattleMapOverCallBack, NewCheckpointDialog" },
         ["NewCheckpointDialog"] = new[] { ": LoadBattleMapOverCallBack" },
+        // The pet chooser (opened as BattlePetDialog): the coloured lights (figure) its pet buttons find by name.
+        ["BattlePetDialog"] = new[] { "figure:" },
         // The copy levels' screen (copyBattle/CopyBattlePrefabs: CopyBattle) with its three level stones, and their entry
         // dialog (common/EnterCopyDialogPrefab).
         ["CopyBattle"] = new[]
@@ -201,17 +203,20 @@ public static class Prefabs
         ["CharacterListPagePanel.petGameObjects"] = 0,
     };
 
-    // References to prefabs that the game instantiates, or to objects it hands over itself (the block an attachment
-    // sits on, the battle a combo board or a result screen belongs to), not parts of the object
+    // References to prefabs that the game instantiates, or to objects it hands over itself (the map the backpack
+    // opens on, the pet list a board opens from, the block an attachment sits on or a win reward flies to, the battle a combo board or a result screen belongs to), not parts of the object
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",
         "BattleLogic.roundFlyPrefabs",
         "MainMap_Change.settin",
         "MainMap_Change.settingprefab",
+        "BackPackweizhi.mainmap",
         "CharacterListPanel.levelUpBoardPrefabs",
         "CharacterListPanel.growUpBoardPrefabs",
+        "CharacterGrowUpBoard.slidingPlan",
         "BlockAttachment.block",
+        "WinRoundFly.targetBlock",
         "ComboUI.manager",
         "BattleFail.battleLogic",
         "DuplicateLevelWin.battlelogic",

@@ -44,6 +44,8 @@ public class BattleTests : IClassFixture<GameFixture>
         MainMap_Change.DestoryBattleScene();
         // answers still on their way (the win screen's sync) land before the next battle
         game.Player.Do("frames 100");
+        // the battle and its dialogs ran without an exception
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
     static BlockData.BlockCategory Colour(BattleLogic logic, int x, int y)
@@ -156,7 +158,7 @@ public class BattleTests : IClassFixture<GameFixture>
             Assert.True(game.RunUntil(() => logic.hasCheckComplete, 600));
             Assert.False(board.PlayerEventEnable);
             // the moves left turn into bombs and rewards, then the win screen is loaded
-            game.RunUntil(() => AssetResources.instance.bundleFiles.ContainsKey("common/Win"), 1500);
+            Assert.True(game.RunUntil(() => AssetResources.instance.bundleFiles.ContainsKey("common/Win"), 1500));
         }
         finally
         {
