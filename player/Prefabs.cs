@@ -203,8 +203,9 @@ public static class Prefabs
         ["CharacterListPagePanel.petGameObjects"] = 0,
     };
 
-    // References to prefabs that the game instantiates, or to objects it hands over itself (the map the backpack
-    // opens on, the pet list a board opens from, the block an attachment sits on or a win reward flies to, the battle a combo board or a result screen belongs to), not parts of the object
+    // References to prefabs that the game instantiates, or to objects it hands over itself (the map the backpack opens
+    // on, the pet list a board opens from, the block an attachment sits on or a win reward flies to, the battle a combo
+    // board or a result screen belongs to), not parts of the object
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",

@@ -16,9 +16,6 @@ namespace UnityEngine
         // A blank stand-in for a prefab or scene object that is not here: it gives any component asked of it.
         internal bool placeholder;
 
-        // A prefab that holds the game's classes its shape names and no others (the game asks it for others to tell it apart).
-        internal bool shapedClasses;
-
         // A loaded prefab: outside the scene, never awake; Instantiate makes scene objects of it.
         internal bool asset;
 
@@ -152,7 +149,8 @@ namespace UnityEngine
         // set by the player's table.
         public static readonly Dictionary<string, string[]> PrefabShapes = new Dictionary<string, string[]>();
 
-        // Prefabs that hold only the game's classes their shapes name (set by the player's table).
+        // Prefabs that hold only the game's classes their shapes name, the game asking them for others to tell them apart
+        // (set by the player's table).
         public static readonly HashSet<string> ClosedShapes = new HashSet<string>();
 
         internal GameObject Shaped()
@@ -161,7 +159,6 @@ namespace UnityEngine
             {
                 return this;
             }
-            shapedClasses = ClosedShapes.Contains(name);
             foreach (string entry in entries)
             {
                 string[] parts = entry.Split(':');
@@ -227,10 +224,16 @@ namespace UnityEngine
             return typeof(MonoBehaviour).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null;
         }
 
+        // A behaviour of the game's own (not of the engine or its libraries).
+        static bool GameClass(Type t)
+        {
+            return typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(MonoBehaviour).Assembly;
+        }
+
         // A game's class behind a reference hidden from the inspector is one the game hands over itself, never a part of the prefab.
         static bool SetByCode(FieldInfo f)
         {
-            return f.GetCustomAttribute<HideInInspector>() != null && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly != typeof(MonoBehaviour).Assembly;
+            return f.GetCustomAttribute<HideInInspector>() != null && GameClass(f.FieldType);
         }
 
         // A placeholder's component gets blank children for its serialized references, as the prefab's children would.
@@ -254,12 +257,13 @@ namespace UnityEngine
                     {
                         // the prefab's part of that name when its shape holds one (anywhere in a shaped prefab), else a blank child
                         GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name)?.gameObject : transform.children.Find(x => x.name == f.Name)?.gameObject;
-                        if (child == null && PrefabFields.Contains(t.Name + "." + f.Name))
+                        string key = t.Name + "." + f.Name;
+                        if (child == null && PrefabFields.Contains(key))
                         {
                             // one prefab asset per field, as Unity has (prefabs that refer to each other end there)
-                            if (!prefabAssets.TryGetValue(t.Name + "." + f.Name, out child))
+                            if (!prefabAssets.TryGetValue(key, out child))
                             {
-                                prefabAssets[t.Name + "." + f.Name] = child = (GameObject)Resources.Placeholder(typeof(GameObject), f.Name);
+                                prefabAssets[key] = child = (GameObject)Resources.Placeholder(typeof(GameObject), f.Name);
                             }
                         }
                         else if (child == null)
@@ -348,7 +352,7 @@ namespace UnityEngine
         internal Component LookupOrGive(Type type)
         {
             Component c = Lookup(type);
-            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !(shapedClasses && typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly != typeof(MonoBehaviour).Assembly))
+            if (c == null && placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !(GameClass(type) && ClosedShapes.Contains(name.Replace("(Clone)", ""))))
             {
                 c = AddComponent(type);
             }
@@ -555,7 +559,7 @@ namespace UnityEngine
 
         internal GameObject CopyTree(Dictionary<object, object> map)
         {
-            var copy = new GameObject(name) { activeSelfValue = activeSelfValue, tag = tag, layer = layer, placeholder = placeholder, shapedClasses = shapedClasses };
+            var copy = new GameObject(name) { activeSelfValue = activeSelfValue, tag = tag, layer = layer, placeholder = placeholder };
             map[this] = copy;
             map[transform] = copy.transform;
             transform.CopyValuesTo(copy.transform);
