@@ -62,14 +62,7 @@ public class GamePlayer
         {
             string[] ends = wire.Split("->");
             string[] target = ends[1].Trim().Split(':');
-            string[] method = target[1].Split('.');
-            Component c = Make(target[0]).GetComponent(FindType(method[0]));
-            MethodInfo m = c.GetType().GetMethod(method[1]);
-            Make(ends[0].Trim()).GetComponent<Button>().onClick.AddListener(() =>
-            {
-                try { m.Invoke(c, null); }
-                catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-            });
+            GameObject.Wire(Make(ends[0].Trim()), Make(target[0]), target[1]);
         }
     }
 
@@ -108,10 +101,29 @@ public class GamePlayer
                     RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "tree":
-                    foreach (GameObject root in Frames.Roots) Print(root, 0, output);
+                    var roots = new Dictionary<string, int>();
+                    foreach (GameObject root in Frames.Roots)
+                    {
+                        roots[root.name] = roots.TryGetValue(root.name, out int n) ? n + 1 : 1;
+                        Print(root, 0, output, roots[root.name]);
+                    }
                     break;
                 case "click":
-                    Click(Find(words[1]));
+                    Press(Find(words[1]), null);
+                    RunFrames(1);
+                    Release(null);
+                    RunFrames(1);
+                    break;
+                case "press":
+                    Press(Find(words[1]), Cell(words));
+                    RunFrames(1);
+                    break;
+                case "drag":
+                    Drag(Find(words[1]), Cell(words));
+                    RunFrames(1);
+                    break;
+                case "release":
+                    Release(words.Length > 1 ? Find(words[1]) : null);
                     RunFrames(1);
                     break;
                 case "type":
@@ -121,10 +133,10 @@ public class GamePlayer
                     RunFrames(1);
                     break;
                 case "open":
+                    // the screen's prefab (by its name where the table has it) under the canvas, with the screen's class
                     GameObject parent = Frames.Roots.FirstOrDefault(r => r.name == "Canvas");
-                    GameObject panel = Frames.Placeholder(words[1]);
-                    if (parent != null) panel.transform.SetParent(parent.transform, false);
-                    panel.AddComponent(FindType(words[1]));
+                    GameObject panel = Frames.Placeholder(Prefabs.Screens.TryGetValue(words[1], out string prefab) ? prefab : words[1], parent?.transform);
+                    panel.GetComponent(FindType(words[1]));
                     RunFrames(1);
                     break;
                 case "scene":
@@ -161,7 +173,7 @@ public class GamePlayer
         foreach (char ch in line.Trim())
         {
             if (ch == '"') quoted = !quoted;
-            else if (ch == ' ' && !quoted && words.Count < 2)
+            else if (ch == ' ' && !quoted && (words.Count < 2 || words[0] != "type"))
             {
                 if (current.Length > 0) words.Add(current.ToString());
                 current.Clear();
@@ -172,32 +184,96 @@ public class GamePlayer
         return words.ToArray();
     }
 
+    // A path of object names from a root; "Name#2" is the second of several of that name.
     public static GameObject Find(string path)
     {
-        string[] names = path.Split('/');
-        foreach (GameObject root in Frames.Roots.Where(r => r.name == names[0]))
+        Transform t = null;
+        foreach (string part in path.Split('/'))
         {
-            Transform t = root.transform;
-            foreach (string name in names.Skip(1))
-            {
-                t = t?.Cast<Transform>().FirstOrDefault(c => c.name == name);
-            }
-            if (t != null) return t.gameObject;
+            string[] named = part.Split('#');
+            int nth = named.Length > 1 ? int.Parse(named[1]) : 1;
+            var all = t == null ? Frames.Roots.Select(r => r.transform) : t.Cast<Transform>();
+            t = all.Where(c => c.name == named[0]).Skip(nth - 1).FirstOrDefault();
+            if (t == null) throw new ArgumentException("no object " + path);
         }
-        throw new ArgumentException("no object " + path);
+        return t.gameObject;
     }
 
-    // A click goes where Unity's event system sends it: the object's pointer click handlers (a Button invokes onClick).
+    // The board cell "X Y" after a path, if given.
+    static Vector2? Cell(string[] words)
+    {
+        return words.Length > 3 ? new Vector2(int.Parse(words[2]), int.Parse(words[3])) : (Vector2?)null;
+    }
+
+    // Where the pointer is over an object: a cell of the battle's board through the camera that draws it, else the object's
+    // place through the main camera.
+    static Vector2 ScreenPoint(GameObject go, Vector2? cell)
+    {
+        BlockEvent board = go.GetComponents<BlockEvent>().FirstOrDefault();
+        if (cell != null && board != null)
+        {
+            Camera view = board.blockManager.battleLogic.downCamera ?? Camera.main;
+            return view.WorldToScreenPoint(board.blockManager.blocksParent.TransformPoint(board.GetPositionOfBlockPosition(cell.Value)));
+        }
+        return Camera.main == null ? Vector2.zero : (Vector2)Camera.main.WorldToScreenPoint(go.transform.position);
+    }
+
+    // The object that Unity's event system gives an event: the nearest one up from the pointed object with a handler of it.
+    static GameObject Handler<T>(GameObject go)
+    {
+        for (Transform t = go?.transform; t != null; t = t.parent)
+        {
+            if (t.GetComponents<T>().Length > 0) return t.gameObject;
+        }
+        return null;
+    }
+
+    // A click without frames between the press and the release.
     public static void Click(GameObject go)
     {
-        var data = new PointerEventData(EventSystem.current);
-        foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
-            handler.OnPointerClick(data);
+        Press(go, null);
+        Release(null);
     }
 
-    static void Print(GameObject go, int depth, StringBuilder output)
+    static PointerEventData pointer;
+    static GameObject pressed, dragged;
+
+    // A press: the mouse goes down there, the selection leaves what is not pressed, and the press handler gets it.
+    public static void Press(GameObject go, Vector2? cell)
     {
-        output.Append(new string(' ', depth * 2)).Append(go.name);
+        pointer = new PointerEventData(EventSystem.current) { position = ScreenPoint(go, cell) };
+        Input.mousePosition = pointer.position;
+        Input.SetMouseButton(0, true);
+        pressed = Handler<IPointerDownHandler>(go) ?? Handler<IPointerClickHandler>(go);
+        dragged = Handler<IDragHandler>(go);
+        if (EventSystem.current.currentSelectedGameObject != pressed) EventSystem.current.SetSelectedGameObject(null);
+        foreach (var h in pressed?.GetComponents<IPointerDownHandler>() ?? new IPointerDownHandler[0]) h.OnPointerDown(pointer);
+    }
+
+    // A drag over another object or cell: the object that took the press follows the pointer.
+    public static void Drag(GameObject go, Vector2? cell)
+    {
+        if (pointer == null) return;
+        pointer.position = ScreenPoint(go, cell);
+        Input.mousePosition = pointer.position;
+        foreach (var h in dragged?.GetComponents<IDragHandler>() ?? new IDragHandler[0]) h.OnDrag(pointer);
+    }
+
+    // The release: the pressed object hears it, and is clicked when the pointer is still over it.
+    public static void Release(GameObject go)
+    {
+        if (pointer == null) return;
+        Input.SetMouseButton(0, false);
+        foreach (var h in pressed?.GetComponents<IPointerUpHandler>() ?? new IPointerUpHandler[0]) h.OnPointerUp(pointer);
+        if (pressed != null && (go == null || Handler<IPointerClickHandler>(go) == pressed))
+            foreach (var h in pressed.GetComponents<IPointerClickHandler>()) h.OnPointerClick(pointer);
+        pointer = null;
+        pressed = dragged = null;
+    }
+
+    static void Print(GameObject go, int depth, StringBuilder output, int nth = 1)
+    {
+        output.Append(new string(' ', depth * 2)).Append(go.name).Append(nth > 1 ? "#" + nth : "");
         if (!go.activeSelf)
         {
             output.AppendLine(" (inactive)");
@@ -207,6 +283,12 @@ public class GamePlayer
         if (text != null && text.text.Length > 0) output.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
         if (go.GetComponents<Button>().Length > 0) output.Append(" [button]");
         output.AppendLine();
-        foreach (Transform child in go.transform) Print(child.gameObject, depth + 1, output);
+        var seen = new Dictionary<string, int>();
+        foreach (Transform child in go.transform)
+        {
+            string key = child.name ?? "";
+            seen[key] = seen.TryGetValue(key, out int n) ? n + 1 : 1;
+            Print(child.gameObject, depth + 1, output, seen[key]);
+        }
     }
 }

@@ -103,9 +103,10 @@ public static class Prefabs
         ["DuplicateWinPrefabs"] = new[] { ": DuplicateLevelWin" },
         ["DuplicateLosePrefabs"] = new[] { ": DuplicateLevelLose" },
         // The map scenes (BigMap/Bigmap/MainMap_<n>, 60 levels each) and the star box board opened on the map (common/MapBoxBoard).
-        ["MainMap_0"] = new[] { ": MainMapCell{mapRootIndex=1}" },
-        ["MainMap_1"] = new[] { ": MainMapCell{mapRootIndex=61}" },
-        ["MainMap_2"] = new[] { ": MainMapCell{mapRootIndex=121}" },
+        // Each level is a tap target: a box tagged "Customs" named by its level number, side by side.
+        ["MainMap_0"] = Levels(1).Append(": MainMapCell{mapRootIndex=1}").ToArray(),
+        ["MainMap_1"] = Levels(61).Append(": MainMapCell{mapRootIndex=61}").ToArray(),
+        ["MainMap_2"] = Levels(121).Append(": MainMapCell{mapRootIndex=121}").ToArray(),
         ["MapBoxBoard"] = new[] { ": MapBoxReward" },
         // The level entry dialog (common/NewCheckpointDialogPrefabs2, or opened as NewCheckpointDialog): the start of the
         // battle (LoadBattleMapOverCallBack) sits on the dialog itself.
@@ -178,6 +179,26 @@ public static class Prefabs
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
+    // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
+    // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
+    public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
+    {
+    };
+
+    // The screens that `open` builds from a prefab of another name (class -> prefab name).
+    public static readonly Dictionary<string, string> Screens = new Dictionary<string, string>
+    {
+        ["ShopMain"] = "ShopPrefabVertical",
+        ["BuyEnergyBoard"] = "EnergyBoard",
+        ["CopyBattleMain"] = "CopyBattle",
+        ["TimedChallengeView"] = "TimedChallenge",
+    };
+
+    static IEnumerable<string> Levels(int first)
+    {
+        return Enumerable.Range(first, 60).Select(level => "Levels/" + level + " #Customs @" + (level - first) + ",0,0: UnityEngine.BoxCollider");
+    }
+
     // The prefabs' lists that start with another number of entries than a blank prefab's (Class.field -> entries).
     public static readonly Dictionary<string, int> Arrays = new Dictionary<string, int>
     {
@@ -230,6 +251,7 @@ public static class Prefabs
     internal static void Register()
     {
         foreach (var entry in Shapes) GameObject.PrefabShapes[entry.Key] = entry.Value;
+        foreach (var entry in Wiring) GameObject.PrefabWiring[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
         foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });

@@ -213,9 +213,11 @@ namespace UnityEngine
         }
 
         // A scene object standing for one that Unity's scene would hold: it gives what it is asked for.
-        public static GameObject Placeholder(string name)
+        public static GameObject Placeholder(string name, Transform parent = null)
         {
-            return new GameObject(name) { placeholder = true }.Shaped();
+            var go = new GameObject(name) { placeholder = true };
+            go.transform.SetParent(parent, false);
+            return go.Shaped();
         }
 
         public static GameObject[] Roots

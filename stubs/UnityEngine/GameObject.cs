@@ -145,9 +145,14 @@ namespace UnityEngine
         static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
 
         // A prefab's own children and classes where the game finds them by name or asks the prefab for a base class
-        // ("prefab name" -> "[!]child/path #Tag: Class, Class"; an empty path is the prefab itself, ! a part switched off),
+        // ("prefab name" -> "[!]child/path #Tag @x,y,z: Class, Class"; an empty path is the prefab itself, ! a part switched off,
+        // @ its place in its parent),
         // set by the player's table.
         public static readonly Dictionary<string, string[]> PrefabShapes = new Dictionary<string, string[]>();
+
+        // The buttons a prefab wires to a method ("prefab name" -> "button/path -> target/path:Class.Method", paths from the
+        // prefab's root, an empty target path the root itself), set by the player's table.
+        public static readonly Dictionary<string, string[]> PrefabWiring = new Dictionary<string, string[]>();
 
         // Prefabs that hold only the game's classes their shapes name, the game asking them for others to tell them apart
         // (set by the player's table).
@@ -162,8 +167,10 @@ namespace UnityEngine
             foreach (string entry in entries)
             {
                 string[] parts = entry.Split(':');
+                // "path @x,y,z": the part's place in its parent
+                string[] placed = parts[0].Split('@');
                 // "path #Tag": the part's tag
-                string[] tagged = parts[0].Split('#');
+                string[] tagged = placed[0].Split('#');
                 string path = tagged[0].Trim();
                 // "!path": a part that the prefab holds switched off until the game shows it
                 bool off = path.StartsWith("!");
@@ -176,6 +183,11 @@ namespace UnityEngine
                 if (tagged.Length > 1)
                 {
                     target.tag = tagged[1].Trim();
+                }
+                if (placed.Length > 1)
+                {
+                    float[] xyz = Array.ConvertAll(placed[1].Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+                    target.transform.localPosition = new Vector3(xyz[0], xyz[1], xyz[2]);
                 }
                 for (int i = 1; i < parts.Length; i++)
                 {
@@ -202,10 +214,25 @@ namespace UnityEngine
                     }
                 }
             }
+            foreach (string wire in PrefabWiring.TryGetValue(name, out string[] wires) ? wires : new string[0])
+            {
+                string[] ends = wire.Split("->");
+                string[] target = ends[1].Split(':');
+                string targetPath = target[0].Trim();
+                Wire(transform.Find(ends[0].Trim()).gameObject, targetPath.Length == 0 ? this : transform.Find(targetPath).gameObject, target[1].Trim());
+            }
             return this;
         }
 
-        static Type TypeNamed(string name)
+        // A button's click calls "Class.Method" or "Class.Method(argument)" on the target object, as a scene or prefab wires it.
+        public static void Wire(GameObject button, GameObject target, string call)
+        {
+            string[] named = call.TrimEnd(')').Split('(');
+            int dot = named[0].LastIndexOf('.');
+            button.GetComponent<UI.Button>().onClick.AddPersistentListener(target, named[0].Substring(0, dot), named[0].Substring(dot + 1), named.Length > 1 ? named[1] : null);
+        }
+
+        internal static Type TypeNamed(string name)
         {
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
