@@ -17,12 +17,14 @@ public class GamePlayer
     public static void Main(string[] args)
     {
         string server = null, data = null;
-        for (int i = 0; i + 1 < args.Length; i += 2)
+        bool device = false;
+        for (int i = 0; i < args.Length; i++)
         {
-            if (args[i] == "--server") server = args[i + 1];
-            else if (args[i] == "--data") data = args[i + 1];
+            if (args[i] == "--server" && i + 1 < args.Length) server = args[++i];
+            else if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            else if (args[i] == "--device") device = true;
         }
-        var player = new GamePlayer(server, data);
+        var player = new GamePlayer(server, data, device);
         Console.Write(player.Do("frames 30"));
         string line;
         while (!Application.isQuitting && (line = Console.ReadLine()) != null)
@@ -32,8 +34,10 @@ public class GamePlayer
         }
     }
 
-    public GamePlayer(string server, string data)
+    // device: run as on an Android device, whose Java bridge (the platform SDK) answers the game's calls.
+    public GamePlayer(string server, string data, bool device = false)
     {
+        if (device) Application.platform = RuntimePlatform.Android;
         if (data != null) Application.persistentDataPath = data;
         if (server != null)
         {
@@ -41,6 +45,8 @@ public class GamePlayer
             server = server.TrimEnd('/') + "/";
             WelroTro.WelrotroSave.SetString("ADDRESS_SERVER", server);
             WelroTro.WelrotroSave.SetString("ADDRESS_LOGIN", server + "LoginGame/getRequestAdress/");
+            // and the host of the start screen's notice
+            WelroTro.WelrotroSave.SetString("ADDRESS_NOTICE", server);
         }
         Frames.SceneLoader = Build;
         Frames.LoadScene(Scenes.First);

@@ -18,6 +18,7 @@ public static class Scenes
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
             "Canvas/StartButton: LoginBtnJudge, StartBigmapLoadOverCallBack",
+            "Canvas/CoverNotice: CoverNoticeManager",
             "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
         },
         ["LoadingScene"] = new[]
@@ -51,8 +52,10 @@ public static class Scenes
         ["Loading"] = new[]
         {
             "Canvas/StartButton/PlayGameButton -> Canvas/StartButton:LoginBtnJudge.PlayGameCallBack",
+            "Canvas/StartButton/PlayGameButton -> Canvas/StartButton:StartBigmapLoadOverCallBack.StartGame",
             "Canvas/StartButton/SwitchAccountButton -> Canvas/StartButton:LoginBtnJudge.SwitchAccountCallBack",
             "Canvas/StartButton/AccountLoginButton -> Canvas/StartButton:LoginBtnJudge.AccountLoginCallBack",
+            "Canvas/StartButton/AccountLoginButton -> Canvas/StartButton:StartBigmapLoadOverCallBack.StartGame",
             "Canvas/StartButton/TouristLoginButton -> Canvas/StartButton:LoginBtnJudge.TouristLoginCallBack",
         },
     };

@@ -8,11 +8,9 @@ namespace UnityEngine
     {
         static string dataFolder;
 
-        // The host is the editor on a desktop, so the game takes its editor paths and skips device SDKs.
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.WindowsEditor; }
-        }
+        // The host is the editor on a desktop, so the game takes its editor paths and skips device SDKs;
+        // the player's device mode makes it Android, where the game calls the Java bridge.
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsEditor;
 
         public static string persistentDataPath
         {

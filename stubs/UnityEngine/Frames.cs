@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly List<Pending> invokes = new List<Pending>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        static readonly List<Action> later = new List<Action>();
 
         public static int frameCount { get; private set; }
 
@@ -69,6 +70,12 @@ namespace UnityEngine
             }
         }
 
+        // What answers the game from outside (a device's Java side) on the next frame.
+        internal static void Later(Action answer)
+        {
+            later.Add(answer);
+        }
+
         internal static void AddInvoke(MonoBehaviour b, string method, float time, float repeat)
         {
             invokes.Add(new Pending { target = b, method = method, due = Time.time + time, repeat = repeat });
@@ -94,6 +101,12 @@ namespace UnityEngine
         {
             frameCount++;
             Time.Advance(frameTime);
+            Action[] answers = later.ToArray();
+            later.Clear();
+            foreach (Action answer in answers)
+            {
+                answer();
+            }
             MonoBehaviour[] snapshot = behaviours.ToArray();
             foreach (MonoBehaviour b in snapshot)
             {

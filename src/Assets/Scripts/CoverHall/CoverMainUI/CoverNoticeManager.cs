@@ -42,7 +42,10 @@ public class CoverNoticeManager : MonoBehaviour {
     }
 
     IEnumerator GetNoticeData() {
-        string url = "http://m.game.weibo.cn/api/sdk/app/showgamenotification.json?appkey=YOUR_APP_KEY&version=1.1.3&platform=Android&channelID=" + PlayerInfo.instance.playerData.channelID.ToString();
+        string host = WelrotroSave.GetString("ADDRESS_NOTICE");
+        if (host.Equals(string.Empty))
+            host = "http://m.game.weibo.cn/";
+        string url = host + "api/sdk/app/showgamenotification.json?appkey=YOUR_APP_KEY&version=1.1.3&platform=Android&channelID=" + PlayerInfo.instance.playerData.channelID.ToString();
         WWW www = new WWW(url);
         yield return www;
 
