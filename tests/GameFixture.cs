@@ -11,13 +11,18 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public sealed class GameFixture : IDisposable
+public class GameFixture : IDisposable
 {
     public readonly GamePlayer Player;
     public readonly GameServer Server;
     public readonly string DataDir;
 
-    public GameFixture()
+    public GameFixture() : this(false)
+    {
+    }
+
+    // device: the player's device mode (the platform SDK answers through the Java bridge)
+    protected GameFixture(bool device)
     {
         string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
         Resources.SourceRoot = root;
@@ -33,7 +38,7 @@ public sealed class GameFixture : IDisposable
         File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8080", "127.0.0.1:" + port));
         Server = new GameServer(port, Path.Combine(DataDir, "server"));
         Server.Start();
-        Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"));
+        Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"), device);
         Player.Do("frames 5");
         Player.Do("click Canvas/StartButton/TouristLoginButton");
         RunUntil(() => Application.loadedLevelName == "MapScene" && Frames.frameCount > 0, 300);
@@ -95,6 +100,13 @@ public sealed class GameFixture : IDisposable
     public void Dispose()
     {
         Server.Stop();
+    }
+}
+
+public sealed class DeviceFixture : GameFixture
+{
+    public DeviceFixture() : base(true)
+    {
     }
 }
 
