@@ -55,6 +55,7 @@ public class GamePlayer
     // Builds a scene's root objects as placeholders holding the game's classes, then wires its buttons.
     public static void Build(string scene)
     {
+        kept = Frames.Roots;
         if (!Scenes.Objects.TryGetValue(scene, out string[] entries)) return;
         foreach (string entry in entries)
         {
@@ -72,10 +73,13 @@ public class GamePlayer
         }
     }
 
+    // The roots kept from the scene before (DontDestroyOnLoad): the new scene holds its own, as Unity's does.
+    static GameObject[] kept;
+
     static GameObject Make(string path)
     {
         string[] names = path.Split('/');
-        GameObject root = Frames.Roots.FirstOrDefault(r => r.name == names[0]);
+        GameObject root = Frames.Roots.FirstOrDefault(r => r.name == names[0] && !kept.Contains(r));
         if (root == null)
         {
             root = Frames.Placeholder(names[0]);

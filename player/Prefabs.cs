@@ -176,6 +176,8 @@ public static class Prefabs
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
         // The settings dialog (opened as Setting): its sound, account and other tabs.
+        // The share reward (common/ShareAward).
+        ["ShareAward"] = new[] { ": ShareAward" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
@@ -183,6 +185,10 @@ public static class Prefabs
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // the settings dialog's Weibo bind and quit (back to the start screen)
+        ["Setting"] = new[] { "BtnBind -> :Setting.OnClickBind", "BtnQuit -> :Setting.OnClickQuit" },
+        // the share reward (common/ShareAward): share to WeChat
+        ["ShareAward"] = new[] { "OnClickShare -> :ShareAward.OnClickShare" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -257,5 +263,6 @@ public static class Prefabs
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
+        GameObject.PrefabWiring["settin"] = Wiring["Setting"];
     }
 }

@@ -34,6 +34,7 @@ public static class Scenes
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",
             "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo: PlayerInfoOnClick",
             "GuideViewManager: GuideViewManager",
             "StoryDataManager: StoryDataManager",
             "CanvasMainMap: Canvas",
@@ -48,6 +49,9 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
+            "Canvas/MainMap/SettingButton -> Canvas/MainMap:MainMap_Change.GoToSetting",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/DiamondButton -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo:PlayerInfoOnClick.OnClickDiamond",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/ShareAwardButton -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo:PlayerInfoOnClick.OnChilkShareAward",
         },
         ["Loading"] = new[]
         {
@@ -57,6 +61,7 @@ public static class Scenes
             "Canvas/StartButton/AccountLoginButton -> Canvas/StartButton:LoginBtnJudge.AccountLoginCallBack",
             "Canvas/StartButton/AccountLoginButton -> Canvas/StartButton:StartBigmapLoadOverCallBack.StartGame",
             "Canvas/StartButton/TouristLoginButton -> Canvas/StartButton:LoginBtnJudge.TouristLoginCallBack",
+            "Canvas/CoverNotice/noticeBoard/CloseButton -> Canvas/CoverNotice/noticeBoard:CoverNoticeBoard.ClickClose",
         },
     };
 }
