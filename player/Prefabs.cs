@@ -64,6 +64,8 @@ public static class Prefabs
         ["ActivitycaiquangameSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityShopSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityNoticeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
+        // the recharge panel's phone form (activity/ActivityRechargeSmallPanelPrefabs)
+        ["ActivityRechargeSmallPanelPrefabs"] = new[] { ": ActivityRechargeSmallPanelPrefabs" },
         // the rows the activity panels' grids repeat
         ["ActivityCumulativeItem"] = new[] { "Rewards: UIGridPanel{SlidingGrid=@LoginRewardItem}", ": ActivityCumulativeItem" },
         ["LoginRewardItem"] = new[] { ": LoginRewardItem" },
@@ -170,7 +172,16 @@ public static class Prefabs
         // The friend list and the nearby players (opened as FriendListMain, LocationFriend): the row each list repeats
         // lies beside its grid.
         ["FriendListMain"] = new[] { "FriendGrid: UIGridPanel{SlidingGrid=FriendRow}" },
-        ["LocationFriend"] = new[] { "FriendGrid: UIGridPanel{SlidingGrid=LocationRow}" },
+        ["LocationFriend"] = new[] { "FriendGrid: UIGridPanel{SlidingGrid=LocationRow}", ": LocationFriend" },
+        // The friends' dialogs made from the friend list's prefabs (add friends, search by id) and the invited friends'
+        // list inside the social panel (MapSocial, its row a switched-off template).
+        ["AddFriendMain"] = new[] { ": AddFriendMain" },
+        ["SearchFriend"] = new[] { ": SearchFriend" },
+        ["AddFriendDialog"] = new[] { ": FriendAddDialog" },
+        // the invite dialog (common/ShareAward) and the board when no friend's energy can be asked (common/InviteEnergy)
+        ["ShareAward"] = new[] { ": ShareAward" },
+        ["InviteEnergy"] = new[] { ": InviteEnergyBoard" },
+        ["MapSocial"] = new[] { "!inviteFriendListTrans", "!inviteFriendListTrans/inviteFriendOnesTrans", "inviteFriendListTrans: InviteFriendList" },
         // The rank board: its friends' and nationwide tabs, and the tip on its own background.
         ["RankBoard"] = new[] { "TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}", "TopBtns/CountryBtn: RankBtnType{Type=Type_Country}", "TipBg/tip: UnityEngine.UI.Text" },
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
@@ -183,6 +194,72 @@ public static class Prefabs
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // Friends (job 15): the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
+        // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend); the search and its answer.
+        ["FriendListMain"] = new[]
+        {
+            "BtnMain/OnClickMainAdd -> :FriendListMain.OnClickMainAdd",
+            "BtnMain/AskFriendPhysical -> :FriendListMain.AskFriendPhysical",
+            "Close -> :FriendListMain.Close",
+            "BtnAdd/OnClickAddFriend -> :FriendListMain.OnClickAddFriend",
+            "BtnAdd/OnClickDeleteFriend -> :FriendListMain.OnClickDeleteFriend",
+            "BtnDelete/OnDeleteCofirm -> :FriendListMain.OnDeleteCofirm",
+            "BtnDelete/OnClickCancle -> :FriendListMain.OnClickCancle",
+            "FriendRow/btn -> FriendRow:FriendItem.SendPhysical",
+            "FriendRow/btnChoose -> FriendRow:FriendItem.OnClickChoose",
+            "FriendRow/btnUnChoose -> FriendRow:FriendItem.OnClickUnChoose",
+        },
+        ["AddFriendMain"] = new[]
+        {
+            "OnClickSearchID -> :AddFriendMain.OnClickSearchID",
+            "OnClickSearch -> :AddFriendMain.OnClickSearch",
+            "OnClickClose -> :AddFriendMain.OnClickClose",
+        },
+        ["SearchFriend"] = new[] { "OnClickSearch -> :SearchFriend.OnClickSearch", "OnClickClose -> :SearchFriend.OnClickClose" },
+        ["AddFriendDialog"] = new[] { "OnClickAdd -> :FriendAddDialog.OnClickAdd", "OnClickCancle -> :FriendAddDialog.OnClickCancle" },
+        ["LocationFriend"] = new[]
+        {
+            "LocationRow/btnAdd -> LocationRow:LocationFriendItem.OnClickAdd",
+            "LocationRow/btnSend -> LocationRow:LocationFriendItem.OnClickSend",
+            "OnClickClose -> :LocationFriend.OnClickClose",
+        },
+        // Invites (job 16): the invite dialog (common/ShareAward), the board when no friend's energy can be asked
+        // (common/InviteEnergy), the invited friends' list of the social panel.
+        ["ShareAward"] = new[]
+        {
+            "askBtn -> :ShareAward.OnClickAskAward",
+            "passBtn -> :ShareAward.OnClickPassAward",
+            "OnClickClose -> :ShareAward.OnClickClose",
+        },
+        ["InviteEnergy"] = new[] { "invite -> :InviteEnergyBoard.ClickInvite", "send -> :InviteEnergyBoard.ClickSend", "Cancle -> :InviteEnergyBoard.Cancle" },
+        ["MapSocial"] = new[]
+        {
+            "ClickInviteFriendList -> :MapSocial.ClickInviteFriendList",
+            "inviteFriendListTrans/ClickReloadButton -> inviteFriendListTrans:InviteFriendList.ClickReloadButton",
+            "inviteFriendListTrans/ClickExitButton -> inviteFriendListTrans:InviteFriendList.ClickExitButton",
+        },
+        // Activities (job 18): first charge, shake tree, the energy bonus rows (one prefab per colour, a button per state),
+        // the recharge panel and its phone form.
+        ["ActivityCenter"] = new[] { "CloseCallBack -> :ActivityCenter.CloseCallBack" },
+        ["ActivityFirstChargeSmallPanel"] = new[]
+        {
+            "GetAwardBtn -> :ActivityFirstChargeSmallPanel.OnGetAwardBtnClick",
+            "RechargeBtn -> :ActivityFirstChargeSmallPanel.OnRechargeBtnClick",
+        },
+        ["ActivityShakeTreeSmallPanel"] = new[]
+        {
+            "FreeButton -> :ActivityShakeTreeSmallPanel.SendShakeTreeFreeComm",
+            "PayButton -> :ActivityShakeTreeSmallPanel.SendShakeTreePayComm",
+            "HelpButton -> :ActivityShakeTreeSmallPanel.OpenHelpPanel",
+        },
+        ["ActivityAddEnergy"] = Enumerable.Range(0, 10)
+            .SelectMany(i => Enumerable.Range(1, 4).Select(t => "energyItem" + i + "/type" + t + " -> energyItem" + i + ":EnergyItem.ClickType" + t)).ToArray(),
+        ["ActivityRechargeSmallPanel"] = new[] { "BtnImage -> :ActivityRechargeSmallPanel.MeetRequirements" },
+        ["ActivityRechargeSmallPanelPrefabs"] = new[]
+        {
+            "Submit -> :ActivityRechargeSmallPanelPrefabs.Submit",
+            "DestiryThis -> :ActivityRechargeSmallPanelPrefabs.DestiryThis",
+        },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -245,6 +322,11 @@ public static class Prefabs
         "DuplicateLevelLose.battlelogic",
         "TimeBattleWin.battlelogic",
         "TimeBattleLose.battlelogic",
+        // the friend list's add-friend dialog and what it opens
+        "FriendListMain.AddFriendMain",
+        "AddFriendMain.AddFriendDialog",
+        "AddFriendMain.LocationFriend",
+        "AddFriendMain.SearchFriend",
     };
 
     [ModuleInitializer]
@@ -257,5 +339,10 @@ public static class Prefabs
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
+        // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
+        GameObject.PrefabShapes["FriendPanelPrefab"] = Shapes["FriendListMain"].Append(": FriendListMain").ToArray();
+        GameObject.PrefabWiring["FriendPanelPrefab"] = Wiring["FriendListMain"];
+        GameObject.PrefabShapes["ActivityCenterPanel"] = Shapes["ActivityCenter"].Append(": ActivityCenter").ToArray();
+        GameObject.PrefabWiring["ActivityCenterPanel"] = Wiring["ActivityCenter"];
     }
 }

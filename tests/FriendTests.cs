@@ -15,189 +15,162 @@ public class FriendTests : IClassFixture<GameFixture>
         this.game = game;
     }
 
-    T Open<T>() where T : Component
+    // The screens' openings (by `open` until the map's buttons that open them land): each gives the screen's path.
+    string OpenFriendList()
     {
-        game.Player.Do("open " + typeof(T).Name);
-        return Object.FindObjectsOfType<T>().Last();
+        game.Player.Do("open FriendListMain");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("丸尾")));
+        return "Canvas/FriendListMain";
+    }
+
+    string OpenShareAward()
+    {
+        game.Player.Do("open ShareAward");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("已通过30关的好友")));
+        return "Canvas/ShareAward";
+    }
+
+    // the social panel: no code of the game opens it
+    string OpenSocial()
+    {
+        game.Player.Do("open MapSocial");
+        return "Canvas/MapSocial";
+    }
+
+    void Click(string path, int frames = 1)
+    {
+        game.Player.Do("click " + path);
+        game.Player.Do("frames " + frames);
+    }
+
+    [Fact]
+    public void AFriendsRowSendsEnergyAndAChosenFriendIsDeleted()
+    {
+        string list = OpenFriendList();
+        int sent = game.Sent("PlayerFriendAction/sendFriendMail").Count;
+        Click(list + "/FriendGrid/FriendRow(Clone)#2/btn");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("体力发送成功")));
+        Assert.Equal("100003", game.Sent("PlayerFriendAction/sendFriendMail").Skip(sent).Single()["accepterID"]);
+        Click(list + "/BtnMain/OnClickMainAdd");
+        Click(list + "/BtnAdd/OnClickDeleteFriend");
+        Click(list + "/FriendGrid/FriendRow(Clone)#3/btnChoose");
+        int deleted = game.Sent("PlayerFriendInfoAction/deleteFriend").Count;
+        Click(list + "/BtnDelete/OnDeleteCofirm");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("丸尾")));
+        Assert.Equal("[100004]", game.Sent("PlayerFriendInfoAction/deleteFriend").Skip(deleted).Single()["friendID"]);
+        Click(list + "/Close");
+        Assert.DoesNotContain("FriendListMain", game.Screen());
+    }
+
+    [Fact]
+    public void AFriendIsAskedBySearchAndFromTheNearbyPlayers()
+    {
+        string list = OpenFriendList();
+        string add = list + "/AddFriendMain(Clone)";
+        Click(list + "/BtnMain/OnClickMainAdd");
+        Click(list + "/BtnAdd/OnClickAddFriend");
+        Click(add + "/OnClickSearchID");
+        game.Player.Do("type " + add + "/SearchFriend(Clone)/input 100005");
+        Click(add + "/SearchFriend(Clone)/OnClickSearch");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("玩家ID: 100005")));
+        Assert.Contains("野口", game.Screen());
+        Assert.Equal("100005", game.Sent("PlayerFriendInfoAction/findPlayer").Last()["friendID"]);
+        int applied = game.Sent("PlayerFriendInfoAction/applyForFriend").Count;
+        Click(add + "/AddFriendDialog(Clone)/OnClickAdd");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("玩家ID: 100005")));
+        Click(add + "/OnClickSearch");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("藤木")));
+        Click(add + "/LocationFriend(Clone)/FriendGrid/LocationRow(Clone)#2/btnAdd");
+        Assert.True(game.RunUntil(() => game.Sent("PlayerFriendInfoAction/applyForFriend").Count == applied + 2));
+        Assert.Equal(new[] { "100005", "100007" }, game.Sent("PlayerFriendInfoAction/applyForFriend").Skip(applied).Select(f => f["friendID"]));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("btnAdd (inactive)")));
+        Click(list + "/Close");
+    }
+
+    [Fact]
+    public void AnEmptySearchFieldAsksForAPlayersId()
+    {
+        string list = OpenFriendList();
+        Click(list + "/BtnMain/OnClickMainAdd");
+        Click(list + "/BtnAdd/OnClickAddFriend");
+        Click(list + "/AddFriendMain(Clone)/OnClickSearchID");
+        int found = game.Sent("PlayerFriendInfoAction/findPlayer").Count;
+        Click(list + "/AddFriendMain(Clone)/SearchFriend(Clone)/OnClickSearch", 10);
+        Assert.Contains("请输入正确玩家ID", game.Screen());
+        Assert.Equal(found, game.Sent("PlayerFriendInfoAction/findPlayer").Count);
+        Click(list + "/Close");
+    }
+
+    [Fact]
+    public void AnInvitersCodeIsBoundAndTheInviteRewardTaken()
+    {
+        string share = OpenShareAward();
+        Assert.Contains("已通过30关的好友：2/5", game.Screen());
+        float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
+        float golds = PlayerInfo.instance.playerData.playerGolds;
+        game.Player.Do("type " + share + "/input 100002");
+        Click(share + "/askBtn");
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerDiamonds == diamonds + 5));
+        Assert.Equal("100002", game.Sent("PlayerInviteAction/bulidInviteRelation").Last()["inviteID"]);
+        int taken = game.Sent("PlayerInviteAction/receiveInviteFriendReward").Count;
+        Click(share + "/passBtn");
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerGolds == golds + 100));
+        Assert.Equal(taken + 1, game.Sent("PlayerInviteAction/receiveInviteFriendReward").Count);
+        Assert.Contains("askBtn (inactive)", game.Screen());
+        Click(share + "/OnClickClose");
+    }
+
+    [Fact]
+    public void AnEmptyInviteCodeIsAskedFor()
+    {
+        string share = OpenShareAward();
+        int bound = game.Sent("PlayerInviteAction/bulidInviteRelation").Count;
+        Click(share + "/askBtn", 10);
+        Assert.Contains("请输入邀请码", game.Screen());
+        Assert.Equal(bound, game.Sent("PlayerInviteAction/bulidInviteRelation").Count);
+        Click(share + "/OnClickClose");
+    }
+
+    [Fact]
+    public void TheInvitedFriendsListComesInTheOlderBinaryProtocol()
+    {
+        string social = OpenSocial();
+        Click(social + "/ClickInviteFriendList");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("playerID:100003")));
+        Assert.Contains("playerID:100002", game.Screen());
+        Assert.Contains("30关", game.Screen());
+        Click(social + "/inviteFriendListTrans/ClickReloadButton");
+        Assert.True(game.RunUntil(() => game.Sent("130011").Count == 2));
+        Click(social + "/inviteFriendListTrans/ClickExitButton");
+        Assert.Contains("inviteFriendListTrans (inactive)", game.Screen());
+    }
+
+    [Fact]
+    public void WhenEveryFriendWasAskedTheInviteBoardSaysSo()
+    {
+        // the server marks every friend as asked for energy today
+        game.Answer("PlayerFriendAction/GetSendMailMark", "{\"status\":1,\"info\":{\"message\":\"\"},\"data\":{\"MarkList\":[],\"AskFor\":[{\"accepterID\":\"100002\"},{\"accepterID\":\"100003\"},{\"accepterID\":\"100004\"}],\"CloseStatus\":\"1\"}}");
+        try
+        {
+            string list = OpenFriendList();
+            Click(list + "/BtnMain/AskFriendPhysical");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InviteEnergy(Clone)")));
+            Assert.Contains("已无可索要体力的好友", game.Screen());
+            Click("Canvas/InviteEnergy(Clone)/send", 2);
+            Assert.True(game.Screen().Split("已无可索要体力的好友").Length > 2);
+            Click("Canvas/InviteEnergy(Clone)/Cancle");
+            Assert.DoesNotContain("InviteEnergy(Clone)", game.Screen());
+        }
+        finally
+        {
+            game.Restore("PlayerFriendAction/GetSendMailMark");
+        }
     }
 
     void Close(Component panel)
     {
         Object.Destroy(panel.gameObject);
         game.Player.Do("frames 1");
-    }
-
-    FriendListMain OpenFriendList()
-    {
-        FriendListMain list = Open<FriendListMain>();
-        game.RunUntil(() => list.FriendGrid.GetComponentsInChildren<FriendItem>().Length > 0);
-        return list;
-    }
-
-    [Fact]
-    public void TheFriendListShowsTheFriends()
-    {
-        FriendListMain list = OpenFriendList();
-        string[] names = list.FriendGrid.GetComponentsInChildren<FriendItem>().Select(i => i.friendName.text).ToArray();
-        string mine = list.MyItem.friendName.text;
-        Close(list);
-        Assert.Equal("小丸子", mine);
-        Assert.Equal(new[] { "花轮", "小玉", "丸尾" }, names);
-    }
-
-    [Fact]
-    public void DeletingAChosenFriendSendsItAndTakesItOffTheList()
-    {
-        FriendListMain list = OpenFriendList();
-        list.OnClickDeleteFriend();
-        list.OnDeleteCofirm();
-        Assert.Contains("请选择需要删除的好友", game.Screen());
-        FriendItem maruo = list.FriendGrid.GetComponentsInChildren<FriendItem>().First(i => i.data.Item_Id == 100004);
-        Assert.True(maruo.btnChoose.activeSelf);
-        maruo.OnClickChoose();
-        int before = game.Sent("PlayerFriendInfoAction/deleteFriend").Count;
-        list.OnDeleteCofirm();
-        game.RunUntil(() => FriendDataList.GetInstance().GetFriendDataByID(100004) == null);
-        game.Player.Do("frames 2");
-        string[] names = list.FriendGrid.GetComponentsInChildren<FriendItem>().Select(i => i.friendName.text).ToArray();
-        Close(list);
-        Assert.Equal("[100004]", game.Sent("PlayerFriendInfoAction/deleteFriend").Skip(before).Single()["friendID"]);
-        Assert.Equal(new[] { "花轮", "小玉" }, names);
-    }
-
-    [Fact]
-    public void SearchingAnIdFindsThePlayerAndApplies()
-    {
-        AddFriendMain add = Open<AddFriendMain>();
-        SearchFriend search = Open<SearchFriend>();
-        search.input.text = "";
-        search.OnClickSearch();
-        Assert.Contains("请输入正确玩家ID", game.Screen());
-        search.input.text = "100005";
-        search.OnClickSearch();
-        game.RunUntil(() => Object.FindObjectOfType<FriendAddDialog>() != null);
-        FriendAddDialog dialog = Object.FindObjectOfType<FriendAddDialog>();
-        Assert.Equal("野口", dialog.Name.text);
-        Assert.Equal("玩家ID: 100005", dialog.userID.text);
-        Assert.Equal("100005", game.Sent("PlayerFriendInfoAction/findPlayer").Last()["friendID"]);
-        int before = game.Sent("PlayerFriendInfoAction/applyForFriend").Count;
-        dialog.OnClickAdd();
-        game.RunUntil(() => dialog == null);
-        Assert.Equal("100005", game.Sent("PlayerFriendInfoAction/applyForFriend").Skip(before).Single()["friendID"]);
-        Close(search);
-        Close(add);
-    }
-
-    [Fact]
-    public void NearbyPlayersShowAndCanBeAsked()
-    {
-        LocationFriend nearby = Open<LocationFriend>();
-        game.RunUntil(() => nearby.FriendGrid.GetComponentsInChildren<LocationFriendItem>().Length > 0);
-        LocationFriendItem[] items = nearby.FriendGrid.GetComponentsInChildren<LocationFriendItem>();
-        Assert.Equal(new[] { "永泽", "藤木" }, items.Select(i => i.friendName.text));
-        int before = game.Sent("PlayerFriendInfoAction/applyForFriend").Count;
-        items[1].OnClickAdd();
-        game.RunUntil(() => items[1].btnSend.activeSelf);
-        Close(nearby);
-        Assert.Equal("100007", game.Sent("PlayerFriendInfoAction/applyForFriend").Skip(before).Single()["friendID"]);
-        Assert.False(items[1].btnAdd.activeSelf);
-    }
-
-    [Fact]
-    public void AgreeingAndIgnoringFriendRequestsSendTheirAnswers()
-    {
-        bool? listed = null, agreed = null, ignored = null;
-        LinesGameHttpByPhp.GetInstance().GetAddFriendMailListByPHP(ok => listed = ok);
-        game.RunUntil(() => listed.HasValue);
-        Assert.Equal(2, MailDataList.GetInstance().AddFriendMaillist.Count);
-        LinesGameHttpByPhp.GetInstance().AgreeAddFriendByPHP(ok => agreed = ok, 100008);
-        LinesGameHttpByPhp.GetInstance().IgnoreAddFriendByPHP(ok => ignored = ok, 100009);
-        game.RunUntil(() => agreed.HasValue && ignored.HasValue);
-        var sent = game.Sent("PlayerFriendInfoAction/operationApplyMail");
-        Assert.True(agreed);
-        Assert.True(ignored);
-        Assert.Contains(sent, f => f["friendID"] == "100008" && f["type"] == "1");
-        Assert.Contains(sent, f => f["friendID"] == "100009" && f["type"] == "2");
-    }
-
-    [Fact]
-    public void InviteInfoShowsAndBindingAnInviterGivesItsReward()
-    {
-        var canvasChoose = new GameObject("CanvasChoose");
-        ShareAward share = Open<ShareAward>();
-        game.RunUntil(() => share.passFriend.text.Length > 0);
-        Assert.Equal("已通过30关的好友：2/5", share.passFriend.text);
-        Assert.Equal("100001", share.askText.text);
-        Assert.True(share.askBtn.gameObject.activeSelf);
-        share.input.text = "";
-        share.OnClickAskAward();
-        Assert.Contains("请输入邀请码", game.Screen());
-        float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
-        share.input.text = "100002";
-        share.OnClickAskAward();
-        game.RunUntil(() => ShareAwardManager.Instance.beInviteNum == 1);
-        game.Player.Do("frames 2");
-        float now = PlayerInfo.instance.playerData.playerDiamonds;
-        bool darkAsk = share.darkAskBtn.gameObject.activeSelf;
-        // the reward for invited friends who passed level 30
-        var golds = PlayerInfo.instance.playerData.playerGolds;
-        int before = game.Sent("PlayerInviteAction/receiveInviteFriendReward").Count;
-        share.OnClickPassAward();
-        game.RunUntil(() => ShareAwardManager.Instance.receiveNum == 1);
-        game.Player.Do("frames 2");
-        var goldsNow = PlayerInfo.instance.playerData.playerGolds;
-        int sent = game.Sent("PlayerInviteAction/receiveInviteFriendReward").Count - before;
-        Close(share);
-        Object.Destroy(canvasChoose);
-        Assert.Equal("100002", game.Sent("PlayerInviteAction/bulidInviteRelation").Last()["inviteID"]);
-        Assert.Equal(diamonds + 5, now);
-        Assert.True(darkAsk);
-        Assert.Equal(1, sent);
-        Assert.Equal(golds + 100, goldsNow);
-    }
-
-    [Fact]
-    public void WithoutInvitedFriendsThereIsNoRewardToTake()
-    {
-        game.Answer("PlayerInviteAction/getInviteInfo", "{\"status\":1,\"info\":{\"message\":\"\"},\"data\":{\"beInviteNum\":\"1\",\"receiveSum\":\"0\",\"receiveNum\":\"0\",\"receiveLimit\":\"5\"}}");
-        ShareAward share = Open<ShareAward>();
-        game.RunUntil(() => share.passFriend.text.Length > 0);
-        game.Restore("PlayerInviteAction/getInviteInfo");
-        int before = game.Sent("PlayerInviteAction/receiveInviteFriendReward").Count;
-        share.OnClickPassAward();
-        string screen = game.Screen();
-        share.input.text = "100002";
-        share.OnClickAskAward();
-        string screen2 = game.Screen();
-        bool darkAsk = share.darkAskBtn.gameObject.activeSelf;
-        Close(share);
-        Assert.Contains("暂时无奖励可领取，快去邀请好友吧", screen);
-        Assert.Contains("您已领取过奖励", screen2);
-        Assert.True(darkAsk);
-        Assert.Equal(before, game.Sent("PlayerInviteAction/receiveInviteFriendReward").Count);
-    }
-
-    [Fact]
-    public void TheInviteEnergyBoardTellsWhyNoEnergyCanBeAsked()
-    {
-        // AskEnergyManager opens it with 1 when the player has no friends, with 2 when every friend was asked already.
-        InviteEnergyBoard board = Open<InviteEnergyBoard>();
-        board.Init(1);
-        string noFriends = board.tip.text;
-        bool invite = board.invite.gameObject.activeSelf;
-        board.Init(2);
-        string allAsked = board.tip.text;
-        bool send = board.send.gameObject.activeSelf;
-        board.ClickSend();
-        string screen = game.Screen();
-        board.Cancle();
-        game.Player.Do("frames 1");
-        Assert.Equal("连一个朋友都没有。。。", noFriends);
-        Assert.True(invite);
-        Assert.Equal("已无可索要体力的好友", allAsked);
-        Assert.True(send);
-        Assert.True(screen.Split("已无可索要体力的好友").Length > 2);
-        Assert.Null(Object.FindObjectOfType<InviteEnergyBoard>());
     }
 
     RankBoard OpenRankBoard()

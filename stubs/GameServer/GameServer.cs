@@ -1,6 +1,6 @@
 // Stand-in for the game's PHP server: on 127.0.0.1 only, each POST to /<Controller>/<action>/ is answered with
 // DATA_DIR/<Controller>/<action>.json (404 when there is none), each GET of a file under DATA_DIR with that file,
-// and each request's form fields are logged.
+// each POST of the older binary protocol (/?commandID=N) with the file DATA_DIR/N, and each request's form fields are logged.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -63,9 +63,12 @@ public class GameServer
     void Answer(HttpListenerContext context)
     {
         string path = context.Request.Url.AbsolutePath.Trim('/');
+        // the older binary protocol posts to the address with ?commandID=N (its field "post" is binary): logged as N
+        string command = context.Request.QueryString["commandID"];
+        path = command ?? path;
         string body = new StreamReader(context.Request.InputStream).ReadToEnd();
         var fields = new Dictionary<string, string>();
-        foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+        foreach (string pair in command != null ? new string[0] : body.Split('&', StringSplitOptions.RemoveEmptyEntries))
         {
             int eq = pair.IndexOf('=');
             fields[WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq))] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
@@ -90,9 +93,9 @@ public class GameServer
             answer = File.ReadAllBytes(file);
             context.Response.ContentType = "application/json; charset=utf-8";
         }
-        else if (context.Request.HttpMethod == "GET" && File.Exists(download))
+        else if ((context.Request.HttpMethod == "GET" || command != null) && File.Exists(download))
         {
-            // a file the game downloads (the asset list the login answer names)
+            // a file the game downloads (the asset list the login answer names), or the binary answer DATA_DIR/N to command N
             answer = File.ReadAllBytes(download);
         }
         else
