@@ -200,7 +200,6 @@ public static class Prefabs
         {
             "BtnMain/OnClickMainAdd -> :FriendListMain.OnClickMainAdd",
             "BtnMain/AskFriendPhysical -> :FriendListMain.AskFriendPhysical",
-            "Close -> :FriendListMain.Close",
             "BtnAdd/OnClickAddFriend -> :FriendListMain.OnClickAddFriend",
             "BtnAdd/OnClickDeleteFriend -> :FriendListMain.OnClickDeleteFriend",
             "BtnDelete/OnDeleteCofirm -> :FriendListMain.OnDeleteCofirm",
@@ -208,6 +207,7 @@ public static class Prefabs
             "FriendRow/btn -> FriendRow:FriendItem.SendPhysical",
             "FriendRow/btnChoose -> FriendRow:FriendItem.OnClickChoose",
             "FriendRow/btnUnChoose -> FriendRow:FriendItem.OnClickUnChoose",
+            "Close -> :FriendListMain.Close",
         },
         ["AddFriendMain"] = new[]
         {

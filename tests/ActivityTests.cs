@@ -112,7 +112,7 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         string task = Choose("Task", "ActivityTaskSmallPanel", "通过任意关卡3次");
         Click(task + "/Grid/TaskRow(Clone)/btn");
         Assert.True(game.RunUntil(() => game.Screen().Contains("领取成功")));
-        Assert.Equal(1, game.Sent("PlayerAction/getDailyTaskReward").Count);
+        Assert.Single(game.Sent("PlayerAction/getDailyTaskReward"));
     }
 
     [Fact]
