@@ -160,11 +160,7 @@ namespace UnityEngine
 
         internal GameObject Shaped()
         {
-            if (!PrefabShapes.TryGetValue(name, out string[] entries))
-            {
-                return this;
-            }
-            foreach (string entry in entries)
+            foreach (string entry in PrefabShapes.TryGetValue(name, out string[] entries) ? entries : new string[0])
             {
                 string[] parts = entry.Split(':');
                 // "path @x,y,z": the part's place in its parent
