@@ -1241,6 +1241,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
 
@@ -1920,6 +1921,12 @@ public class LinesGameHttpByPhp
             if (status == 1)
             {
                 JsonData data = getJson["data"];
+            }
+            else
+            {
+                string message = (string)getJson["info"]["message"];
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
 
@@ -2876,6 +2883,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)
@@ -2914,6 +2922,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)
@@ -2946,6 +2955,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)
@@ -3499,6 +3509,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)

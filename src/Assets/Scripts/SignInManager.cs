@@ -289,7 +289,7 @@ public class SignPlayerData
         {
             int timeStamp = int.Parse((string)jsonData[i]["day"]);
             nowDate = System.DateTime.Parse("1970-01-01 00:00:00").AddSeconds(timeStamp).AddHours(8);
-            SignSuccessOneDay(nowDate.Day);
+            GetData(nowDate.Day)?.ChangeState(SignPlayerDataCell.SignState.SignStateComplete); // signed before: marked, not paid again
         }
     }
 
