@@ -91,6 +91,7 @@ public static class Prefabs
         {
             "OnlineGridPanel/Grid: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow}",
             "OnlineGridPanel/OnlineRow/Rewards: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow/Reward}",
+            ": OnlinePanel",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
         ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
@@ -177,12 +178,43 @@ public static class Prefabs
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
         // The settings dialog (opened as Setting): its sound, account and other tabs.
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
+        // signmail: the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen.
+        ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard" },
+        // (shapes of their own, so that their wiring below applies: the seven-day board, the map's achievement and activeness
+        // prefabs, a mail's attachments)
+        ["Sign"] = new string[0],
+        ["achment"] = new string[0],
+        ["activeObj"] = new string[0],
+        ["MailAttachmentOpenPanel"] = new string[0],
     };
 
     // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // signmail: the sign-in calendar, the seven-day board, the mail panel and a mail's attachments, the task
+        // list, the online rewards
+        ["SignInPrefab"] = new[]
+        {
+            "cumulativeButton -> :SignInBoard.GetCumulativeReward",
+            "repairBoard/CheckRepair -> repairBoard:SignRepairBoard.CheckRepair",
+            "Over -> :SignInBoard.Over",
+        },
+        ["Sign"] = new[] { "SignButton -> :Sign.Signs", "Over -> :Sign.Over" },
+        ["MailPanel"] = new[]
+        {
+            "SystemGridPanel/OnyKeyAllMail -> :MailPanel.OnyKeyAllMail",
+            "SystemGridPanel/OnyKeyDeleteAllMail -> :MailPanel.OnyKeyDeleteAllMail",
+            "FriderGridPanel/AllGetCallBack -> :MailPanel.AllGetCallBack",
+            "FriderGridPanel/AllIgnoreCallBack -> :MailPanel.AllIgnoreCallBack",
+            "BackMapsences -> :MailPanel.BackMapsences",
+        },
+        ["MailAttachmentOpenPanel"] = new[] { "Close -> :MailAttachmentsOpenPanel.Close" },
+        ["TaskUIList"] = new[] { "Close -> :TaskUIList.Close" },
+        ["OnlinePanel"] = new[] { "BackMapsences -> :OnlinePanel.BackMapsences" },
+        // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button
+        ["achment"] = new[] { "Prefabstwo/AchievementLingqu -> Prefabstwo:AchievementPrefabs.AchievementLingqu", "Over -> :Achievement.Over" },
+        ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -192,6 +224,10 @@ public static class Prefabs
         ["BuyEnergyBoard"] = "EnergyBoard",
         ["CopyBattleMain"] = "CopyBattle",
         ["TimedChallengeView"] = "TimedChallenge",
+        // signmail: the screens the map opens from its own prefabs
+        ["SignInBoard"] = "SignInPrefab",
+        ["Achievement"] = "achment",
+        ["ActiveUI"] = "activeObj",
     };
 
     static IEnumerable<string> Levels(int first)
@@ -257,5 +293,8 @@ public static class Prefabs
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
+        // the map's task list prefab (MainMap_Change.taskUIListPrefab) is the task list
+        GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
+        GameObject.PrefabWiring["taskUIListPrefab"] = Wiring["TaskUIList"];
     }
 }

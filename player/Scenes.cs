@@ -39,6 +39,14 @@ public static class Scenes
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
             "CanvasChoose: Canvas",
+            // signmail: the online reward icon counting down the time to the next reward, the icon buttons' handler that opens
+            // the online rewards in its Parent, and the game's clock the icon counts on (also added by shopenergy: keep one)
+            "GlobleTime: GlobleTime",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TimeDown: TimeDown",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/ReadTag: ReadTag",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TextBG: TextBG",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon: OnlineIcon",
+            "CanvasChoose/IconButtons: SetInterfascBtn",
         },
     };
 
@@ -47,6 +55,8 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
+            // signmail: the online reward icon
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon -> CanvasChoose/IconButtons:SetInterfascBtn.OnlinePanelPrefabButtonOnClickCoroutine",
         },
         ["Loading"] = new[]
         {

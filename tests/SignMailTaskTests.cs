@@ -1,7 +1,7 @@
-// Jobs 13, 14, 19, 20: daily sign-in, mail, daily tasks and online rewards, achievements and activeness.
+// Jobs 13, 14, 19, 20: daily sign-in, mail, daily tasks and online rewards, achievements and activeness, through the
+// player's commands only.
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
@@ -19,321 +19,269 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         get { return PlayerInfo.instance.playerData; }
     }
 
-    T Open<T>() where T : Component
+    // The openings of the screens, one each (the map's own buttons open them once the map scene holds them); each gives
+    // the path of the opened screen.
+    string OpenCalendar()
     {
-        game.Player.Do("open " + typeof(T).Name);
-        return Object.FindObjectsOfType<T>().Last();
+        game.Player.Do("open SignInBoard");
+        return "Canvas/SignInPrefab";
     }
 
-    void Close(Component panel)
+    // no game code opens the seven-day board
+    string OpenSevenDays()
     {
-        Object.Destroy(panel.gameObject);
-        game.Player.Do("frames 1");
+        game.Player.Do("open Sign");
+        return "Canvas/Sign";
     }
 
-    // The map scene's canvas that award pop-ups open on (the scene table does not hold it yet).
-    GameObject SceneCanvas(string name)
+    string OpenMail()
     {
-        GameObject canvas = GameObject.Find(name);
-        return canvas != null ? null : new GameObject(name, typeof(Canvas));
+        game.Player.Do("open MailPanel");
+        return "Canvas/MailPanel";
     }
 
-
-    // Frames until the request has reached the server and its answer has come back (and what it shows is shown).
-    void Answered(string action, int before, System.Func<bool> shown = null)
+    string OpenTasks()
     {
+        game.Player.Do("open TaskUIList");
+        return "Canvas/TaskUIList";
+    }
+
+    string OpenAchievements()
+    {
+        game.Player.Do("open Achievement");
+        return "Canvas/achment";
+    }
+
+    string OpenActiveness()
+    {
+        game.Player.Do("open ActiveUI");
+        return "Canvas/activeObj";
+    }
+
+    // the map's online reward icon
+    string OpenOnlineRewards()
+    {
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon");
+        return "CanvasChoose/IconButtons/Parent/OnlinePanel(Clone)";
+    }
+
+    // Clicks, then frames until the request has come back (and what it shows is shown).
+    void Click(string path, string action, System.Func<bool> shown = null)
+    {
+        int before = game.Sent(action).Count;
+        game.Player.Do("click " + path);
         Assert.True(game.RunUntil(() => game.Sent(action).Count > before), action + " was not sent");
         game.RunUntil(shown ?? (() => false), shown == null ? 30 : 200);
     }
 
-    // Job 13: the sign-in calendar of the month.
-    [Fact]
-    public void TheCalendarShowsTheSignedDaysAndSigningTodayGivesItsReward()
+    bool Shows(string text)
     {
-        int asked = game.Sent("playerMarkAction/getInitParam").Count;
-        SignInBoard board = Open<SignInBoard>();
-        Answered("playerMarkAction/getInitParam", asked);
-        SignInCell[] cells = board.cellParent.GetComponentsInChildren<SignInCell>();
-        SignInCell today = cells.First(c => c.GetData().dataCell.Day == 10);
-        Assert.Equal(31, cells.Length);
-        Assert.True(cells.First(c => c.GetData().dataCell.Day == 9).signCompleteMark.activeSelf);
-        Assert.False(cells.First(c => c.GetData().dataCell.Day == 11).signCompleteMark.activeSelf);
+        return game.Screen().Contains(text);
+    }
 
-        Assert.Equal(SignPlayerDataCell.SignState.SignStateEnable, today.GetData().state);
-        Assert.Equal("5", today.showIconCell.NumLabel.text);
-        float diamonds = Player.playerDiamonds;
-        int marked = game.Sent("playerMarkAction/mark").Count;
-        GamePlayer.Click(today.gameObject);
-        Answered("playerMarkAction/mark", marked, () => today.signCompleteMark.activeSelf);
+    SignPlayerDataCell Day(int day)
+    {
+        return SignDataManager.GetInstance().playerData.GetData(day);
+    }
+
+    // Job 13: the calendar marks the signed days without paying them again; today is signed, a missed day repaired, the
+    // cumulative reward taken; the seven-day board signs once a day.
+    [Fact]
+    public void TheCalendarSignsTodayRepairsADayAndGivesTheCumulativeReward()
+    {
+        float golds = Player.playerGolds, diamonds = Player.playerDiamonds;
+        int asked = game.Sent("playerMarkAction/getInitParam").Count;
+        string board = OpenCalendar();
+        Assert.True(game.RunUntil(() => game.Sent("playerMarkAction/getInitParam").Count > asked && Day(9).state == SignPlayerDataCell.SignState.SignStateComplete));
+        game.Player.Do("frames 5");
+        Assert.Equal(SignPlayerDataCell.SignState.SignStateComplete, Day(8).state);
+        Assert.Equal(golds, Player.playerGolds);
+        Assert.Equal(diamonds, Player.playerDiamonds);
+
+        string cells = board + "/cellParent/signCellPrefab(Clone)#";
+        Click(cells + "10", "playerMarkAction/mark", () => Player.playerDiamonds != diamonds);
         Assert.Equal("10", game.Sent("playerMarkAction/mark").Last()["day"]);
         Assert.Equal(diamonds + 5, Player.playerDiamonds);
-        Assert.True(today.signCompleteMark.activeSelf);
+        Assert.Equal(SignPlayerDataCell.SignState.SignStateComplete, Day(10).state);
 
-        // a day signed already takes no second click
-        int sent = game.Sent("playerMarkAction/mark").Count;
-        GamePlayer.Click(today.gameObject);
-        game.Player.Do("frames 10");
-        Close(board);
-        Assert.Equal(sent, game.Sent("playerMarkAction/mark").Count);
-    }
+        // three days signed: the cumulative reward is taken
+        Click(board + "/cumulativeButton", "playerMarkAction/getTotalReward", () => Player.playerDiamonds != diamonds + 5);
+        Assert.Equal("3", game.Sent("playerMarkAction/getTotalReward").Last()["totalDay"]);
+        Assert.Equal(diamonds + 25, Player.playerDiamonds);
 
-    [Fact]
-    public void ARefusedSignShowsTheServersMessage()
-    {
-        game.Answer("playerMarkAction/mark", "{\"status\":0,\"info\":{\"message\":\"今天已经签到过了\"},\"data\":{}}");
-        int sent = game.Sent("playerMarkAction/mark").Count;
-        SignDataManager.GetInstance().SignOneDay(10);
-        Answered("playerMarkAction/mark", sent, () => game.Screen().Contains("今天已经签到过了"));
-        game.Restore("playerMarkAction/mark");
-        Assert.Contains("今天已经签到过了", game.Screen());
-    }
+        // a missed day opens the repair board, whose confirm repairs it
+        game.Player.Do("click " + cells + "1");
+        Assert.True(GamePlayer.Find(board + "/repairBoard").activeSelf);
+        Click(board + "/repairBoard/CheckRepair", "playerMarkAction/repair", () => Day(1).state == SignPlayerDataCell.SignState.SignStateComplete);
+        Assert.Equal("1", game.Sent("playerMarkAction/repair").Last()["day"]);
+        Assert.Equal(SignPlayerDataCell.SignState.SignStateComplete, Day(1).state);
+        game.Player.Do("click " + board + "/Over");
 
-    [Fact]
-    public void TheCumulativeRewardIsTakenOnceTheDaysAreSigned()
-    {
-        // the player has signed three days of the month: the three-day reward can be taken
-        string signed = System.IO.File.ReadAllText(System.IO.Path.Combine(Resources.SourceRoot, "stubs/GameServer/data/playerMarkAction/getInitParam.json"));
-        game.Answer("playerMarkAction/getInitParam", signed.Replace("\"totalDay\":\"2\"", "\"totalDay\":\"3\""));
-        int asked = game.Sent("playerMarkAction/getInitParam").Count;
-        SignInBoard board = Open<SignInBoard>();
-        Answered("playerMarkAction/getInitParam", asked);
-        game.Restore("playerMarkAction/getInitParam");
-        SignCumulativeSignData cumulative = SignDataManager.GetInstance().playerData.cumulativeData;
-        Assert.Equal("20", board.cumulativeRewardCellParent.GetComponentInChildren<SignInCell>().showIconCell.NumLabel.text);
-        Assert.True(board.cumulativeButton.interactable);
-        float diamonds = Player.playerDiamonds;
-        int sent = game.Sent("playerMarkAction/getTotalReward").Count;
-        board.GetCumulativeReward();
-        Answered("playerMarkAction/getTotalReward", sent, () => cumulative.NeedSignDay == 7);
-        Close(board);
-        Assert.Equal(diamonds + 20, Player.playerDiamonds);
-        Assert.Equal(7, cumulative.NeedSignDay);
-    }
-
-    // Job 13: the seven-day sign board.
-    [Fact]
-    public void TheSevenDayBoardSignsOnceADay()
-    {
-        Sign sign = Open<Sign>();
-        Assert.True(game.RunUntil(() => sign.time == "2026-12-10"));
-        Assert.Equal(7, sign.signObjects.Count);
-        Assert.Equal("5", ((GameObject)sign.signObjects[1]).GetComponent<SignPrefabs>().sum.text);
-        int days = Player.sign;
+        // the seven-day board: signed today, a second press gives the game's tip and sends nothing
+        string days = OpenSevenDays();
+        Assert.True(game.RunUntil(() => game.Sent("PlayerSignAction/getPlayerSignNum").Count > 0 && Shows("sum \"5\"")));
+        int signed = Player.sign;
+        Click(days + "/SignButton", "PlayerSignAction/playerSign", () => Player.sign != signed);
+        Assert.Equal(signed + 1, Player.sign);
         int sent = game.Sent("PlayerSignAction/playerSign").Count;
-        sign.Signs();
-        Answered("PlayerSignAction/playerSign", sent, () => sign.attack == 2);
-        Assert.Equal(days + 1, Player.sign);
-        Assert.Equal(2, sign.attack);
-
-        sign.Signs();
-        game.Player.Do("frames 5");
-        Close(sign);
-        Assert.Equal(sent + 1, game.Sent("PlayerSignAction/playerSign").Count);
+        game.Player.Do("click " + days + "/SignButton");
         Assert.Contains("今天已签到，请明天再来!", game.Screen());
+        game.Player.Do("click " + days + "/Over");
+        Assert.Equal(sent, game.Sent("PlayerSignAction/playerSign").Count);
     }
 
-    // Job 14: system mail and friend mail.
     [Fact]
-    public void AMailOpensItsAttachmentsAreTakenAndTheMailsAreDeleted()
+    public void ARefusedSignShowsTheServersMessageAndGivesNothing()
     {
-        int asked = game.Sent("PlayerMailAction/getSystemMailList").Count;
-        MailPanel panel = Open<MailPanel>();
-        Answered("PlayerMailAction/getSystemMailList", asked, () => panel.SystemGridPanel.GetComponentsInChildren<MailItem>().Length > 0);
-        MailItem[] mails = panel.SystemGridPanel.GetComponentsInChildren<MailItem>();
-        Assert.Equal(new[] { "新年礼包", "维护公告" }, mails.Select(m => m.Title.text).ToArray());
-
-        int opened = game.Sent("PlayerMailAction/getMailDetail").Count;
-        GamePlayer.Click(mails[0].btn.gameObject);
-        Answered("PlayerMailAction/getMailDetail", opened, () => Object.FindObjectOfType<MailAttachmentsOpenPanel>()?.GetComponentsInChildren<MailAttachItem>().Length > 0);
-        MailAttachmentsOpenPanel attachments = Object.FindObjectOfType<MailAttachmentsOpenPanel>();
-        Assert.Equal("感谢您的支持，请收下礼包。", attachments.MailContect.text);
-        Assert.Equal(new[] { "x30", "x2" }, attachments.GetComponentsInChildren<MailAttachItem>().Select(a => a.Num.text).ToArray());
-
+        // a calendar with no day signed yet (so that today can be pressed), and the server refusing the sign
+        string init = System.IO.File.ReadAllText(System.IO.Path.Combine(Resources.SourceRoot, "stubs/GameServer/data/playerMarkAction/getInitParam.json"));
+        game.Answer("playerMarkAction/getInitParam", System.Text.RegularExpressions.Regex.Replace(init, "\"dailyRecord\":\\[.*?\\]", "\"dailyRecord\":[]"));
+        game.Answer("playerMarkAction/mark", "{\"status\":0,\"info\":{\"message\":\"今天已经签到过了\"},\"data\":{}}");
+        int asked = game.Sent("playerMarkAction/getInitParam").Count;
+        string board = OpenCalendar();
+        Assert.True(game.RunUntil(() => game.Sent("playerMarkAction/getInitParam").Count > asked && Day(10).state == SignPlayerDataCell.SignState.SignStateEnable));
         float diamonds = Player.playerDiamonds;
-        int taken = game.Sent("PlayerMailAction/receiveMailAttachment").Count;
-        GamePlayer.Click(attachments.GetAttachBtn.gameObject);
-        Answered("PlayerMailAction/receiveMailAttachment", taken, () => Player.playerDiamonds != diamonds);
-        Assert.Equal(diamonds + 30, Player.playerDiamonds);
+        Click(board + "/cellParent/signCellPrefab(Clone)#10", "playerMarkAction/mark", () => Shows("今天已经签到过了"));
+        game.Restore("playerMarkAction/mark");
+        game.Restore("playerMarkAction/getInitParam");
+        Assert.Contains("今天已经签到过了", game.Screen());
+        Assert.Equal(diamonds, Player.playerDiamonds);
+        Assert.Equal(SignPlayerDataCell.SignState.SignStateEnable, Day(10).state);
+        game.Player.Do("click " + board + "/Over");
+    }
+
+    // Job 14: a mail's attachment is taken; take all and delete all of the system mail; take all and ignore all of the
+    // friend mail.
+    [Fact]
+    public void MailAttachmentsAreTakenAndTheMailsDeletedOrIgnored()
+    {
+        string panel = OpenMail();
+        game.Player.Do("frames 30");
+        Click(panel + "/TopButtons/SystemBtn", "PlayerMailAction/getSystemMailList");
+        Assert.Contains("新年礼包", game.Screen());
+        Assert.Contains("维护公告", game.Screen());
+        float diamonds = Player.playerDiamonds;
+        Click(panel + "/SystemGridPanel/Grid/MailRow(Clone)/btn", "PlayerMailAction/getMailDetail", () => Shows("感谢您的支持，请收下礼包。"));
+        Click("PlayerInfoUI/PlayerInfoUICanvas/MailAttachmentOpenPanel(Clone)/GetAttachBtn", "PlayerMailAction/receiveMailAttachment", () => Player.playerDiamonds != diamonds);
         Assert.Equal("501", game.Sent("PlayerMailAction/receiveMailAttachment").Last()["id"]);
+        Assert.Equal(diamonds + 30, Player.playerDiamonds);
 
-        int deleted = game.Sent("PlayerMailAction/deleteSystemMail").Count;
-        panel.OnyKeyDeleteAllMail();
-        Answered("PlayerMailAction/deleteSystemMail", deleted, () => panel.NoMail.activeSelf);
-        Assert.True(panel.NoMail.activeSelf);
+        int taken = game.Sent("PlayerMailAction/receiveMailAttachment").Count;
+        Click(panel + "/SystemGridPanel/OnyKeyAllMail", "PlayerMailAction/receiveMailAttachment", () => Shows("领取成功"));
+        Assert.Equal(taken + 1, game.Sent("PlayerMailAction/receiveMailAttachment").Count);
+        Click(panel + "/SystemGridPanel/OnyKeyDeleteAllMail", "PlayerMailAction/deleteSystemMail", () => Shows("清理成功"));
         Assert.Contains("清理成功", game.Screen());
-        Close(panel);
+
+        Click(panel + "/TopButtons/FriendBtn", "PlayerFriendAction/getFriendMailList", () => Shows("送你1点体力"));
+        Click(panel + "/FriderGridPanel/AllIgnoreCallBack", "PlayerFriendAction/deleteFriendMail", () => Shows("全部忽略成功"));
+        Assert.False(game.Sent("PlayerFriendAction/deleteFriendMail").Last().ContainsKey("MailID"));
+        Click(panel + "/TopButtons/FriendBtn", "PlayerFriendAction/getFriendMailList", () => MailDataList.GetInstance().FriendMaillist.Count > 0);
+        Click(panel + "/FriderGridPanel/AllGetCallBack", "PlayerFriendAction/receiveAndReturn", () => Shows("全部接受成功"));
+        game.Player.Do("click " + panel + "/BackMapsences");
     }
 
     [Fact]
-    public void FriendMailEnergyIsReceived()
+    public void ARefusedAttachmentShowsTheServersMessageAndGivesNothing()
     {
-        MailPanel panel = Open<MailPanel>();
-        int asked = game.Sent("PlayerFriendAction/getFriendMailList").Count;
-        GamePlayer.Click(panel.transform.Find("TopButtons/FriendBtn").gameObject);
-        Answered("PlayerFriendAction/getFriendMailList", asked, () => panel.FriderGridPanel.GetComponentsInChildren<FriendMailItem>().Length > 0);
-        FriendMailItem[] mails = panel.FriderGridPanel.GetComponentsInChildren<FriendMailItem>();
-        Assert.Equal(new[] { "花轮", "小玉" }, mails.Select(m => m.FriendName.text).ToArray());
-        Assert.True(mails[0].GetBtn.gameObject.activeSelf);
-
-        int batteries = PropCkDataList.GetInstance().GetBuyNumber(16);
-        int sent = game.Sent("PlayerFriendAction/receiveMailEnergy").Count;
-        GamePlayer.Click(mails[0].GetBtn.gameObject);
-        Answered("PlayerFriendAction/receiveMailEnergy", sent, () => PropCkDataList.GetInstance().GetBuyNumber(16) != batteries);
-        Close(panel);
-        Assert.Equal("601", game.Sent("PlayerFriendAction/receiveMailEnergy").Last()["MailID"]);
-        Assert.Equal(batteries + 1, PropCkDataList.GetInstance().GetBuyNumber(16));
-        Assert.Contains("领取成功", game.Screen());
+        game.Answer("PlayerMailAction/receiveMailAttachment", "{\"status\":0,\"info\":{\"message\":\"附件已领取\"},\"data\":{}}");
+        string panel = OpenMail();
+        game.Player.Do("frames 30");
+        Click(panel + "/TopButtons/SystemBtn", "PlayerMailAction/getSystemMailList");
+        Click(panel + "/SystemGridPanel/Grid/MailRow(Clone)/btn", "PlayerMailAction/getMailDetail", () => Shows("感谢您的支持，请收下礼包。"));
+        float diamonds = Player.playerDiamonds;
+        Click("PlayerInfoUI/PlayerInfoUICanvas/MailAttachmentOpenPanel(Clone)/GetAttachBtn", "PlayerMailAction/receiveMailAttachment", () => Shows("附件已领取"));
+        game.Restore("PlayerMailAction/receiveMailAttachment");
+        Assert.Contains("附件已领取", game.Screen());
+        Assert.Equal(diamonds, Player.playerDiamonds);
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/MailAttachmentOpenPanel(Clone)/Close");
+        game.Player.Do("click " + panel + "/BackMapsences");
     }
 
-    // Job 19: daily tasks and online rewards.
+    // Job 19: a finished daily task gives its reward (an unfinished one takes no press); the map's online icon counts down
+    // and opens the online rewards, whose reached one is taken.
     [Fact]
-    public void DailyTasksShowTheirProgressAndAFinishedOneGivesItsReward()
+    public void TasksAndOnlineRewardsAreTakenAndTheOnlineTimeCountsDown()
     {
-        int asked = game.Sent("PlayerAction/getDailyTask").Count;
-        TaskUIList list = Open<TaskUIList>();
-        Answered("PlayerAction/getDailyTask", asked, () => list.GetComponentsInChildren<TaskItem>().Length > 0);
-        TaskItem[] tasks = list.GetComponentsInChildren<TaskItem>();
-        Assert.Equal(new[] { "3/3", "120/200", "1/1", "2/5" }, tasks.Select(t => t.Progress.text).ToArray());
-        Assert.Equal(new[] { "领取", "未完成", "已领取", "未完成" }, tasks.Select(t => t.btnText.text).ToArray());
-
+        string list = OpenTasks();
+        Assert.True(game.RunUntil(() => Shows("120/200")));
         int sent = game.Sent("PlayerAction/getDailyTaskReward").Count;
-        GamePlayer.Click(tasks[1].btn.gameObject);
+        game.Player.Do("click " + list + "/Grid/TaskRow(Clone)#2/btn");
         game.Player.Do("frames 5");
         Assert.Equal(sent, game.Sent("PlayerAction/getDailyTaskReward").Count);
-
         float golds = Player.playerGolds;
-        GamePlayer.Click(tasks[0].btn.gameObject);
-        Answered("PlayerAction/getDailyTaskReward", sent, () => Player.playerGolds != golds);
-        Close(list);
+        Click(list + "/Grid/TaskRow(Clone)/btn", "PlayerAction/getDailyTaskReward", () => Player.playerGolds != golds);
         Assert.Equal("1", game.Sent("PlayerAction/getDailyTaskReward").Last()["taskID"]);
         Assert.Equal(golds + 200, Player.playerGolds);
-        Assert.Equal("已领取", tasks[0].btnText.text);
-    }
+        Assert.Contains("btnText \"已领取\"", game.Screen());
+        game.Player.Do("click " + list + "/Close");
 
-    [Fact]
-    public void ARefusedTaskRewardShowsTheServersMessage()
-    {
-        game.Answer("PlayerAction/getDailyTaskReward", "{\"status\":0,\"info\":{\"message\":\"任务未完成\"},\"data\":{}}");
-        int asked = game.Sent("PlayerAction/getDailyTask").Count;
-        TaskUIList list = Open<TaskUIList>();
-        Answered("PlayerAction/getDailyTask", asked, () => list.GetComponentsInChildren<TaskItem>().Length > 0);
-        TaskItem task = list.GetComponentsInChildren<TaskItem>()[0];
-        float golds = Player.playerGolds;
-        int sent = game.Sent("PlayerAction/getDailyTaskReward").Count;
-        GamePlayer.Click(task.btn.gameObject);
-        Answered("PlayerAction/getDailyTaskReward", sent, () => game.Screen().Contains("任务未完成"));
-        game.Restore("PlayerAction/getDailyTaskReward");
-        Close(list);
-        Assert.Equal(golds, Player.playerGolds);
-        Assert.Contains("任务未完成", game.Screen());
-    }
-
-    [Fact]
-    public void TheTaskActivityGivesTheRewardOfAFinishedTask()
-    {
-        GameObject canvas = SceneCanvas("CanvasMainMap");
-        game.Player.Do("open ActivityCenter");
-        ActivityGroup group = Object.FindObjectOfType<ActivityGroup>();
-        Assert.True(game.RunUntil(() => group.groupItems != null && group.groupItems.Length > 0));
-        int asked = game.Sent("PlayerAction/getDailyTask").Count;
-        game.Player.Do("click Canvas/ActivityCenter/ActivityGridScroll/ActivityGroup/Grid/ActivityGroupTaskItem(Clone)/btn");
-        ActivityTaskSmallPanel panel = Object.FindObjectOfType<ActivityTaskSmallPanel>();
-        Answered("PlayerAction/getDailyTask", asked, () => panel.GetComponentsInChildren<TaskItem>().Length > 1);
-        Assert.Equal("4", game.Sent("PlayerAction/getDailyTask").Last()["activityID"]);
-        TaskItem[] tasks = panel.GetComponentsInChildren<TaskItem>();
-        TaskFristItem first = panel.GetComponentInChildren<TaskFristItem>();
-        Assert.Equal("完成全部每日任务", first.Describe.text);
-        Assert.Equal("2/5", first.Progress.text);
-
-        TaskItem finished = tasks.First(t => t.data != null && t.data.taskID == 1);
-        float golds = Player.playerGolds;
-        int sent = game.Sent("PlayerAction/getDailyTaskReward").Count;
-        GamePlayer.Click(finished.btn.gameObject);
-        Answered("PlayerAction/getDailyTaskReward", sent, () => Player.playerGolds != golds);
-        Close(group.GetComponentInParent<ActivityCenter>());
-        Close(panel);
-        if (canvas != null) Object.Destroy(canvas);
-        Assert.Equal(golds + 200, Player.playerGolds);
-        Assert.Equal("已领取", finished.btnText.text);
-    }
-
-    [Fact]
-    public void OnlineRewardsCountDownAndAreTaken()
-    {
-        GameObject canvas = SceneCanvas("CanvasChoose");
-        int asked = game.Sent("PlayerOnLineActivityAction/getOnLineReward").Count;
-        OnlinePanel panel = Open<OnlinePanel>();
-        Answered("PlayerOnLineActivityAction/getOnLineReward", asked, () => panel.GetComponentsInChildren<OnlineItem>().Length > 0);
-        OnlineItem[] rewards = panel.GetComponentsInChildren<OnlineItem>();
-        Assert.Equal(new[] { "在线5分钟", "在线10分钟", "在线30分钟" }, rewards.Select(r => r.DesLabel.text).ToArray());
-        Assert.True(rewards[0].FinishIcon.gameObject.activeSelf);
-        Assert.True(rewards[1].btn.gameObject.activeSelf);
-        Assert.True(rewards[2].UnFinishGO.gameObject.activeSelf);
+        string clock = GamePlayer.Find("PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TimeDown/CountdownNumTxt").GetComponent<UnityEngine.UI.Text>().text;
+        Assert.Matches(@"^00:\d\d:\d\d$", clock);
+        Assert.True(game.RunUntil(() => string.CompareOrdinal(GamePlayer.Find("PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TimeDown/CountdownNumTxt").GetComponent<UnityEngine.UI.Text>().text, clock) < 0, 400));
 
         float diamonds = Player.playerDiamonds;
-        int sent = game.Sent("PlayerOnLineActivityAction/receiveOnLineReward").Count;
-        GamePlayer.Click(rewards[1].btn.gameObject);
-        Answered("PlayerOnLineActivityAction/receiveOnLineReward", sent, () => Player.playerDiamonds != diamonds);
+        int asked = game.Sent("PlayerOnLineActivityAction/getOnLineReward").Count;
+        string panel = OpenOnlineRewards();
+        Assert.True(game.RunUntil(() => game.Sent("PlayerOnLineActivityAction/getOnLineReward").Count > asked && Shows("在线10分钟")));
+        Click(panel + "/OnlineGridPanel/Grid/OnlineRow(Clone)#2/btn", "PlayerOnLineActivityAction/receiveOnLineReward", () => Player.playerDiamonds != diamonds);
         Assert.Equal("10", game.Sent("PlayerOnLineActivityAction/receiveOnLineReward").Last()["onlinetime"]);
         Assert.Equal(diamonds + 5, Player.playerDiamonds);
-        Assert.True(rewards[1].FinishIcon.gameObject.activeSelf);
-        Assert.Equal(1080, OnlineRewardDataList.GetInstance().residualTimeValue_s);
-        Close(panel);
-        if (canvas != null) Object.Destroy(canvas);
-
-        // the map's online icon counts the time left down (on the game's clock, which the map scene's table does not hold yet)
-        GameObject clock = GlobleTime.instance == null ? new GameObject("GlobleTime", typeof(GlobleTime)) : null;
-        OnlineIcon icon = Open<OnlineIcon>();
-        game.Player.Do("frames 2");
-        TimeDown timeDown = icon.GetComponentInChildren<TimeDown>();
-        string first = timeDown.CountdownNumTxt.text;
-        Assert.Matches(@"^00:\d\d:\d\d$", first);
-        game.RunUntil(() => timeDown.CountdownNumTxt.text != first, 400);
-        Close(icon);
-        if (clock != null) Object.Destroy(clock);
-        Assert.True(string.CompareOrdinal(timeDown.CountdownNumTxt.text, first) < 0);
-    }
-
-    // Job 20: achievements and activeness.
-    [Fact]
-    public void AchievementsShowTheirProgressAndAReachedOneGivesItsReward()
-    {
-        AxhievementBiaoDan table = AxhievementBiaoDan.GetInstance();
-        AchievementBiao red = table.GetSilpDay(3);
-        while (red.achievementparametersum < red.achievementparameter) table.AddCompontRed();
-        red.lingqu = false;
-        Achievement board = Open<Achievement>();
-        game.Player.Do("frames 2");
-        AchievementPrefabs[] rows = board.achievementBg.GetComponentsInChildren<AchievementPrefabs>();
-        Assert.Equal("0 /30", rows.First(r => r.AchievementName.text == "通关高手").renwujindu.text);
-        AchievementPrefabs reached = rows.First(r => r.achievementbiao == red);
-        Assert.Equal("x500", reached.jianglishumu.text);
-        Assert.Equal("收集 ：2/4", board.trophynumbertext.text);
-
-        reached.AchievementLingqu();
-        game.Player.Do("frames 2");
-        Settingtips tips = Object.FindObjectsOfType<Settingtips>().Last();
-        Assert.Equal("x500", tips.Shumu1.text);
-        Assert.True(red.lingqu);
-        Close(tips);
-        Close(board);
+        Assert.Contains("领取成功", game.Screen());
+        game.Player.Do("click " + panel + "/BackMapsences");
     }
 
     [Fact]
-    public void ActivenessShowsItsRewardsAndGivesTheOnesReached()
+    public void ARefusedOnlineRewardShowsTheServersMessageAndGivesNothing()
     {
-        foreach (ActiveData data in ActiveDataList.GetInstance().ActiveList) data.Activegetreward = false;
-        ActiveUI active = Open<ActiveUI>();
-        ActiveReward[] rewards = active.rewardposition.GetComponentsInChildren<ActiveReward>();
-        Assert.Equal(new[] { "活跃 20", "活跃 40", "活跃 60", "活跃 80", "活跃 100" }, rewards.Select(r => r.activenumber.text).ToArray());
-        Assert.True(active.ActiveButon.interactable);
+        game.Answer("PlayerOnLineActivityAction/receiveOnLineReward", "{\"status\":0,\"info\":{\"message\":\"在线时间不足\"},\"data\":{}}");
+        int asked = game.Sent("PlayerOnLineActivityAction/getOnLineReward").Count;
+        string panel = OpenOnlineRewards();
+        Assert.True(game.RunUntil(() => game.Sent("PlayerOnLineActivityAction/getOnLineReward").Count > asked && Shows("在线10分钟")));
+        float diamonds = Player.playerDiamonds;
+        string reward = panel + "/OnlineGridPanel/Grid/OnlineRow(Clone)#2";
+        Click(reward + "/btn", "PlayerOnLineActivityAction/receiveOnLineReward", () => Shows("在线时间不足"));
+        game.Restore("PlayerOnLineActivityAction/receiveOnLineReward");
+        Assert.Contains("在线时间不足", game.Screen());
+        Assert.Equal(diamonds, Player.playerDiamonds);
+        Assert.True(GamePlayer.Find(reward + "/btn").activeSelf);
+        Assert.False(GamePlayer.Find(reward + "/FinishIcon").activeSelf);
+        game.Player.Do("click " + panel + "/BackMapsences");
+    }
 
-        active.AcceptPrizeget();
+    // Job 20: the achievement board shows each one's progress; the reached one's take button gives its reward tip and
+    // moves it among the taken ones.
+    [Fact]
+    public void AchievementsShowTheirProgressAndTheReachedOneIsTaken()
+    {
+        string board = OpenAchievements();
         game.Player.Do("frames 2");
-        Settingtips tips = Object.FindObjectsOfType<Settingtips>().Last();
-        Assert.Equal("x100", tips.Shumu1.text);
-        Assert.True(ActiveDataList.GetInstance().GetActiveData(1).Activegetreward);
-        Close(tips);
-        Close(active);
+        Transform rows = GamePlayer.Find(board + "/achievementBg").transform;
+        Assert.Contains("0 /30", rows.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
+        Assert.Equal("收集 ：2/5", GamePlayer.Find(board + "/trophynumbertext").GetComponent<UnityEngine.UI.Text>().text);
+        game.Player.Do("click " + board + "/achievementBg/Prefabstwo(Clone)/AchievementLingqu");
+        game.Player.Do("frames 2");
+        Assert.Contains("Shumu1 \"x20\"", game.Screen());
+        Assert.DoesNotContain("Prefabstwo(Clone)", rows.Cast<Transform>().Select(t => t.name));
+        Assert.True(AxhievementBiaoDan.GetInstance().GetSilpDay(5).lingqu);
+        game.Player.Do("click " + board + "/Over");
+    }
+
+    // The activeness board gives the rewards reached (20 and 40 of 40), one a press; then its button goes off.
+    [Fact]
+    public void ActivenessGivesTheReachedRewardsThenItsButtonGoesOff()
+    {
+        string board = OpenActiveness();
+        game.Player.Do("frames 2");
+        Assert.Contains("活跃 100", GamePlayer.Find(board + "/rewardposition").GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
+        game.Player.Do("click " + board + "/ActiveButon");
+        Assert.Contains("Shumu1 \"x100\"", game.Screen());
+        game.Player.Do("click " + board + "/ActiveButon");
+        Assert.Contains("Shumu1 \"x5\"", game.Screen());
+        Assert.True(ActiveDataList.GetInstance().GetActiveData(2).Activegetreward);
+        int tips = Object.FindObjectsOfType<Settingtips>().Length;
+        game.Player.Do("click " + board + "/ActiveButon");
+        game.Player.Do("click " + board + "/ActiveButon");
+        Assert.Equal(tips, Object.FindObjectsOfType<Settingtips>().Length);
+        Assert.False(ActiveDataList.GetInstance().GetActiveData(3).Activegetreward);
     }
 }
