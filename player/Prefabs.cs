@@ -93,6 +93,7 @@ public static class Prefabs
         {
             "OnlineGridPanel/Grid: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow}",
             "OnlineGridPanel/OnlineRow/Rewards: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow/Reward}",
+            ": OnlinePanel",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
         ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
@@ -186,10 +187,12 @@ public static class Prefabs
         ["RankBoard"] = new[] { "TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}", "TopBtns/CountryBtn: RankBtnType{Type=Type_Country}", "TipBg/tip: UnityEngine.UI.Text" },
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
-        // The settings dialog (opened as Setting): its sound, account and other tabs.
         // The share reward (common/ShareAward).
         ["ShareAward"] = new[] { ": ShareAward" },
+        // The settings dialog (opened as Setting): its sound, account and other tabs.
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
+        // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen.
+        ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard" },
     };
 
     // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
@@ -265,6 +268,29 @@ public static class Prefabs
             "Submit -> :ActivityRechargeSmallPanelPrefabs.Submit",
             "DestiryThis -> :ActivityRechargeSmallPanelPrefabs.DestiryThis",
         },
+        // the sign-in calendar, the seven-day board, the mail panel and a mail's attachments, the task
+        // list, the online rewards
+        ["SignInPrefab"] = new[]
+        {
+            "cumulativeButton -> :SignInBoard.GetCumulativeReward",
+            "repairBoard/CheckRepair -> repairBoard:SignRepairBoard.CheckRepair",
+            "Over -> :SignInBoard.Over",
+        },
+        ["Sign"] = new[] { "SignButton -> :Sign.Signs", "Over -> :Sign.Over" },
+        ["MailPanel"] = new[]
+        {
+            "SystemGridPanel/OnyKeyAllMail -> :MailPanel.OnyKeyAllMail",
+            "SystemGridPanel/OnyKeyDeleteAllMail -> :MailPanel.OnyKeyDeleteAllMail",
+            "FriderGridPanel/AllGetCallBack -> :MailPanel.AllGetCallBack",
+            "FriderGridPanel/AllIgnoreCallBack -> :MailPanel.AllIgnoreCallBack",
+            "BackMapsences -> :MailPanel.BackMapsences",
+        },
+        ["MailAttachmentOpenPanel"] = new[] { "Close -> :MailAttachmentsOpenPanel.Close" },
+        ["TaskUIList"] = new[] { "Close -> :TaskUIList.Close" },
+        ["OnlinePanel"] = new[] { "BackMapsences -> :OnlinePanel.BackMapsences" },
+        // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button
+        ["achment"] = new[] { "Prefabstwo/AchievementLingqu -> Prefabstwo:AchievementPrefabs.AchievementLingqu", "Over -> :Achievement.Over" },
+        ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -274,6 +300,10 @@ public static class Prefabs
         ["BuyEnergyBoard"] = "EnergyBoard",
         ["CopyBattleMain"] = "CopyBattle",
         ["TimedChallengeView"] = "TimedChallenge",
+        // the screens the map opens from its own prefabs
+        ["SignInBoard"] = "SignInPrefab",
+        ["Achievement"] = "achment",
+        ["ActiveUI"] = "activeObj",
     };
 
     static IEnumerable<string> Levels(int first)
@@ -350,5 +380,8 @@ public static class Prefabs
         GameObject.PrefabWiring["FriendPanelPrefab"] = Wiring["FriendListMain"];
         GameObject.PrefabShapes["ActivityCenterPanel"] = Shapes["ActivityCenter"].Append(": ActivityCenter").ToArray();
         GameObject.PrefabWiring["ActivityCenterPanel"] = Wiring["ActivityCenter"];
+        // the map's task list prefab (MainMap_Change.taskUIListPrefab) is the task list
+        GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
+        GameObject.PrefabWiring["taskUIListPrefab"] = Wiring["TaskUIList"];
     }
 }

@@ -41,6 +41,14 @@ public static class Scenes
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
             "CanvasChoose: Canvas",
+            // the online reward icon counting down the time to the next reward, the icon buttons' handler that opens
+            // the online rewards in its Parent, and the game's clock the icon counts on
+            "GlobleTime: GlobleTime",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TimeDown: TimeDown",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/ReadTag: ReadTag",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TextBG: TextBG",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon: OnlineIcon",
+            "CanvasChoose/IconButtons: SetInterfascBtn",
         },
     };
 
@@ -52,6 +60,8 @@ public static class Scenes
             "Canvas/MainMap/SettingButton -> Canvas/MainMap:MainMap_Change.GoToSetting",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/DiamondButton -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo:PlayerInfoOnClick.OnClickDiamond",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/ShareAwardButton -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo:PlayerInfoOnClick.OnChilkShareAward",
+            // the online reward icon
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon -> CanvasChoose/IconButtons:SetInterfascBtn.OnlinePanelPrefabButtonOnClickCoroutine",
         },
         ["Loading"] = new[]
         {
