@@ -112,9 +112,12 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         // a missed day opens the repair board, whose confirm repairs it
         game.Player.Do("click " + cells + "1");
         Assert.True(GamePlayer.Find(board + "/repairBoard").activeSelf);
+        diamonds = Player.playerDiamonds;
         Click(board + "/repairBoard/CheckRepair", "playerMarkAction/repair", () => Day(1).state == SignPlayerDataCell.SignState.SignStateComplete);
         Assert.Equal("1", game.Sent("playerMarkAction/repair").Last()["day"]);
         Assert.Equal(SignPlayerDataCell.SignState.SignStateComplete, Day(1).state);
+        // the repair costs its diamonds
+        Assert.Equal(diamonds - SignDataManager.GetInstance().configData.GetCardRepairDiamond(0, 1), Player.playerDiamonds);
         game.Player.Do("click " + board + "/Over");
 
         // the seven-day board: signed today, a second press gives the game's tip and sends nothing

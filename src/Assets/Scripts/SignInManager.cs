@@ -381,7 +381,7 @@ public class SignPlayerData
     {
         SignSuccessOneDay(day);
 
-        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.addPlayerDiamonds(SignDataManager.GetInstance().configData.GetCardRepairDiamond(playerCardType, playerRepairTimes + 1));
+        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.addPlayerDiamonds(-SignDataManager.GetInstance().configData.GetCardRepairDiamond(playerCardType, playerRepairTimes + 1));
 
         playerRepairTimes++;
 		
