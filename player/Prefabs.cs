@@ -176,6 +176,8 @@ public static class Prefabs
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
         // The settings dialog (opened as Setting): its sound, account and other tabs.
+        // issue 16 (shopenergy): the relogin tip (GameDialog/ReLoginTip)
+        ["ReLoginTip"] = new[] { ": ReLoginTip" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
@@ -183,6 +185,9 @@ public static class Prefabs
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // issue 16 (shopenergy): the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
+        ["GameVersion"] = new[] { "btnIgnor -> :GameVersion.OnClickIgnore", "btnExit -> :GameVersion.OnClickOK" },
+        ["ReLoginTip"] = new[] { "OnClickOk -> :ReLoginTip.OnClickOk", "OnClickClose -> :ReLoginTip.OnClickClose" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -245,6 +250,10 @@ public static class Prefabs
         "DuplicateLevelLose.battlelogic",
         "TimeBattleWin.battlelogic",
         "TimeBattleLose.battlelogic",
+        // issue 16 (shopenergy): the map's achievement, activeness and task list prefabs
+        "MainMap_Change.achment",
+        "MainMap_Change.activeObj",
+        "MainMap_Change.taskUIListPrefab",
     };
 
     [ModuleInitializer]
@@ -257,5 +266,7 @@ public static class Prefabs
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
+        // the map's task list prefab (its field taskUIListPrefab) is the task list
+        GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
     }
 }

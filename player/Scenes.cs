@@ -11,7 +11,7 @@ public static class Scenes
         ["Loading"] = new[]
         {
             "WelrotroEngine/m_welrotroAudioSource: WelrotroAudioSource",
-            "WelrotroEngine: WelrotroEngineOld, AssetResources",
+            "WelrotroEngine: WelrotroEngineOld, AssetResources, GameDataDriver",
             "GlobleTime: GlobleTime",
             "KeyManager: KeyManager",
             "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
@@ -39,6 +39,17 @@ public static class Scenes
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
             "CanvasChoose: Canvas",
+            // issue 16 (shopenergy): the top info bar (energy, its regain timer, gold, diamonds, virus) with PlayerInfoOnClick,
+            // the online countdown, the start ad and story, and the map's bar of screens (SetInterfascBtn, found as "Activity")
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar: PlayerInfoOnClick",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/Energy: PlayerInfoUITopEnergyShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/EnergyTime: PlayerInfoUITopEnergyTimeShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/Golds: PlayerInfoUITopGoldsShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/Diamonds: PlayerInfoUITopDiamondShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/Virus: PlayerInfoUITopVIRUS",
+            "GlobleTime: GlobleTime",
+            "GameStartManager: GameStartManager",
+            "Canvas/MainMap/Activity: SetInterfascBtn",
         },
     };
 
@@ -47,6 +58,38 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
+            // issue 16 (shopenergy): the top bar's buttons, the map's own buttons (the lucky cat: catbutton), the bar of screens
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickEnergy -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickEnergy",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickGolds -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickGolds",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickCats -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickCats",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickDiamond -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickDiamond",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickVIP -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickVIP",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnChilkMonthly -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnChilkMonthly",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnChilkCopyBattle -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnChilkCopyBattle",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnChilkTask -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnChilkTask",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnChilkShareAward -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnChilkShareAward",
+            "Canvas/MainMap/GotoPet -> Canvas/MainMap:MainMap_Change.GotoPet",
+            "Canvas/MainMap/GoToSign -> Canvas/MainMap:MainMap_Change.GoToSign",
+            "Canvas/MainMap/GoToSetting -> Canvas/MainMap:MainMap_Change.GoToSetting",
+            "Canvas/MainMap/GoToArray -> Canvas/MainMap:MainMap_Change.GoToArray",
+            "Canvas/MainMap/GoToActive -> Canvas/MainMap:MainMap_Change.GoToActive",
+            "Canvas/MainMap/GoBuyEnergy -> Canvas/MainMap:MainMap_Change.GoBuyEnergy",
+            "Canvas/MainMap/GotoTask -> Canvas/MainMap:MainMap_Change.GotoTask",
+            "Canvas/MainMap/GotoBackPack -> Canvas/MainMap:MainMap_Change.GotoBackPack",
+            "Canvas/MainMap/GotoLuck -> Canvas/MainMap:MainMap_Change.GotoLuck",
+            "Canvas/MainMap/GotoGold -> Canvas/MainMap:MainMap_Change.GotoGold",
+            "Canvas/MainMap/CustomerService -> Canvas/MainMap:MainMap_Change.CustomerService",
+            "Canvas/MainMap/MailPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap:MainMap_Change.MailPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/catbutton -> Canvas/MainMap:MainMap_Change.Address1",
+            "Canvas/MainMap/Activity -> Canvas/MainMap/Activity:SetInterfascBtn.ActivityPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/FriendPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.FriendPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/MailPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.MailPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/ShopPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ShopPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/OnFirstChargeBtnClick -> Canvas/MainMap/Activity:SetInterfascBtn.OnFirstChargeBtnClick",
+            "Canvas/MainMap/Activity/PackagePanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.PackagePanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/OnlinePanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.OnlinePanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/CatPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.CatPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/ShakeTreePanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ShakeTreePanelPrefabButtonOnClickCoroutine",
         },
         ["Loading"] = new[]
         {
