@@ -50,6 +50,8 @@ public class GamePlayer
     public static void Build(string scene)
     {
         if (!Scenes.Objects.TryGetValue(scene, out string[] entries)) return;
+        // the objects kept from the scene before are not this scene's (its engine is another object of the same name)
+        kept = new HashSet<GameObject>(Frames.Roots);
         foreach (string entry in entries)
         {
             string[] parts = entry.Split(':');
@@ -66,10 +68,12 @@ public class GamePlayer
         }
     }
 
+    static HashSet<GameObject> kept = new HashSet<GameObject>();
+
     static GameObject Make(string path)
     {
         string[] names = path.Split('/');
-        GameObject root = Frames.Roots.FirstOrDefault(r => r.name == names[0]);
+        GameObject root = Frames.Roots.FirstOrDefault(r => r.name == names[0] && !kept.Contains(r));
         if (root == null)
         {
             root = Frames.Placeholder(names[0]);

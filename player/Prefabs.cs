@@ -176,7 +176,8 @@ public static class Prefabs
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
         // The settings dialog (opened as Setting): its sound, account and other tabs.
-        // issue 16 (shopenergy): the relogin tip (GameDialog/ReLoginTip)
+        // issue 16 (shopenergy): the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
+        ["GameVersion"] = new[] { ": GameVersion" },
         ["ReLoginTip"] = new[] { ": ReLoginTip" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
@@ -188,6 +189,8 @@ public static class Prefabs
         // issue 16 (shopenergy): the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { "btnIgnor -> :GameVersion.OnClickIgnore", "btnExit -> :GameVersion.OnClickOK" },
         ["ReLoginTip"] = new[] { "OnClickOk -> :ReLoginTip.OnClickOk", "OnClickClose -> :ReLoginTip.OnClickClose" },
+        // the map's settings dialog (its field settin): the account tab's log-out
+        ["settin"] = new[] { "ObjUser/BtnQuit -> :Setting.OnClickQuit" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).

@@ -13,6 +13,7 @@ public class StartTests : IClassFixture<GameFixture>
     public StartTests(GameFixture game)
     {
         this.game = game;
+        login = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "server/LoginGame/login.json"));
     }
 
     [Fact]
@@ -25,32 +26,75 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.Equal("MapScene", Application.loadedLevelName);
     }
 
+    // From the map back to the start screen: the settings' account tab logs out.
+    void LogOut()
+    {
+        game.Player.Do("click Canvas/MainMap/GoToSetting");
+        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
+        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
+        Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
+        game.Player.Do("frames 5");
+    }
+
+    bool OnTheMap()
+    {
+        return game.RunUntil(() => Application.loadedLevelName == "MapScene" && MainMap_Change.changeInstance != null, 900);
+    }
+
+    // The fixture's login answer (it names this server's port for the asset list).
+    string login;
+
+    void RestoreLogin()
+    {
+        game.Answer("LoginGame/login", login);
+    }
+
+    // The login answer that asks for a new version (2: the player must update, else it may go on).
+    void AnswerNewVersion(string type)
+    {
+        string answer = login;
+        game.Answer("LoginGame/login", answer.Replace("\"status\":1,\"info\":{\"message\":\"\"}", "\"status\":-20,\"info\":{\"message\":{\"url\":\"http://127.0.0.1/apk\",\"status\":\"" + type + "\"}}"));
+    }
+
+    // Job 1: a new version the player must take leaves the game for its page; one the player may skip goes on to the map.
+    [Fact]
+    public void TheNewVersionDialogLeavesOrGoesOnWithTheLogin()
+    {
+        LogOut();
+        AnswerNewVersion("2");
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(game.RunUntil(() => GameObject.Find("GameVersion(Clone)/btnExit") != null));
+        Assert.Null(GameObject.Find("GameVersion(Clone)/btnIgnor"));
+        game.Player.Do("click GameVersion(Clone)/btnExit");
+        Assert.Equal("http://127.0.0.1/apk", Application.lastOpenedURL);
+        Assert.True(GameObject.Find("GameVersion(Clone)/down") != null && GameObject.Find("GameVersion(Clone)/info") == null);
+        Assert.True(game.RunUntil(() => Application.isQuitting, 120));
+        Assert.Equal("Loading", Application.loadedLevelName);
+
+        AnswerNewVersion("1");
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectsOfType<GameVersion>().Length == 2));
+        RestoreLogin();
+        game.Player.Do("click GameVersion(Clone)#2/btnIgnor");
+        Assert.True(OnTheMap());
+        Assert.Contains("TopBar", game.Screen());
+    }
+
+    // A refused login shows the server's message and stays on the start screen; the next try goes on.
     [Fact]
     public void AFailedLoginShowsTheServersMessage()
     {
+        LogOut();
         game.Answer("LoginGame/login", "{\"status\":0,\"info\":{\"message\":\"账号已被冻结\"},\"data\":{}}");
-        bool? result = null;
-        HttpManager.GetInstance().SendPost(new RQOrderLogin(), new RPOrderLogin((ok, objs) => result = ok), true);
-        game.RunUntil(() => result.HasValue);
-        game.Restore("LoginGame/login");
-        Assert.False(result);
+        int sent = game.Sent("LoginGame/login").Count;
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        game.RunUntil(() => game.Sent("LoginGame/login").Count > sent);
+        game.Player.Do("frames 20");
+        RestoreLogin();
         Assert.Contains("账号已被冻结", game.Screen());
-    }
-
-    [Fact]
-    public void ANewVersionAnswerOpensTheVersionDialog()
-    {
-        string answer = System.IO.File.ReadAllText(System.IO.Path.Combine(Resources.SourceRoot, "stubs/GameServer/data/LoginGame/login.json"));
-        answer = answer.Replace("\"status\":1,\"info\":{\"message\":\"\"}", "\"status\":-20,\"info\":{\"message\":{\"url\":\"http://127.0.0.1/apk\",\"status\":\"2\"}}");
-        game.Answer("LoginGame/login", answer);
-        bool? result = null;
-        HttpManager.GetInstance().SendPost(new RQOrderLogin(), new RPOrderLogin((ok, objs) => result = ok), true);
-        game.RunUntil(() => result.HasValue);
-        game.Restore("LoginGame/login");
-        Assert.False(result);
-        GameVersion dialog = UnityEngine.Object.FindObjectOfType<GameVersion>();
-        Assert.NotNull(dialog);
-        UnityEngine.Object.Destroy(dialog.gameObject);
+        Assert.Equal("Loading", Application.loadedLevelName);
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(OnTheMap());
     }
 
     [Fact]
@@ -64,7 +108,7 @@ public class StartTests : IClassFixture<GameFixture>
     [Fact]
     public void TheAssetListIsReadAndItsPacksLoad()
     {
-        Assert.Single(game.Sent("asset_info/asset_info_android.json"));
+        Assert.NotEmpty(game.Sent("asset_info/asset_info_android.json"));
         Assert.True(AssetResources.instance.IsLoaded("petPrefabs/PetPrefabs"));
         // the settings pack fills the game's settings
         Assert.Equal("180", GameConfig.instance().getConfigValue("openMaxLevel"));
