@@ -143,6 +143,8 @@ public static class Prefabs
             "VipDetailPanel/RewardContent: UIGridPanel{SlidingGrid=VipDetailPanel/Reward}",
             "MonthlyDetailPanel/NormalMonthlyElement: MonthlyElement",
             "MonthlyDetailPanel/SeniorMonthlyElement: MonthlyElement",
+            // issue 16 (shopenergy): each page shows when the shop opens it
+            "!PropGridPanel", "!ShopGridPanel", "!VipDetailPanel", "!MonthlyDetailPanel",
         },
         // The older shop (Resources/Prefabs/Shop/ShopPrefabVertical): its three tabs (props, diamonds, activity packs) and the
         // grids of goods and of activity packs with the row each repeats.
@@ -179,6 +181,12 @@ public static class Prefabs
         // issue 16 (shopenergy): the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { ": GameVersion" },
         ["ReLoginTip"] = new[] { ": ReLoginTip" },
+        // the buy panels of the shop's goods (their field BuyPanelPrefab) and of the energy board (BuyPrefab)
+        ["BuyPanelPrefab"] = new[] { ": BuyPanel" },
+        ["BuyPrefab"] = new[] { ": BuyBattleItem" },
+        // the board that asks friends for energy (common/AskEnergy) and a friend's row on it
+        ["AskEnergy"] = new[] { ": AskEnergyBoard" },
+        ["askItemPrefab"] = new[] { ": AskEnergyItem" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
@@ -191,6 +199,49 @@ public static class Prefabs
         ["ReLoginTip"] = new[] { "OnClickOk -> :ReLoginTip.OnClickOk", "OnClickClose -> :ReLoginTip.OnClickClose" },
         // the map's settings dialog (its field settin): the account tab's log-out
         ["settin"] = new[] { "ObjUser/BtnQuit -> :Setting.OnClickQuit" },
+        // the energy board (common/EnergyBoard): buying each energy goods, using a battery, closing
+        ["EnergyBoard"] = new[]
+        {
+            "Special/AllEnery/ClickBuy -> Special/AllEnery:SpecialEnergyItem.ClickBuy",
+            "Special/DoubleEnery/ClickBuy -> Special/DoubleEnery:SpecialEnergyItem.ClickBuy",
+            "Special/InfiniteEnery/ClickBuy -> Special/InfiniteEnery:SpecialEnergyItem.ClickBuy",
+            "Items/Battery/btnBuy -> Items/Battery:BuyEnergyItem.OnClickBuy",
+            "Items/Battery/btnHui -> Items/Battery:BuyEnergyItem.OnClickBuy",
+            "Items/Battery/btnUse -> Items/Battery:BuyEnergyItem.OnClickUse",
+            "Items/SuperBattery/btnBuy -> Items/SuperBattery:BuyEnergyItem.OnClickBuy",
+            "Items/SuperBattery/btnHui -> Items/SuperBattery:BuyEnergyItem.OnClickBuy",
+            "Items/SuperBattery/btnUse -> Items/SuperBattery:BuyEnergyItem.OnClickUse",
+            "Items/MysteryBattery/btnBuy -> Items/MysteryBattery:BuyEnergyItem.OnClickBuy",
+            "Items/MysteryBattery/btnHui -> Items/MysteryBattery:BuyEnergyItem.OnClickBuy",
+            "Items/MysteryBattery/btnUse -> Items/MysteryBattery:BuyEnergyItem.OnClickUse",
+            "Cancle -> :BuyEnergyBoard.Cancle",
+        },
+        ["BuyPrefab"] = new[] { "BuyButton -> :BuyBattleItem.BuyButtonClick", "MoreButtonClick -> :BuyBattleItem.MoreButtonClick", "LessButtonClick -> :BuyBattleItem.LessButtonClick", "CloseSelf -> :BuyBattleItem.CloseSelf" },
+        ["AskEnergy"] = new[] { "ClickChooseAll -> :AskEnergyBoard.ClickChooseAll", "ClickButtonSend -> :AskEnergyBoard.ClickButtonSend", "ClickButtonClose -> :AskEnergyBoard.ClickButtonClose" },
+        ["askItemPrefab"] = new[] { "ClickIcon -> :AskEnergyItem.ClickIcon" },
+        ["BuyPanelPrefab"] = new[] { "BuyButtonClick -> :BuyPanel.BuyButtonClick", "MoreButtonClick -> :BuyPanel.MoreButtonClick", "LessButtonClick -> :BuyPanel.LessButtonClick", "CloseSelf -> :BuyPanel.CloseSelf" },
+        // the shop (common/VipShopPrefab): its front page's buttons to each page, each page's close; the VIP page's receive and
+        // arrows; the monthly page's receive, and each card's buy and renew (the argument: the card)
+        ["VipShopPrefab"] = new[]
+        {
+            "effect/OpenPropGridPanel -> :VipShopMain.OpenPropGridPanel",
+            "effect/OpenShopGridPanel -> :VipShopMain.OpenShopGridPanel",
+            "effect/OpenVipDetailPanel -> :VipShopMain.OpenVipDetailPanel",
+            "effect/OpenMonthlyDetailPanel -> :VipShopMain.OpenMonthlyDetailPanel",
+            "Close -> :VipShopMain.Close",
+            "PropGridPanel/Close -> PropGridPanel:PropGridPanel.Close",
+            "ShopGridPanel/Close -> ShopGridPanel:ShopGridPanel.Close",
+            "VipDetailPanel/ReceiveButton -> VipDetailPanel:VipDetailPanel.ReceiveCallBack",
+            "VipDetailPanel/LeftMove -> VipDetailPanel:VipDetailPanel.LeftMove",
+            "VipDetailPanel/RightMove -> VipDetailPanel:VipDetailPanel.RightMove",
+            "VipDetailPanel/Close -> VipDetailPanel:VipDetailPanel.Close",
+            "MonthlyDetailPanel/ReciveBtn -> MonthlyDetailPanel:MonthlyDetailPanel.ReceiveCallBack",
+            "MonthlyDetailPanel/NormalMonthlyElement/BuyButton -> MonthlyDetailPanel:MonthlyDetailPanel.BuyCallBack(NormalMonthlyElement)",
+            "MonthlyDetailPanel/NormalMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(NormalMonthlyElement)",
+            "MonthlyDetailPanel/SeniorMonthlyElement/BuyButton -> MonthlyDetailPanel:MonthlyDetailPanel.BuyCallBack(SeniorMonthlyElement)",
+            "MonthlyDetailPanel/SeniorMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(SeniorMonthlyElement)",
+            "MonthlyDetailPanel/Close -> MonthlyDetailPanel:MonthlyDetailPanel.Close",
+        },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -257,6 +308,13 @@ public static class Prefabs
         "MainMap_Change.achment",
         "MainMap_Change.activeObj",
         "MainMap_Change.taskUIListPrefab",
+        // the buy panels and the ask board's pages and rows
+        "PropGridPanel.BuyPanelPrefab",
+        "ShopGridPanel.BuyPanelPrefab",
+        "ShopMain.BuyPanelPrefab",
+        "BuyEnergyBoard.BuyPrefab",
+        "AskEnergyBoard.askItemPrefab",
+        "AskEnergyBoard.ItemPage",
     };
 
     [ModuleInitializer]
