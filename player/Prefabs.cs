@@ -187,6 +187,8 @@ public static class Prefabs
         // the board that asks friends for energy (common/AskEnergy) and a friend's row on it
         ["AskEnergy"] = new[] { ": AskEnergyBoard" },
         ["askItemPrefab"] = new[] { ": AskEnergyItem" },
+        // the choice of payment (common/PayChoose)
+        ["PayChoose"] = new[] { ": PayChoose" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
@@ -219,6 +221,7 @@ public static class Prefabs
         ["BuyPrefab"] = new[] { "BuyButton -> :BuyBattleItem.BuyButtonClick", "MoreButtonClick -> :BuyBattleItem.MoreButtonClick", "LessButtonClick -> :BuyBattleItem.LessButtonClick", "CloseSelf -> :BuyBattleItem.CloseSelf" },
         ["AskEnergy"] = new[] { "ClickChooseAll -> :AskEnergyBoard.ClickChooseAll", "ClickButtonSend -> :AskEnergyBoard.ClickButtonSend", "ClickButtonClose -> :AskEnergyBoard.ClickButtonClose" },
         ["askItemPrefab"] = new[] { "ClickIcon -> :AskEnergyItem.ClickIcon" },
+        ["PayChoose"] = new[] { "PlatformPay -> :PayChoose.PlatformPay", "SMSPay -> :PayChoose.SMSPay", "Close -> :PayChoose.Close" },
         ["BuyPanelPrefab"] = new[] { "BuyButtonClick -> :BuyPanel.BuyButtonClick", "MoreButtonClick -> :BuyPanel.MoreButtonClick", "LessButtonClick -> :BuyPanel.LessButtonClick", "CloseSelf -> :BuyPanel.CloseSelf" },
         // the shop (common/VipShopPrefab): its front page's buttons to each page, each page's close; the VIP page's receive and
         // arrows; the monthly page's receive, and each card's buy and renew (the argument: the card)

@@ -58,7 +58,8 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
-            // issue 16 (shopenergy): the top bar's buttons, the map's own buttons (the lucky cat: catbutton), the bar of screens
+            // issue 16 (shopenergy): the top bar's buttons, the map's own buttons (the lucky cat: catbutton), the bar of screens (its
+            // buttons beside the screens it opens in its Parent, not above them: a screen's row takes the button above it as its own)
             "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickEnergy -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickEnergy",
             "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickGolds -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickGolds",
             "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnClickCats -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnClickCats",
@@ -81,7 +82,7 @@ public static class Scenes
             "Canvas/MainMap/CustomerService -> Canvas/MainMap:MainMap_Change.CustomerService",
             "Canvas/MainMap/MailPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap:MainMap_Change.MailPanelPrefabButtonOnClickCoroutine",
             "Canvas/MainMap/catbutton -> Canvas/MainMap:MainMap_Change.Address1",
-            "Canvas/MainMap/Activity -> Canvas/MainMap/Activity:SetInterfascBtn.ActivityPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/ActivityPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ActivityPanelPrefabButtonOnClickCoroutine",
             "Canvas/MainMap/Activity/FriendPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.FriendPanelPrefabButtonOnClickCoroutine",
             "Canvas/MainMap/Activity/MailPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.MailPanelPrefabButtonOnClickCoroutine",
             "Canvas/MainMap/Activity/ShopPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ShopPanelPrefabButtonOnClickCoroutine",

@@ -37,7 +37,7 @@ public class ShopTests : IClassFixture<GameFixture>
         return GameObject.Find(path) != null;
     }
 
-    // Logs out (the settings' account tab) and in again, the sync answering the player's state with these changes (from, to, ...).
+    // Logs out (the settings' account tab) and in again, the sync and login answering with these changes (from, to, ...).
     void LogInAgain(params string[] changes)
     {
         game.Player.Do("click Canvas/MainMap/GoToSetting");
@@ -47,8 +47,14 @@ public class ShopTests : IClassFixture<GameFixture>
         // the last energy point came ten seconds ago
         string now = DateTime.Now.AddSeconds(-10).ToString("yyyy-MM-dd HH:mm:ss");
         string answer = sync.Replace("2026-12-10 08:00:00", now);
-        for (int i = 0; i + 1 < changes.Length; i += 2) answer = answer.Replace(changes[i], changes[i + 1]);
+        string loginAnswer = login;
+        for (int i = 0; i + 1 < changes.Length; i += 2)
+        {
+            answer = answer.Replace(changes[i], changes[i + 1]);
+            loginAnswer = loginAnswer.Replace(changes[i], changes[i + 1]);
+        }
         game.Answer(Sync, answer);
+        game.Answer("LoginGame/login", loginAnswer);
         game.Player.Do("frames 5");
         game.Player.Do("click Canvas/StartButton/TouristLoginButton");
         Assert.True(game.RunUntil(() => Application.loadedLevelName == "MapScene" && Shown(Top), 900));
@@ -126,5 +132,119 @@ public class ShopTests : IClassFixture<GameFixture>
         Assert.Equal(3, (int)Data.playerDiamonds);
         Click("PlayerInfoUI/PlayerInfoUICanvas/VipShopPrefab(Clone)/Close");
         Click(Board + "/Cancle");
+    }
+
+    // Job 11: the map's shop shows only the page asked for; a prop is bought through the buy panel (more, less, buy); a
+    // diamond pack paid with money goes through the choice of payment and ends unpaid.
+    [Fact]
+    public void TheShopBuysAPropAndMoneyGoodsEndUnpaid()
+    {
+        LogInAgain("\"diamondsNum\":\"50\"", "\"diamondsNum\":\"100\"", "\"payType\":0", "\"payType\":2");
+        const string shop = "Canvas/MainMap/Activity/Parent/VipShopPrefab(Clone)";
+        Click("Canvas/MainMap/Activity/ShopPanelPrefabButtonOnClickCoroutine");
+        Assert.True(game.RunUntil(() => Shown(shop + "/effect")));
+        Assert.False(Shown(shop + "/PropGridPanel") || Shown(shop + "/ShopGridPanel") || Shown(shop + "/VipDetailPanel") || Shown(shop + "/MonthlyDetailPanel"));
+        Click(shop + "/effect/OpenPropGridPanel");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("加步数")));
+        Assert.False(Shown(shop + "/ShopGridPanel") || Shown(shop + "/effect"));
+        string grid = shop + "/PropGridPanel/Grid/Item(Clone)";
+        Assert.Equal("加步数", Text(grid + "/PropName"));
+        int sent = Bought();
+        Click(grid + "/btn");
+        string buy = shop + "/PropGridPanel/BuyPanelPrefab(Clone)";
+        Click(buy + "/MoreButtonClick");
+        Assert.Equal("20", Text(buy + "/price"));
+        Click(buy + "/LessButtonClick");
+        Assert.Equal("1", Text(buy + "/count"));
+        Click(buy + "/BuyButtonClick");
+        Assert.True(game.RunUntil(() => Bought() > sent));
+        Assert.Equal("1", game.Sent("PlayerShopAction/playerBuyGoods").Last()["shopGoodsID"]);
+        Assert.True(game.RunUntil(() => (int)Data.playerDiamonds == 90));
+
+        // the diamond page: a pack paid with money asks how to pay; either way the platform answers unpaid
+        Click(shop + "/PropGridPanel/Close");
+        Click(shop + "/effect/OpenShopGridPanel");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("60钻石")));
+        sent = Bought();
+        const string pay = "PlayerInfoUI/PlayerInfoUICanvas/PayChoose(Clone)";
+        foreach (string way in new[] { "PlatformPay", "SMSPay" })
+        {
+            Click(shop + "/ShopGridPanel/Grid/Item(Clone)/btn");
+            Click(pay + "/" + way);
+            game.Player.Do("frames 30");
+            Assert.False(Shown(pay));
+        }
+        Assert.Equal(90, (int)Data.playerDiamonds);
+        Assert.Equal(sent, Bought());
+        Click(shop + "/ShopGridPanel/Close");
+        Click(shop + "/Close");
+    }
+
+    // Too few diamonds for a prop: the game's message, nothing sent or spent.
+    [Fact]
+    public void BuyingAPropWithTooFewDiamondsShowsTheMessage()
+    {
+        LogInAgain("\"diamondsNum\":\"50\"", "\"diamondsNum\":\"5\"");
+        const string shop = "Canvas/MainMap/Activity/Parent/VipShopPrefab(Clone)";
+        Click("Canvas/MainMap/Activity/ShopPanelPrefabButtonOnClickCoroutine");
+        Click(shop + "/effect/OpenPropGridPanel");
+        Click(shop + "/PropGridPanel/Grid/Item(Clone)/btn");
+        int sent = Bought();
+        Click(shop + "/PropGridPanel/BuyPanelPrefab(Clone)/BuyButtonClick");
+        Assert.Contains("钻石不足", game.Screen());
+        Assert.Equal(sent, Bought());
+        Assert.Equal(5, (int)Data.playerDiamonds);
+        Click(shop + "/Close");
+    }
+
+    // Job 12: the top bar's VIP button shows the VIP page, whose reward is taken; its monthly card button shows the cards,
+    // the held card's daily reward is taken, and buying the other ends unpaid.
+    [Fact]
+    public void TheVipRewardAndTheMonthlyCardAreTakenAndACardPurchaseEndsUnpaid()
+    {
+        LogInAgain("\"amount\":\"0\",\"vipStatus\":[\"0\"", "\"amount\":\"10\",\"vipStatus\":[\"1\"", "\"monthCard\":[\"\",\"\"]", "\"monthCard\":[\"12\",\"\"]");
+        int golds = (int)Data.playerGolds, diamonds = (int)Data.playerDiamonds;
+        Click(Top + "/OnClickVIP");
+        Assert.True(game.RunUntil(() => Shown(Shop + "/VipDetailPanel")));
+        Assert.False(Shown(Shop + "/PropGridPanel") || Shown(Shop + "/ShopGridPanel") || Shown(Shop + "/MonthlyDetailPanel"));
+        Assert.Contains("每日登录多送100金币", game.Screen());
+        Assert.Equal("领取", Text(Shop + "/VipDetailPanel/ReceiveText"));
+        Click(Shop + "/VipDetailPanel/ReceiveButton");
+        Assert.True(game.RunUntil(() => game.Sent("PlayerVipAction/receiveVipReward").Count > 0));
+        Assert.Equal("1", game.Sent("PlayerVipAction/receiveVipReward").Last()["level"]);
+        Assert.True(game.RunUntil(() => (int)Data.playerGolds == golds + 500));
+        Assert.Equal("已领", Text(Shop + "/VipDetailPanel/ReceiveText"));
+        Click(Shop + "/Close");
+
+        Click(Top + "/OnChilkMonthly");
+        const string monthly = Shop + "/MonthlyDetailPanel";
+        Assert.True(game.RunUntil(() => Shown(monthly + "/ReciveBtn")));
+        Assert.False(Shown(Shop + "/VipDetailPanel"));
+        Assert.Equal("12", Text(monthly + "/NormalMonthlyElement/RemainTime"));
+        Assert.Equal("￥68.00", Text(monthly + "/SeniorMonthlyElement/PriceValue"));
+        Click(monthly + "/ReciveBtn");
+        Assert.True(game.RunUntil(() => (int)Data.playerDiamonds == diamonds + 10));
+        Assert.Equal("今日已领", Text(monthly + "/ReciveTextDark"));
+        Click(monthly + "/SeniorMonthlyElement/BuyButton");
+        game.Player.Do("frames 30");
+        Assert.Null(VipDataList.GetInstance().GetMyMonthlyDataByID(1002));
+        Assert.True(Shown(monthly + "/SeniorMonthlyElement/BuyButton"));
+        Assert.Equal(diamonds + 10, (int)Data.playerDiamonds);
+        Click(Shop + "/Close");
+    }
+
+    // A VIP level not reached yet: its reward cannot be taken, nothing is sent.
+    [Fact]
+    public void AVipRewardOfALevelNotReachedIsNotTaken()
+    {
+        LogInAgain("\"amount\":\"0\",\"vipStatus\":[\"0\"", "\"amount\":\"10\",\"vipStatus\":[\"1\"");
+        Click(Top + "/OnClickVIP");
+        Click(Shop + "/VipDetailPanel/RightMove");
+        int sent = game.Sent("PlayerVipAction/receiveVipReward").Count;
+        Click(Shop + "/VipDetailPanel/ReceiveButton");
+        game.Player.Do("frames 10");
+        Assert.Equal(sent, game.Sent("PlayerVipAction/receiveVipReward").Count);
+        Assert.NotEqual("已领", Text(Shop + "/VipDetailPanel/ReceiveText"));
+        Click(Shop + "/Close");
     }
 }
