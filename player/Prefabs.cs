@@ -189,6 +189,10 @@ public static class Prefabs
         ["askItemPrefab"] = new[] { ": AskEnergyItem" },
         // the choice of payment (common/PayChoose)
         ["PayChoose"] = new[] { ": PayChoose" },
+        // the VIP gift board (no code opens it: `open GiftVIPBoard`) and the pets' shop of missing gold and stones (the pet
+        // boards' field CharacterPrefabs)
+        ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
+        ["CharacterPrefabs"] = new[] { ": CharacterShop" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
@@ -222,6 +226,8 @@ public static class Prefabs
         ["AskEnergy"] = new[] { "ClickChooseAll -> :AskEnergyBoard.ClickChooseAll", "ClickButtonSend -> :AskEnergyBoard.ClickButtonSend", "ClickButtonClose -> :AskEnergyBoard.ClickButtonClose" },
         ["askItemPrefab"] = new[] { "ClickIcon -> :AskEnergyItem.ClickIcon" },
         ["PayChoose"] = new[] { "PlatformPay -> :PayChoose.PlatformPay", "SMSPay -> :PayChoose.SMSPay", "Close -> :PayChoose.Close" },
+        ["GiftVIPBoard"] = new[] { "ClickShowVIP -> :GiftVIPBoard.ClickShowVIP" },
+        ["CharacterPrefabs"] = new[] { "ExchangeGolds -> :CharacterShop.ExchangeGolds", "CharacterShopStart -> :CharacterShop.CharacterShopStart", "Xbutton -> :CharacterShop.Xbutton" },
         ["BuyPanelPrefab"] = new[] { "BuyButtonClick -> :BuyPanel.BuyButtonClick", "MoreButtonClick -> :BuyPanel.MoreButtonClick", "LessButtonClick -> :BuyPanel.LessButtonClick", "CloseSelf -> :BuyPanel.CloseSelf" },
         // the shop (common/VipShopPrefab): its front page's buttons to each page, each page's close; the VIP page's receive and
         // arrows; the monthly page's receive, and each card's buy and renew (the argument: the card)
@@ -318,6 +324,9 @@ public static class Prefabs
         "BuyEnergyBoard.BuyPrefab",
         "AskEnergyBoard.askItemPrefab",
         "AskEnergyBoard.ItemPage",
+        "CharacterLevelUpBoard.CharacterPrefabs",
+        "CharacterDetailLevelUp.CharacterPrefabs",
+        "CharacterShop.characterboard",
     };
 
     [ModuleInitializer]

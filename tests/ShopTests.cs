@@ -233,18 +233,21 @@ public class ShopTests : IClassFixture<GameFixture>
         Click(Shop + "/Close");
     }
 
-    // A VIP level not reached yet: its reward cannot be taken, nothing is sent.
+    // A VIP level not reached yet (the VIP page reached from the VIP gift board): its reward cannot be taken, nothing is sent.
     [Fact]
     public void AVipRewardOfALevelNotReachedIsNotTaken()
     {
         LogInAgain("\"amount\":\"0\",\"vipStatus\":[\"0\"", "\"amount\":\"10\",\"vipStatus\":[\"1\"");
-        Click(Top + "/OnClickVIP");
-        Click(Shop + "/VipDetailPanel/RightMove");
+        // the VIP gift board (no code of the game opens it) leads to the VIP page too
+        game.Player.Do("open GiftVIPBoard");
+        Click("Canvas/GiftVIPBoard/ClickShowVIP");
+        const string vip = "PlayerInfoUI/PlayerInfoUICanvas/VipShopPrefab(Clone)";
+        Click(vip + "/VipDetailPanel/RightMove");
         int sent = game.Sent("PlayerVipAction/receiveVipReward").Count;
-        Click(Shop + "/VipDetailPanel/ReceiveButton");
+        Click(vip + "/VipDetailPanel/ReceiveButton");
         game.Player.Do("frames 10");
         Assert.Equal(sent, game.Sent("PlayerVipAction/receiveVipReward").Count);
-        Assert.NotEqual("已领", Text(Shop + "/VipDetailPanel/ReceiveText"));
-        Click(Shop + "/Close");
+        Assert.NotEqual("已领", Text(vip + "/VipDetailPanel/ReceiveText"));
+        Click(vip + "/Close");
     }
 }
