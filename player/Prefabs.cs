@@ -197,7 +197,8 @@ public static class Prefabs
     };
 
     // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
-    // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
+    // root, an empty target path the root itself; a button is named after the field that holds it, else after its method;
+    // "...:Class.Method(argument)": a fixed argument, for a component parameter the path of a part from the target).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
         // issue 16 (shopenergy): the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)

@@ -99,6 +99,14 @@ public class ShopTests : IClassFixture<GameFixture>
         Assert.Equal("30/30", Text(Top + "/Energy/text"));
         Assert.True(game.RunUntil(() => Text(Top + "/Diamonds/text") == "80", 120));
 
+        // a battery bought for diamonds (shop item 23), then used: three points more
+        Click(Board + "/Items/SuperBattery/btnHui");
+        Click(Board + "/BuyPrefab(Clone)/BuyButton");
+        Assert.True(game.RunUntil(() => (int)Data.playerDiamonds == 70));
+        Assert.Equal("23", game.Sent("PlayerShopAction/playerBuyGoods").Last()["shopGoodsID"]);
+        Click(Board + "/Items/SuperBattery/btnUse");
+        Assert.Equal(33, Data.playerRemainEnergy);
+
         // the battery friends give (shop item 22): the ask board lists the friends, all are chosen and asked
         Click(Board + "/Items/Battery/btnBuy");
         Click("PlayerInfoUI/AskEnergy(Clone)/Sliding/ItemPage(Clone)/askItemPrefab(Clone)/ClickIcon");
