@@ -146,6 +146,8 @@ public static class Prefabs
             "VipDetailPanel/RewardContent: UIGridPanel{SlidingGrid=VipDetailPanel/Reward}",
             "MonthlyDetailPanel/NormalMonthlyElement: MonthlyElement",
             "MonthlyDetailPanel/SeniorMonthlyElement: MonthlyElement",
+            // each page shows when the shop opens it
+            "!PropGridPanel", "!ShopGridPanel", "!VipDetailPanel", "!MonthlyDetailPanel",
         },
         // The older shop (Resources/Prefabs/Shop/ShopPrefabVertical): its three tabs (props, diamonds, activity packs) and the
         // grids of goods and of activity packs with the row each repeats.
@@ -188,19 +190,34 @@ public static class Prefabs
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
         // The share reward (common/ShareAward).
-        ["ShareAward"] = new[] { ": ShareAward" },
         // The settings dialog (opened as Setting): its sound, account and other tabs.
+        // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
+        ["GameVersion"] = new[] { ": GameVersion" },
+        ["ReLoginTip"] = new[] { ": ReLoginTip" },
+        // the buy panels of the shop's goods (their field BuyPanelPrefab) and of the energy board (BuyPrefab)
+        ["BuyPanelPrefab"] = new[] { ": BuyPanel" },
+        ["BuyPrefab"] = new[] { ": BuyBattleItem" },
+        // the board that asks friends for energy (common/AskEnergy) and a friend's row on it
+        ["AskEnergy"] = new[] { ": AskEnergyBoard" },
+        ["askItemPrefab"] = new[] { ": AskEnergyItem" },
+        // the choice of payment (common/PayChoose)
+        ["PayChoose"] = new[] { ": PayChoose" },
+        // the VIP gift board (no code opens it: `open GiftVIPBoard`) and the pets' shop of missing gold and stones (the pet
+        // boards' field CharacterPrefabs)
+        ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
+        ["CharacterPrefabs"] = new[] { ": CharacterShop" },
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
         // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen.
         ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard" },
     };
 
     // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
-    // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
+    // root, an empty target path the root itself; a button is named after the field that holds it, else after its method;
+    // "...:Class.Method(argument)": a fixed argument, for a component parameter the path of a part from the target).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
         // the settings dialog's Weibo bind and quit (back to the start screen)
-        ["Setting"] = new[] { "BtnBind -> :Setting.OnClickBind", "BtnQuit -> :Setting.OnClickQuit" },
+        ["Setting"] = new[] { "ObjUser/BtnBind -> :Setting.OnClickBind", "ObjUser/BtnQuit -> :Setting.OnClickQuit" },
         // Friends (job 15): the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
         // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend); the search and its answer.
         ["FriendListMain"] = new[]
@@ -291,6 +308,55 @@ public static class Prefabs
         // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button
         ["achment"] = new[] { "Prefabstwo/AchievementLingqu -> Prefabstwo:AchievementPrefabs.AchievementLingqu", "Over -> :Achievement.Over" },
         ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget" },
+        // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
+        ["GameVersion"] = new[] { "btnIgnor -> :GameVersion.OnClickIgnore", "btnExit -> :GameVersion.OnClickOK" },
+        ["ReLoginTip"] = new[] { "OnClickOk -> :ReLoginTip.OnClickOk", "OnClickClose -> :ReLoginTip.OnClickClose" },
+        // the energy board (common/EnergyBoard): buying each energy goods, using a battery, closing
+        ["EnergyBoard"] = new[]
+        {
+            "Special/AllEnery/ClickBuy -> Special/AllEnery:SpecialEnergyItem.ClickBuy",
+            "Special/DoubleEnery/ClickBuy -> Special/DoubleEnery:SpecialEnergyItem.ClickBuy",
+            "Special/InfiniteEnery/ClickBuy -> Special/InfiniteEnery:SpecialEnergyItem.ClickBuy",
+            "Items/Battery/btnBuy -> Items/Battery:BuyEnergyItem.OnClickBuy",
+            "Items/Battery/btnHui -> Items/Battery:BuyEnergyItem.OnClickBuy",
+            "Items/Battery/btnUse -> Items/Battery:BuyEnergyItem.OnClickUse",
+            "Items/SuperBattery/btnBuy -> Items/SuperBattery:BuyEnergyItem.OnClickBuy",
+            "Items/SuperBattery/btnHui -> Items/SuperBattery:BuyEnergyItem.OnClickBuy",
+            "Items/SuperBattery/btnUse -> Items/SuperBattery:BuyEnergyItem.OnClickUse",
+            "Items/MysteryBattery/btnBuy -> Items/MysteryBattery:BuyEnergyItem.OnClickBuy",
+            "Items/MysteryBattery/btnHui -> Items/MysteryBattery:BuyEnergyItem.OnClickBuy",
+            "Items/MysteryBattery/btnUse -> Items/MysteryBattery:BuyEnergyItem.OnClickUse",
+            "Cancle -> :BuyEnergyBoard.Cancle",
+        },
+        ["BuyPrefab"] = new[] { "BuyButton -> :BuyBattleItem.BuyButtonClick", "MoreButtonClick -> :BuyBattleItem.MoreButtonClick", "LessButtonClick -> :BuyBattleItem.LessButtonClick", "CloseSelf -> :BuyBattleItem.CloseSelf" },
+        ["AskEnergy"] = new[] { "ClickChooseAll -> :AskEnergyBoard.ClickChooseAll", "ClickButtonSend -> :AskEnergyBoard.ClickButtonSend", "ClickButtonClose -> :AskEnergyBoard.ClickButtonClose" },
+        ["askItemPrefab"] = new[] { "ClickIcon -> :AskEnergyItem.ClickIcon" },
+        ["PayChoose"] = new[] { "PlatformPay -> :PayChoose.PlatformPay", "SMSPay -> :PayChoose.SMSPay", "Close -> :PayChoose.Close" },
+        ["GiftVIPBoard"] = new[] { "ClickShowVIP -> :GiftVIPBoard.ClickShowVIP" },
+        ["CharacterPrefabs"] = new[] { "ExchangeGolds -> :CharacterShop.ExchangeGolds", "CharacterShopStart -> :CharacterShop.CharacterShopStart", "Xbutton -> :CharacterShop.Xbutton" },
+        ["BuyPanelPrefab"] = new[] { "BuyButtonClick -> :BuyPanel.BuyButtonClick", "MoreButtonClick -> :BuyPanel.MoreButtonClick", "LessButtonClick -> :BuyPanel.LessButtonClick", "CloseSelf -> :BuyPanel.CloseSelf" },
+        // the shop (common/VipShopPrefab): its front page's buttons to each page, each page's close; the VIP page's receive and
+        // arrows; the monthly page's receive, and each card's buy and renew (the argument: the card)
+        ["VipShopPrefab"] = new[]
+        {
+            "effect/OpenPropGridPanel -> :VipShopMain.OpenPropGridPanel",
+            "effect/OpenShopGridPanel -> :VipShopMain.OpenShopGridPanel",
+            "effect/OpenVipDetailPanel -> :VipShopMain.OpenVipDetailPanel",
+            "effect/OpenMonthlyDetailPanel -> :VipShopMain.OpenMonthlyDetailPanel",
+            "Close -> :VipShopMain.Close",
+            "PropGridPanel/Close -> PropGridPanel:PropGridPanel.Close",
+            "ShopGridPanel/Close -> ShopGridPanel:ShopGridPanel.Close",
+            "VipDetailPanel/ReceiveButton -> VipDetailPanel:VipDetailPanel.ReceiveCallBack",
+            "VipDetailPanel/LeftMove -> VipDetailPanel:VipDetailPanel.LeftMove",
+            "VipDetailPanel/RightMove -> VipDetailPanel:VipDetailPanel.RightMove",
+            "VipDetailPanel/Close -> VipDetailPanel:VipDetailPanel.Close",
+            "MonthlyDetailPanel/ReciveBtn -> MonthlyDetailPanel:MonthlyDetailPanel.ReceiveCallBack",
+            "MonthlyDetailPanel/NormalMonthlyElement/BuyButton -> MonthlyDetailPanel:MonthlyDetailPanel.BuyCallBack(NormalMonthlyElement)",
+            "MonthlyDetailPanel/NormalMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(NormalMonthlyElement)",
+            "MonthlyDetailPanel/SeniorMonthlyElement/BuyButton -> MonthlyDetailPanel:MonthlyDetailPanel.BuyCallBack(SeniorMonthlyElement)",
+            "MonthlyDetailPanel/SeniorMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(SeniorMonthlyElement)",
+            "MonthlyDetailPanel/Close -> MonthlyDetailPanel:MonthlyDetailPanel.Close",
+        },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -362,6 +428,20 @@ public static class Prefabs
         "AddFriendMain.AddFriendDialog",
         "AddFriendMain.LocationFriend",
         "AddFriendMain.SearchFriend",
+        // the map's achievement, activeness and task list prefabs
+        "MainMap_Change.achment",
+        "MainMap_Change.activeObj",
+        "MainMap_Change.taskUIListPrefab",
+        // the buy panels and the ask board's pages and rows
+        "PropGridPanel.BuyPanelPrefab",
+        "ShopGridPanel.BuyPanelPrefab",
+        "ShopMain.BuyPanelPrefab",
+        "BuyEnergyBoard.BuyPrefab",
+        "AskEnergyBoard.askItemPrefab",
+        "AskEnergyBoard.ItemPage",
+        "CharacterLevelUpBoard.CharacterPrefabs",
+        "CharacterDetailLevelUp.CharacterPrefabs",
+        "CharacterShop.characterboard",
     };
 
     [ModuleInitializer]
@@ -383,5 +463,7 @@ public static class Prefabs
         // the map's task list prefab (MainMap_Change.taskUIListPrefab) is the task list
         GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
         GameObject.PrefabWiring["taskUIListPrefab"] = Wiring["TaskUIList"];
+        // the map's task list prefab (its field taskUIListPrefab) is the task list
+        GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
     }
 }

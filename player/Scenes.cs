@@ -11,7 +11,7 @@ public static class Scenes
         ["Loading"] = new[]
         {
             "WelrotroEngine/m_welrotroAudioSource: WelrotroAudioSource",
-            "WelrotroEngine: WelrotroEngineOld, AssetResources",
+            "WelrotroEngine: WelrotroEngineOld, AssetResources, GameDataDriver",
             "GlobleTime: GlobleTime",
             "KeyManager: KeyManager",
             "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
@@ -34,21 +34,28 @@ public static class Scenes
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",
             "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
-            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo: PlayerInfoOnClick",
             "GuideViewManager: GuideViewManager",
             "StoryDataManager: StoryDataManager",
             "CanvasMainMap: Canvas",
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
             "CanvasChoose: Canvas",
-            // the online reward icon counting down the time to the next reward, the icon buttons' handler that opens
-            // the online rewards in its Parent, and the game's clock the icon counts on
-            "GlobleTime: GlobleTime",
+            // the online reward icon counting down the time to the next reward
             "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TimeDown: TimeDown",
             "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/ReadTag: ReadTag",
             "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TextBG: TextBG",
             "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon: OnlineIcon",
-            "CanvasChoose/IconButtons: SetInterfascBtn",
+            // the top info bar (energy, its regain timer, gold, diamonds, virus) with PlayerInfoOnClick,
+            // the online countdown, the start ad and story, and the map's bar of screens (SetInterfascBtn, found as "Activity")
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar: PlayerInfoOnClick",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Energy: PlayerInfoUITopEnergyShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/EnergyTime: PlayerInfoUITopEnergyTimeShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Golds: PlayerInfoUITopGoldsShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Diamonds: PlayerInfoUITopDiamondShow",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Virus: PlayerInfoUITopVIRUS",
+            "GlobleTime: GlobleTime",
+            "GameStartManager: GameStartManager",
+            "Canvas/MainMap/Activity: SetInterfascBtn",
         },
     };
 
@@ -57,11 +64,41 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
-            "Canvas/MainMap/SettingButton -> Canvas/MainMap:MainMap_Change.GoToSetting",
-            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/DiamondButton -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo:PlayerInfoOnClick.OnClickDiamond",
-            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/ShareAwardButton -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo:PlayerInfoOnClick.OnChilkShareAward",
             // the online reward icon
-            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon -> CanvasChoose/IconButtons:SetInterfascBtn.OnlinePanelPrefabButtonOnClickCoroutine",
+            "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon -> Canvas/MainMap/Activity:SetInterfascBtn.OnlinePanelPrefabButtonOnClickCoroutine",
+            // the top bar's buttons, the map's own buttons (the lucky cat: catbutton), the bar of screens (its
+            // buttons beside the screens it opens in its Parent, not above them: a screen's row takes the button above it as its own)
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnClickEnergy -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnClickEnergy",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnClickGolds -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnClickGolds",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnClickCats -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnClickCats",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnClickDiamond -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnClickDiamond",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnClickVIP -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnClickVIP",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkMonthly -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnChilkMonthly",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkCopyBattle -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnChilkCopyBattle",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkTask -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnChilkTask",
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkShareAward -> PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar:PlayerInfoOnClick.OnChilkShareAward",
+            "Canvas/MainMap/GotoPet -> Canvas/MainMap:MainMap_Change.GotoPet",
+            "Canvas/MainMap/GoToSign -> Canvas/MainMap:MainMap_Change.GoToSign",
+            "Canvas/MainMap/GoToSetting -> Canvas/MainMap:MainMap_Change.GoToSetting",
+            "Canvas/MainMap/GoToArray -> Canvas/MainMap:MainMap_Change.GoToArray",
+            "Canvas/MainMap/GoToActive -> Canvas/MainMap:MainMap_Change.GoToActive",
+            "Canvas/MainMap/GoBuyEnergy -> Canvas/MainMap:MainMap_Change.GoBuyEnergy",
+            "Canvas/MainMap/GotoTask -> Canvas/MainMap:MainMap_Change.GotoTask",
+            "Canvas/MainMap/GotoBackPack -> Canvas/MainMap:MainMap_Change.GotoBackPack",
+            "Canvas/MainMap/GotoLuck -> Canvas/MainMap:MainMap_Change.GotoLuck",
+            "Canvas/MainMap/GotoGold -> Canvas/MainMap:MainMap_Change.GotoGold",
+            "Canvas/MainMap/CustomerService -> Canvas/MainMap:MainMap_Change.CustomerService",
+            "Canvas/MainMap/MailPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap:MainMap_Change.MailPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/catbutton -> Canvas/MainMap:MainMap_Change.Address1",
+            "Canvas/MainMap/Activity/ActivityPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ActivityPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/FriendPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.FriendPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/MailPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.MailPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/ShopPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ShopPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/OnFirstChargeBtnClick -> Canvas/MainMap/Activity:SetInterfascBtn.OnFirstChargeBtnClick",
+            "Canvas/MainMap/Activity/PackagePanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.PackagePanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/OnlinePanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.OnlinePanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/CatPanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.CatPanelPrefabButtonOnClickCoroutine",
+            "Canvas/MainMap/Activity/ShakeTreePanelPrefabButtonOnClickCoroutine -> Canvas/MainMap/Activity:SetInterfascBtn.ShakeTreePanelPrefabButtonOnClickCoroutine",
         },
         ["Loading"] = new[]
         {

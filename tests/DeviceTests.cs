@@ -17,8 +17,8 @@ public class DeviceTests : IClassFixture<DeviceFixture>
     // The settings dialog's quit: back to the start screen.
     void QuitToStart()
     {
-        game.Player.Do("click Canvas/MainMap/SettingButton");
-        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/BtnQuit");
+        game.Player.Do("click Canvas/MainMap/GoToSetting");
+        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
         Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading"));
     }
 
@@ -72,14 +72,14 @@ public class DeviceTests : IClassFixture<DeviceFixture>
 
         PlayerData data = PlayerInfo.instance.playerData;
         float diamonds = data.playerDiamonds, paid = VipDataList.GetInstance().CurExValue;
-        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/DiamondButton");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnClickDiamond");
         Assert.True(game.RunUntil(() => game.Screen().Contains("60钻石")));
         game.Player.Do("click CanvasMainMap/VipShopPrefab(Clone)/ShopGridPanel/Grid/Item(Clone)/btn");
         game.Player.Do("frames 10");
         Assert.Equal(diamonds, data.playerDiamonds);
         Assert.Equal(paid, VipDataList.GetInstance().CurExValue);
 
-        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/TopLeft/PlayerInfo/ShareAwardButton");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkShareAward");
         Assert.True(game.RunUntil(() => game.Screen().Contains("ShareAward(Clone)")));
         game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/ShareAward(Clone)/OnClickShare");
         game.Player.Do("frames 2");

@@ -62,7 +62,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
     string OpenOnlineRewards()
     {
         game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon");
-        return "CanvasChoose/IconButtons/Parent/OnlinePanel(Clone)";
+        return "Canvas/MainMap/Activity/Parent/OnlinePanel(Clone)";
     }
 
     // Clicks, then frames until the request has come back (and what it shows is shown).
