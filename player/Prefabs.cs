@@ -176,6 +176,9 @@ public static class Prefabs
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
         // The settings dialog (opened as Setting): its sound, account and other tabs.
+        // Jobs 21-26 (pets, props, guide, settings, sweepstake, five-star): prefabs whose buttons are wired below.
+        ["characterSmallPanelGameObject"] = new string[0],
+        ["CharacterDetailInfo"] = new string[0],
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
     };
 
@@ -183,6 +186,26 @@ public static class Prefabs
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // Jobs 21-26. A pet card (CharacterListPagePanel.characterSmallPanelGameObject): its icon opens the details, the
+        // summon button under the pet's stage.
+        ["characterSmallPanelGameObject"] = new[]
+        {
+            "icon -> :CharacterListCharacterPanel.clickIconButton",
+            "treass/zhaohuan -> :CharacterListCharacterPanel.OnClickZhaoHuan",
+        },
+        // A pet's details (CharacterListPanel.CharacterDetailInfo): level up and star up open their pages, whose own buttons
+        // (named after the method: the details' btnLevelUp is another part) level up, star up and go back; choose the pet.
+        ["CharacterDetailInfo"] = new[]
+        {
+            "LevelUpButton -> :CharacterDetailInfo.OnClickDetailLevelUp",
+            "OnClickDetailStarUp -> :CharacterDetailInfo.OnClickDetailStarUp",
+            "shangchang -> :CharacterDetailInfo.OnClickShangZhen",
+            "CloseButton -> :CharacterDetailInfo.OnClickClose",
+            "LevelUp/OnClickLevelUp -> LevelUp:CharacterDetailLevelUp.OnClickLevelUp",
+            "LevelUp/OnClickLevelUpBack -> :CharacterDetailInfo.OnClickLevelUpBack",
+            "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
+            "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
+        },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -245,6 +268,9 @@ public static class Prefabs
         "DuplicateLevelLose.battlelogic",
         "TimeBattleWin.battlelogic",
         "TimeBattleLose.battlelogic",
+        // jobs 21-26: the pet card and the pet details
+        "CharacterListPagePanel.characterSmallPanelGameObject",
+        "CharacterListPanel.CharacterDetailInfo",
     };
 
     [ModuleInitializer]

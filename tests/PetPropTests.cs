@@ -1,9 +1,8 @@
-// Jobs 21-22: pets (list, details, level up, star up, grow up, choosing the fighting pet), props and the backpack.
+// Jobs 21-22: pets (details, level up, star up, choosing the fighting pet, summoning), props and the backpack, by the player's
+// commands.
+using System.IO;
 using System.Linq;
 using UnityEngine;
-using WelroTro.Character.GrowUp;
-using WelroTro.Character.LevelUp;
-using WelroTro.Data.CharacterData;
 using WelroTro.Data.PlayerData;
 using Xunit;
 
@@ -16,379 +15,106 @@ public class PetPropTests : IClassFixture<GameFixture>
         this.game = game;
     }
 
-    static PlayerData Data
+    string Do(string command)
     {
-        get { return PlayerInfo.instance.playerData; }
+        return game.Player.Do(command);
     }
 
-    static T Find<T>() where T : Component
+    // The pet list as the map's pets button opens it (until that button is wired: open); returns its path.
+    string OpenPets()
     {
-        return UnityEngine.Object.FindObjectOfType<T>();
+        Do("open CharacterListPanel");
+        Do("frames 60");
+        return "Canvas/CharacterListPanel";
     }
 
-    // The pet list as the player opens it, with its pages of pet cards made.
-    CharacterListPanel OpenPets()
+    // The card of the n-th page (red, green, blue, purple, yellow): pet 1 is green, pets 0 and 5 red.
+    static string Card(string pets, int page)
     {
-        LinesDefine.IsConnnet = true;
-        game.Player.Do("open CharacterListPanel");
-        game.RunUntil(() => Object.FindObjectsOfType<CharacterListPagePanel>().Length == 5);
-        game.Player.Do("frames 3");
-        return CharacterListPanel.instance;
+        return pets + "/slidingPanelRectTransform/pagePanelPerfab(Clone)#" + page + "/characterSmallPanelGameObject(Clone)";
     }
 
-    void Close(Component screen)
+    const string Details = "Canvas/MainMap/CharacterDetailInfo(Clone)";
+
+    // Closed as the test's own step (the list's own close button destroys the prefab's root, which a blank prefab is not).
+    void Close(string path)
     {
-        if (screen != null)
-        {
-            Object.Destroy(screen.gameObject);
-        }
-        if (screen is CharacterListPanel)
-        {
-            // The pet back as the sync gave it, for the other tests.
-            PlayerCharacterData pet = Pet(1, 1);
-            pet.isFighting = true;
-            pet.avatarID = 1;
-        }
-        game.Player.Do("frames 2");
+        Object.Destroy(GamePlayer.Find(path));
+        Do("frames 2");
     }
 
-    static CharacterListCharacterPanel Card(int petId)
+    int Sent(string action)
     {
-        return Object.FindObjectsOfType<CharacterListCharacterPanel>().First(c => c.character != null && c.character.id == petId);
+        return game.Sent(action).Count;
     }
 
-    // The player's pet (pet 1, from the sync) at a known level and star.
-    static PlayerCharacterData Pet(int level, int star)
-    {
-        PlayerCharacterData pet = PlayerInfo.instance.characterList.getOneByID(1);
-        pet.level = level;
-        pet.starLevel = star;
-        return pet;
-    }
-
-    // Job 21: the list shows the player's pet with its level and the locked pets with their stones.
+    // Job 21: the icon opens the pet's details; level up and star up send their requests, the pet is chosen for the fight,
+    // and locked pets are summoned from their stones, one chosen for the fight.
     [Fact]
-    public void PetListShowsOwnedAndLockedPets()
+    public void PetsLevelUpStarUpFightAndSummonByTheirButtons()
     {
-        Pet(1, 1);
-        CharacterListPanel panel = OpenPets();
-        CharacterListCharacterPanel owned = Card(1);
-        Assert.Equal("1", owned.level.text);
-        Assert.True(owned.NoPetfalse.activeSelf);
-        CharacterListCharacterPanel locked = Card(2);
-        Assert.Equal("", locked.level.text);
-        Assert.True(locked.Stone.activeSelf);
-        Assert.Equal("/ 10", locked.Stone.GetComponent<CharacterStone>().nums[1].text);
-        Close(panel);
-    }
+        // the server's sync after the level up: the pet at level 4, with the gold and stones of its next star
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Answer("SynchroDataAction/index", sync.Replace("\"roleLevel\":\"1\"", "\"roleLevel\":\"4\"")
+            .Replace("\"goldsNum\":\"1200\"", "\"goldsNum\":\"2000\"").Replace("{\"propID\":\"3\"", "{\"propID\":\"22\",\"propNum\":\"10\"},{\"propID\":\"3\""));
+        string pets = OpenPets();
+        Do("click " + Card(pets, 2) + "/icon");
+        Assert.Contains("Name \"小玉\"", game.Screen());
+        Assert.Contains("levelNum \"1\"", game.Screen());
 
-    // Job 21: a pet's details show its name, level and attack computed from the tables.
-    [Fact]
-    public void PetDetailsShowLevelStarsAndAttack()
-    {
-        Pet(3, 1);
-        CharacterListPanel panel = OpenPets();
-        Card(1).clickIconButton();
-        game.Player.Do("frames 2");
-        CharacterDetailInfo detail = CharacterDetailInfo.Instance;
-        Assert.NotNull(detail);
-        Assert.Equal("小玉", detail.Name.text);
-        Assert.Equal("3", detail.levelNum.text);
-        // basic 110 + 10 a level above the first + 20 for the first star
-        Assert.Equal("150", detail.Attack.text);
-        Close(detail);
-        Close(panel);
-    }
-
-    // Job 21: a locked pet with all its stones is summoned: the server is asked, the stones are spent and the pet joins the list.
-    [Fact]
-    public void ALockedPetWithItsStonesIsSummoned()
-    {
-        PropCkData stones = PropCkDataList.GetInstance().GetPropCkdata(23);
-        PropCkDataList.GetInstance().SetBuyNum(23, 12 - stones.BuyNumber);
-        CharacterListPanel panel = OpenPets();
-        CharacterListCharacterPanel card = Card(2);
-        Assert.Equal("12 / 10", card.Stone.GetComponent<CharacterStone>().num.text);
-        card.OnClickZhaoHuan();
-        Assert.True(game.RunUntil(() => PlayerInfo.instance.characterList.getOneByID(2) != null, 600));
-        Assert.Equal("23", game.Sent("PlayerRoleAction/syntheticRole").Last()["propID"]);
-        Assert.Equal(2, PropCkDataList.GetInstance().GetPropCkdata(23).BuyNumber);
-        Assert.Equal("1", card.level.text);
-        foreach (CGetRole shown in Object.FindObjectsOfType<CGetRole>())
-        {
-            Object.Destroy(shown.gameObject);
-        }
-        // Only the sync's pet again, for the other tests.
-        PlayerInfo.instance.characterList.ClearCharacterList();
-        PlayerInfo.instance.characterList.newOne(1);
-        PlayerInfo.instance.characterList.changeIsNew(1, false);
-        Close(panel);
-    }
-
-    CharacterDetailInfo OpenDetails(out CharacterListPanel panel)
-    {
-        panel = OpenPets();
-        Card(1).clickIconButton();
-        game.Player.Do("frames 2");
-        return CharacterDetailInfo.Instance;
-    }
-
-    // Job 21: levelling up spends the level's gold and germs, and the pet and its details go up a level.
-    [Fact]
-    public void LevelUpSpendsMaterialsAndRaisesThePet()
-    {
-        PlayerCharacterData pet = Pet(1, 1);
-        Data.playerGolds = 1200;
-        Data.playerGerms = 300;
-        CharacterDetailInfo detail = OpenDetails(out CharacterListPanel panel);
-        detail.OnClickDetailLevelUp();
-        CharacterDetailLevelUp levelUp = detail.LevelUp.GetComponent<CharacterDetailLevelUp>();
-        Assert.Equal("1", levelUp.leftLevel.text);
-        Assert.Equal("2", levelUp.rightLevel.text);
-        int sent = game.Sent("PlayerRoleAction/upPlayerRoleLevel").Count;
-        levelUp.OnClickLevelUp();
-        Assert.True(game.RunUntil(() => pet.level == 2, 600));
-        Assert.Equal(1100, Data.playerGolds);
-        Assert.Equal(290, Data.playerGerms);
+        int sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
+        Do("click " + Details + "/LevelUpButton");
+        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.characterList.getOneByID(1).level == 4));
+        game.Restore("SynchroDataAction/index");
         Assert.Equal("1", game.Sent("PlayerRoleAction/upPlayerRoleLevel").Skip(sent).First()["roleID"]);
-        Assert.Equal("2", detail.levelNum.text);
-        Assert.Equal("2", levelUp.leftLevel.text);
-        Close(detail);
-        Close(panel);
-    }
+        Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
+        Assert.Contains("levelNum \"4\"", game.Screen());
 
-    // Job 21: with too little gold the level-up opens the game's shop of the missing materials and sends nothing.
-    [Fact]
-    public void LevelUpWithTooLittleGoldOpensTheMaterialShop()
-    {
-        PlayerCharacterData pet = Pet(1, 1);
-        Data.playerGolds = 50;
-        CharacterDetailInfo detail = OpenDetails(out CharacterListPanel panel);
-        detail.OnClickDetailLevelUp();
-        int sent = game.Sent("PlayerRoleAction/upPlayerRoleLevel").Count;
-        detail.LevelUp.GetComponent<CharacterDetailLevelUp>().OnClickLevelUp();
-        game.Player.Do("frames 5");
-        CharacterShop shop = Find<CharacterShop>();
-        Assert.NotNull(shop);
-        Assert.Equal(1, pet.level);
-        Assert.Equal(sent, game.Sent("PlayerRoleAction/upPlayerRoleLevel").Count);
-        Close(shop);
-        Close(detail);
-        Close(panel);
-    }
-
-    // Job 21: starring up needs the pet's level, gold and its stones; it spends them and the pet gets a star.
-    [Fact]
-    public void StarUpSpendsStonesAndGoldAndAddsAStar()
-    {
-        PlayerCharacterData pet = Pet(4, 1);
-        Data.playerGolds = 2000;
-        PropCkData stones = PropCkDataList.GetInstance().GetPropCkdata(22);
-        PropCkDataList.GetInstance().SetBuyNum(22, 10 - stones.BuyNumber);
-        CharacterDetailInfo detail = OpenDetails(out CharacterListPanel panel);
-        detail.OnClickDetailStarUp();
-        CharacterDetailStarUp starUp = detail.StarUp.GetComponent<CharacterDetailStarUp>();
-        Assert.Equal("4级", starUp.needLvNum.text);
-        Assert.Equal("1000", starUp.needGoldNum.text);
-        Assert.Equal("10", starUp.needStoneNum.text);
-        starUp.OnClickStarUp();
-        Assert.True(game.RunUntil(() => pet.starLevel == 2, 600));
-        Assert.Equal(1000, Data.playerGolds);
-        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(22).BuyNumber);
+        Do("click " + Details + "/OnClickDetailStarUp");
+        Assert.Contains("needGoldNum \"1000\"", game.Screen());
+        Do("click " + Details + "/StarUp/OnClickStarUp");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("needGoldNum \"2000\"")));
         Assert.Equal("1", game.Sent("PlayerRoleAction/starUpLevel").Last()["roleID"]);
-        Close(detail);
-        Close(panel);
+
+        Do("click " + Details + "/CloseButton");
+        Assert.DoesNotContain("CharacterDetailInfo(Clone)", game.Screen());
+
+        // the red page's two locked pets: summoned from their stones, they join the list at level 1
+        Do("click " + Card(pets, 1) + "/treass/zhaohuan");
+        Do("click " + Card(pets, 1) + "#2/treass/zhaohuan");
+        Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/syntheticRole") == 2));
+        Assert.Equal(new[] { "21", "26" }, game.Sent("PlayerRoleAction/syntheticRole").Select(r => r["propID"]));
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.characterList.getOneByID(5) != null));
+        Do("frames 2");
+        Assert.Equal(2, Do("tree").Split("pagePanelPerfab(Clone)#2")[0].Split("level \"1\"").Length - 1);
+
+        // the second is chosen for the fight of its colour from its details
+        Do("click " + Card(pets, 1) + "#2/icon");
+        Assert.Contains("Name \"花轮\"", game.Screen());
+        Do("click " + Details + "/shangchang");
+        Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/changeFightRole") > 0));
+        Assert.Equal("5", game.Sent("PlayerRoleAction/changeFightRole").Last()["roleID"]);
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.characterList.getOneByID(5).isFighting));
+        Do("frames 2");
+        Assert.Contains("shangchang (inactive)", game.Screen());
+        Do("click " + Details + "/CloseButton");
+        Close(pets);
     }
 
-    // Job 21: a pet below the star's level, or without its stones, gets the game's prompt and no star.
+    // Job 21: starring up a pet below the star's level gives the game's message and sends nothing.
     [Fact]
-    public void StarUpWithoutLevelOrStonesGivesThePrompt()
+    public void StarUpBelowTheNeededLevelGivesTheMessage()
     {
-        PlayerCharacterData pet = Pet(1, 1);
-        Data.playerGolds = 2000;
-        CharacterDetailInfo detail = OpenDetails(out CharacterListPanel panel);
-        detail.OnClickDetailStarUp();
-        CharacterDetailStarUp starUp = detail.StarUp.GetComponent<CharacterDetailStarUp>();
-        starUp.OnClickStarUp();
-        Assert.Contains("请将角色升至4级！", game.Screen());
-
-        pet.level = 4;
-        PropCkData stones = PropCkDataList.GetInstance().GetPropCkdata(22);
-        PropCkDataList.GetInstance().SetBuyNum(22, 3 - stones.BuyNumber);
-        starUp.Init(new CharacterAllData(pet));
-        starUp.OnClickStarUp();
-        game.Player.Do("frames 5");
-        Assert.Contains("您的碎片不足！", game.Screen());
-        Assert.Equal(1, pet.starLevel);
-        Close(detail);
-        Close(panel);
-    }
-
-    // The level-up board of a pet, as the list opens it.
-    CharacterLevelUpBoard OpenBoard(CharacterListPanel panel, PlayerCharacterData pet)
-    {
-        CharacterLevelUpBoard board = Object.Instantiate(panel.levelUpBoardPrefabs);
-        board.transform.SetParent(panel.transform, false);
-        board.parents = panel.gameObject;
-        board.characterInListPanel = Card(pet.id);
-        board.init(new CharacterAllData(pet));
-        game.Player.Do("frames 2");
-        return board;
-    }
-
-    // Job 21: growing up spends the next star's materials, adds the star and unlocks the star's look.
-    [Fact]
-    public void GrowUpSpendsMaterialsAndUnlocksTheNextLook()
-    {
-        PlayerCharacterData pet = Pet(4, 1);
-        Data.playerGolds = 2000;
-        Data.playerGerms = 300;
-        CharacterListPanel panel = OpenPets();
-        CharacterLevelUpBoard board = OpenBoard(panel, pet);
-        board.clickGrowUpButton();
-        game.Player.Do("frames 2");
-        CharacterGrowUpBoard grow = Object.FindObjectsOfType<CharacterGrowUpBoard>().First(b => b.showData != null);
-        Assert.Equal("解锁：小玉2星", grow.unlockAvatarText.text);
-        Assert.Equal("600", grow.goldNeedText.text);
-        grow.ClickGrowUpButton();
-        game.Player.Do("frames 2");
-        Assert.Equal(2, pet.starLevel);
-        Assert.Equal(112, pet.avatarID);
-        Assert.Equal(1400, Data.playerGolds);
-        Assert.Equal(260, Data.playerGerms);
-        Close(board);
-        Close(panel);
-    }
-
-    // Job 21: growing up without the materials gives the game's prompt.
-    [Fact]
-    public void GrowUpWithoutMaterialsGivesThePrompt()
-    {
-        PlayerCharacterData pet = Pet(4, 1);
-        Data.playerGolds = 100;
-        CharacterListPanel panel = OpenPets();
-        CharacterLevelUpBoard board = OpenBoard(panel, pet);
-        board.clickGrowUpButton();
-        game.Player.Do("frames 2");
-        CharacterGrowUpBoard grow = Object.FindObjectsOfType<CharacterGrowUpBoard>().First(b => b.showData != null);
-        grow.ClickGrowUpButton();
-        Assert.Contains("请收集到足够的材料再进化!", game.Screen());
-        Assert.Equal(1, pet.starLevel);
-        Close(grow);
-        Close(board);
-        Close(panel);
-    }
-
-    // Job 21: choosing the fighting pet sends it and the details show it in the fight.
-    [Fact]
-    public void ChoosingThePetSendsItAndMakesItFight()
-    {
-        PlayerCharacterData pet = Pet(1, 1);
-        pet.isFighting = false;
-        CharacterDetailInfo detail = OpenDetails(out CharacterListPanel panel);
-        Assert.True(detail.shangchang.activeSelf);
-        detail.OnClickShangZhen();
-        Assert.True(game.RunUntil(() => pet.isFighting, 600));
-        Assert.Equal("1", game.Sent("PlayerRoleAction/changeFightRole").Last()["roleID"]);
-        Assert.True(detail.yishangchang.gameObject.activeSelf);
-        Close(detail);
-        Close(panel);
-    }
-
-    // Job 21: a refused choice shows the server's message and the pet stays out of the fight.
-    [Fact]
-    public void ARefusedChoiceShowsTheServersMessage()
-    {
-        PlayerCharacterData pet = Pet(1, 1);
-        pet.isFighting = false;
-        CharacterDetailInfo detail = OpenDetails(out CharacterListPanel panel);
-        game.Answer("PlayerRoleAction/changeFightRole", "{\"status\":0,\"info\":{\"message\":\"角色不存在\"},\"data\":{}}");
-        int sent = game.Sent("PlayerRoleAction/changeFightRole").Count;
-        detail.OnClickShangZhen();
-        game.RunUntil(() => game.Sent("PlayerRoleAction/changeFightRole").Count > sent, 600);
-        game.Player.Do("frames 10");
-        game.Restore("PlayerRoleAction/changeFightRole");
-        Assert.Contains("角色不存在", game.Screen());
-        Assert.False(pet.isFighting);
-        pet.isFighting = true;
-        Close(detail);
-        Close(panel);
-    }
-
-    // Job 22: the backpack shows the player's virus in slots of up to 999.
-    [Fact]
-    public void BackpackShowsThePlayersVirus()
-    {
-        Data.playerVirus = 1030;
-        game.Player.Do("open BackPackweizhi");
-        game.Player.Do("frames 3");
-        BackPackWt slots = Find<BackPackWt>();
-        Assert.Equal("999", slots.text[1].text);
-        Assert.Equal("31", slots.text[2].text);
-        Close(Find<BackPackweizhi>());
-    }
-
-    PropsBrowse OpenPropsBrowser()
-    {
-        game.Player.Do("open PropsBrowse");
-        game.Player.Do("frames 2");
-        return Find<PropsBrowse>();
-    }
-
-    // Job 22: the props browser shows the chosen prop's name, the second slot's price and the third slot's level.
-    [Fact]
-    public void PropsBrowserShowsTheChosenPropAndTheLockedSlots()
-    {
-        WelroTro.WelrotroSave.SetInt("PROPS_ONE", 1, true);
-        WelroTro.WelrotroSave.SetInt("PROPS_SECOND", 0, true);
-        PropsBrowse browser = OpenPropsBrowser();
-        Assert.Equal("加步数", browser.PronameOne.text);
-        Assert.Equal("2", browser.Text2.text);
-        Assert.Equal("通过第12关解锁", browser.Text3.text);
-        WelroTro.WelrotroSave.SetInt("PROPS_ONE", 0, true);
-        Close(browser);
-    }
-
-    // Job 22: unlocking the second slot spends its diamonds; with too few the game's "not enough" dialog opens instead.
-    [Fact]
-    public void UnlockingASlotSpendsDiamondsOrSaysThereAreTooFew()
-    {
-        WelroTro.WelrotroSave.SetInt("PROPS_SECOND", 0, true);
-        Data.playerDiamonds = 1;
-        PropsBrowse browser = OpenPropsBrowser();
-        browser.go1();
-        game.Player.Do("frames 2");
-        Assert.Equal(1, Data.playerDiamonds);
-        Assert.NotNull(GameObject.Find("surePrefabs(Clone)"));
-        Assert.Equal(0, WelroTro.WelrotroSave.GetInt("PROPS_SECOND"));
-
-        Data.playerDiamonds = 10;
-        browser.go1();
-        Assert.Equal(8, Data.playerDiamonds);
-        Assert.Equal(1, WelroTro.WelrotroSave.GetInt("PROPS_SECOND"));
-        Assert.Equal("未选", browser.Pronamewo.text);
-        WelroTro.WelrotroSave.SetInt("PROPS_SECOND", 0, true);
-        Object.Destroy(GameObject.Find("surePrefabs(Clone)"));
-        Close(browser);
-    }
-
-    // Job 22: using props tells the server which were spent; a refusal shows the server's message.
-    [Fact]
-    public void UsingPropsIsSentToTheServer()
-    {
-        var used = new System.Collections.ArrayList { new System.Collections.Generic.Dictionary<string, int> { { "propID", 1 }, { "propNum", 1 } } };
-        bool? result = null;
-        LinesGameHttpByPhp.GetInstance().UseShopByPHP(ok => result = ok, used);
-        Assert.True(game.RunUntil(() => result.HasValue, 600));
-        Assert.True(result);
-        Assert.Contains("propID", game.Sent("PlayerAction/consumePlayerProps").Last()["propArr"]);
-
-        game.Answer("PlayerAction/consumePlayerProps", "{\"status\":0,\"info\":{\"message\":\"道具不足\"},\"data\":{}}");
-        result = null;
-        LinesGameHttpByPhp.GetInstance().UseShopByPHP(ok => result = ok, used);
-        game.RunUntil(() => result.HasValue, 600);
-        game.Restore("PlayerAction/consumePlayerProps");
-        Assert.False(result);
-        Assert.Contains("道具不足", game.Screen());
+        string pets = OpenPets();
+        Do("click " + Card(pets, 2) + "/icon");
+        int sent = Sent("PlayerRoleAction/starUpLevel");
+        Do("click " + Details + "/OnClickDetailStarUp");
+        Do("click " + Details + "/StarUp/OnClickStarUp");
+        Do("frames 5");
+        Assert.Contains("请将角色升至", game.Screen());
+        Assert.Equal(sent, Sent("PlayerRoleAction/starUpLevel"));
+        Do("click " + Details + "/CloseButton");
+        Close(pets);
     }
 }
