@@ -127,6 +127,9 @@ public class GamePlayer
                     RunFrames(1);
                     break;
                 case "type":
+                    // a slider takes a value
+                    Slider slider = Find(words[1]).GetComponents<Slider>().FirstOrDefault();
+                    if (slider != null) { slider.value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture); RunFrames(1); break; }
                     InputField field = Find(words[1]).GetComponent<InputField>();
                     field.text = words.Length > 2 ? words[2] : "";
                     field.onEndEdit.Invoke(field.text);

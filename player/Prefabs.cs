@@ -179,7 +179,18 @@ public static class Prefabs
         // Jobs 21-26 (pets, props, guide, settings, sweepstake, five-star): prefabs whose buttons are wired below.
         ["characterSmallPanelGameObject"] = new string[0],
         ["CharacterDetailInfo"] = new string[0],
-        ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
+        ["SweepstakePass"] = new string[0],
+        ["sweepstake"] = new string[0],
+        ["stateprefabs1"] = new string[0],
+        ["PropsBrowse"] = new string[0],
+        ["SetPlaneDialog"] = new string[0],
+        ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
+        ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
+        ["FiveStarRequestBoard"] = new string[0],
+        ["FiveStarEvaluationDialog"] = new string[0],
+        ["ShareDialog"] = new string[0],
+        // (and its music and sound sliders)
+        ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}", "MusicSlider: UnityEngine.UI.Slider", "EffectSlider: UnityEngine.UI.Slider" },
     };
 
     // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
@@ -206,6 +217,51 @@ public static class Prefabs
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
         },
+        // The lucky cat's wheel (common/SweepstakePass, opened by the map's lucky cat) and the fortune cat (opened as
+        // sweepstake): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
+        ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
+        ["sweepstake"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
+        // The props browser (opened as PropsBrowse): unlocking the second slot.
+        ["PropsBrowse"] = new[] { "jiesuoBtn -> :PropsBrowse.ButtonOnClick(jiesuoBtn)" },
+        // The backpack (common BackPackweizhi): its two page buttons and its close.
+        ["BackPackweizhi"] = new[]
+        {
+            "BagCanvas/Zise -> BagCanvas/Mask/Pages/BackPackPanl:BackPackPanl.Zise",
+            "BagCanvas/Green -> BagCanvas/Mask/Pages/BackPackPanl:BackPackPanl.Green",
+            "overa -> :BackPackweizhi.overa",
+        },
+        // The settings dialog (the map's settings prefab): its sliders, the switches (the off part turns on, the on part off),
+        // the bind button and its close.
+        ["Setting"] = new[]
+        {
+            "MusicSlider -> :Setting.OnMusicValueChange",
+            "EffectSlider -> :Setting.OnSoundValueChange",
+            "LightNormal -> :Setting.SetLightOn",
+            "LightCheck -> :Setting.SetLightOff",
+            "FriendNormal -> :Setting.OnClickFriendOn",
+            "FriendCheck -> :Setting.OnClickFriendOff",
+            "BtnBind -> :Setting.OnClickBind",
+            "OnClickClose -> :Setting.OnClickClose",
+        },
+        // The older settings plane (opened as SetPlaneDialog): its buttons name themselves to ButtonClick.
+        ["SetPlaneDialog"] = new[]
+        {
+            "music -> :SetPlaneDialog.ButtonClick(music)",
+            "voice -> :SetPlaneDialog.ButtonClick(voice)",
+            "Credits -> :SetPlaneDialog.ButtonClick(Credits)",
+            "Languages -> :SetPlaneDialog.ButtonClick(Languages)",
+            "CloseBtn -> :SetPlaneDialog.ButtonClick(CloseBtn)",
+        },
+        // The five-star board (opened as FiveStarRequestBoard): rate, refuse, and the reward's sure; the rating and share asks.
+        ["FiveStarRequestBoard"] = new[]
+        {
+            "requestBoard/ClickGoFiveStar -> :FiveStarRequestBoard.ClickGoFiveStar",
+            "requestBoard/ClickRefuse -> :FiveStarRequestBoard.ClickRefuse",
+            "rewardBoard/ClickSure -> :FiveStarRequestBoard.ClickSure",
+        },
+        ["FiveStarEvaluationDialog"] = new[] { "SureBtn -> :FiveStarEvaluationDialog.ButtonClick(SureBtn)", "CancelBtn -> :FiveStarEvaluationDialog.ButtonClick(CancelBtn)" },
+        ["ShareDialog"] = new[] { "SureBtn -> :ShareDialog.ButtonClick(SureBtn)", "CancelBtn -> :ShareDialog.ButtonClick(CancelBtn)" },
+        ["stateprefabs1"] = new[] { "Sweeps1Exit -> :Sweepstakeup.Sweeps1Exit", "SweepsExit -> :Sweepstakeup.SweepsExit" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -215,6 +271,7 @@ public static class Prefabs
         ["BuyEnergyBoard"] = "EnergyBoard",
         ["CopyBattleMain"] = "CopyBattle",
         ["TimedChallengeView"] = "TimedChallenge",
+        ["sweepstake1"] = "SweepstakePass",
     };
 
     static IEnumerable<string> Levels(int first)
@@ -241,6 +298,8 @@ public static class Prefabs
         ["NewCheckpointDialog.preItems"] = 3,
         // the map's four function buttons that open with a level (pets, sign-in, copies, lucky cat)
         ["GuideMainCanvas.functionButtons"] = 4,
+        // the map's guide targets with their guide types and steps: the prefab's own values, none on a blank prefab
+        ["GuideMainCanvas.guideObjects"] = 0,
         // the activity tabs are made at run time
         ["ActivityGroup.groupItems"] = 0,
         // the pet cards of a pet list page are made at run time
@@ -271,6 +330,18 @@ public static class Prefabs
         // jobs 21-26: the pet card and the pet details
         "CharacterListPagePanel.characterSmallPanelGameObject",
         "CharacterListPanel.CharacterDetailInfo",
+        "sweepstake1.stateprefabs1",
+        "sweepstake.stateprefabs1",
+        "SetPlaneDialog.CreditsPrefab",
+        "SetPlaneDialog.LanguagesPrefab",
+    };
+
+    // The skeleton animations whose art carries an event the game waits for (animation -> event, at its end, 0.5 s in): the
+    // lucky cat's wheel and the fortune cat call the game back when they stop.
+    static readonly Dictionary<string, string> SkeletonEvents = new Dictionary<string, string>
+    {
+        ["zhuanpan"] = "huidiao",
+        ["zhaocaimao_run"] = "huidiao",
     };
 
     [ModuleInitializer]
@@ -280,8 +351,16 @@ public static class Prefabs
         foreach (var entry in Wiring) GameObject.PrefabWiring[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
         foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
+        Spine.SkeletonData skeleton = Spine.Unity.SkeletonAnimation.BlankAsset().GetSkeletonData(false);
+        foreach (var entry in SkeletonEvents)
+        {
+            var animation = new Spine.Animation(entry.Key, 0.5f);
+            animation.Events.Add(new Spine.Event(0.5f, new Spine.EventData(entry.Value)) { String = entry.Value });
+            skeleton.Animations.Add(animation);
+        }
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
+        GameObject.PrefabWiring["settin"] = Wiring["Setting"];
     }
 }

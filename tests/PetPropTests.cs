@@ -117,4 +117,47 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + Details + "/CloseButton");
         Close(pets);
     }
+
+    // Job 22: the backpack as the map's backpack button opens it (until that button is wired: open); returns its path.
+    string OpenBackpack()
+    {
+        Do("open BackPackweizhi");
+        Do("frames 3");
+        return "Canvas/BackPackweizhi";
+    }
+
+    // Job 22: the backpack's page buttons turn its pages; its close button closes it.
+    [Fact]
+    public void TheBackpacksButtonsTurnPagesAndClose()
+    {
+        string bag = OpenBackpack();
+        Do("click " + bag + "/BagCanvas/Green");
+        Assert.Contains("text \"2/2\"", game.Screen());
+        Do("click " + bag + "/BagCanvas/Zise");
+        Assert.Contains("text \"1/2\"", game.Screen());
+        Do("click " + bag + "/overa");
+        Assert.DoesNotContain("BackPackweizhi", game.Screen());
+    }
+
+    // Job 22: after the fortune cat's paid draw took the diamonds, unlocking the props browser's second slot shows the game's
+    // "too few diamonds" dialog and unlocks nothing. (Nothing of the game that a player reaches opens either: open.)
+    [Fact]
+    public void UnlockingASlotWithTooFewDiamondsShowsTheDialog()
+    {
+        Do("open sweepstake");
+        Do("frames 3");
+        Do("click Canvas/sweepstake/sweepstakebutton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("stateprefabs1(Clone)")));
+        Assert.Equal(0, PlayerInfo.instance.playerData.playerDiamonds);
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/stateprefabs1(Clone)/SweepsExit");
+        Do("click Canvas/sweepstake/exitbutton");
+
+        Do("open PropsBrowse");
+        Do("frames 3");
+        Do("click Canvas/PropsBrowse/jiesuoBtn");
+        Assert.Contains("surePrefabs(Clone)", game.Screen());
+        Assert.DoesNotContain("Pronamewo \"", game.Screen());
+        Close("Canvas/surePrefabs(Clone)");
+        Close("Canvas/PropsBrowse");
+    }
 }

@@ -73,7 +73,7 @@ namespace Spine.Unity
             }
         }
 
-        static SkeletonDataAsset BlankAsset()
+        public static SkeletonDataAsset BlankAsset()
         {
             if (blankAsset == null)
             {

@@ -229,7 +229,9 @@ namespace UnityEngine
         {
             string[] named = call.TrimEnd(')').Split('(');
             int dot = named[0].LastIndexOf('.');
-            button.GetComponent<UI.Button>().onClick.AddPersistentListener(target, named[0].Substring(0, dot), named[0].Substring(dot + 1), named.Length > 1 ? named[1] : null);
+            // a slider's call is on its value's change
+            UI.Slider slider = (UI.Slider)button.Lookup(typeof(UI.Slider));
+            (slider != null ? slider.onValueChanged : (Events.UnityEventBase)button.GetComponent<UI.Button>().onClick).AddPersistentListener(target, named[0].Substring(0, dot), named[0].Substring(dot + 1), named.Length > 1 ? named[1] : null);
         }
 
         internal static Type TypeNamed(string name)

@@ -13,9 +13,15 @@ namespace UnityEngine
         }
     }
 
+    // serialized: a blank prefab's curve is an empty one, not null
+    [System.Serializable]
     public class AnimationCurve
     {
         public Keyframe[] keys;
+
+        public AnimationCurve() : this(new Keyframe[0])
+        {
+        }
 
         // Keys in time order; an empty curve evaluates to 0.
         public AnimationCurve(params Keyframe[] keys)

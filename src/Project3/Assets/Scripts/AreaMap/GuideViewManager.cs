@@ -67,6 +67,12 @@ public class GuideViewManager : MonoBehaviour {
 
     public void SetMainCanvasGuideObject()
     {
+        if (hasSetMainCanvasGuideObject || guideMainCanvas == null)
+        {
+            return;
+        }
+        hasSetMainCanvasGuideObject = true;
+        guideMainCanvas.SetMainCanvasGuideObject();
     }
 
     public static GuideSelectObject GetNowGuideObject()
