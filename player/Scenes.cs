@@ -39,6 +39,8 @@ public static class Scenes
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
             "CanvasChoose: Canvas",
+            // the level-1 story of a new player (job 23)
+            "GameStartManager: GameStartManager",
         },
     };
 

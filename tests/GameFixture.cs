@@ -11,13 +11,18 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public sealed class GameFixture : IDisposable
+public class GameFixture : IDisposable
 {
     public readonly GamePlayer Player;
     public readonly GameServer Server;
     public readonly string DataDir;
 
-    public GameFixture()
+    public GameFixture() : this(null)
+    {
+    }
+
+    // prepare: changes the copied server answers before the login (another player's data)
+    protected GameFixture(Action<string> prepare)
     {
         string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
         Resources.SourceRoot = root;
@@ -31,6 +36,7 @@ public sealed class GameFixture : IDisposable
         // the login answer names the stand-in's default port for the asset list
         string login = Path.Combine(DataDir, "server", "LoginGame", "login.json");
         File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8080", "127.0.0.1:" + port));
+        prepare?.Invoke(Path.Combine(DataDir, "server"));
         Server = new GameServer(port, Path.Combine(DataDir, "server"));
         Server.Start();
         Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"));

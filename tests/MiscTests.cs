@@ -1,7 +1,9 @@
 // Jobs 23-29: guide and story, settings, sweepstake, share and five-star rewards (by the player's commands), game notices,
 // native bridge.
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using WelroTro;
@@ -279,5 +281,48 @@ public class MiscTests : IClassFixture<GameFixture>
         game.Player.Do("frames 2");
         Assert.False(shared);
         Assert.Contains("请退出游戏，使用微博账号登录", game.Screen());
+    }
+}
+
+// A new player: the server's sync answers no level played and the guide at its first step.
+public sealed class NewPlayerFixture : GameFixture
+{
+    public NewPlayerFixture() : base(server =>
+    {
+        string sync = Path.Combine(server, "SynchroDataAction", "index.json");
+        File.WriteAllText(sync, Regex.Replace(File.ReadAllText(sync), "\"level\":\\[[^\\]]*\\]", "\"level\":[]")
+            .Replace("\"story\":[[\"0\",\"3\"]]", "\"story\":[[\"0\",\"0\"]]"));
+    })
+    {
+    }
+}
+
+// Job 23: guide and story, as a new player meets them.
+public class GuideTests : IClassFixture<NewPlayerFixture>
+{
+    readonly GameFixture game;
+
+    public GuideTests(NewPlayerFixture game)
+    {
+        this.game = game;
+    }
+
+    // Job 23: the level-1 story shows on the map and moves on when pressed (a press on a line still showing only finishes
+    // it), once.
+    [Fact]
+    public void ANewPlayerSeesTheLevelOneStoryAndMovesItOnByPressing()
+    {
+        Assert.True(game.RunUntil(() => game.Screen().Contains("小丸子，今天要去冒险吗？")));
+        bool second = false;
+        for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++)
+        {
+            game.Player.Do("click StoryBoardPrefab(Clone)");
+            game.Player.Do("frames 2");
+            second |= game.Screen().Contains("嗯！我会小心的！");
+        }
+        Assert.True(second);
+        Assert.DoesNotContain("StoryBoardPrefab(Clone)", game.Screen());
+        // seen: it is not told again
+        Assert.True(StoryLocalData.GetInstance().HasCompleteStory(1));
     }
 }
