@@ -130,7 +130,8 @@ public static class Prefabs
             .SelectMany(i => new[] { "WhirligigScr/MovePathsObj/path" + i + ":", "WhirligigScr/ViewPointsObj/point" + i + ":", "WhirligigScr/RotationPathsObj/point" + i + ":" })
             .Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
-        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas" },
+        // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class)
+        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas", ": CharacterListPanel" },
         // The shop (common/VipShopPrefab): its pages (props, diamonds, VIP, monthly card), the grids their rows fill and the
         // row each grid repeats; the VIP page's row of VIP icons is found by name; the monthly page's two cards.
         ["VipShopPrefab"] = new[]
@@ -334,6 +335,7 @@ public static class Prefabs
         "sweepstake.stateprefabs1",
         "SetPlaneDialog.CreditsPrefab",
         "SetPlaneDialog.LanguagesPrefab",
+        "MainMap_Change.BackPack1",
     };
 
     // The skeleton animations whose art carries an event the game waits for (animation -> event, at its end, 0.5 s in): the
@@ -362,5 +364,8 @@ public static class Prefabs
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
         GameObject.PrefabWiring["settin"] = Wiring["Setting"];
+        // the map's backpack prefab (its field BackPack1) is the backpack
+        GameObject.PrefabShapes["BackPack1"] = Shapes["BackPackweizhi"];
+        GameObject.PrefabWiring["BackPack1"] = Wiring["BackPackweizhi"];
     }
 }

@@ -43,7 +43,8 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 24: settings ----
 
-    // The settings dialog as the map's settings button opens it (until that button is wired: open); returns its path.
+    // The settings dialog as the map's settings button opens it (until that button is wired: open; GoToSetting puts it at
+    // Canvas/MainMap/BagParent/settin(Clone)); returns its path.
     string OpenSettings()
     {
         Do("open Setting");
@@ -119,7 +120,8 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 25: sweepstake ----
 
-    // The lucky cat's wheel as the map's lucky cat opens it (until that button is wired: open); returns its path.
+    // The lucky cat's wheel as the map's lucky cat opens it (until that button is wired: open; Address1 puts it at
+    // Canvas/MainMap/sweeppreats/SweepstakePass(Clone)); returns its path.
     string OpenWheel()
     {
         Do("open sweepstake1");

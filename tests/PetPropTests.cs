@@ -20,7 +20,8 @@ public class PetPropTests : IClassFixture<GameFixture>
         return game.Player.Do(command);
     }
 
-    // The pet list as the map's pets button opens it (until that button is wired: open); returns its path.
+    // The pet list as the map's pets button opens it (until that button is wired: open; MainMap_Change.GotoPet puts it at
+    // Canvas/MainMap/CharacterListPanel(Clone)); returns its path.
     string OpenPets()
     {
         Do("open CharacterListPanel");
@@ -118,7 +119,8 @@ public class PetPropTests : IClassFixture<GameFixture>
         Close(pets);
     }
 
-    // Job 22: the backpack as the map's backpack button opens it (until that button is wired: open); returns its path.
+    // Job 22: the backpack as the map's backpack button opens it (until that button is wired: open; GotoBackPack puts it at
+    // Canvas/MainMap/BagParent/BackPack1(Clone)); returns its path.
     string OpenBackpack()
     {
         Do("open BackPackweizhi");
