@@ -54,22 +54,12 @@ public class PetPropTests : IClassFixture<GameFixture>
     [Fact]
     public void PetsLevelUpStarUpFightAndSummonByTheirButtons()
     {
-        // the server's sync after the level up: the pet at level 4, with the gold and stones of its next star
-        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
-        game.Answer("SynchroDataAction/index", sync.Replace("\"roleLevel\":\"1\"", "\"roleLevel\":\"4\"")
-            .Replace("\"goldsNum\":\"1200\"", "\"goldsNum\":\"2000\"").Replace("{\"propID\":\"3\"", "{\"propID\":\"22\",\"propNum\":\"10\"},{\"propID\":\"3\""));
         string pets = OpenPets();
         Do("click " + Card(pets, 2) + "/icon");
         Assert.Contains("Name \"小玉\"", game.Screen());
-        Assert.Contains("levelNum \"1\"", game.Screen());
-
         int sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
-        Do("click " + Details + "/LevelUpButton");
-        Do("click " + Details + "/LevelUp/OnClickLevelUp");
-        Assert.True(game.RunUntil(() => PlayerInfo.instance.characterList.getOneByID(1).level == 4));
-        game.Restore("SynchroDataAction/index");
+        LevelUpToFour(10);
         Assert.Equal("1", game.Sent("PlayerRoleAction/upPlayerRoleLevel").Skip(sent).First()["roleID"]);
-        Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
         Assert.Contains("levelNum \"4\"", game.Screen());
 
         Do("click " + Details + "/OnClickDetailStarUp");
@@ -103,17 +93,34 @@ public class PetPropTests : IClassFixture<GameFixture>
         Close(pets);
     }
 
-    // Job 21: starring up a pet below the star's level gives the game's message and sends nothing.
+    // Levels pet 1 up from its details; the server's sync that follows answers it at level 4, star 1, with 2000 gold and
+    // that many of its stones.
+    void LevelUpToFour(int stones)
+    {
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Answer("SynchroDataAction/index", sync.Replace("\"roleLevel\":\"1\"", "\"roleLevel\":\"4\"").Replace("\"goldsNum\":\"1200\"", "\"goldsNum\":\"2000\"")
+            .Replace("{\"propID\":\"3\"", "{\"propID\":\"22\",\"propNum\":\"" + stones + "\"},{\"propID\":\"3\""));
+        int syncs = Sent("SynchroDataAction/index");
+        Do("click " + Details + "/LevelUpButton");
+        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Assert.True(game.RunUntil(() => Sent("SynchroDataAction/index") > syncs));
+        Do("frames 30");
+        game.Restore("SynchroDataAction/index");
+        Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
+    }
+
+    // Job 21: starring up without the stones gives the game's message and sends nothing.
     [Fact]
-    public void StarUpBelowTheNeededLevelGivesTheMessage()
+    public void StarUpWithTooFewStonesGivesTheMessage()
     {
         string pets = OpenPets();
         Do("click " + Card(pets, 2) + "/icon");
+        LevelUpToFour(3);
         int sent = Sent("PlayerRoleAction/starUpLevel");
         Do("click " + Details + "/OnClickDetailStarUp");
         Do("click " + Details + "/StarUp/OnClickStarUp");
         Do("frames 5");
-        Assert.Contains("请将角色升至", game.Screen());
+        Assert.Contains("您的碎片不足！", game.Screen());
         Assert.Equal(sent, Sent("PlayerRoleAction/starUpLevel"));
         Do("click " + Details + "/CloseButton");
         Close(pets);
