@@ -184,11 +184,12 @@ public class MiscTests : IClassFixture<GameFixture>
     public void FiveStarRatingGivesItsRewardAndTheAsksClose()
     {
         float golds = Data.playerGolds;
+        int sent = Sent("PlayerAction/fiveStar");
         string board = Open("FiveStarRequestBoard");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("ShowPannel (inactive)")));
         Do("click " + board + "/requestBoard/ClickGoFiveStar");
         Assert.True(game.RunUntil(() => game.Screen().Contains("requestBoard (inactive)")));
-        Assert.Equal(1, Sent("PlayerAction/fiveStar"));
+        Assert.Equal(sent + 1, Sent("PlayerAction/fiveStar"));
         Assert.Equal(golds + 100, Data.playerGolds);
         Do("click " + board + "/rewardBoard/ClickSure");
         Assert.DoesNotContain("FiveStarRequestBoard", game.Screen());
