@@ -133,7 +133,8 @@ public static class Prefabs
             .SelectMany(i => new[] { "WhirligigScr/MovePathsObj/path" + i + ":", "WhirligigScr/ViewPointsObj/point" + i + ":", "WhirligigScr/RotationPathsObj/point" + i + ":" })
             .Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
-        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas" },
+        // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class)
+        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas", ": CharacterListPanel" },
         // The shop (common/VipShopPrefab): its pages (props, diamonds, VIP, monthly card), the grids their rows fill and the
         // row each grid repeats; the VIP page's row of VIP icons is found by name; the monthly page's two cards.
         ["VipShopPrefab"] = new[]
@@ -189,8 +190,6 @@ public static class Prefabs
         ["RankBoard"] = new[] { "TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}", "TopBtns/CountryBtn: RankBtnType{Type=Type_Country}", "TipBg/tip: UnityEngine.UI.Text" },
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
-        // The share reward (common/ShareAward).
-        // The settings dialog (opened as Setting): its sound, account and other tabs.
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { ": GameVersion" },
         ["ReLoginTip"] = new[] { ": ReLoginTip" },
@@ -206,9 +205,13 @@ public static class Prefabs
         // boards' field CharacterPrefabs)
         ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
         ["CharacterPrefabs"] = new[] { ": CharacterShop" },
-        ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}" },
         // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen.
         ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard" },
+        // Jobs 21-26: the credits and the languages dialogs of the settings.
+        ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
+        ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
+        // The settings dialog (opened as Setting): its sound, account and other tabs, and its music and sound sliders.
+        ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}", "MusicSlider: UnityEngine.UI.Slider", "EffectSlider: UnityEngine.UI.Slider" },
     };
 
     // The buttons each prefab wires to a method (prefab name -> "button/path -> target/path:Class.Method", paths from the prefab's
@@ -216,8 +219,6 @@ public static class Prefabs
     // "...:Class.Method(argument)": a fixed argument, for a component parameter the path of a part from the target).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
-        // the settings dialog's Weibo bind and quit (back to the start screen)
-        ["Setting"] = new[] { "ObjUser/BtnBind -> :Setting.OnClickBind", "ObjUser/BtnQuit -> :Setting.OnClickQuit" },
         // Friends (job 15): the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
         // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend); the search and its answer.
         ["FriendListMain"] = new[]
@@ -357,6 +358,72 @@ public static class Prefabs
             "MonthlyDetailPanel/SeniorMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(SeniorMonthlyElement)",
             "MonthlyDetailPanel/Close -> MonthlyDetailPanel:MonthlyDetailPanel.Close",
         },
+        // Jobs 21-26. A pet card (CharacterListPagePanel.characterSmallPanelGameObject): its icon opens the details, the
+        // summon button under the pet's stage.
+        ["characterSmallPanelGameObject"] = new[]
+        {
+            "icon -> :CharacterListCharacterPanel.clickIconButton",
+            "treass/zhaohuan -> :CharacterListCharacterPanel.OnClickZhaoHuan",
+        },
+        // A pet's details (CharacterListPanel.CharacterDetailInfo): level up and star up open their pages, whose own buttons
+        // (named after the method: the details' btnLevelUp is another part) level up, star up and go back; choose the pet.
+        ["CharacterDetailInfo"] = new[]
+        {
+            "LevelUpButton -> :CharacterDetailInfo.OnClickDetailLevelUp",
+            "OnClickDetailStarUp -> :CharacterDetailInfo.OnClickDetailStarUp",
+            "shangchang -> :CharacterDetailInfo.OnClickShangZhen",
+            "CloseButton -> :CharacterDetailInfo.OnClickClose",
+            "LevelUp/OnClickLevelUp -> LevelUp:CharacterDetailLevelUp.OnClickLevelUp",
+            "LevelUp/OnClickLevelUpBack -> :CharacterDetailInfo.OnClickLevelUpBack",
+            "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
+            "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
+        },
+        // The lucky cat's wheel (common/SweepstakePass, opened by the map's lucky cat) and the fortune cat (opened as
+        // sweepstake): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
+        ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
+        ["sweepstake"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
+        // The props browser (opened as PropsBrowse): unlocking the second slot.
+        ["PropsBrowse"] = new[] { "jiesuoBtn -> :PropsBrowse.ButtonOnClick(jiesuoBtn)" },
+        // The backpack (common BackPackweizhi): its two page buttons and its close.
+        ["BackPackweizhi"] = new[]
+        {
+            "BagCanvas/Zise -> BagCanvas/Mask/Pages/BackPackPanl:BackPackPanl.Zise",
+            "BagCanvas/Green -> BagCanvas/Mask/Pages/BackPackPanl:BackPackPanl.Green",
+            "overa -> :BackPackweizhi.overa",
+        },
+        // The settings dialog (the map's settings prefab): its sliders, the switches (the off part turns on, the on part off),
+        // the bind button, the account tab's quit (back to the start screen) and its close.
+        ["Setting"] = new[]
+        {
+            "MusicSlider -> :Setting.OnMusicValueChange",
+            "EffectSlider -> :Setting.OnSoundValueChange",
+            "LightNormal -> :Setting.SetLightOn",
+            "LightCheck -> :Setting.SetLightOff",
+            "FriendNormal -> :Setting.OnClickFriendOn",
+            "FriendCheck -> :Setting.OnClickFriendOff",
+            "BtnBind -> :Setting.OnClickBind",
+            "ObjUser/BtnQuit -> :Setting.OnClickQuit",
+            "OnClickClose -> :Setting.OnClickClose",
+        },
+        // The older settings plane (opened as SetPlaneDialog): its buttons name themselves to ButtonClick.
+        ["SetPlaneDialog"] = new[]
+        {
+            "music -> :SetPlaneDialog.ButtonClick(music)",
+            "voice -> :SetPlaneDialog.ButtonClick(voice)",
+            "Credits -> :SetPlaneDialog.ButtonClick(Credits)",
+            "Languages -> :SetPlaneDialog.ButtonClick(Languages)",
+            "CloseBtn -> :SetPlaneDialog.ButtonClick(CloseBtn)",
+        },
+        // The five-star board (opened as FiveStarRequestBoard): rate, refuse, and the reward's sure; the rating and share asks.
+        ["FiveStarRequestBoard"] = new[]
+        {
+            "requestBoard/ClickGoFiveStar -> :FiveStarRequestBoard.ClickGoFiveStar",
+            "requestBoard/ClickRefuse -> :FiveStarRequestBoard.ClickRefuse",
+            "rewardBoard/ClickSure -> :FiveStarRequestBoard.ClickSure",
+        },
+        ["FiveStarEvaluationDialog"] = new[] { "SureBtn -> :FiveStarEvaluationDialog.ButtonClick(SureBtn)", "CancelBtn -> :FiveStarEvaluationDialog.ButtonClick(CancelBtn)" },
+        ["ShareDialog"] = new[] { "SureBtn -> :ShareDialog.ButtonClick(SureBtn)", "CancelBtn -> :ShareDialog.ButtonClick(CancelBtn)" },
+        ["stateprefabs1"] = new[] { "Sweeps1Exit -> :Sweepstakeup.Sweeps1Exit", "SweepsExit -> :Sweepstakeup.SweepsExit" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -370,6 +437,7 @@ public static class Prefabs
         ["SignInBoard"] = "SignInPrefab",
         ["Achievement"] = "achment",
         ["ActiveUI"] = "activeObj",
+        ["sweepstake1"] = "SweepstakePass",
     };
 
     static IEnumerable<string> Levels(int first)
@@ -396,6 +464,8 @@ public static class Prefabs
         ["NewCheckpointDialog.preItems"] = 3,
         // the map's four function buttons that open with a level (pets, sign-in, copies, lucky cat)
         ["GuideMainCanvas.functionButtons"] = 4,
+        // the map's guide targets with their guide types and steps: the prefab's own values, none on a blank prefab
+        ["GuideMainCanvas.guideObjects"] = 0,
         // the activity tabs are made at run time
         ["ActivityGroup.groupItems"] = 0,
         // the pet cards of a pet list page are made at run time
@@ -442,6 +512,22 @@ public static class Prefabs
         "CharacterLevelUpBoard.CharacterPrefabs",
         "CharacterDetailLevelUp.CharacterPrefabs",
         "CharacterShop.characterboard",
+        // jobs 21-26: the pet card and the pet details
+        "CharacterListPagePanel.characterSmallPanelGameObject",
+        "CharacterListPanel.CharacterDetailInfo",
+        "sweepstake1.stateprefabs1",
+        "sweepstake.stateprefabs1",
+        "SetPlaneDialog.CreditsPrefab",
+        "SetPlaneDialog.LanguagesPrefab",
+        "MainMap_Change.BackPack1",
+    };
+
+    // The skeleton animations whose art carries an event the game waits for (animation -> event, at its end, 0.5 s in): the
+    // lucky cat's wheel and the fortune cat call the game back when they stop.
+    static readonly Dictionary<string, string> SkeletonEvents = new Dictionary<string, string>
+    {
+        ["zhuanpan"] = "huidiao",
+        ["zhaocaimao_run"] = "huidiao",
     };
 
     [ModuleInitializer]
@@ -451,6 +537,13 @@ public static class Prefabs
         foreach (var entry in Wiring) GameObject.PrefabWiring[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
         foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
+        Spine.SkeletonData skeleton = Spine.Unity.SkeletonAnimation.BlankAsset().GetSkeletonData(false);
+        foreach (var entry in SkeletonEvents)
+        {
+            var animation = new Spine.Animation(entry.Key, 0.5f);
+            animation.Events.Add(new Spine.Event(0.5f, new Spine.EventData(entry.Value)) { String = entry.Value });
+            skeleton.Animations.Add(animation);
+        }
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];
@@ -463,7 +556,8 @@ public static class Prefabs
         // the map's task list prefab (MainMap_Change.taskUIListPrefab) is the task list
         GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
         GameObject.PrefabWiring["taskUIListPrefab"] = Wiring["TaskUIList"];
-        // the map's task list prefab (its field taskUIListPrefab) is the task list
-        GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
+        // the map's backpack prefab (its field BackPack1) is the backpack
+        GameObject.PrefabShapes["BackPack1"] = Shapes["BackPackweizhi"];
+        GameObject.PrefabWiring["BackPack1"] = Wiring["BackPackweizhi"];
     }
 }

@@ -17,12 +17,13 @@ public class GameFixture : IDisposable
     public readonly GameServer Server;
     public readonly string DataDir;
 
-    public GameFixture() : this(false)
+    public GameFixture() : this(false, null)
     {
     }
 
-    // device: the player's device mode (the platform SDK answers through the Java bridge)
-    protected GameFixture(bool device)
+    // device: the player's device mode (the platform SDK answers through the Java bridge); prepare: changes the copied
+    // server answers before the login (another player's data)
+    protected GameFixture(bool device, Action<string> prepare)
     {
         string root = Path.GetDirectoryName(Path.GetDirectoryName(SourceFile()));
         Resources.SourceRoot = root;
@@ -36,6 +37,7 @@ public class GameFixture : IDisposable
         // the login answer names the stand-in's default port for the asset list
         string login = Path.Combine(DataDir, "server", "LoginGame", "login.json");
         File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8080", "127.0.0.1:" + port));
+        prepare?.Invoke(Path.Combine(DataDir, "server"));
         Server = new GameServer(port, Path.Combine(DataDir, "server"));
         Server.Start();
         Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"), device);
@@ -105,7 +107,7 @@ public class GameFixture : IDisposable
 
 public sealed class DeviceFixture : GameFixture
 {
-    public DeviceFixture() : base(true)
+    public DeviceFixture() : base(true, null)
     {
     }
 }

@@ -63,8 +63,9 @@ namespace UnityEngine.Events
                 if (m.GetParameters().Length == 1)
                 {
                     Type pt = m.GetParameters()[0].ParameterType;
-                    // an object argument is a part of the target, by its path from the target
-                    args = new[] { call.argument == null ? dynamicArgument : typeof(Component).IsAssignableFrom(pt) ? call.target.transform.Find(call.argument).GetComponent(pt) : pt.IsEnum ? Enum.Parse(pt, call.argument) : Convert.ChangeType(call.argument, pt, System.Globalization.CultureInfo.InvariantCulture) };
+                    // an object argument is a part of the target, by its path from the target (Unity's object reference)
+                    GameObject part = call.argument != null && (pt == typeof(GameObject) || typeof(Component).IsAssignableFrom(pt)) ? call.target.transform.Find(call.argument).gameObject : null;
+                    args = new[] { call.argument == null ? dynamicArgument : part != null ? (pt == typeof(GameObject) ? part : part.GetComponent(pt)) : pt.IsEnum ? Enum.Parse(pt, call.argument) : Convert.ChangeType(call.argument, pt, System.Globalization.CultureInfo.InvariantCulture) };
                 }
                 Frames.Call(c, m, args);
             }
