@@ -228,6 +228,13 @@ public class GamePlayer
         return null;
     }
 
+    // The scene's touch panel behind a world object that takes no press itself.
+    static GameObject Behind(GameObject go)
+    {
+        if (go == null || go.GetComponents<Collider>().Length == 0) return null;
+        return Scenes.Behind.TryGetValue(Application.loadedLevelName, out string path) ? Find(path) : null;
+    }
+
     // A click without frames between the press and the release.
     public static void Click(GameObject go)
     {
@@ -244,7 +251,7 @@ public class GamePlayer
         pointer = new PointerEventData(EventSystem.current) { position = ScreenPoint(go, cell) };
         Input.mousePosition = pointer.position;
         Input.SetMouseButton(0, true);
-        pressed = Handler<IPointerDownHandler>(go) ?? Handler<IPointerClickHandler>(go);
+        pressed = Handler<IPointerDownHandler>(go) ?? Handler<IPointerClickHandler>(go) ?? Behind(go);
         dragged = Handler<IDragHandler>(go);
         if (EventSystem.current.currentSelectedGameObject != pressed) EventSystem.current.SetSelectedGameObject(null);
         foreach (var h in pressed?.GetComponents<IPointerDownHandler>() ?? new IPointerDownHandler[0]) h.OnPointerDown(pointer);

@@ -93,24 +93,38 @@ public static class Prefabs
             "OnlineGridPanel/OnlineRow/Rewards: UIGridPanel{SlidingGrid=OnlineGridPanel/OnlineRow/Reward}",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
-        ["BattleScene"] = new[] { "DownScene: BattleLogic", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
+        // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference)
+        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
         ["BattleFail"] = new[] { ": BattleFail" },
+        // The pause dialog (BackButton.PauseDialog): the dialog sits one level down (going on destroys its parent).
+        ["PauseDialog"] = new[] { "Board: PauseDialog" },
         // The copy level's win and lose screens (common/DuplicateWinPrefabs, common/DuplicateLosePrefabs): the battle asks each
         // for both classes to tell them apart, so each holds only its own.
         ["DuplicateWinPrefabs"] = new[] { ": DuplicateLevelWin" },
         ["DuplicateLosePrefabs"] = new[] { ": DuplicateLevelLose" },
         // The map scenes (BigMap/Bigmap/MainMap_<n>, 60 levels each) and the star box board opened on the map (common/MapBoxBoard).
         // Each level is a tap target: a box tagged "Customs" named by its level number, side by side.
-        ["MainMap_0"] = Levels(1).Append(": MainMapCell{mapRootIndex=1}").ToArray(),
+        // The star boxes of the map's area (starbox.csv) are tap targets "BX_<id>" above the levels.
+        ["MainMap_0"] = Levels(1).Concat(Boxes(1, 2, 3)).Append(": MainMapCell{mapRootIndex=1}").ToArray(),
         ["MainMap_1"] = Levels(61).Append(": MainMapCell{mapRootIndex=61}").ToArray(),
         ["MainMap_2"] = Levels(121).Append(": MainMapCell{mapRootIndex=121}").ToArray(),
         ["MapBoxBoard"] = new[] { ": MapBoxReward" },
         // The level entry dialog (common/NewCheckpointDialogPrefabs2, or opened as NewCheckpointDialog): the start of the
         // battle (LoadBattleMapOverCallBack) sits on the dialog itself.
-        ["NewCheckpointDialogPrefabs2"] = new[] { ": LoadBattleMapOverCallBack, NewCheckpointDialog" },
+        // Its energy animation (POISONGameobject, shown on start) ends in POISON.StartGame, its own show in AnimFinish (the
+        // ranking inside it, the entry dialog's board, starts there).
+        ["NewCheckpointDialogPrefabs2"] = new[]
+        {
+            ": LoadBattleMapOverCallBack, NewCheckpointDialog, UnityEngine.AnimationClipEvent{functionName=AnimFinish}",
+            "!POISONGameobject: POISON, UnityEngine.AnimationClipEvent{functionName=StartGame}",
+            "RankBoard/TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}",
+            "RankBoard/TopBtns/CountryBtn: RankBtnType{Type=Type_Country}",
+            "RankBoard/TipBg/tip: UnityEngine.UI.Text",
+            "RankBoard: RankBoard{rankBoardType=Type_NewCheckpoint}",
+        },
         ["NewCheckpointDialog"] = new[] { ": LoadBattleMapOverCallBack" },
         // The pet chooser (opened as BattlePetDialog): the coloured lights (figure) its pet buttons find by name.
         ["BattlePetDialog"] = new[] { "figure:" },
@@ -183,6 +197,46 @@ public static class Prefabs
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // The battle: pause, the out-of-moves board (five more moves, give up), a prop's use board and the prop buy board.
+        ["BattleScene"] = new[]
+        {
+            "DownScene/pauseButton -> DownScene/pauseButton:BackButton.BackToMain",
+            "DownScene/losterstart/Shopfive -> DownScene/losterstart:Loststart.Shopfive",
+            "DownScene/losterstart/ClickShowFailUI -> DownScene/losterstart:Loststart.ClickShowFailUI",
+            "DownScene/propsBattlesMgr/PropsInfoObj/useButton -> DownScene/propsBattlesMgr/PropsInfoObj:PropsInfo.ClickUse",
+            "DownScene/propsBattlesMgr/PropsInfoObj/ClickCancel -> DownScene/propsBattlesMgr/PropsInfoObj:PropsInfo.ClickCancel",
+            "DownScene/propsBattlesMgr/BuyPrefab/BuyButton -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.BuyButtonClick",
+            "DownScene/propsBattlesMgr/BuyPrefab/CloseSelf -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.CloseSelf",
+        },
+        // The star box board: take, the greyed and taken buttons, close.
+        ["MapBoxBoard"] = new[]
+        {
+            "buttonEnable -> :MapBoxReward.ClickReceive",
+            "buttonUnable -> :MapBoxReward.OnClickUnableButton",
+            "buttonHasReceived -> :MapBoxReward.OnClickHasReceivedButton",
+            "OnClickClose -> :MapBoxReward.OnClickClose",
+        },
+        // The pause dialog: go on, again, back to the map.
+        ["PauseDialog"] = new[]
+        {
+            "Board/XXX -> Board:PauseDialog.XXX",
+            "Board/RestartGame -> Board:PauseDialog.RestartGame",
+            "Board/BackMap -> Board:PauseDialog.BackMap",
+        },
+        // The level entry dialog: start, close, the five pets (by colour), the three pre-battle props.
+        ["NewCheckpointDialogPrefabs2"] = new[]
+        {
+            "_StartButton -> :NewCheckpointDialog.StartAnimation1",
+            "XXX -> :NewCheckpointDialog.XXX",
+            "purple -> :NewCheckpointDialog.OnClickPurple",
+            "red -> :NewCheckpointDialog.OnClickRed",
+            "green -> :NewCheckpointDialog.OnClickGreen",
+            "blue -> :NewCheckpointDialog.OnClickBule",
+            "yellow -> :NewCheckpointDialog.OnClickYellow",
+            "preItems0 -> :NewCheckpointDialog.ChooseItem(preItems0)",
+            "preItems1 -> :NewCheckpointDialog.ChooseItem(preItems1)",
+            "preItems2 -> :NewCheckpointDialog.ChooseItem(preItems2)",
+        },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -197,6 +251,11 @@ public static class Prefabs
     static IEnumerable<string> Levels(int first)
     {
         return Enumerable.Range(first, 60).Select(level => "Levels/" + level + " #Customs @" + (level - first) + ",0,0: UnityEngine.BoxCollider");
+    }
+
+    static IEnumerable<string> Boxes(params int[] ids)
+    {
+        return ids.Select((id, i) => "BX_" + id + " @" + i + ",2,0: UnityEngine.BoxCollider, MapBoxItem{boxID=" + id + "}");
     }
 
     // The prefabs' lists that start with another number of entries than a blank prefab's (Class.field -> entries).
@@ -230,6 +289,13 @@ public static class Prefabs
     static readonly string[] PrefabFields =
     {
         "BattleMoster.mapLevelWin",
+        // the map's drag control is left without the map's Big_Map_Main (its Update asks it nothing while the map lies still)
+        "TestMapMove.bigmapmain",
+        "BackButton.PauseDialog",
+        "Loststart.battlefail",
+        "LevelTargetManager.battleLogic",
+        // the scene's Big_Map_Main is MainMap_Change's: the start animation's reference to it makes no second one
+        "PlayerinfoPointcs._bigmapmain",
         "BattleLogic.roundFlyPrefabs",
         "MainMap_Change.settin",
         "MainMap_Change.settingprefab",
@@ -247,6 +313,9 @@ public static class Prefabs
         "TimeBattleLose.battlelogic",
     };
 
+    // Hidden references to objects the game sets itself, empty in the prefab or scene (the map's pressed level)
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown" };
+
     [ModuleInitializer]
     internal static void Register()
     {
@@ -254,6 +323,7 @@ public static class Prefabs
         foreach (var entry in Wiring) GameObject.PrefabWiring[entry.Key] = entry.Value;
         foreach (var entry in Arrays) GameObject.BlankArrayLengths[entry.Key] = entry.Value;
         foreach (string field in PrefabFields) GameObject.PrefabFields.Add(field);
+        GameObject.CodeFields.UnionWith(CodeFields);
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         GameObject.PrefabShapes["settin"] = Shapes["Setting"];

@@ -36,10 +36,19 @@ public static class Scenes
             "GuideViewManager: GuideViewManager",
             "StoryDataManager: StoryDataManager",
             "CanvasMainMap: Canvas",
+            // the map's drag control: a full-screen touch panel behind the map's buttons
+            "CanvasMainMap/MapTouch: TestMapMove",
             "WWWLoadAssets: WWWLoadAssets",
             "Map_Change: Canvas",
             "CanvasChoose: Canvas",
         },
+    };
+
+    // The full-screen panel of a scene that takes a press on a world object (a collider, not a button) no handler takes, as
+    // Unity's event system gives it the UI under the pointer.
+    public static readonly Dictionary<string, string> Behind = new Dictionary<string, string>
+    {
+        ["MapScene"] = "CanvasMainMap/MapTouch",
     };
 
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>

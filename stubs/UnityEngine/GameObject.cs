@@ -142,6 +142,8 @@ namespace UnityEngine
 
         // A reference that is a prefab, not a part ("Class.field", set by the player's table): its blank stays out of the scene.
         public static readonly HashSet<string> PrefabFields = new HashSet<string>();
+        // A hidden reference to an object that the game sets itself ("Class.field", set by the player's table): left empty.
+        public static readonly HashSet<string> CodeFields = new HashSet<string>();
         static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
 
         // A prefab's own children and classes where the game finds them by name or asks the prefab for a base class
@@ -260,7 +262,7 @@ namespace UnityEngine
         // A game's class behind a reference hidden from the inspector is one the game hands over itself, never a part of the prefab.
         static bool SetByCode(FieldInfo f)
         {
-            return f.GetCustomAttribute<HideInInspector>() != null && GameClass(f.FieldType);
+            return f.GetCustomAttribute<HideInInspector>() != null && (GameClass(f.FieldType) || CodeFields.Contains(f.DeclaringType.Name + "." + f.Name));
         }
 
         // A placeholder's component gets blank children for its serialized references, as the prefab's children would.

@@ -345,6 +345,7 @@ public class LinesGameHttpByPhp
                     }
                     LevelRecordDataList.GetInstance().SynchronousSuccess();
                     LevelRecordDataList.GetInstance().SaveLevelBestRecordData();
+                    PlayerInfo.instance.playerData.maxLevel = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
 
                 }
 

@@ -63,7 +63,8 @@ namespace UnityEngine.Events
                 if (m.GetParameters().Length == 1)
                 {
                     Type pt = m.GetParameters()[0].ParameterType;
-                    args = new[] { call.argument == null ? dynamicArgument : pt.IsEnum ? Enum.Parse(pt, call.argument) : Convert.ChangeType(call.argument, pt, System.Globalization.CultureInfo.InvariantCulture) };
+                    // an object argument is a part of the target, by its path
+                    args = new[] { call.argument == null ? dynamicArgument : pt == typeof(GameObject) ? call.target.transform.Find(call.argument).gameObject : pt.IsEnum ? Enum.Parse(pt, call.argument) : Convert.ChangeType(call.argument, pt, System.Globalization.CultureInfo.InvariantCulture) };
                 }
                 Frames.Call(c, m, args);
             }

@@ -349,7 +349,7 @@ public class GuideDataManager{
 	public void CheckOpenLevelGuide(){
 		for(int i = (int)MainGuideStep.OpenLevel25; i < (int)MainGuideStep.OpenLevel180;i ++){
 			int assetStep = mainGuideStep;
-			if(assetStep <= i){
+			if(assetStep <= i && i + 1 - (int)MainGuideStep.OpenLevel3 < openLevelGuide.Length){
 				
 				if(PlayerInfo.instance.playerData.curLevel >= openLevelGuide[i + 1 - (int)MainGuideStep.OpenLevel3]){
 					mainGuideStep = i + 1;

@@ -5,4 +5,5 @@ public enum RankBoardType
 {
     Type_BattleWin,
     Type_BattleLose,
+    Type_NewCheckpoint,
 }
