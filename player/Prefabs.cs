@@ -208,6 +208,8 @@ public static class Prefabs
             "DownScene/propsBattlesMgr/BuyPrefab/BuyButton -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.BuyButtonClick",
             "DownScene/propsBattlesMgr/BuyPrefab/CloseSelf -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.CloseSelf",
         },
+        // The win screen: close (back to the map).
+        ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose" },
         // The star box board: take, the greyed and taken buttons, close.
         ["MapBoxBoard"] = new[]
         {

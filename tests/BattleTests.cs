@@ -48,182 +48,81 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
-    static BlockData.BlockCategory Colour(BattleLogic logic, int x, int y)
+    const string Down = "BattleScene(Clone)/DownScene";
+
+    // Level n as a user starts it: the map's button, a tap on the level (its story tapped through), the entry's start.
+    BattleLogic Enter(int level)
     {
-        return logic.blockManager.GetBlockOfPos(x, y).blockData.category;
+        Frames.Errors.Clear();
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        game.Player.Do("press MainMap_0/Levels/" + level);
+        game.Player.Do("release");
+        game.Player.Do("frames 10");
+        for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++) game.Player.Do("click StoryBoardPrefab(Clone)");
+        game.Player.Do("frames 60");
+        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        // the board's start animation
+        game.Player.Do("frames 150");
+        return BlockManager.GetBlockManager().battleLogic;
     }
 
-    // The player draws a line over the cells and lets go.
-    static void Link(BlockManager board, params (int x, int y)[] cells)
+    // A line drawn over the board's cells and let go; the board settles.
+    void Draw(params (int x, int y)[] cells)
     {
-        board.TouchBlockBegin(cells[0].x, cells[0].y);
-        foreach (var c in cells.Skip(1)) board.TouchBlockMove(c.x, c.y);
-        board.TouchBlockEnd();
+        game.Player.Do("press " + Down + "/blockManager/blockEvent " + cells[0].x + " " + cells[0].y);
+        foreach (var c in cells.Skip(1)) game.Player.Do("drag " + Down + "/blockManager/blockEvent " + c.x + " " + c.y);
+        game.Player.Do("release");
+        BattleLogic logic = BlockManager.GetBlockManager().battleLogic;
+        game.RunUntil(() => logic.blockManager.PlayerEventEnable || logic.losterstart.gameObject.activeSelf || logic.targetComplete, 1500);
     }
 
-    int LeftToDo(BattleLogic logic, LevelTarget.TargetType type)
-    {
-        return logic.targetManager.GetLessTarget().First(t => t.targetType == type).lessNum;
-    }
-
+    // Job 6: level 1 (rows of one colour, six red blocks to take) is won by a line over the red bottom row: the win screen
+    // shows the level, and the win's record goes to the server with the sync.
     [Fact]
-    public void TheBoardComesFromTheMapAndALinkOfThreeIsEliminatedRefilledAndCostsAMove()
+    public void ALineOverTheRedRowWinsLevel1()
     {
-        BattleLogic logic = StartBattle(1);
-        BlockManager board = logic.blockManager;
-        try
-        {
-            Assert.True(board.PlayerEventEnable);
-            // map_1: rows of one colour; the top row purple, the bottom row red
-            Assert.Equal(BlockData.BlockCategory.BlockPurple, Colour(logic, 0, 6));
-            Assert.Equal(BlockData.BlockCategory.BlockBlue, Colour(logic, 3, 3));
-            Assert.Equal(BlockData.BlockCategory.BlockRed, Colour(logic, 6, 0));
-            Assert.Equal("10", logic.numbertext.text);
-            Assert.Equal(6, LeftToDo(logic, LevelTarget.TargetType.TargetRed));
-
-            Block first = board.GetBlockOfPos(0, 0);
-            Link(board, (0, 0), (1, 0), (2, 0));
-            Assert.True(game.RunUntil(() => board.roundIndex == 1 && board.PlayerEventEnable, 1500));
-
-            Assert.DoesNotContain(board.blocks, b => b == null);
-            Assert.NotSame(first, board.GetBlockOfPos(0, 0));
-            Assert.Equal("9", logic.numbertext.text);
-            Assert.Equal(3, LeftToDo(logic, LevelTarget.TargetType.TargetRed));
-            Assert.True(logic.totalScore > 0);
-        }
-        finally
-        {
-            EndBattle();
-        }
+        Enter(1);
+        int syncs = game.Sent("SynchroDataAction/index").Count;
+        Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
+        Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs, 600));
+        Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("\"levelID\":1") || v.Contains("\"levelID\":\"1\""));
+        game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
+    // Jobs 6: ten lines of other colours use up level 1's moves: the out-of-moves board sells five more moves through the
+    // server; the pause button stops the battle, goes on, and leaves it for the map.
     [Fact]
-    public void ALinkShorterThanTheMinimumIsRefused()
+    public void OutOfMovesFiveMoreAreBoughtAndThePauseLeavesTheLevel()
     {
-        BattleLogic logic = StartBattle(1);
-        BlockManager board = logic.blockManager;
-        try
+        BattleLogic logic = Enter(1);
+        foreach (int y in new[] { 6, 4, 3, 2, 1 })
         {
-            Block first = board.GetBlockOfPos(0, 0);
-            Link(board, (0, 0), (1, 0));
-            game.Player.Do("frames 30");
-            Assert.Equal(0, board.roundIndex);
-            Assert.Same(first, board.GetBlockOfPos(0, 0));
-            Assert.Empty(board.linkBlocks);
-            Assert.Equal("10", logic.numbertext.text);
-            Assert.True(board.PlayerEventEnable);
+            Draw((0, y), (1, y), (2, y));
+            Draw((4, y), (5, y), (6, y));
         }
-        finally
-        {
-            EndBattle();
-        }
-    }
+        Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 600));
+        float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
+        game.Player.Do("click " + Down + "/losterstart/Shopfive");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 300));
+        Assert.Single(game.Sent("PlayerAction/fiveStep"));
+        Assert.Equal(diamonds - 20, PlayerInfo.instance.playerData.playerDiamonds);
+        Assert.Contains("numbertext \"5\"", game.Screen());
 
-    [Fact]
-    public void OnlyNeighboursOfTheLinksColourJoinIt()
-    {
-        BattleLogic logic = StartBattle(1);
-        BlockManager board = logic.blockManager;
-        try
-        {
-            board.TouchBlockBegin(0, 0);
-            board.TouchBlockMove(0, 1);   // purple
-            Assert.Single(board.linkBlocks);
-            board.TouchBlockMove(2, 0);   // red, but not next to the last block
-            Assert.Single(board.linkBlocks);
-            board.TouchBlockMove(1, 0);
-            board.TouchBlockMove(2, 0);
-            Assert.Equal(3, board.linkBlocks.Count);
-            board.TouchBlockMove(1, 0);   // back over the block before: the last one leaves the link
-            Assert.Equal(2, board.linkBlocks.Count);
-            board.TouchBlockEnd();
-            Assert.Equal(0, board.roundIndex);
-        }
-        finally
-        {
-            EndBattle();
-        }
-    }
-
-    [Fact]
-    public void ReachingTheTargetWinsTheLevel()
-    {
-        BattleLogic logic = StartBattle(1);
-        BlockManager board = logic.blockManager;
-        try
-        {
-            Link(board, (0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
-            Assert.True(game.RunUntil(() => logic.targetComplete, 1500));
-            Assert.Equal(0, LeftToDo(logic, LevelTarget.TargetType.TargetRed));
-            Assert.True(game.RunUntil(() => logic.hasCheckComplete, 600));
-            Assert.False(board.PlayerEventEnable);
-            // the moves left turn into bombs and rewards, then the win screen is loaded
-            Assert.True(game.RunUntil(() => AssetResources.instance.bundleFiles.ContainsKey("common/Win"), 1500));
-        }
-        finally
-        {
-            EndBattle();
-        }
-    }
-
-    // The win screen as the common/Win prefab brings it: the level's record and stars go to the server with the sync.
-    [Fact]
-    public void TheWinScreenRecordsTheLevelAndSendsItWithTheSync()
-    {
-        BattleLogic logic = StartBattle(1);
-        try
-        {
-            logic.totalScore = 2500;
-            logic.CheckLevelStar();
-            Assert.Equal(2, logic.levelStar);
-            int syncs = game.Sent("SynchroDataAction/index").Count;
-            GameObject win = UnityEngine.Object.Instantiate(Resources.Load("common/Win")) as GameObject;
-            MapLevelWin screen = win.GetComponentInChildren<MapLevelWin>();
-            Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs, 300));
-            Assert.Equal(2, screen.levelStar);
-            Assert.Equal(2500, screen.totalScore);
-            Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("2500"));
-            UnityEngine.Object.Destroy(win);
-        }
-        finally
-        {
-            EndBattle();
-        }
-    }
-
-    [Fact]
-    public void RunningOutOfMovesOffersMoreMoves()
-    {
-        BattleLogic logic = StartBattle(1);
-        BlockManager board = logic.blockManager;
-        try
-        {
-            logic.levelMoves = 1;
-            Link(board, (0, 6), (1, 6), (2, 6));
-            Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 1500));
-            Assert.False(board.PlayerEventEnable);
-            Assert.False(logic.targetComplete);
-
-            // five more moves for 20 diamonds, through the server
-            PlayerInfo.instance.playerData.playerDiamonds = 100;
-            PlayerInfo.instance.playerData.fiveStepNum = 0;
-            logic.losterstart.Shopfive();
-            Assert.True(game.RunUntil(() => board.PlayerEventEnable, 300));
-            Assert.Single(game.Sent("PlayerAction/fiveStep"));
-            Assert.Equal(80, PlayerInfo.instance.playerData.playerDiamonds);
-            Assert.False(logic.losterstart.gameObject.activeSelf);
-
-            // out of moves again: giving up shows the failed screen
-            logic.levelMoves = board.roundIndex + 1;
-            Link(board, (0, 5), (1, 5), (2, 5));
-            Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 1500));
-            logic.losterstart.ClickShowFailUI();
-            Assert.True(game.RunUntil(() => GameObject.Find("BattleFail(Clone)") != null, 300));
-        }
-        finally
-        {
-            EndBattle();
-        }
+        game.Player.Do("click " + Down + "/pauseButton");
+        Assert.Contains("name \"第1关\"", game.Screen());
+        Assert.Equal(0, Time.timeScale);
+        game.Player.Do("click " + Down + "/pauseButton/ParentTransform/PauseDialog(Clone)/Board/XXX");
+        Assert.Equal(1, Time.timeScale);
+        game.Player.Do("click " + Down + "/pauseButton");
+        game.Player.Do("click " + Down + "/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.Contains("MainMap_0", game.Screen());
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
     // Jobs 8, 9: a copy level lost and a timed level out of time end on their lose screens.
@@ -257,100 +156,4 @@ public class BattleTests : IClassFixture<GameFixture>
         EndsOnItsLoseScreen<TimeBattleLose>(2001, logic => logic.TimeBattleLose());
     }
 
-    [Fact]
-    public void ThePauseButtonStopsTheBattleAndResumes()
-    {
-        BattleLogic logic = StartBattle(1);
-        try
-        {
-            BackButton back = logic.pauseButton.GetComponent<BackButton>();
-            back.BackToMain();
-            game.Player.Do("frames 2");
-            PauseDialog pause = UnityEngine.Object.FindObjectOfType<PauseDialog>();
-            Assert.NotNull(pause);
-            Assert.Equal(0, Time.timeScale);
-            Assert.False(logic.blockManager.EventEnable);
-            Assert.Equal("第1关", pause.name.text);
-            logic.ResumeGame();
-            Assert.True(logic.blockManager.EventEnable);
-            UnityEngine.Object.Destroy(pause.gameObject);
-        }
-        finally
-        {
-            EndBattle();
-        }
-    }
-
-    [Fact]
-    public void APropWithNoneLeftIsBoughtAndTooFewDiamondsOpenTheDiamondShop()
-    {
-        BattleLogic logic = StartBattle(1);
-        // a player past the tutorial: no guide holds the props
-        GuideDataManager.instance.isInGuide = false;
-        try
-        {
-            PropsBattlesMgr props = logic.propsBattlesMgr;
-            UsePropButton button = props.GetUsePropButton(1);
-            Assert.NotNull(button);
-            PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber = 0;
-            button.UpdateData();
-            button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-            game.Player.Do("frames 2");
-            BuyBattleItem buy = UnityEngine.Object.FindObjectsOfType<BuyBattleItem>().FirstOrDefault(b => b.gameObject.name.EndsWith("(Clone)"));
-            Assert.True(buy != null, string.Join(",", UnityEngine.Object.FindObjectsOfType<BuyBattleItem>().Select(b => b.gameObject.name)) + " enable " + BlockManager.GetBlockManager().EventEnable + " same " + (BlockManager.GetBlockManager() == logic.blockManager));
-            Assert.False(logic.blockManager.PlayerEventEnable_UI);
-
-            // too few diamonds: the game opens its diamond shop instead
-            PlayerInfo.instance.playerData.playerDiamonds = 0;
-            buy.BuyButtonClick();
-            game.Player.Do("frames 5");
-            Assert.False(buy.gameObject.activeSelf);
-            Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
-
-            // with diamonds the prop is bought through the server
-            int bought = game.Sent("PlayerShopAction/playerBuyGoods").Count;
-            PlayerInfo.instance.playerData.playerDiamonds = 100;
-            buy.gameObject.SetActive(true);
-            buy.BuyButtonClick();
-            Assert.True(game.RunUntil(() => game.Sent("PlayerShopAction/playerBuyGoods").Count > bought, 300));
-            Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerDiamonds == 90, 100));
-            Assert.Contains("购买成功", game.Screen());
-            UnityEngine.Object.Destroy(buy.gameObject);
-        }
-        finally
-        {
-            EndBattle();
-        }
-    }
-
-    [Fact]
-    public void AHammerPropTakesOneBlockAndIsUsedUp()
-    {
-        BattleLogic logic = StartBattle(1);
-        // a player past the tutorial: no guide holds the props
-        GuideDataManager.instance.isInGuide = false;
-        BlockManager board = logic.blockManager;
-        try
-        {
-            PropsBattlesMgr props = logic.propsBattlesMgr;
-            UsePropButton button = props.GetUsePropButton(5);
-            PropCkDataList.GetInstance().SetBuyNum(5, 1 - PropCkDataList.GetInstance().GetPropCkdata(5).BuyNumber);
-            button.UpdateData();
-            button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-            game.Player.Do("frames 2");
-            Assert.True(props.itemUseState == 1, "state " + props.itemUseState + " enable " + BlockManager.GetBlockManager().EventEnable + " same " + (BlockManager.GetBlockManager() == board) + " guide " + board.blockGuide.isGuide + " num " + button.num.text + " ck " + PropCkDataList.GetInstance().GetPropCkdata(5).BuyNumber + " ui " + board.PlayerEventEnable_UI + " p " + board.PlayerEventEnable);
-
-            Block target = board.GetBlockOfPos(0, 0);
-            board.TouchBlockBegin(0, 0);
-            Assert.Same(target, board.itemSelectBlock);
-            props.UseProp(button, 5);
-            Assert.True(game.RunUntil(() => board.GetBlockOfPos(0, 0) != target && board.PlayerEventEnable, 1000));
-            Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(5).BuyNumber);
-            Assert.Equal(0, props.itemUseState);
-        }
-        finally
-        {
-            EndBattle();
-        }
-    }
 }

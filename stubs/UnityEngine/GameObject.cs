@@ -331,6 +331,11 @@ namespace UnityEngine
                         }
                         f.SetValue(c, entries);
                     }
+                    else if (ft.IsArray && ft.GetElementType().IsValueType && ft.GetElementType().Assembly == typeof(Color).Assembly)
+                    {
+                        // A prefab's list of the engine's values (colours, points): set, never null.
+                        f.SetValue(c, Array.CreateInstance(ft.GetElementType(), BlankArrayLengths.TryGetValue(t.Name + "." + f.Name, out int n) ? n : BlankArrayLength));
+                    }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(ft.GetGenericArguments()[0]))
                     {
                         // A prefab's serialized list of its parts is never null: a blank prefab's is empty.
