@@ -81,6 +81,24 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
     }
 
+    // Job 5: a chosen pre-battle prop is bought from the server before the battle; a refusal shows the server's message.
+    [Fact]
+    public void AChosenPreBattlePropIsBoughtFirst()
+    {
+        game.Answer("PlayerShopAction/buyBeforFightProp", "{\"status\":0,\"info\":{\"message\":\"钻石不足\"},\"data\":{}}");
+        Tap("Levels/2");
+        game.Player.Do("click " + Dialog + "/preItems0");
+        game.Player.Do("click " + Dialog + "/_StartButton");
+        game.RunUntil(() => game.Screen().Contains("钻石不足"));
+        game.Restore("PlayerShopAction/buyBeforFightProp");
+        Assert.Contains("钻石不足", game.Screen());
+        Assert.Single(game.Sent("PlayerShopAction/buyBeforFightProp"));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("BattleScene(Clone)"), 300));
+        game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton");
+        game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+    }
+
     // Job 4: a star box with its stars opens its board; taking it asks the server, and a refusal shows the server's message.
     [Fact]
     public void AStarBoxWithItsStarsIsTaken()
