@@ -72,13 +72,12 @@ public class PetPropTests : IClassFixture<GameFixture>
         Assert.DoesNotContain("CharacterDetailInfo(Clone)", game.Screen());
 
         // the red page's two locked pets: summoned from their stones, they join the list at level 1
+        System.Func<int> summoned = () => Do("tree").Split("pagePanelPerfab(Clone)#2")[0].Split("level \"1\"").Length - 1;
         Do("click " + Card(pets, 1) + "/treass/zhaohuan");
+        Assert.True(game.RunUntil(() => summoned() == 1));
         Do("click " + Card(pets, 1) + "#2/treass/zhaohuan");
-        Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/syntheticRole") == 2));
+        Assert.True(game.RunUntil(() => summoned() == 2));
         Assert.Equal(new[] { "21", "26" }, game.Sent("PlayerRoleAction/syntheticRole").Select(r => r["propID"]));
-        Assert.True(game.RunUntil(() => PlayerInfo.instance.characterList.getOneByID(5) != null));
-        Do("frames 2");
-        Assert.Equal(2, Do("tree").Split("pagePanelPerfab(Clone)#2")[0].Split("level \"1\"").Length - 1);
 
         // the second is chosen for the fight of its colour from its details
         Do("click " + Card(pets, 1) + "#2/icon");
