@@ -220,7 +220,7 @@ public static class Prefabs
         ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
         ["CharacterPrefabs"] = new[] { ": CharacterShop" },
         // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen.
-        ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard" },
+        ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard", ": SignInBoard" },
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },

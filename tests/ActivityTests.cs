@@ -21,12 +21,12 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("frames 2");
     }
 
-    // The centre's opening (by `open` until the map's button lands): the first activity's panel opens by itself.
+    // The centre's opening by the map's button: the first activity's panel opens by itself.
     string OpenCentre()
     {
-        game.Player.Do("open ActivityCenter");
+        game.Player.Do("click Canvas/MainMap/Activity/ActivityPanelPrefabButtonOnClickCoroutine");
         Assert.True(game.RunUntil(() => game.Screen().Contains("RechargeBtn (inactive)")));
-        return "Canvas/ActivityCenter";
+        return "Canvas/MainMap/Activity/Parent/ActivityCenterPanel(Clone)";
     }
 
     // Chooses an activity's tab and waits until its panel shows the text.

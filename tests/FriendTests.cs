@@ -15,19 +15,19 @@ public class FriendTests : IClassFixture<GameFixture>
         this.game = game;
     }
 
-    // The screens' openings (by `open` until the map's buttons that open them land): each gives the screen's path.
+    // The screens' openings by the map's buttons: each gives the screen's path.
     string OpenFriendList()
     {
-        game.Player.Do("open FriendListMain");
+        game.Player.Do("click Canvas/MainMap/Activity/FriendPanelPrefabButtonOnClickCoroutine");
         Assert.True(game.RunUntil(() => game.Screen().Contains("丸尾")));
-        return "Canvas/FriendListMain";
+        return "Canvas/MainMap/Activity/Parent/FriendPanelPrefab(Clone)";
     }
 
     string OpenShareAward()
     {
-        game.Player.Do("open ShareAward");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkShareAward");
         Assert.True(game.RunUntil(() => game.Screen().Contains("已通过30关的好友")));
-        return "Canvas/ShareAward";
+        return "PlayerInfoUI/PlayerInfoUICanvas/ShareAward(Clone)";
     }
 
     // the social panel: no code of the game opens it
@@ -156,9 +156,9 @@ public class FriendTests : IClassFixture<GameFixture>
             Click(list + "/BtnMain/AskFriendPhysical");
             Assert.True(game.RunUntil(() => game.Screen().Contains("InviteEnergy(Clone)")));
             Assert.Contains("已无可索要体力的好友", game.Screen());
-            Click("Canvas/InviteEnergy(Clone)/send", 2);
+            Click("Canvas/MainMap/Activity/Parent/InviteEnergy(Clone)/send", 2);
             Assert.True(game.Screen().Split("已无可索要体力的好友").Length > 2);
-            Click("Canvas/InviteEnergy(Clone)/Cancle");
+            Click("Canvas/MainMap/Activity/Parent/InviteEnergy(Clone)/Cancle");
             Assert.DoesNotContain("InviteEnergy(Clone)", game.Screen());
         }
         finally

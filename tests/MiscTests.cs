@@ -1,5 +1,5 @@
-// Jobs 23-29: guide and story, settings, sweepstake, share and five-star rewards (by the player's commands), game notices,
-// native bridge.
+// Jobs 23-26: guide and story, settings, sweepstake, share and five-star rewards, by the player's commands (notices and the
+// native bridge, jobs 27 and 29: DeviceTests).
 using System;
 using System.IO;
 using System.Linq;
@@ -43,13 +43,12 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 24: settings ----
 
-    // The settings dialog as the map's settings button opens it (until that button is wired: open; GoToSetting puts it at
-    // Canvas/MainMap/BagParent/settin(Clone)); returns its path.
+    // The settings dialog as the map's settings button opens it; returns its path.
     string OpenSettings()
     {
-        Do("open Setting");
+        Do("click Canvas/MainMap/GoToSetting");
         Do("frames 3");
-        return "Canvas/Setting";
+        return "Canvas/MainMap/BagParent/settin(Clone)";
     }
 
     // The older settings plane (nothing of the game opens it: open).
@@ -120,13 +119,12 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 25: sweepstake ----
 
-    // The lucky cat's wheel as the map's lucky cat opens it (until that button is wired: open; Address1 puts it at
-    // Canvas/MainMap/sweeppreats/SweepstakePass(Clone)); returns its path.
+    // The lucky cat's wheel as the map's lucky cat opens it; returns its path.
     string OpenWheel()
     {
-        Do("open sweepstake1");
+        Do("click Canvas/MainMap/catbutton");
         Do("frames 3");
-        return "Canvas/SweepstakePass";
+        return "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
     }
 
     // The fortune cat (nothing of the game opens it: open).
@@ -215,78 +213,6 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Screen().Contains("已经领取过五星好评奖励")));
         game.Restore("PlayerAction/fiveStar");
         Assert.DoesNotContain("FiveStarRequestBoard", game.Screen());
-    }
-
-    // ---- 27: game notices ----
-
-    [Fact]
-    public void TheGameNoticesListAndShowOnTheBoard()
-    {
-        bool? result = null;
-        GameNoticeDataManager.GetInstance().GetGameNotice(ok => result = ok);
-        game.RunUntil(() => result.HasValue);
-        Assert.True(result);
-        var notices = GameNoticeDataManager.GetInstance().noticeContents;
-        Assert.Equal(2, notices.Count);
-        Assert.Contains("服务器维护", notices[0]);
-        Assert.Equal(PlayerInfo.instance.playerData.channelID != -1 ? PlayerInfo.instance.playerData.channelID.ToString() : "10961003", game.Sent("PlayerAction/getNoticeList").Last()["channelID"]);
-
-        // The cover's notice board shows a notice it is given.
-        GameObject cover = Frames.Placeholder("CoverNotice");
-        cover.SetActive(false);
-        cover.transform.SetParent(GameObject.Find("Canvas").transform, false);
-        CoverNoticeManager manager = cover.AddComponent<CoverNoticeManager>();
-        GameNoticeDataManager.GetInstance().noticeData = new CoverNoticeData { noticeTitle = "公告", noticeContent = notices[1] };
-        manager.GetNoticeBack(true);
-        Assert.True(manager.noticeBoard.gameObject.activeSelf);
-        Assert.Equal(notices[1], manager.noticeBoard.content.text);
-        Assert.Equal("公告", manager.noticeBoard.Title.text);
-        manager.noticeBoard.ClickClose();
-        game.Player.Do("frames 1");
-        Assert.Null(GameNoticeDataManager.GetInstance().noticeData);
-        Assert.Null(UnityEngine.Object.FindObjectOfType<CoverNoticeManager>());
-    }
-
-    [Fact]
-    public void ARefusedNoticeListShowsTheServersMessage()
-    {
-        game.Answer("PlayerAction/getNoticeList", "{\"status\":0,\"info\":{\"message\":\"公告获取失败\"},\"data\":[]}");
-        bool? result = null;
-        GameNoticeDataManager.GetInstance().GetGameNotice(ok => result = ok);
-        game.RunUntil(() => result.HasValue);
-        game.Restore("PlayerAction/getNoticeList");
-        Assert.False(result);
-        Assert.Contains("公告获取失败", game.Screen());
-    }
-
-
-    // ---- 29: native bridge ----
-
-    [Fact]
-    public void TheNativeBridgeAnswersNotSignedInUnpaidAndNoShare()
-    {
-        // the start button's loader started the bridge
-        Assert.NotNull(GameObject.Find("NativeManager").GetComponent<JalvabexGameManager>());
-        Assert.False(NativeManager.Instance.IsLogin());
-
-        string login = null;
-        bool? paid = null;
-        bool bound = false, shared = false;
-        NativeManager.Instance.Login(info => login = info);
-        NativeManager.Instance.Pay(new GameUser("100001"), new GameProduct("1", "1", "钻石", "60钻石", 600, "12|60", ""), ok => paid = ok);
-        NativeManager.Instance.GotoWBAuth(() => bound = true);
-        NativeManager.Instance.WeixinShare(() => shared = true, "t", "d", "", 1, 1);
-        game.Player.Do("frames 5");
-        Assert.Null(login);
-        Assert.Null(paid);
-        Assert.False(bound);
-        Assert.False(shared);
-
-        // A Weibo share asks a player who did not sign in with Weibo to do so, and gives nothing.
-        NativeManager.Instance.SendWeiBoMessage("分享", "", () => shared = true, true);
-        game.Player.Do("frames 2");
-        Assert.False(shared);
-        Assert.Contains("请退出游戏，使用微博账号登录", game.Screen());
     }
 }
 

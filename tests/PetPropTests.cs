@@ -20,13 +20,12 @@ public class PetPropTests : IClassFixture<GameFixture>
         return game.Player.Do(command);
     }
 
-    // The pet list as the map's pets button opens it (until that button is wired: open; MainMap_Change.GotoPet puts it at
-    // Canvas/MainMap/CharacterListPanel(Clone)); returns its path.
+    // The pet list as the map's pets button opens it; returns its path.
     string OpenPets()
     {
-        Do("open CharacterListPanel");
+        Do("click Canvas/MainMap/GotoPet");
         Do("frames 60");
-        return "Canvas/CharacterListPanel";
+        return "Canvas/MainMap/CharacterListPanel(Clone)";
     }
 
     // The card of the n-th page (red, green, blue, purple, yellow): pet 1 is green, pets 0 and 5 red.
@@ -125,13 +124,12 @@ public class PetPropTests : IClassFixture<GameFixture>
         Close(pets);
     }
 
-    // Job 22: the backpack as the map's backpack button opens it (until that button is wired: open; GotoBackPack puts it at
-    // Canvas/MainMap/BagParent/BackPack1(Clone)); returns its path.
+    // Job 22: the backpack as the map's backpack button opens it; returns its path.
     string OpenBackpack()
     {
-        Do("open BackPackweizhi");
+        Do("click Canvas/MainMap/GotoBackPack");
         Do("frames 3");
-        return "Canvas/BackPackweizhi";
+        return "Canvas/MainMap/BagParent/BackPack1(Clone)";
     }
 
     // Job 22: the backpack's page buttons turn its pages; its close button closes it.

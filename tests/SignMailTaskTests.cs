@@ -19,12 +19,11 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         get { return PlayerInfo.instance.playerData; }
     }
 
-    // The openings of the screens, one each (the map's own buttons open them once the map scene holds them); each gives
-    // the path of the opened screen.
+    // The openings of the screens by the map's own buttons, one each; each gives the path of the opened screen.
     string OpenCalendar()
     {
-        game.Player.Do("open SignInBoard");
-        return "Canvas/SignInPrefab";
+        game.Player.Do("click Canvas/MainMap/GoToSign");
+        return "Canvas/MainMap/BagParent/SignInPrefab(Clone)";
     }
 
     // no game code opens the seven-day board
@@ -36,26 +35,26 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
 
     string OpenMail()
     {
-        game.Player.Do("open MailPanel");
-        return "Canvas/MailPanel";
+        game.Player.Do("click Canvas/MainMap/MailPanelPrefabButtonOnClickCoroutine");
+        return "PlayerInfoUI/PlayerInfoUICanvas/MailPanel(Clone)";
     }
 
     string OpenTasks()
     {
-        game.Player.Do("open TaskUIList");
-        return "Canvas/TaskUIList";
+        game.Player.Do("click Canvas/MainMap/GotoTask");
+        return "Canvas/MainMap/TaskRectTransParent/taskUIListPrefab(Clone)";
     }
 
     string OpenAchievements()
     {
-        game.Player.Do("open Achievement");
-        return "Canvas/achment";
+        game.Player.Do("click Canvas/MainMap/GoToArray");
+        return "Canvas/MainMap/BagParent/achment(Clone)";
     }
 
     string OpenActiveness()
     {
-        game.Player.Do("open ActiveUI");
-        return "Canvas/activeObj";
+        game.Player.Do("click Canvas/MainMap/GoToActive");
+        return "Canvas/MainMap/BagParent/activeObj(Clone)";
     }
 
     // the map's online reward icon
