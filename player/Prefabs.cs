@@ -118,17 +118,31 @@ public static class Prefabs
         // dialog (common/EnterCopyDialogPrefab).
         ["CopyBattle"] = new[]
         {
+            "Num: UnityEngine.UI.Text",
+            "Icon: UnityEngine.UI.Image",
             "Levels/Level1: CopyItem{spineAnim=Levels/Level1/Anim; Icon=Levels/Level1/Reward/Icon}",
             "Levels/Level2: CopyItem{spineAnim=Levels/Level2/Anim; Icon=Levels/Level2/Reward/Icon}",
             "Levels/Level3: CopyItem{spineAnim=Levels/Level3/Anim; Icon=Levels/Level3/Reward/Icon}",
+            "!info",
+            "!infoTip",
+            "!infoTip2",
             ": CopyBattleMain",
         },
-        ["EnterCopyDialogPrefab"] = new[] { ": LoadBattleMapOverCallBack, NewCheckpointDialog" },
+        // (the start's poison warning plays a clip whose end starts the level: POISON.StartGame)
+        ["EnterCopyDialogPrefab"] = new[]
+        {
+            "!POISONGameobject",
+            ": LoadBattleMapOverCallBack, NewCheckpointDialog",
+            "POISONGameobject: POISON, UnityEngine.AnimationClipEvent{functionName=StartGame}",
+        },
+        // The board of free energy, timed challenge and copy levels (common/CopyLevelUIBoard, the top bar's copy button): its bars,
+        // the copy levels' (2) and the timed challenge's (3).
+        ["CopyLevelUIBoard"] = new[] { "barCells0: CopyLevelUIBar{CopyType=2}", "barCells1: CopyLevelUIBar{CopyType=3}", ": CopyLevelUIBoard" },
         // The timed challenge (Prefabs/TimedChallenge/TimedChallenge): its wheel of ten levels, with a camera path point, a
         // camera stop and a turning point for each.
         ["TimedChallenge"] = Enumerable.Range(0, 10)
             .SelectMany(i => new[] { "WhirligigScr/MovePathsObj/path" + i + ":", "WhirligigScr/ViewPointsObj/point" + i + ":", "WhirligigScr/RotationPathsObj/point" + i + ":" })
-            .Append(": TimedChallengeView").ToArray(),
+            .Append("!MainCanvas/LevelUI/HelpPopup").Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
         ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas" },
         // The shop (common/VipShopPrefab): its pages (props, diamonds, VIP, monthly card), the grids their rows fill and the
@@ -183,6 +197,33 @@ public static class Prefabs
     // root, an empty target path the root itself; a button is named after the field that holds it, else after its method).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
+        // Jobs 8, 9: the copy and timed board's bars and close; the copy levels' stones, reset (its two tips) and close; the copy
+        // level's entry dialog; the timed challenge's reset, help and back.
+        ["CopyLevelUIBoard"] = new[]
+        {
+            "barCells0/OnClickButton -> barCells0:CopyLevelUIBar.OnClickButton",
+            "barCells1/OnClickButton -> barCells1:CopyLevelUIBar.OnClickButton",
+            "Over -> :CopyLevelUIBoard.Over",
+        },
+        ["CopyBattle"] = new[]
+        {
+            "Levels/Level1 -> Levels/Level1:CopyItem.ClickLevel",
+            "Levels/Level2 -> Levels/Level2:CopyItem.ClickLevel",
+            "Levels/Level3 -> Levels/Level3:CopyItem.ClickLevel",
+            "ClickReset -> :CopyBattleMain.ClickReset",
+            "infoTip/ClickInfoTipClose -> :CopyBattleMain.ClickInfoTipClose",
+            "infoTip2/ClickInfoTip2OK -> :CopyBattleMain.ClickInfoTip2OK",
+            "infoTip2/ClickInfoTip2Close -> :CopyBattleMain.ClickInfoTip2Close",
+            "OnClickClose -> :CopyBattleMain.OnClickClose",
+        },
+        ["EnterCopyDialogPrefab"] = new[] { "_StartButton -> :NewCheckpointDialog.StartAnimation1", "XXX -> :NewCheckpointDialog.XXX" },
+        ["TimedChallenge"] = new[]
+        {
+            "MainCanvas/LevelUI/RightGroup/OnRefreshBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnRefreshBtnClick",
+            "MainCanvas/LevelUI/OnHelpBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnHelpBtnClick",
+            "MainCanvas/LevelUI/HelpPopup/OnCloseHelpBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnCloseHelpBtnClick",
+            "MainCanvas/LevelUI/OnBackBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnBackBtnClick",
+        },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -218,6 +259,10 @@ public static class Prefabs
         ["NewCheckpointDialog.preItems"] = 3,
         // the map's four function buttons that open with a level (pets, sign-in, copies, lucky cat)
         ["GuideMainCanvas.functionButtons"] = 4,
+        // the copy and timed board's two bars; a map's guide places, one per level (the way back from the timed challenge
+        // redraws a new map before it starts)
+        ["CopyLevelUIBoard.barCells"] = 2,
+        ["MainMapCell.mapGuideFunctions"] = 60,
         // the activity tabs are made at run time
         ["ActivityGroup.groupItems"] = 0,
         // the pet cards of a pet list page are made at run time

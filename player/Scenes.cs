@@ -1,6 +1,7 @@
 // The player's one table: for each scene, the root objects Unity's scene would hold (path: the game's classes on it),
 // and the buttons the scene wires to the game's methods (path -> path:Class.Method).
 using System.Collections.Generic;
+using System.Linq;
 
 public static class Scenes
 {
@@ -47,6 +48,8 @@ public static class Scenes
         ["MapScene"] = new[]
         {
             "Canvas/MainMap/MapButton -> Canvas/MainMap:MainMap_Change.Map1",
+            // the copy levels' button of the top bar (jobs 8, 9)
+            "PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnChilkCopyBattle -> PlayerInfoUI/PlayerInfoUICanvas/TopBar:PlayerInfoOnClick.OnChilkCopyBattle",
         },
         ["Loading"] = new[]
         {
@@ -56,4 +59,12 @@ public static class Scenes
             "Canvas/StartButton/TouristLoginButton -> Canvas/StartButton:LoginBtnJudge.TouristLoginCallBack",
         },
     };
+
+    // The timed challenge's scene (job 9): the map's objects, which its code goes on using (MainMap_Change, CanvasMainMap, the
+    // player-info canvas) and shows again on the way back, and the timed challenge's prefab (its shape holds TimedChallengeView).
+    static Scenes()
+    {
+        Objects["TimedChallengeScene"] = Objects["MapScene"].Append("TimedChallenge:").ToArray();
+        Wiring["TimedChallengeScene"] = Wiring["MapScene"];
+    }
 }

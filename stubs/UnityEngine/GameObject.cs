@@ -318,8 +318,13 @@ namespace UnityEngine
                             }
                             else if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
                             {
-                                var child = new GameObject(f.Name + i) { placeholder = true };
-                                child.transform.SetParent(transform, false);
+                                // the prefab's own entry when its shape holds one of that name
+                                GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? transform.children.Find(x => x.name == f.Name + i)?.gameObject : null;
+                                if (child == null)
+                                {
+                                    child = new GameObject(f.Name + i) { placeholder = true };
+                                    child.transform.SetParent(transform, false);
+                                }
                                 entries.SetValue(et == typeof(GameObject) ? child : (object)child.GetComponent(et), i);
                             }
                             else
