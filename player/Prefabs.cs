@@ -217,6 +217,7 @@ public static class Prefabs
             "OnClickClose -> :CopyBattleMain.OnClickClose",
         },
         ["EnterCopyDialogPrefab"] = new[] { "_StartButton -> :NewCheckpointDialog.StartAnimation1", "XXX -> :NewCheckpointDialog.XXX" },
+        ["DuplicateLosePrefabs"] = new[] { "Close -> :DuplicateLevelLose.Close" },
         ["TimedChallenge"] = new[]
         {
             "MainCanvas/LevelUI/RightGroup/OnRefreshBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnRefreshBtnClick",

@@ -226,37 +226,6 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
-    // Jobs 8, 9: a copy level lost and a timed level out of time end on their lose screens.
-    void EndsOnItsLoseScreen<T>(int level, Action<BattleLogic> lose) where T : MonoBehaviour
-    {
-        BattleLogic logic = StartBattle(level);
-        try
-        {
-            lose(logic);
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null, 300));
-        }
-        finally
-        {
-            foreach (T screen in UnityEngine.Object.FindObjectsOfType<T>())
-            {
-                UnityEngine.Object.Destroy(screen.gameObject);
-            }
-            EndBattle();
-        }
-    }
-
-    [Fact]
-    public void ALostCopyLevelShowsItsLoseScreen()
-    {
-        EndsOnItsLoseScreen<DuplicateLevelLose>(1001, logic => logic.InstanceLose());
-    }
-
-    [Fact]
-    public void ATimedLevelOutOfTimeShowsItsLoseScreen()
-    {
-        EndsOnItsLoseScreen<TimeBattleLose>(2001, logic => logic.TimeBattleLose());
-    }
-
     [Fact]
     public void ThePauseButtonStopsTheBattleAndResumes()
     {

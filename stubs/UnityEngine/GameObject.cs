@@ -334,6 +334,11 @@ namespace UnityEngine
                         }
                         f.SetValue(c, entries);
                     }
+                    else if (ft.IsArray && ft.GetElementType().IsValueType && ft.GetElementType().Namespace == "UnityEngine")
+                    {
+                        // A prefab's list of engine values (colours, points): blank entries.
+                        f.SetValue(c, Array.CreateInstance(ft.GetElementType(), BlankArrayLengths.TryGetValue(t.Name + "." + f.Name, out int count) ? count : BlankArrayLength));
+                    }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(ft.GetGenericArguments()[0]))
                     {
                         // A prefab's serialized list of its parts is never null: a blank prefab's is empty.

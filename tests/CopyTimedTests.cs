@@ -1,0 +1,184 @@
+// Jobs 8, 9: the copy levels and the timed challenge, reached from the map's top bar through the copy and timed board, driven
+// by the player's commands only.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using WelroTro.Data.Customs;
+using Xunit;
+
+public class CopyTimedTests : IClassFixture<GameFixture>
+{
+    const string Copy = "Map_Change/CopyBattle(Clone)";
+    const string Timed = "TimedChallenge/MainCanvas/LevelUI";
+    readonly GameFixture game;
+
+    public CopyTimedTests(GameFixture game)
+    {
+        this.game = game;
+        LinesDefine.IsConnnet = true;
+    }
+
+    void Do(params string[] commands)
+    {
+        foreach (string command in commands) game.Player.Do(command);
+    }
+
+    // The top bar's copy button opens the board; its bar 0 is the copy levels', bar 1 the timed challenge's.
+    void OpenBoardBar(int bar)
+    {
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/TopBar/OnChilkCopyBattle", "frames 30");
+        Do("click PlayerInfoUI/CopyLevelUIBoard(Clone)/barCells" + bar + "/OnClickButton");
+    }
+
+    void OpenCopy()
+    {
+        OpenBoardBar(0);
+        Assert.True(game.RunUntil(() => CopyBattleMain.instance != null));
+        Do("frames 3");
+    }
+
+    void CloseCopy()
+    {
+        Do("click " + Copy + "/OnClickClose", "frames 5");
+    }
+
+    // Job 8: the copy levels open with the server's reset time; a locked stone says so; the current one (1002, one level
+    // passed) opens its entry dialog.
+    [Fact]
+    public void TheCopyLevelsOpenFromTheMapAndTheCurrentStoneEntersItsLevel()
+    {
+        int sent = game.Sent("PlayerLevelAction/getCopyLevelReward").Count;
+        OpenCopy();
+        Assert.True(game.Sent("PlayerLevelAction/getCopyLevelReward").Count > sent);
+        Assert.Contains("剩余重置时间: <color=#51ff51><size=44>1天", game.Screen());
+        Do("click " + Copy + "/Levels/Level3", "frames 2");
+        Assert.Contains("您还不能挑战此关", game.Screen());
+        Do("click " + Copy + "/Levels/Level2");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
+        Assert.Equal(1002, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Do("click " + Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/XXX", "frames 2");
+        Assert.DoesNotContain("EnterCopyDialogPrefab(Clone)", game.Screen());
+        CloseCopy();
+    }
+
+    // Job 8: the entry dialog's start plays the copy level; lines drawn until the moves run out end on its lose screen, which
+    // syncs; closing it returns to the copy levels.
+    [Fact]
+    public void ACopyLevelIsPlayedUntilItsMovesRunOutAndLost()
+    {
+        OpenCopy();
+        Do("click " + Copy + "/Levels/Level2");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
+        Do("click " + Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().EventEnable, 800));
+        int syncs = game.Sent("SynchroDataAction/index").Count;
+        for (int i = 0; i < 40 && Object.FindObjectOfType<DuplicateLevelLose>() == null; i++) DrawALine();
+        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateLosePrefabs(Clone)"), 300));
+        Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/DuplicateLosePrefabs(Clone)/Close");
+        Assert.True(game.RunUntil(() => CopyBattleMain.instance != null));
+        CloseCopy();
+    }
+
+    // Draws the first line of three linkable cells of one colour on the board, not red (the level's goal), and waits until the
+    // board takes input again.
+    void DrawALine()
+    {
+        BlockManager board = BlockManager.GetBlockManager();
+        var cells = from a in Cells() from b in Cells() from c in Cells()
+                    where Next(a, b) && Next(b, c) && a != c && Same(board, a, b) && Same(board, b, c)
+                    select new[] { a, b, c };
+        (int x, int y)[] line = cells.First();
+        const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
+        Do($"press {events} {line[0].x} {line[0].y}", $"drag {events} {line[1].x} {line[1].y}", $"drag {events} {line[2].x} {line[2].y}", "release");
+        game.RunUntil(() => board.EventEnable || Object.FindObjectOfType<DuplicateLevelLose>() != null, 600);
+    }
+
+    static (int x, int y)[] Cells()
+    {
+        return Enumerable.Range(0, BattleLogic.MAP_SIZE_X * BattleLogic.MAP_SIZE_Y).Select(i => (i % BattleLogic.MAP_SIZE_X, i / BattleLogic.MAP_SIZE_X)).ToArray();
+    }
+
+    static bool Next((int x, int y) a, (int x, int y) b)
+    {
+        return a != b && Mathf.Abs(a.x - b.x) <= 1 && Mathf.Abs(a.y - b.y) <= 1;
+    }
+
+    static bool Same(BlockManager board, (int x, int y) a, (int x, int y) b)
+    {
+        Block p = board.GetBlockOfPos(a.x, a.y), q = board.GetBlockOfPos(b.x, b.y);
+        return p != null && q != null && p.LinkEnable && q.LinkEnable && p.blockData.category == q.blockData.category
+            && p.blockData.category != BlockData.BlockCategory.BlockRed
+            && board.fencManager.LinkEnable(p, q);
+    }
+
+    // Job 8: resetting asks before it spends the one reset ticket; a refused reset shows the server's message and keeps the
+    // ticket; with none left, the game says so.
+    [Fact]
+    public void ResettingTheCopyLevelsSpendsTheTicketAndARefusalShowsTheServersMessage()
+    {
+        OpenCopy();
+        Assert.Contains("Num \"x1\"", game.Screen());
+        game.Answer("PlayerLevelAction/resetCopyLevel", "{\"status\":0,\"info\":{\"message\":\"今日重置次数已用完\"},\"data\":{}}");
+        Do("click " + Copy + "/ClickReset", "click " + Copy + "/infoTip2/ClickInfoTip2OK");
+        game.RunUntil(() => game.Screen().Contains("今日重置次数已用完"));
+        game.Restore("PlayerLevelAction/resetCopyLevel");
+        Assert.Contains("今日重置次数已用完", game.Screen());
+        Assert.Contains("Num \"x1\"", game.Screen());
+
+        int sent = game.Sent("PlayerLevelAction/resetCopyLevel").Count;
+        Do("click " + Copy + "/ClickReset");
+        Assert.Contains("infoTip2\n", game.Screen());
+        Do("click " + Copy + "/infoTip2/ClickInfoTip2OK");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("Num \"x0\"")));
+        Assert.Equal(sent + 1, game.Sent("PlayerLevelAction/resetCopyLevel").Count);
+
+        Do("click " + Copy + "/ClickReset", "frames 2");
+        Assert.Contains("您没有刷新符", game.Screen());
+        CloseCopy();
+    }
+
+    // Job 9: the timed challenge's bar loads its scene, which counts down to the server's reset. Without its ticket (item 34;
+    // the sync on entering gives none) a reset only says so; with one, a reset asks the server and spends it; help opens and
+    // closes; back shows the map again.
+    [Fact]
+    public void TheTimedChallengeOpensFromTheMapResetsWithItsTicketAndGoesBack()
+    {
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Answer("SynchroDataAction/index", sync.Replace("{\"propID\":\"34\",\"propNum\":\"1\"}", "{\"propID\":\"34\",\"propNum\":\"0\"}"));
+        EnterTimed();
+        game.Restore("SynchroDataAction/index");
+        int resets = game.Sent("PlayerDeadlineCopyAction/reset").Count;
+        Do("click " + Timed + "/RightGroup/OnRefreshBtnClick", "frames 2");
+        Assert.Contains("刷新券不足", game.Screen());
+        Assert.Equal(resets, game.Sent("PlayerDeadlineCopyAction/reset").Count);
+        Do("click " + Timed + "/OnBackBtnClick", "frames 5");
+
+        EnterTimed();
+        Do("click " + Timed + "/RightGroup/OnRefreshBtnClick");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("限时挑战关卡已重置")));
+        Assert.Equal(resets + 1, game.Sent("PlayerDeadlineCopyAction/reset").Count);
+        Assert.Contains("ResetBtnTxt \"X0\"", game.Screen());
+
+        Do("click " + Timed + "/OnHelpBtnClick");
+        Assert.DoesNotContain("HelpPopup (inactive)", game.Screen());
+        Do("click " + Timed + "/HelpPopup/OnCloseHelpBtnClick");
+        Assert.Contains("HelpPopup (inactive)", game.Screen());
+
+        Do("click " + Timed + "/OnBackBtnClick", "frames 5");
+        Assert.NotNull(ChangeScene.GetMainMapCell());
+        Assert.Contains("\nMainMap_0\n", game.Screen());
+    }
+
+    // Through the board's timed bar, until the scene is built, the server's settings arrived and the entry's sync (a passed
+    // level is shown again) landed.
+    void EnterTimed()
+    {
+        int syncs = game.Sent("SynchroDataAction/index").Count;
+        OpenBoardBar(1);
+        Assert.True(game.RunUntil(() => Application.loadedLevelName == "TimedChallengeScene"));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("后重置\"") && game.Sent("SynchroDataAction/index").Count > syncs, 600));
+        game.RunUntil(() => !TimedChallengeController.instance().view.isLocked, 300);
+        Do("frames 20");
+    }
+}
