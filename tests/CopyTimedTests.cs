@@ -15,7 +15,6 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     public CopyTimedTests(GameFixture game)
     {
         this.game = game;
-        LinesDefine.IsConnnet = true;
     }
 
     void Do(params string[] commands)
@@ -147,9 +146,9 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
         game.Answer("SynchroDataAction/index", sync.Replace("{\"propID\":\"34\",\"propNum\":\"1\"}", "{\"propID\":\"34\",\"propNum\":\"0\"}"));
         EnterTimed();
-        game.Restore("SynchroDataAction/index");
         int resets = game.Sent("PlayerDeadlineCopyAction/reset").Count;
         Do("click " + Timed + "/RightGroup/OnRefreshBtnClick", "frames 2");
+        game.Restore("SynchroDataAction/index");
         Assert.Contains("刷新券不足", game.Screen());
         Assert.Equal(resets, game.Sent("PlayerDeadlineCopyAction/reset").Count);
         Do("click " + Timed + "/OnBackBtnClick", "frames 5");
