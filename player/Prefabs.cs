@@ -114,8 +114,8 @@ public static class Prefabs
         ["NewCheckpointDialog"] = new[] { ": LoadBattleMapOverCallBack" },
         // The pet chooser (opened as BattlePetDialog): the coloured lights (figure) its pet buttons find by name.
         ["BattlePetDialog"] = new[] { "figure:" },
-        // The copy levels' screen (copyBattle/CopyBattlePrefabs: CopyBattle) with its three level stones, and their entry
-        // dialog (common/EnterCopyDialogPrefab).
+        // The copy levels' screen (copyBattle/CopyBattlePrefabs: CopyBattle) with its reset tickets' count and icon, its three
+        // level stones, its info and two reset tips (shown when asked), and their entry dialog (common/EnterCopyDialogPrefab).
         ["CopyBattle"] = new[]
         {
             "Num: UnityEngine.UI.Text",
