@@ -1,6 +1,7 @@
 // The player's one table: for each scene, the root objects Unity's scene would hold (path: the game's classes on it),
 // and the buttons the scene wires to the game's methods (path -> path:Class.Method).
 using System.Collections.Generic;
+using System.Linq;
 
 public static class Scenes
 {
@@ -120,4 +121,12 @@ public static class Scenes
             "Canvas/CoverNotice/noticeBoard/CloseButton -> Canvas/CoverNotice/noticeBoard:CoverNoticeBoard.ClickClose",
         },
     };
+
+    // The timed challenge's scene (job 9): the map's objects, which its code goes on using (MainMap_Change, CanvasMainMap, the
+    // player-info canvas) and shows again on the way back, and the timed challenge's prefab (its shape holds TimedChallengeView).
+    static Scenes()
+    {
+        Objects["TimedChallengeScene"] = Objects["MapScene"].Append("TimedChallenge:").ToArray();
+        Wiring["TimedChallengeScene"] = Wiring["MapScene"];
+    }
 }

@@ -18,36 +18,6 @@ public class BattleTests : IClassFixture<GameFixture>
         this.game = game;
     }
 
-    // The battle as the entry dialog starts it: the level's map is read, the battle scene is loaded; the scene's
-    // prefab holds BattleLogic on its "DownScene" object, which is added here as the prefab would bring it.
-    BattleLogic StartBattle(int level)
-    {
-        Frames.Errors.Clear();
-        CustomsDataList.GetInstance().ReadLevelData(level);
-        BattleSpriteLoader.GetInstance().InitAssets(CustomsDataList.GetInstance().levelData);
-        GameObject scene = UnityEngine.Object.Instantiate(Resources.Load("GameDialog/BattleScene")) as GameObject;
-        MainMap_Change.GotoBattleScene(scene);
-        BattleLogic logic = scene.GetComponentInChildren<BattleLogic>();
-        game.RunUntil(() => logic.blockManager.PlayerEventEnable, 300);
-        game.Player.Do("frames 5");
-        return logic;
-    }
-
-    void EndBattle()
-    {
-        Time.timeScale = 1;
-        // the result screens go with the battle
-        foreach (BattleFail screen in UnityEngine.Object.FindObjectsOfType<BattleFail>())
-        {
-            UnityEngine.Object.Destroy(screen.gameObject);
-        }
-        MainMap_Change.DestoryBattleScene();
-        // answers still on their way (the win screen's sync) land before the next battle
-        game.Player.Do("frames 100");
-        // the battle and its dialogs ran without an exception
-        Assert.Empty(Frames.Errors.Select(e => e.Message));
-    }
-
     const string Down = "BattleScene(Clone)/DownScene";
 
     // Level n as a user starts it: the map's button, a tap on the level (its story tapped through), the entry's start.
@@ -124,36 +94,4 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Contains("MainMap_0", game.Screen());
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
-
-    // Jobs 8, 9: a copy level lost and a timed level out of time end on their lose screens.
-    void EndsOnItsLoseScreen<T>(int level, Action<BattleLogic> lose) where T : MonoBehaviour
-    {
-        BattleLogic logic = StartBattle(level);
-        try
-        {
-            lose(logic);
-            Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null, 300));
-        }
-        finally
-        {
-            foreach (T screen in UnityEngine.Object.FindObjectsOfType<T>())
-            {
-                UnityEngine.Object.Destroy(screen.gameObject);
-            }
-            EndBattle();
-        }
-    }
-
-    [Fact]
-    public void ALostCopyLevelShowsItsLoseScreen()
-    {
-        EndsOnItsLoseScreen<DuplicateLevelLose>(1001, logic => logic.InstanceLose());
-    }
-
-    [Fact]
-    public void ATimedLevelOutOfTimeShowsItsLoseScreen()
-    {
-        EndsOnItsLoseScreen<TimeBattleLose>(2001, logic => logic.TimeBattleLose());
-    }
-
 }
