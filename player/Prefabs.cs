@@ -121,6 +121,13 @@ public static class Prefabs
         // ranking inside it, the entry dialog's board, starts there).
         ["NewCheckpointDialogPrefabs2"] = new[]
         {
+            // each colour's pet place (PetTransform, by colour number) under its button, which a chosen pet's light hides (made
+            // before the dialog takes its parts)
+            "purple/PetTransform0",
+            "green/PetTransform1",
+            "red/PetTransform2",
+            "blue/PetTransform3",
+            "yellow/PetTransform4",
             ": LoadBattleMapOverCallBack, NewCheckpointDialog, UnityEngine.AnimationClipEvent{functionName=AnimFinish}",
             "!POISONGameobject: POISON, UnityEngine.AnimationClipEvent{functionName=StartGame}",
             "RankBoard/TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}",
@@ -129,6 +136,9 @@ public static class Prefabs
             "RankBoard: RankBoard{rankBoardType=Type_NewCheckpoint}",
         },
         ["NewCheckpointDialog"] = new[] { ": LoadBattleMapOverCallBack" },
+        // The entry dialog's pet chooser (its choosePerfab) and a pet's icon in it (IconPrefab).
+        ["choosePerfab"] = new[] { ": ChooseManager" },
+        ["IconPrefab"] = new[] { ": ChooseItem" },
         // The pet chooser (opened as BattlePetDialog): the coloured lights (figure) its pet buttons find by name.
         ["BattlePetDialog"] = new[] { "figure:" },
         // The copy levels' screen (copyBattle/CopyBattlePrefabs: CopyBattle) with its three level stones, and their entry
@@ -451,6 +461,8 @@ public static class Prefabs
         },
         // The win screen: close (back to the map).
         ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose" },
+        // The failed screen: again, back to the map.
+        ["BattleFail"] = new[] { "RestartGame -> :BattleFail.RestartGame", "GreatBtnOnClick -> :BattleFail.GreatBtnOnClick" },
         // The star box board: take, the greyed and taken buttons, close.
         ["MapBoxBoard"] = new[]
         {
@@ -480,6 +492,9 @@ public static class Prefabs
             "preItems1 -> :NewCheckpointDialog.ChooseItem(preItems1)",
             "preItems2 -> :NewCheckpointDialog.ChooseItem(preItems2)",
         },
+        // The pet chooser: close; a pet's icon chooses it.
+        ["choosePerfab"] = new[] { "OnClickClose -> :ChooseManager.OnClickClose" },
+        ["IconPrefab"] = new[] { "OnClickIcon -> :ChooseItem.OnClickIcon" },
     };
 
     // The screens that `open` builds from a prefab of another name (class -> prefab name).
@@ -523,6 +538,8 @@ public static class Prefabs
         ["NewCheckpointDialog.PetTransform"] = 5,
         ["NewCheckpointDialog.image"] = 5,
         ["NewCheckpointDialog.preItems"] = 3,
+        // the pet chooser's rows of icons, one per colour
+        ["ChooseManager.IconPrant"] = 5,
         // the map's four function buttons that open with a level (pets, sign-in, copies, lucky cat)
         ["GuideMainCanvas.functionButtons"] = 4,
         // the map's guide targets with their guide types and steps: the prefab's own values, none on a blank prefab
@@ -588,6 +605,8 @@ public static class Prefabs
         "SetPlaneDialog.CreditsPrefab",
         "SetPlaneDialog.LanguagesPrefab",
         "MainMap_Change.BackPack1",
+        "NewCheckpointDialog.choosePerfab",
+        "ChooseManager.IconPrefab",
     };
 
     // The skeleton animations whose art carries an event the game waits for (animation -> event, at its end, 0.5 s in): the
@@ -598,8 +617,9 @@ public static class Prefabs
         ["zhaocaimao_run"] = "huidiao",
     };
 
-    // Hidden references to objects the game sets itself, empty in the prefab or scene (the map's pressed level)
-    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown" };
+    // References to objects the game sets itself, empty in the prefab or scene (the map's pressed level, the entry dialog's
+    // pet chooser, made from its prefab at the first pet button)
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose" };
 
     [ModuleInitializer]
     internal static void Register()

@@ -99,6 +99,74 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
     }
 
+    // Logs out (the settings' account tab) and in again, the sync answering with these changes (from, to, ...); none: as it was.
+    void LogIn(params string[] changes)
+    {
+        string sync = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "server", "SynchroDataAction/index.json"));
+        game.Player.Do("click Canvas/MainMap/GoToSetting");
+        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
+        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
+        Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
+        // the last energy point came just now
+        string answer = sync.Replace("2026-12-10 08:00:00", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+        for (int i = 0; i + 1 < changes.Length; i += 2) answer = answer.Replace(changes[i], changes[i + 1]);
+        game.Answer("SynchroDataAction/index", answer);
+        game.Player.Do("frames 5");
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(game.RunUntil(() => Application.loadedLevelName == "MapScene" && GameObject.Find("Canvas/MainMap/MapButton") != null, 900));
+        game.Restore("SynchroDataAction/index");
+        game.Player.Do("frames 30");
+    }
+
+    // Job 5: a pet's button opens the chooser with the player's pets of its colour; choosing the other red pet tells the
+    // server, the chooser and the dialog show it.
+    [Fact]
+    public void ThePetChooserListsThePetsAndChoosesOne()
+    {
+        const string Chooser = "CanvasChoose/choosePerfab(Clone)";
+        LogIn("\"fightStatus\":\"1\"}]", "\"fightStatus\":\"1\"},{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"1\"},{\"roleID\":\"5\",\"roleLevel\":\"2\",\"roleStar\":\"1\",\"fightStatus\":\"0\"}]");
+        try
+        {
+            Tap("Levels/2");
+            game.Player.Do("click " + Dialog + "/red");
+            string screen = game.Screen();
+            Assert.Contains("name \"樱桃子\"", screen);
+            Assert.Contains("lvNum \"2\"", screen);
+            Assert.Contains("NewCheckpointDialogPrefabs2(Clone)\n", screen);
+            game.Player.Do("click " + Chooser + "/IconPrant2/IconPrefab(Clone)#2/OnClickIcon");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("name \"花轮\"")));
+            Assert.Equal("5", game.Sent("PlayerRoleAction/changeFightRole").Last()["roleID"]);
+            game.Player.Do("click " + Chooser + "/OnClickClose");
+            Assert.NotNull(GameObject.Find(Dialog + "/red/PetTransform2/Pet_Prefab_5_1(Clone)"));
+            Assert.Null(GameObject.Find(Chooser));
+        }
+        finally
+        {
+            Dispose();
+            LogIn();
+        }
+    }
+
+    // Job 5: with too little energy the start button opens the energy board instead of the battle.
+    [Fact]
+    public void TooLittleEnergyOpensTheEnergyBoard()
+    {
+        LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"");
+        try
+        {
+            Tap("Levels/2");
+            game.Player.Do("click " + Dialog + "/_StartButton");
+            Assert.True(game.RunUntil(() => GameObject.Find("Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/EnergyBoard(Clone)") != null));
+            Assert.Equal(1, PlayerInfo.instance.playerData.playerRemainEnergy);
+            Assert.DoesNotContain("BattleScene(Clone)", game.Screen());
+        }
+        finally
+        {
+            Dispose();
+            LogIn();
+        }
+    }
+
     // Job 4: a star box with its stars opens its board; taking it asks the server, and a refusal shows the server's message.
     [Fact]
     public void AStarBoxWithItsStarsIsTaken()

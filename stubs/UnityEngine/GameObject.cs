@@ -142,7 +142,7 @@ namespace UnityEngine
 
         // A reference that is a prefab, not a part ("Class.field", set by the player's table): its blank stays out of the scene.
         public static readonly HashSet<string> PrefabFields = new HashSet<string>();
-        // A hidden reference to an object that the game sets itself ("Class.field", set by the player's table): left empty.
+        // A reference to an object that the game sets itself ("Class.field", set by the player's table): left empty.
         public static readonly HashSet<string> CodeFields = new HashSet<string>();
         static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
 
@@ -257,10 +257,10 @@ namespace UnityEngine
             return typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(MonoBehaviour).Assembly;
         }
 
-        // A game's class behind a reference hidden from the inspector is one the game hands over itself, never a part of the prefab.
+        // A listed reference, or a game's class behind a hidden one, is one the game hands over itself, never a part of the prefab.
         static bool SetByCode(FieldInfo f)
         {
-            return f.GetCustomAttribute<HideInInspector>() != null && (GameClass(f.FieldType) || CodeFields.Contains(f.DeclaringType.Name + "." + f.Name));
+            return CodeFields.Contains(f.DeclaringType.Name + "." + f.Name) || f.GetCustomAttribute<HideInInspector>() != null && GameClass(f.FieldType);
         }
 
         // A placeholder's component gets blank children for its serialized references, as the prefab's children would.
@@ -318,8 +318,13 @@ namespace UnityEngine
                             }
                             else if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
                             {
-                                var child = new GameObject(f.Name + i) { placeholder = true };
-                                child.transform.SetParent(transform, false);
+                                // the shaped prefab's part of that name (a pet's place under its button), else a blank child
+                                GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name + i)?.gameObject : null;
+                                if (child == null)
+                                {
+                                    child = new GameObject(f.Name + i) { placeholder = true };
+                                    child.transform.SetParent(transform, false);
+                                }
                                 entries.SetValue(et == typeof(GameObject) ? child : (object)child.GetComponent(et), i);
                             }
                             else
