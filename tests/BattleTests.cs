@@ -125,6 +125,48 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
+    // Lines of other colours until level 1's moves are used up and its out-of-moves board shows.
+    void UseUpMoves(BattleLogic logic)
+    {
+        foreach (int y in new[] { 6, 4, 3, 2, 1 })
+        {
+            Draw((0, y), (1, y), (2, y));
+            Draw((4, y), (5, y), (6, y));
+        }
+        Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 600));
+    }
+
+    // Job 7: out of moves, giving up shows the failed screen; its "again" spends the level's energy (telling the server)
+    // and starts the level anew, its back button leaves for the map. The start shows no network failure.
+    [Fact]
+    public void GivingUpShowsTheFailedScreenWhichStartsAgainOrLeaves()
+    {
+        const string Fail = Down + "/battleOverTransformContainer/BattleFail(Clone)";
+        BattleLogic logic = Enter(1);
+        Assert.DoesNotContain("网络连接失败", game.Screen());
+        foreach (string button in new[] { "RestartGame", "GreatBtnOnClick" })
+        {
+            UseUpMoves(logic);
+            game.Player.Do("click " + Down + "/losterstart/ClickShowFailUI");
+            Assert.True(game.RunUntil(() => GameObject.Find(Fail) != null, 300));
+            game.Player.Do("frames 2");
+            Assert.Contains("scoretext \"分数:", game.Screen());
+            int energy = PlayerInfo.instance.playerData.playerRemainEnergy, sent = game.Sent("120007").Count;
+            game.Player.Do("click " + Fail + "/" + button);
+            if (button == "RestartGame")
+            {
+                Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().battleLogic != logic && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+                game.Player.Do("frames 150");
+                logic = BlockManager.GetBlockManager().battleLogic;
+                Assert.Equal(energy - logic.currentLevelData.levelManager.levelCostEnergy, PlayerInfo.instance.playerData.playerRemainEnergy);
+                Assert.True(game.RunUntil(() => game.Sent("120007").Count == sent + 2));
+            }
+        }
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.Contains("MainMap_0", game.Screen());
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
     // Jobs 8, 9: a copy level lost and a timed level out of time end on their lose screens.
     void EndsOnItsLoseScreen<T>(int level, Action<BattleLogic> lose) where T : MonoBehaviour
     {
