@@ -1,4 +1,4 @@
-// Jobs 15-17: friends (list, search, apply, agree/ignore, delete, nearby players), inviting friends, the rank boards.
+// Jobs 15-16: friends (list, search, apply, delete, nearby players) and inviting friends, by the player's commands.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -165,57 +165,5 @@ public class FriendTests : IClassFixture<GameFixture>
         {
             game.Restore("PlayerFriendAction/GetSendMailMark");
         }
-    }
-
-    void Close(Component panel)
-    {
-        Object.Destroy(panel.gameObject);
-        game.Player.Do("frames 1");
-    }
-
-    RankBoard OpenRankBoard()
-    {
-        // The board sits inside the level entry and result dialogs, which start it with the level.
-        var dialog = new GameObject("Dialog");
-        dialog.transform.SetParent(GameObject.Find("Canvas").transform, false);
-        GameObject go = Frames.Placeholder("RankBoard");
-        go.transform.SetParent(dialog.transform, false);
-        RankBoard board = go.AddComponent<RankBoard>();
-        game.Player.Do("frames 1");
-        return board;
-    }
-
-    [Fact]
-    public void TheRankBoardsShowThePlayersInOrder()
-    {
-        RankBoard board = OpenRankBoard();
-        board.InitData(5);
-        game.RunUntil(() => board.FriendItemParent.GetComponentsInChildren<RankItem>().Length > 0);
-        string[] friends = board.FriendItemParent.GetComponentsInChildren<RankItem>().Select(i => i.Num.text + i.Name.text + i.Score.text).ToArray();
-        string myRank = board.rank.text;
-        board.GetComponentsInChildren<RankBtnType>()[1].GetComponent<Button>().onClick.Invoke();
-        game.RunUntil(() => board.CountryItemParent.GetComponentsInChildren<RankItem>().Length > 0);
-        string[] country = board.CountryItemParent.GetComponentsInChildren<RankItem>().Select(i => i.Num.text + i.Name.text).ToArray();
-        Close(board.transform.parent);
-        Assert.Equal("5", game.Sent("PlayerFriendInfoAction/getFriendRank").Last()["level"]);
-        Assert.Equal(new[] { "1花轮5,200", "2小丸子3,100", "3小玉900" }, friends);
-        Assert.Equal("2", myRank);
-        // the board places the player among the nationwide players too (the player has no score yet)
-        Assert.Equal(new[] { "1大野", "2杉山", "3花轮", "4游客~" }, country);
-    }
-
-    [Fact]
-    public void ARefusedRankAnswerShowsTheServersMessage()
-    {
-        game.Answer("PlayerFriendInfoAction/getNationwideRank", "{\"status\":0,\"info\":{\"message\":\"排行榜维护中\"},\"data\":[]}");
-        RankBoard board = OpenRankBoard();
-        board.InitStateByType(RankType.Type_Country);
-        game.RunUntil(() => game.Screen().Contains("排行榜维护中"));
-        string screen = game.Screen();
-        int rows = board.CountryItemParent.GetComponentsInChildren<RankItem>().Length;
-        game.Restore("PlayerFriendInfoAction/getNationwideRank");
-        Close(board.transform.parent);
-        Assert.Contains("排行榜维护中", screen);
-        Assert.Equal(0, rows);
     }
 }

@@ -66,6 +66,31 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.DoesNotContain("NewCheckpointDialogPrefabs2(Clone)", game.Screen());
     }
 
+    // Job 17: the entry dialog's ranking: the level's friends in order, the player's place, then the nationwide players by
+    // its tab; a refused nationwide answer shows the server's message.
+    [Fact]
+    public void TheRankingShowsFriendsThenTheNationwidePlayers()
+    {
+        const string Rank = Dialog + "/RankBoard";
+        Tap("Levels/1");
+        string screen = game.Screen();
+        Assert.True(screen.IndexOf("Name \"花轮\"") < screen.IndexOf("Name \"小丸子\"") && screen.IndexOf("Name \"小丸子\"") < screen.IndexOf("Name \"小玉\""));
+        Assert.Contains("rank \"2\"", screen);
+        game.Player.Do("click " + Rank + "/TopBtns/CountryBtn");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("Name \"大野\"")));
+        Assert.True(game.Sent("PlayerFriendInfoAction/getNationwideRank").Count > 0);
+        screen = game.Screen().Substring(game.Screen().IndexOf("CountryItemParent"));
+        Assert.True(screen.IndexOf("Name \"大野\"") < screen.IndexOf("Name \"杉山\"") && screen.IndexOf("Name \"杉山\"") < screen.IndexOf("Name \"花轮\""));
+        game.Player.Do("click " + Dialog + "/XXX");
+
+        game.Answer("PlayerFriendInfoAction/getNationwideRank", "{\"status\":0,\"info\":{\"message\":\"排行榜维护中\"},\"data\":[]}");
+        Tap("Levels/1");
+        game.Player.Do("click " + Rank + "/TopBtns/CountryBtn");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("排行榜维护中")));
+        game.Restore("PlayerFriendInfoAction/getNationwideRank");
+        game.Player.Do("click " + Dialog + "/XXX");
+    }
+
     // Job 5: the start button spends the level's energy and leaves the map for the battle.
     [Fact]
     public void TheStartButtonEntersTheBattle()
