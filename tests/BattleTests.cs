@@ -26,13 +26,7 @@ public class BattleTests : IClassFixture<GameFixture>
         // answers still on their way from the battle before (its sync) land first
         game.Player.Do("frames 100");
         Frames.Errors.Clear();
-        game.Player.Do("click Canvas/MainMap/MapButton");
-        game.Player.Do("frames 30");
-        game.Player.Do("press MainMap_0/Levels/" + level);
-        game.Player.Do("release");
-        game.Player.Do("frames 10");
-        for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++) game.Player.Do("click StoryBoardPrefab(Clone)");
-        game.Player.Do("frames 60");
+        game.Tap("Levels/" + level);
         game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
         Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
         // the board's start animation

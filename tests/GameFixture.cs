@@ -69,6 +69,18 @@ public class GameFixture : IDisposable
         return done();
     }
 
+    // The map as its button shows it, and a tap on a level or star box: the level's story (the first time) is tapped through.
+    public void Tap(string target)
+    {
+        Player.Do("click Canvas/MainMap/MapButton");
+        Player.Do("frames 30");
+        Player.Do("press MainMap_0/" + target);
+        Player.Do("release");
+        Player.Do("frames 10");
+        for (int i = 0; i < 10 && Screen().Contains("StoryBoardPrefab(Clone)"); i++) Player.Do("click StoryBoardPrefab(Clone)");
+        Player.Do("frames 60");
+    }
+
     // Sets the server's answer to one action (a test's own change of the example data).
     public void Answer(string action, string json)
     {

@@ -37,24 +37,13 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
 
     const string Dialog = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)";
 
-    // The map as its button shows it, and a tap on a level or box: the level's story (the first time) is tapped through.
-    void Tap(string target)
-    {
-        game.Player.Do("click Canvas/MainMap/MapButton");
-        game.Player.Do("frames 30");
-        game.Player.Do("press MainMap_0/" + target);
-        game.Player.Do("release");
-        game.Player.Do("frames 10");
-        for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++) game.Player.Do("click StoryBoardPrefab(Clone)");
-        game.Player.Do("frames 60");
-    }
 
     // Jobs 4, 5, 17: a tap on level 1 opens its entry dialog: moves and target, the fighting pet, the pre-battle props (one
     // locked), the level's friends' ranking; the close button closes it.
     [Fact]
     public void TappingALevelOpensItsEntryDialog()
     {
-        Tap("Levels/1");
+        game.Tap("Levels/1");
         string screen = game.Screen();
         Assert.Contains("move \"请在10步内通关\"", screen);
         Assert.Contains("text1 \"6\"", screen);
@@ -72,7 +61,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     public void TheRankingShowsFriendsThenTheNationwidePlayers()
     {
         const string Rank = Dialog + "/RankBoard";
-        Tap("Levels/1");
+        game.Tap("Levels/1");
         string screen = game.Screen();
         Assert.True(screen.IndexOf("Name \"花轮\"") < screen.IndexOf("Name \"小丸子\"") && screen.IndexOf("Name \"小丸子\"") < screen.IndexOf("Name \"小玉\""));
         Assert.Contains("rank \"2\"", screen);
@@ -84,7 +73,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("click " + Dialog + "/XXX");
 
         game.Answer("PlayerFriendInfoAction/getNationwideRank", "{\"status\":0,\"info\":{\"message\":\"排行榜维护中\"},\"data\":[]}");
-        Tap("Levels/1");
+        game.Tap("Levels/1");
         game.Player.Do("click " + Rank + "/TopBtns/CountryBtn");
         Assert.True(game.RunUntil(() => game.Screen().Contains("排行榜维护中")));
         game.Restore("PlayerFriendInfoAction/getNationwideRank");
@@ -95,7 +84,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void TheStartButtonEntersTheBattle()
     {
-        Tap("Levels/2");
+        game.Tap("Levels/2");
         int energy = PlayerInfo.instance.playerData.playerRemainEnergy;
         game.Player.Do("click " + Dialog + "/_StartButton");
         Assert.True(game.RunUntil(() => game.Screen().Contains("BattleScene(Clone)"), 300));
@@ -111,7 +100,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     public void AChosenPreBattlePropIsBoughtFirst()
     {
         game.Answer("PlayerShopAction/buyBeforFightProp", "{\"status\":0,\"info\":{\"message\":\"钻石不足\"},\"data\":{}}");
-        Tap("Levels/2");
+        game.Tap("Levels/2");
         game.Player.Do("click " + Dialog + "/preItems0");
         game.Player.Do("click " + Dialog + "/_StartButton");
         game.RunUntil(() => game.Screen().Contains("钻石不足"));
@@ -152,7 +141,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         LogIn("\"fightStatus\":\"1\"}]", "\"fightStatus\":\"1\"},{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"1\"},{\"roleID\":\"5\",\"roleLevel\":\"2\",\"roleStar\":\"1\",\"fightStatus\":\"0\"}]");
         try
         {
-            Tap("Levels/2");
+            game.Tap("Levels/2");
             game.Player.Do("click " + Dialog + "/red");
             string screen = game.Screen();
             Assert.Contains("name \"樱桃子\"", screen);
@@ -179,7 +168,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"");
         try
         {
-            Tap("Levels/2");
+            game.Tap("Levels/2");
             game.Player.Do("click " + Dialog + "/_StartButton");
             Assert.True(game.RunUntil(() => GameObject.Find("Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/EnergyBoard(Clone)") != null));
             Assert.Equal(1, PlayerInfo.instance.playerData.playerRemainEnergy);
@@ -197,7 +186,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     public void AStarBoxWithItsStarsIsTaken()
     {
         game.Answer("playerLevelAction/getLevelBox", "{\"status\":0,\"info\":{\"message\":\"宝箱已领取过\"},\"data\":{}}");
-        Tap("BX_1");
+        game.Tap("BX_1");
         Assert.Contains("pecentLabel \"3/3\"", game.Screen());
         game.Player.Do("click CanvasMainMap/MapBoxBoard(Clone)/buttonEnable");
         game.RunUntil(() => game.Screen().Contains("宝箱已领取过"));
@@ -213,7 +202,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void AStarBoxWithTooFewStarsCannotBeTaken()
     {
-        Tap("BX_2");
+        game.Tap("BX_2");
         string screen = game.Screen();
         Assert.Contains("pecentLabel \"5/15\"", screen);
         Assert.Contains("buttonEnable (inactive)", screen);
