@@ -297,7 +297,7 @@ public sealed class NewPlayerFixture : GameFixture
     {
         string sync = Path.Combine(server, "SynchroDataAction", "index.json");
         File.WriteAllText(sync, Regex.Replace(File.ReadAllText(sync), "\"level\":\\[[^\\]]*\\]", "\"level\":[]")
-            .Replace("\"story\":[[\"0\",\"3\"]]", "\"story\":[[\"0\",\"0\"]]"));
+            .Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"0\"]]"));
     })
     {
     }

@@ -547,11 +547,11 @@ public class GuideDataManager{
 		return -1;
 	}
 	public void CheckGuideCharacterIsGet(){
-		if (PlayerInfo.instance.characterList.getOneByID(15) == null){
+		if (mainGuideStep > (int)GuideDataManager.MainGuideStep.GetCharacterID1 && PlayerInfo.instance.characterList.getOneByID(15) == null){
 			mainGuideStep = (int)GuideDataManager.MainGuideStep.GetCharacterID1;
-		} else if (PlayerInfo.instance.characterList.getOneByID(16) == null){
+		} else if (mainGuideStep > (int)GuideDataManager.MainGuideStep.GetCharacterID2 && PlayerInfo.instance.characterList.getOneByID(16) == null){
 			mainGuideStep = (int)GuideDataManager.MainGuideStep.GetCharacterID2;
-		} else if (PlayerInfo.instance.characterList.getOneByID(30) == null){
+		} else if (mainGuideStep > (int)GuideDataManager.MainGuideStep.GetCharacterID3 && PlayerInfo.instance.characterList.getOneByID(30) == null){
 			mainGuideStep = (int)GuideDataManager.MainGuideStep.GetCharacterID3;
 		}
 	}
