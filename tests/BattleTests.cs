@@ -125,6 +125,32 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
+    const string Props = Down + "/propsBattlesMgr/";
+
+    void LeaveBattle()
+    {
+        game.Player.Do("click " + Down + "/pauseButton");
+        game.Player.Do("click " + Down + "/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // Job 7: the hammer (none owned, 60 against the player's 50 diamonds) opens the buy board from its button; its buy
+    // finds too few diamonds and opens the diamond shop instead, sending nothing.
+    [Fact]
+    public void AHammerOutWithTooFewDiamondsLeadsToTheDiamondShop()
+    {
+        Enter(1);
+        game.Player.Do("click " + Props + "propButtons4");
+        Assert.Contains("锤子", game.Screen());
+        game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
+        game.Player.Do("frames 10");
+        Assert.Contains("BuyPrefab(Clone) (inactive)", game.Screen());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<VipShopMain>());
+        Assert.Empty(game.Sent("PlayerShopAction/playerBuyGoods"));
+        LeaveBattle();
+    }
+
     // Jobs 8, 9: a copy level lost and a timed level out of time end on their lose screens.
     void EndsOnItsLoseScreen<T>(int level, Action<BattleLogic> lose) where T : MonoBehaviour
     {

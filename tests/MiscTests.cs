@@ -313,6 +313,22 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         this.game = game;
     }
 
+    // Job 23: after the login's sync a new player's guide stands at its first step, which the map of levels shows on its
+    // guide canvas; pressed, the guide moves on to its next step (tap level 1, shown at Maruko on the map).
+    [Fact]
+    public void ANewPlayerSeesTheGuidesFirstStepAndMovesItOn()
+    {
+        Assert.Equal((int)GuideDataManager.MainGuideStep.StoryMother, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        Assert.Contains("Guide_MainGuide_StoryMother(Clone)", game.Screen());
+        game.Player.Do("click GuideViewManager/guideMainCanvas/mapGuideCanvasParent");
+        Assert.Equal((int)GuideDataManager.MainGuideStep.ClickMapLevel1, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
+        Assert.DoesNotContain("Guide_MainGuide_StoryMother(Clone)", game.Screen());
+        Assert.Contains("Guide_MainGuide_ClickMapLevel1(Clone)", game.Screen());
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
     // Job 23: the level-1 story shows on the map and moves on when pressed (a press on a line still showing only finishes
     // it), once.
     [Fact]
