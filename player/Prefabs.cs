@@ -554,6 +554,9 @@ public static class Prefabs
         "CharacterListPanel.growUpBoardPrefabs",
         "CharacterGrowUpBoard.slidingPlan",
         "BlockAttachment.block",
+        // a bomb on the board is handed its block and board (GridBomb.InitData)
+        "GridBomb.bombBlock",
+        "GridBomb.blockManager",
         "WinRoundFly.targetBlock",
         "ComboUI.manager",
         "BattleFail.battleLogic",

@@ -135,19 +135,53 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
-    // Job 7: the hammer (none owned, 60 against the player's 50 diamonds) opens the buy board from its button; its buy
-    // finds too few diamonds and opens the diamond shop instead, sending nothing.
+    // A prop used from its button on a cell: its board, the cell, its use; the board settles.
+    void UseProp(int button, int x, int y)
+    {
+        game.Player.Do("click " + Props + "propButtons" + button);
+        Assert.True(UnityEngine.Object.FindObjectOfType<PropsInfo>().gameObject.activeSelf);
+        game.Player.Do("press " + Down + "/blockManager/blockEvent " + x + " " + y);
+        game.Player.Do("release");
+        game.Player.Do("click " + Props + "PropsInfoObj/useButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 600));
+    }
+
+    // Job 7: the two owned props of the first kind (skill: hammer) are used on a cell; out of them, the prop's button opens
+    // the buy board, whose buy pays 10 diamonds through PlayerShopAction/playerBuyGoods.
     [Fact]
-    public void AHammerOutWithTooFewDiamondsLeadsToTheDiamondShop()
+    public void PropsAreUsedOnACellAndBoughtForDiamondsWhenOut()
     {
         Enter(1);
-        game.Player.Do("click " + Props + "propButtons4");
-        Assert.Contains("锤子", game.Screen());
+        UseProp(0, 3, 3);
+        UseProp(0, 3, 3);
+        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
+        float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
+        game.Player.Do("click " + Props + "propButtons0");
+        Assert.Contains("加步数", game.Screen());
+        game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerDiamonds == diamonds - 10));
+        Assert.Single(game.Sent("PlayerShopAction/playerBuyGoods"));
+        Assert.Equal(1, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
+        game.Player.Do("click " + Props + "PropsInfoObj/ClickCancel");
+        LeaveBattle();
+    }
+
+    // Job 7: the one small bomb is used on a cell; out of it, its buy board (100) finds too few diamonds (50) and opens the
+    // diamond shop instead, sending nothing.
+    [Fact]
+    public void ABombUsedUpIsNotBoughtWithTooFewDiamonds()
+    {
+        Enter(1);
+        UseProp(2, 3, 3);
+        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(3).BuyNumber);
+        int sent = game.Sent("PlayerShopAction/playerBuyGoods").Count;
+        game.Player.Do("click " + Props + "propButtons2");
+        Assert.Contains("小炸弹", game.Screen());
         game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
         game.Player.Do("frames 10");
         Assert.Contains("BuyPrefab(Clone) (inactive)", game.Screen());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<VipShopMain>());
-        Assert.Empty(game.Sent("PlayerShopAction/playerBuyGoods"));
+        Assert.Equal(sent, game.Sent("PlayerShopAction/playerBuyGoods").Count);
         LeaveBattle();
     }
 
