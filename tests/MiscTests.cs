@@ -303,6 +303,48 @@ public sealed class NewPlayerFixture : GameFixture
     }
 }
 
+// A player who has passed levels 1-3: level 4 opens a new function when passed.
+public sealed class Level4PlayerFixture : GameFixture
+{
+    public Level4PlayerFixture() : base(false, server =>
+    {
+        string sync = Path.Combine(server, "SynchroDataAction", "index.json");
+        File.WriteAllText(sync, File.ReadAllText(sync).Replace("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]"));
+    })
+    {
+    }
+}
+
+// Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen.
+public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
+{
+    readonly GameFixture game;
+
+    public NewFunctionTests(Level4PlayerFixture game)
+    {
+        this.game = game;
+    }
+
+    [Fact]
+    public void PassingLevel4ShowsTheNewFunctionPanel()
+    {
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        game.Player.Do("press MainMap_0/Levels/4");
+        game.Player.Do("release");
+        game.Player.Do("frames 60");
+        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        game.Player.Do("frames 150");
+        string cells = "BattleScene(Clone)/DownScene/blockManager/blockEvent ";
+        game.Player.Do("press " + cells + "0 0");
+        for (int x = 1; x < 7; x++) game.Player.Do("drag " + cells + x + " 0");
+        game.Player.Do("release");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+}
+
 // Job 23: guide and story, as a new player meets them.
 public class GuideTests : IClassFixture<NewPlayerFixture>
 {

@@ -505,7 +505,7 @@ public class GuideDataManager{
 			if(passLevel == openLevelGuide[i]){
 				string path = "";
 				for(int j = 0;j < 5;j ++){
-					if(newFunctionStep[j] == openlevelStep[i]){
+					if(newFunctionStep[j] == openlevelStep[i] + 1){
 						path = newFunctionPrefabname[j];
 						break;
 					}
