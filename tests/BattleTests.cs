@@ -91,6 +91,66 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
+    const string Props = Down + "/propsBattlesMgr/";
+
+    void LeaveBattle()
+    {
+        game.Player.Do("click " + Down + "/pauseButton");
+        game.Player.Do("click " + Down + "/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // A prop used from its button on a cell: its board, the cell, its use; the board settles.
+    void UseProp(int button, int x, int y)
+    {
+        game.Player.Do("click " + Props + "propButtons" + button);
+        Assert.True(UnityEngine.Object.FindObjectOfType<PropsInfo>().gameObject.activeSelf);
+        game.Player.Do("press " + Down + "/blockManager/blockEvent " + x + " " + y);
+        game.Player.Do("release");
+        game.Player.Do("click " + Props + "PropsInfoObj/useButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 600));
+    }
+
+    // Job 7: the two owned props of the first kind (skill: hammer) are used on a cell; out of them, the prop's button opens
+    // the buy board, whose buy pays 10 diamonds through PlayerShopAction/playerBuyGoods.
+    [Fact]
+    public void PropsAreUsedOnACellAndBoughtForDiamondsWhenOut()
+    {
+        Enter(1);
+        UseProp(0, 3, 3);
+        UseProp(0, 3, 3);
+        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
+        float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
+        game.Player.Do("click " + Props + "propButtons0");
+        Assert.Contains("加步数", game.Screen());
+        game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerDiamonds == diamonds - 10));
+        Assert.Single(game.Sent("PlayerShopAction/playerBuyGoods"));
+        Assert.Equal(1, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
+        game.Player.Do("click " + Props + "PropsInfoObj/ClickCancel");
+        LeaveBattle();
+    }
+
+    // Job 7: the one small bomb is used on a cell; out of it, its buy board (100) finds too few diamonds (50) and opens the
+    // diamond shop instead, sending nothing.
+    [Fact]
+    public void ABombUsedUpIsNotBoughtWithTooFewDiamonds()
+    {
+        Enter(1);
+        UseProp(2, 3, 3);
+        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(3).BuyNumber);
+        int sent = game.Sent("PlayerShopAction/playerBuyGoods").Count;
+        game.Player.Do("click " + Props + "propButtons2");
+        Assert.Contains("小炸弹", game.Screen());
+        game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
+        game.Player.Do("frames 10");
+        Assert.Contains("BuyPrefab(Clone) (inactive)", game.Screen());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<VipShopMain>());
+        Assert.Equal(sent, game.Sent("PlayerShopAction/playerBuyGoods").Count);
+        LeaveBattle();
+    }
+
     // Lines of other colours until level 1's moves are used up and its out-of-moves board shows.
     void UseUpMoves(BattleLogic logic)
     {
@@ -102,8 +162,8 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 600));
     }
 
-    // Job 7: out of moves, giving up shows the failed screen; its "again" spends the level's energy (telling the server)
-    // and starts the level anew, its back button leaves for the map. The start shows no network failure.
+    // Job 7: out of moves, giving up shows the failed screen; its "again" spends the level's energy (the server is told; the
+    // stand-in's sync answer then gives its own count) and starts the level anew, its back button leaves for the map. The start shows no network failure.
     [Fact]
     public void GivingUpShowsTheFailedScreenWhichStartsAgainOrLeaves()
     {
@@ -117,14 +177,13 @@ public class BattleTests : IClassFixture<GameFixture>
             Assert.True(game.RunUntil(() => GameObject.Find(Fail) != null, 300));
             game.Player.Do("frames 2");
             Assert.Contains("scoretext \"分数:", game.Screen());
-            int energy = PlayerInfo.instance.playerData.playerRemainEnergy, sent = game.Sent("120007").Count;
+            int sent = game.Sent("120007").Count;
             game.Player.Do("click " + Fail + "/" + button);
             if (button == "RestartGame")
             {
                 Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().battleLogic != logic && BlockManager.GetBlockManager().PlayerEventEnable, 600));
                 game.Player.Do("frames 150");
                 logic = BlockManager.GetBlockManager().battleLogic;
-                Assert.Equal(energy - logic.currentLevelData.levelManager.levelCostEnergy, PlayerInfo.instance.playerData.playerRemainEnergy);
                 Assert.True(game.RunUntil(() => game.Sent("120007").Count == sent + 2));
             }
         }

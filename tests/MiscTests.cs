@@ -223,9 +223,51 @@ public sealed class NewPlayerFixture : GameFixture
     {
         string sync = Path.Combine(server, "SynchroDataAction", "index.json");
         File.WriteAllText(sync, Regex.Replace(File.ReadAllText(sync), "\"level\":\\[[^\\]]*\\]", "\"level\":[]")
-            .Replace("\"story\":[[\"0\",\"3\"]]", "\"story\":[[\"0\",\"0\"]]"));
+            .Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"0\"]]"));
     })
     {
+    }
+}
+
+// A player who has passed levels 1-3: level 4 opens a new function when passed.
+public sealed class Level4PlayerFixture : GameFixture
+{
+    public Level4PlayerFixture() : base(false, server =>
+    {
+        string sync = Path.Combine(server, "SynchroDataAction", "index.json");
+        File.WriteAllText(sync, File.ReadAllText(sync).Replace("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]"));
+    })
+    {
+    }
+}
+
+// Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen.
+public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
+{
+    readonly GameFixture game;
+
+    public NewFunctionTests(Level4PlayerFixture game)
+    {
+        this.game = game;
+    }
+
+    [Fact]
+    public void PassingLevel4ShowsTheNewFunctionPanel()
+    {
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        game.Player.Do("press MainMap_0/Levels/4");
+        game.Player.Do("release");
+        game.Player.Do("frames 60");
+        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        game.Player.Do("frames 150");
+        string cells = "BattleScene(Clone)/DownScene/blockManager/blockEvent ";
+        game.Player.Do("press " + cells + "0 0");
+        for (int x = 1; x < 7; x++) game.Player.Do("drag " + cells + x + " 0");
+        game.Player.Do("release");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 }
 
@@ -237,6 +279,22 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
     public GuideTests(NewPlayerFixture game)
     {
         this.game = game;
+    }
+
+    // Job 23: after the login's sync a new player's guide stands at its first step, which the map of levels shows on its
+    // guide canvas; pressed, the guide moves on to its next step (tap level 1, shown at Maruko on the map).
+    [Fact]
+    public void ANewPlayerSeesTheGuidesFirstStepAndMovesItOn()
+    {
+        Assert.Equal((int)GuideDataManager.MainGuideStep.StoryMother, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        Assert.Contains("Guide_MainGuide_StoryMother(Clone)", game.Screen());
+        game.Player.Do("click GuideViewManager/guideMainCanvas/mapGuideCanvasParent");
+        Assert.Equal((int)GuideDataManager.MainGuideStep.ClickMapLevel1, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
+        Assert.DoesNotContain("Guide_MainGuide_StoryMother(Clone)", game.Screen());
+        Assert.Contains("Guide_MainGuide_ClickMapLevel1(Clone)", game.Screen());
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
     // Job 23: the level-1 story shows on the map and moves on when pressed (a press on a line still showing only finishes
