@@ -474,7 +474,9 @@ public static class Prefabs
             "DownScene/propsBattlesMgr/BuyPrefab/CloseSelf -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.CloseSelf",
         },
         // The win screen: close (back to the map).
-        ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose" },
+        ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose", "Canvas/WinBoard/displayervoid -> Canvas/WinBoard:MapLevelWin.displayervoid" },
+        // The win screen's show-off (Prefabs/battlesences/displayPass): share to Weibo or WeChat, close.
+        ["displayPass"] = new[] { "WeiboButton -> :displayPass.WeiboButton", "WeixinButton -> :displayPass.WeixinButton", "Deatorys -> :displayPass.Deatorys" },
         // The failed screen: again, back to the map.
         ["BattleFail"] = new[] { "RestartGame -> :BattleFail.RestartGame", "GreatBtnOnClick -> :BattleFail.GreatBtnOnClick" },
         // The star box board: take, the greyed and taken buttons, close.
@@ -668,7 +670,7 @@ public static class Prefabs
 
     // References to objects the game sets itself, empty in the prefab or scene (the map's pressed level, the entry dialog's
     // pet chooser, made from its prefab at the first pet button)
-    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose" };
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin" };
 
     [ModuleInitializer]
     internal static void Register()

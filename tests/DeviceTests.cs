@@ -85,4 +85,23 @@ public class DeviceTests : IClassFixture<DeviceFixture>
         game.Player.Do("frames 2");
         Assert.Contains("分享已取消", game.Screen());
     }
+
+    // Job 29: the win screen's show-off shares to WeChat through the bridge, which cancels it with the SDK's message.
+    [Fact]
+    public void TheWinScreensShareIsCancelled()
+    {
+        const string Board = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
+        game.Tap("Levels/1");
+        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        game.Player.Do("frames 150");
+        game.Player.Do("press " + Board + " 0 0");
+        for (int x = 1; x <= 6; x++) game.Player.Do("drag " + Board + " " + x + " 0");
+        game.Player.Do("release");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
+        game.Player.Do("click Win(Clone)/Canvas/WinBoard/displayervoid");
+        Assert.Contains("displayPass(Clone)", game.Screen());
+        game.Player.Do("click Win(Clone)/Canvas/WinBoard/sharePanelPrent/displayPass(Clone)/WeixinButton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("分享已取消"), 100));
+    }
 }
