@@ -283,7 +283,8 @@ namespace UnityEngine
                     else if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !MadeByCode(ft)) && !SetByCode(f))
                     {
                         // the prefab's part of that name when its shape holds one (anywhere in a shaped prefab), else a blank child
-                        GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name)?.gameObject : transform.children.Find(x => x.name == f.Name)?.gameObject;
+                        Transform[] parts = ShapedParts();
+                        GameObject child = parts != null ? ShapedPart(parts, f.Name) : transform.children.Find(x => x.name == f.Name)?.gameObject;
                         string key = t.Name + "." + f.Name;
                         if (child == null && PrefabFields.Contains(key))
                         {
@@ -310,6 +311,7 @@ namespace UnityEngine
                         // A prefab's lists of texts, art and children (one per state, digit, day ...): blank entries.
                         Type et = ft.GetElementType();
                         Array entries = Array.CreateInstance(et, BlankArrayLengths.TryGetValue(t.Name + "." + f.Name, out int length) ? length : BlankArrayLength);
+                        Transform[] parts = ShapedParts();
                         for (int i = 0; i < entries.Length; i++)
                         {
                             if (et == typeof(string))
@@ -319,7 +321,7 @@ namespace UnityEngine
                             else if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
                             {
                                 // the shaped prefab's part of that name (a pet's place under its button), else a blank child
-                                GameObject child = PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? Array.Find(GetComponentsInChildren<Transform>(true), x => x != transform && x.name == f.Name + i)?.gameObject : null;
+                                GameObject child = ShapedPart(parts, f.Name + i);
                                 if (child == null)
                                 {
                                     child = new GameObject(f.Name + i) { placeholder = true };
@@ -351,6 +353,17 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // In a prefab whose shape the table holds, the parts below this object (for the game's parts by name); else null.
+        Transform[] ShapedParts()
+        {
+            return PrefabShapes.ContainsKey(name.Replace("(Clone)", "")) ? GetComponentsInChildren<Transform>(true) : null;
+        }
+
+        GameObject ShapedPart(Transform[] parts, string partName)
+        {
+            return parts == null ? null : Array.Find(parts, x => x != transform && x.name == partName)?.gameObject;
         }
 
         Component InChain(Type type)
