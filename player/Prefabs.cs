@@ -672,6 +672,13 @@ public static class Prefabs
     // pet chooser, made from its prefab at the first pet button)
     static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin" };
 
+    // A prefab of another name with the shape (and the classes added to it) and the buttons of one in the table.
+    static void Alias(string prefab, string of, params string[] added)
+    {
+        GameObject.PrefabShapes[prefab] = Shapes[of].Concat(added).ToArray();
+        GameObject.PrefabWiring[prefab] = Wiring[of];
+    }
+
     [ModuleInitializer]
     internal static void Register()
     {
@@ -689,18 +696,13 @@ public static class Prefabs
         GameObject.CodeFields.UnionWith(CodeFields);
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
-        GameObject.PrefabShapes["settin"] = Shapes["Setting"];
-        GameObject.PrefabWiring["settin"] = Wiring["Setting"];
+        Alias("settin", "Setting");
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
-        GameObject.PrefabShapes["FriendPanelPrefab"] = Shapes["FriendListMain"].Append(": FriendListMain").ToArray();
-        GameObject.PrefabWiring["FriendPanelPrefab"] = Wiring["FriendListMain"];
-        GameObject.PrefabShapes["ActivityCenterPanel"] = Shapes["ActivityCenter"].Append(": ActivityCenter").ToArray();
-        GameObject.PrefabWiring["ActivityCenterPanel"] = Wiring["ActivityCenter"];
+        Alias("FriendPanelPrefab", "FriendListMain", ": FriendListMain");
+        Alias("ActivityCenterPanel", "ActivityCenter", ": ActivityCenter");
         // the map's task list prefab (MainMap_Change.taskUIListPrefab) is the task list
-        GameObject.PrefabShapes["taskUIListPrefab"] = Shapes["TaskUIList"];
-        GameObject.PrefabWiring["taskUIListPrefab"] = Wiring["TaskUIList"];
+        Alias("taskUIListPrefab", "TaskUIList");
         // the map's backpack prefab (its field BackPack1) is the backpack
-        GameObject.PrefabShapes["BackPack1"] = Shapes["BackPackweizhi"];
-        GameObject.PrefabWiring["BackPack1"] = Wiring["BackPackweizhi"];
+        Alias("BackPack1", "BackPackweizhi");
     }
 }
