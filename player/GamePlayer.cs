@@ -111,12 +111,7 @@ public class GamePlayer
                     RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
                     break;
                 case "tree":
-                    var roots = new Dictionary<string, int>();
-                    foreach (GameObject root in Frames.Roots)
-                    {
-                        roots[root.name] = roots.TryGetValue(root.name, out int n) ? n + 1 : 1;
-                        Print(root, 0, output, roots[root.name]);
-                    }
+                    PrintAll(Frames.Roots, 0, output);
                     break;
                 case "click":
                     Press(Find(words[1]), null);
@@ -303,12 +298,18 @@ public class GamePlayer
         if (text != null && text.text.Length > 0) output.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
         if (go.GetComponents<Button>().Length > 0) output.Append(" [button]");
         output.AppendLine();
+        PrintAll(go.transform.Cast<Transform>().Select(t => t.gameObject), depth + 1, output);
+    }
+
+    // Objects side by side, the second and later of one name numbered as a path names them ("#2").
+    static void PrintAll(IEnumerable<GameObject> objects, int depth, StringBuilder output)
+    {
         var seen = new Dictionary<string, int>();
-        foreach (Transform child in go.transform)
+        foreach (GameObject go in objects)
         {
-            string key = child.name ?? "";
+            string key = go.name ?? "";
             seen[key] = seen.TryGetValue(key, out int n) ? n + 1 : 1;
-            Print(child.gameObject, depth + 1, output, seen[key]);
+            Print(go, depth, output, seen[key]);
         }
     }
 }
