@@ -20,28 +20,12 @@ public class BattleTests : IClassFixture<GameFixture>
 
     const string Down = "BattleScene(Clone)/DownScene";
 
-    // Level n as a user starts it: the map's button, a tap on the level (its story tapped through), the entry's start.
+    // Level n as a user starts it, once the answers still on their way from the battle before (its sync) have landed.
     BattleLogic Enter(int level)
     {
-        // answers still on their way from the battle before (its sync) land first
         game.Player.Do("frames 100");
         Frames.Errors.Clear();
-        game.Tap("Levels/" + level);
-        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
-        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
-        // the board's start animation
-        game.Player.Do("frames 150");
-        return BlockManager.GetBlockManager().battleLogic;
-    }
-
-    // A line drawn over the board's cells and let go; the board settles.
-    void Draw(params (int x, int y)[] cells)
-    {
-        game.Player.Do("press " + Down + "/blockManager/blockEvent " + cells[0].x + " " + cells[0].y);
-        foreach (var c in cells.Skip(1)) game.Player.Do("drag " + Down + "/blockManager/blockEvent " + c.x + " " + c.y);
-        game.Player.Do("release");
-        BattleLogic logic = BlockManager.GetBlockManager().battleLogic;
-        game.RunUntil(() => logic.blockManager.PlayerEventEnable || logic.losterstart.gameObject.activeSelf || logic.targetComplete, 1500);
+        return game.EnterLevel(level);
     }
 
     // Job 6: level 1 (rows of one colour, six red blocks to take) is won by a line over the red bottom row: the win screen
@@ -51,7 +35,7 @@ public class BattleTests : IClassFixture<GameFixture>
     {
         Enter(1);
         int syncs = game.Sent("SynchroDataAction/index").Count;
-        Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
+        game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
         Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs, 600));
         Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("\"levelID\":1") || v.Contains("\"levelID\":\"1\""));
@@ -68,8 +52,8 @@ public class BattleTests : IClassFixture<GameFixture>
         BattleLogic logic = Enter(1);
         foreach (int y in new[] { 6, 4, 3, 2, 1 })
         {
-            Draw((0, y), (1, y), (2, y));
-            Draw((4, y), (5, y), (6, y));
+            game.Draw((0, y), (1, y), (2, y));
+            game.Draw((4, y), (5, y), (6, y));
         }
         Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 600));
         float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
@@ -156,8 +140,8 @@ public class BattleTests : IClassFixture<GameFixture>
     {
         foreach (int y in new[] { 6, 4, 3, 2, 1 })
         {
-            Draw((0, y), (1, y), (2, y));
-            Draw((4, y), (5, y), (6, y));
+            game.Draw((0, y), (1, y), (2, y));
+            game.Draw((4, y), (5, y), (6, y));
         }
         Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 600));
     }

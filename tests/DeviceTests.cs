@@ -90,14 +90,8 @@ public class DeviceTests : IClassFixture<DeviceFixture>
     [Fact]
     public void TheWinScreensShareIsCancelled()
     {
-        const string Board = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
-        game.Tap("Levels/1");
-        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
-        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
-        game.Player.Do("frames 150");
-        game.Player.Do("press " + Board + " 0 0");
-        for (int x = 1; x <= 6; x++) game.Player.Do("drag " + Board + " " + x + " 0");
-        game.Player.Do("release");
+        game.EnterLevel(1);
+        game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
         game.Player.Do("click Win(Clone)/Canvas/WinBoard/displayervoid");
         Assert.Contains("displayPass(Clone)", game.Screen());

@@ -81,6 +81,27 @@ public class GameFixture : IDisposable
         Player.Do("frames 60");
     }
 
+    // Level n as a user starts it: a tap on the map, the entry dialog's start; the board after its start animation.
+    public BattleLogic EnterLevel(int level)
+    {
+        Tap("Levels/" + level);
+        Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+        Assert.True(RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        Player.Do("frames 150");
+        return BlockManager.GetBlockManager().battleLogic;
+    }
+
+    // A line drawn over the battle board's cells and let go; the board settles.
+    public void Draw(params (int x, int y)[] cells)
+    {
+        const string board = "BattleScene(Clone)/DownScene/blockManager/blockEvent ";
+        Player.Do("press " + board + cells[0].x + " " + cells[0].y);
+        foreach (var c in cells.Skip(1)) Player.Do("drag " + board + c.x + " " + c.y);
+        Player.Do("release");
+        BattleLogic logic = BlockManager.GetBlockManager().battleLogic;
+        RunUntil(() => logic.blockManager.PlayerEventEnable || logic.losterstart.gameObject.activeSelf || logic.targetComplete, 1500);
+    }
+
     // Sets the server's answer to one action (a test's own change of the example data).
     public void Answer(string action, string json)
     {

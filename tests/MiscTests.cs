@@ -254,18 +254,8 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
     [Fact]
     public void PassingLevel4ShowsTheNewFunctionPanel()
     {
-        game.Player.Do("click Canvas/MainMap/MapButton");
-        game.Player.Do("frames 30");
-        game.Player.Do("press MainMap_0/Levels/4");
-        game.Player.Do("release");
-        game.Player.Do("frames 60");
-        game.Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
-        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
-        game.Player.Do("frames 150");
-        string cells = "BattleScene(Clone)/DownScene/blockManager/blockEvent ";
-        game.Player.Do("press " + cells + "0 0");
-        for (int x = 1; x < 7; x++) game.Player.Do("drag " + cells + x + " 0");
-        game.Player.Do("release");
+        game.EnterLevel(4);
+        game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
