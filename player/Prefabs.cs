@@ -243,8 +243,13 @@ public static class Prefabs
         // boards' field CharacterPrefabs)
         ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
         ["CharacterPrefabs"] = new[] { ": CharacterShop" },
-        // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen.
-        ["SignInPrefab"] = new[] { "!repairBoard: SignRepairBoard", ": SignInBoard" },
+        // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen; the templates of the
+        // cumulative progress, of the repair times (one for each month card type) and of the repair's times and cost.
+        ["SignInPrefab"] = new[]
+        {
+            "!repairBoard: SignRepairBoard{repairTimesLabelString=本月已补签NowValue/MaxValue次; repairDiamondsLabelString=补签需要NowValue钻石}",
+            ": SignInBoard{cumulativeLabelString=累计签到NowValue/MaxValue天; cardRepairLabelString=每月可补签MaxValue次|月卡每月可补签MaxValue次|高级月卡每月可补签MaxValue次; cardRepairLabelTimesString=NowValue/MaxValue|NowValue/MaxValue|NowValue/MaxValue}",
+        },
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },

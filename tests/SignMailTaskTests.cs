@@ -96,6 +96,8 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         Assert.Equal(SignPlayerDataCell.SignState.SignStateComplete, Day(8).state);
         Assert.Equal(golds, Player.playerGolds);
         Assert.Equal(diamonds, Player.playerDiamonds);
+        Assert.Contains("cumulativeLabel \"累计签到2/3天\"", game.Screen());
+        Assert.Contains("cardRepairTimesLabel \"0/2\"", game.Screen());
 
         string cells = board + "/cellParent/signCellPrefab(Clone)#";
         Click(cells + "10", "playerMarkAction/mark", () => Player.playerDiamonds != diamonds);
@@ -111,6 +113,9 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         // a missed day opens the repair board, whose confirm repairs it
         game.Player.Do("click " + cells + "1");
         Assert.True(GamePlayer.Find(board + "/repairBoard").activeSelf);
+        // its times and cost show before it is paid
+        Assert.Contains("repairTimesLabel \"本月已补签0/2次\"", game.Screen());
+        Assert.Contains("repairDiamondsLabel \"补签需要10钻石\"", game.Screen());
         diamonds = Player.playerDiamonds;
         Click(board + "/repairBoard/CheckRepair", "playerMarkAction/repair", () => Day(1).state == SignPlayerDataCell.SignState.SignStateComplete);
         Assert.Equal("1", game.Sent("playerMarkAction/repair").Last()["day"]);

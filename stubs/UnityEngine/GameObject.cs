@@ -191,7 +191,8 @@ namespace UnityEngine
                 {
                     foreach (string cls in parts[i].Split(',', StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // "Class{field=value; ...}": the prefab's serialized values (a number, the path of a part of the prefab, or @another prefab)
+                        // "Class{field=value; ...}": the prefab's serialized values (a number, a text, texts split by |, the path of a part of the
+                        // prefab, or @another prefab)
                         string[] spec = cls.Trim().TrimEnd('}').Split('{');
                         Component c = target.AddComponent(TypeNamed(spec[0].Trim()));
                         foreach (string pair in spec.Length > 1 ? spec[1].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0])
@@ -206,7 +207,7 @@ namespace UnityEngine
                             }
                             else
                             {
-                                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : f.FieldType == typeof(string[]) ? value.Split('|') : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                             }
                         }
                     }
