@@ -71,7 +71,7 @@ public static class Prefabs
         ["LoginRewardItem"] = new[] { ": LoginRewardItem" },
         // the energy bonus panel: its three lists (for one, two or more time ranges) lie two levels under the panel
         ["ActivityAddEnergy"] = new[] { " #ActivityCenterSmallPanel: ActivityAddEnergy{itemParent=Scroll/Mask/Items; itemParent1=Scroll1/Mask/Items; itemParent2=Scroll2/Mask/Items}" },
-        // The mail panel: its three tabs (system, friend, add-friend mail) in that order, each with its red tag.
+        // The mail panel (common/MailPanel): its three tabs (system, friend, add-friend mail) in that order, each with its red tag.
         ["MailPanel"] = new[]
         {
             "TopButtons/SystemBtn: ShopTypeBtn",
@@ -83,6 +83,7 @@ public static class Prefabs
             "SystemGridPanel/Grid: UIGridPanel{SlidingGrid=SystemGridPanel/MailRow}",
             "FriderGridPanel/Grid: UIGridPanel{SlidingGrid=FriderGridPanel/FriendMailRow}",
             "AddFriendGridPanel/Grid: UIGridPanel{SlidingGrid=AddFriendGridPanel/AddFriendRow}",
+            ": MailPanel",
         },
         // The daily task list (Prefabs/Task/TaskUIList) and the task activity panel: the grid of tasks and the row it repeats;
         // the panel's first task (all tasks done) stands apart.
@@ -347,6 +348,7 @@ public static class Prefabs
             "BackMapsences -> :MailPanel.BackMapsences",
         },
         ["MailAttachmentOpenPanel"] = new[] { "Close -> :MailAttachmentsOpenPanel.Close" },
+        ["MailNormalOpenPanel"] = new[] { "Close -> :MailNormalOpenPanel.Close" },
         ["TaskUIList"] = new[] { "Close -> :TaskUIList.Close" },
         ["OnlinePanel"] = new[] { "BackMapsences -> :OnlinePanel.BackMapsences" },
         // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button

@@ -33,10 +33,13 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         return "Canvas/Sign";
     }
 
+    // the bar's mail button: the panel opens on the system mail, which it asks for
     string OpenMail()
     {
-        game.Player.Do("click Canvas/MainMap/MailPanelPrefabButtonOnClickCoroutine");
-        return "PlayerInfoUI/PlayerInfoUICanvas/MailPanel(Clone)";
+        int asked = game.Sent("PlayerMailAction/getSystemMailList").Count;
+        game.Player.Do("click Canvas/MainMap/Activity/MailPanelPrefabButtonOnClickCoroutine");
+        Assert.True(game.RunUntil(() => game.Sent("PlayerMailAction/getSystemMailList").Count > asked && Shows("维护公告")));
+        return "Canvas/MainMap/Activity/Parent/MailPanel(Clone)";
     }
 
     string OpenTasks()
@@ -157,16 +160,19 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         game.Player.Do("click " + board + "/Over");
     }
 
-    // Job 14: a mail's attachment is taken; take all and delete all of the system mail; take all and ignore all of the
-    // friend mail.
+    // Job 14: a plain mail is read and closed; a mail's attachment is taken; take all and delete all of the system mail;
+    // take all and ignore all of the friend mail.
     [Fact]
     public void MailAttachmentsAreTakenAndTheMailsDeletedOrIgnored()
     {
         string panel = OpenMail();
-        game.Player.Do("frames 30");
-        Click(panel + "/TopButtons/SystemBtn", "PlayerMailAction/getSystemMailList");
         Assert.Contains("新年礼包", game.Screen());
-        Assert.Contains("维护公告", game.Screen());
+        game.Answer("PlayerMailAction/getMailDetail", "{\"status\":1,\"info\":{\"message\":\"\"},\"data\":{\"id\":\"502\",\"mailContent\":\"今晚维护两小时\"}}");
+        Click(panel + "/SystemGridPanel/Grid/MailRow(Clone)#2/btn", "PlayerMailAction/getMailDetail", () => Shows("今晚维护两小时"));
+        game.Restore("PlayerMailAction/getMailDetail");
+        game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/MailNormalOpenPanel(Clone)/Close");
+        game.Player.Do("frames 1");
+        Assert.DoesNotContain("今晚维护两小时", game.Screen());
         float diamonds = Player.playerDiamonds;
         Click(panel + "/SystemGridPanel/Grid/MailRow(Clone)/btn", "PlayerMailAction/getMailDetail", () => Shows("感谢您的支持，请收下礼包。"));
         Click("PlayerInfoUI/PlayerInfoUICanvas/MailAttachmentOpenPanel(Clone)/GetAttachBtn", "PlayerMailAction/receiveMailAttachment", () => Player.playerDiamonds != diamonds);
@@ -192,15 +198,21 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
     {
         game.Answer("PlayerMailAction/receiveMailAttachment", "{\"status\":0,\"info\":{\"message\":\"附件已领取\"},\"data\":{}}");
         string panel = OpenMail();
-        game.Player.Do("frames 30");
-        Click(panel + "/TopButtons/SystemBtn", "PlayerMailAction/getSystemMailList");
         Click(panel + "/SystemGridPanel/Grid/MailRow(Clone)/btn", "PlayerMailAction/getMailDetail", () => Shows("感谢您的支持，请收下礼包。"));
         float diamonds = Player.playerDiamonds;
         Click("PlayerInfoUI/PlayerInfoUICanvas/MailAttachmentOpenPanel(Clone)/GetAttachBtn", "PlayerMailAction/receiveMailAttachment", () => Shows("附件已领取"));
-        game.Restore("PlayerMailAction/receiveMailAttachment");
         Assert.Contains("附件已领取", game.Screen());
         Assert.Equal(diamonds, Player.playerDiamonds);
         game.Player.Do("click PlayerInfoUI/PlayerInfoUICanvas/MailAttachmentOpenPanel(Clone)/Close");
+        // the take-all refused too: its message, not a success, and the mails stay
+        game.Answer("PlayerMailAction/receiveMailAttachment", "{\"status\":0,\"info\":{\"message\":\"没有可领取的附件\"},\"data\":{}}");
+        int taken = System.Text.RegularExpressions.Regex.Matches(game.Screen(), "领取成功").Count;
+        Click(panel + "/SystemGridPanel/OnyKeyAllMail", "PlayerMailAction/receiveMailAttachment", () => Shows("没有可领取的附件"));
+        game.Restore("PlayerMailAction/receiveMailAttachment");
+        Assert.Contains("没有可领取的附件", game.Screen());
+        Assert.Equal(taken, System.Text.RegularExpressions.Regex.Matches(game.Screen(), "领取成功").Count);
+        Assert.Equal(diamonds, Player.playerDiamonds);
+        Assert.Equal(2, MailDataList.GetInstance().Maillist.Count);
         game.Player.Do("click " + panel + "/BackMapsences");
     }
 

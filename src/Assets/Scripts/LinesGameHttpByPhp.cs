@@ -2024,6 +2024,12 @@ public class LinesGameHttpByPhp
                     WelrotroLog.Debug(e.ToString());
                 }
             }
+            else
+            {
+                string message = (string)getJson["info"]["message"];
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
+            }
         }
         else
         {
