@@ -354,6 +354,8 @@ public static class Prefabs
         // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button
         ["achment"] = new[] { "Prefabstwo/AchievementLingqu -> Prefabstwo:AchievementPrefabs.AchievementLingqu", "Over -> :Achievement.Over" },
         ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget" },
+        // their reward tip (Prefabs/Sign/兑换码奖励弹出框): its close
+        ["兑换码奖励弹出框"] = new[] { "anniu -> :Settingtips.Deleted" },
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { "btnIgnor -> :GameVersion.OnClickIgnore", "btnExit -> :GameVersion.OnClickOK" },
         ["ReLoginTip"] = new[] { "OnClickOk -> :ReLoginTip.OnClickOk", "OnClickClose -> :ReLoginTip.OnClickClose" },
@@ -711,5 +713,12 @@ public static class Prefabs
         Alias("taskUIListPrefab", "TaskUIList");
         // the map's backpack prefab (its field BackPack1) is the backpack
         Alias("BackPack1", "BackPackweizhi");
+        // the reward boards (GameDialog/AwardTip<n>, AwardManager.ShowAward: one for each number of rewards, up to six): an
+        // AwardItem for each reward, and the close
+        for (int n = 1; n <= 6; n++)
+        {
+            GameObject.PrefabShapes["AwardTip" + n] = Enumerable.Range(1, n).Select(i => "Items/AwardItem" + i + ": AwardItem").Append(": AwardTip").ToArray();
+            GameObject.PrefabWiring["AwardTip" + n] = new[] { "OnClickAward -> :AwardTip.OnClickAward" };
+        }
     }
 }

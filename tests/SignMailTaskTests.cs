@@ -246,6 +246,12 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         Assert.Equal("10", game.Sent("PlayerOnLineActivityAction/receiveOnLineReward").Last()["onlinetime"]);
         Assert.Equal(diamonds + 5, Player.playerDiamonds);
         Assert.Contains("领取成功", game.Screen());
+        // the reward board shows the two rewards and closes
+        string tip = "CanvasChoose/AwardTip2(Clone)";
+        Assert.Equal(new[] { "5", "1" }, GamePlayer.Find(tip).GetComponentsInChildren<AwardItem>().Select(i => i.num.text));
+        game.Player.Do("click " + tip + "/OnClickAward");
+        game.Player.Do("frames 1");
+        Assert.DoesNotContain("AwardTip2(Clone)", game.Screen());
         game.Player.Do("click " + panel + "/BackMapsences");
     }
 
@@ -282,6 +288,11 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         Assert.Contains("Shumu1 \"x20\"", game.Screen());
         Assert.DoesNotContain("Prefabstwo(Clone)", rows.Cast<Transform>().Select(t => t.name));
         Assert.True(AxhievementBiaoDan.GetInstance().GetSilpDay(5).lingqu);
+        // its reward tip closes
+        int tips = Object.FindObjectsOfType<Settingtips>().Length;
+        game.Player.Do("click Canvas/兑换码奖励弹出框(Clone)#" + tips + "/anniu");
+        game.Player.Do("frames 1");
+        Assert.Equal(tips - 1, Object.FindObjectsOfType<Settingtips>().Length);
         game.Player.Do("click " + board + "/Over");
     }
 
