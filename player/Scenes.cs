@@ -18,7 +18,10 @@ public static class Scenes
             "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
-            "Canvas/StartButton: LoginBtnJudge, StartBigmapLoadOverCallBack",
+            // the start's loaders (each asks WWWLoadAssets, then its Enter goes on to the next on the object, the last to the
+            // tourist login)
+            "Canvas/StartButton: LoginBtnJudge, StartBigmapLoadOverCallBack, StartBattleMapOverCallBack, StartPetIconOverCallBack, StartPetPrefabOverCallBack",
+            "WWWLoadAssets: WWWLoadAssets",
             "Canvas/CoverNotice: CoverNoticeManager",
             "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
         },
