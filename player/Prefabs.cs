@@ -115,6 +115,8 @@ public static class Prefabs
         ["MainMap_1"] = Levels(61).Append(": MainMapCell{mapRootIndex=61}").ToArray(),
         ["MainMap_2"] = Levels(121).Append(": MainMapCell{mapRootIndex=121}").ToArray(),
         ["MapBoxBoard"] = new[] { ": MapBoxReward" },
+        // The start ad on the map (common/GameStartAD<openAD of the login answer>, under GameStartManager).
+        ["GameStartAD3"] = new[] { ": GameStartADBoard" },
         // The level entry dialog (common/NewCheckpointDialogPrefabs2, or opened as NewCheckpointDialog): the start of the
         // battle (LoadBattleMapOverCallBack) sits on the dialog itself.
         // Its energy animation (POISONGameobject, shown on start) ends in POISON.StartGame, its own show in AnimFinish (the
@@ -487,6 +489,8 @@ public static class Prefabs
             "buttonHasReceived -> :MapBoxReward.OnClickHasReceivedButton",
             "OnClickClose -> :MapBoxReward.OnClickClose",
         },
+        // The start ad: its sure closes it.
+        ["GameStartAD3"] = new[] { "ClickSure -> :GameStartADBoard.ClickSure" },
         // The pause dialog: go on, again, back to the map.
         ["PauseDialog"] = new[]
         {
