@@ -97,6 +97,40 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.True(OnTheMap());
     }
 
+    // Job 1: the account and play buttons ask the server's address, then go through the start's loaders (with the start
+    // scene's WWWLoadAssets, the only one of a fresh start) to the tourist login and the map; a tourist login after.
+    [Fact]
+    public void TheAccountAndPlayButtonsGoThroughTheLoadersToTheMap()
+    {
+        LogOut();
+        Frames.Errors.Clear();
+        Assert.Same(GameObject.Find("WWWLoadAssets").GetComponent<WWWLoadAssets>(), WWWLoadAssets.GetInstance());
+        game.Player.Do("click Canvas/StartButton/AccountLoginButton");
+        Assert.True(OnTheMap());
+        LogOut();
+        game.Player.Do("click Canvas/StartButton/PlayGameButton");
+        Assert.True(OnTheMap());
+        Assert.Equal(2, game.Sent("LoginGame/getRequestAdress").Count);
+        LogOut();
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(OnTheMap());
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // Job 1: the login answer's start ad (openAD: common/GameStartAD3 of the asset list) shows on the map; its button closes it.
+    [Fact]
+    public void TheStartAdShowsAndItsButtonClosesIt()
+    {
+        LogOut();
+        game.Answer("LoginGame/login", login.Replace("\"openAD\":-1", "\"openAD\":3"));
+        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(game.RunUntil(() => GameObject.Find("GameStartManager/GameStartAD3(Clone)") != null, 900));
+        RestoreLogin();
+        game.Player.Do("click GameStartManager/GameStartAD3(Clone)/ClickSure");
+        game.Player.Do("frames 5");
+        Assert.Null(GameObject.Find("GameStartManager/GameStartAD3(Clone)"));
+    }
+
     [Fact]
     public void TablesLoadFromTheDataFiles()
     {
