@@ -234,6 +234,8 @@ public class PlayerData
             new_playerRemainEnergy = 0;
         if (new_playerRemainEnergy > playerLimitEnergy)
             new_playerRemainEnergy = playerLimitEnergy;
+        if (isTimeOutAdd && new_playerRemainEnergy > playerMaxEnergy)
+            new_playerRemainEnergy = Math.Max(playerRemainEnergy, playerMaxEnergy);
         if (new_playerRemainEnergy == playerRemainEnergy)
         {
             return false;
