@@ -207,7 +207,8 @@ public static class Prefabs
             "Items/Battery: BuyEnergyItem",
             "Items/SuperBattery: BuyEnergyItem",
             "Items/MysteryBattery: BuyEnergyItem",
-            ": BuyEnergyBoard",
+            // the board's own info (the regain time), apart from the fill-up's count left (Special/AllEnery/Info)
+            ": BuyEnergyBoard{Info=Info}",
         },
         // The backpack (opened as BackPackweizhi): its pages slide three levels under the backpack's canvas.
         ["BackPackweizhi"] = new[] { "BagCanvas: UnityEngine.Canvas", "BagCanvas/Mask/Pages/BackPackPanl: BackPackPanl" },

@@ -52,12 +52,15 @@ public static class Scenes
             // the online countdown, the start ad and story, and the map's bar of screens (SetInterfascBtn, found as "Activity")
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar: PlayerInfoOnClick",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Energy: PlayerInfoUITopEnergyShow",
-            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/EnergyTime: PlayerInfoUITopEnergyTimeShow",
+            // the regain timer's text under its normal state (hidden with it at full energy)
+            "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/EnergyTime: PlayerInfoUITopEnergyTimeShow{text=PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/EnergyTime/typeNoraml/text}",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Golds: PlayerInfoUITopGoldsShow",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Diamonds: PlayerInfoUITopDiamondShow",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Virus: PlayerInfoUITopVIRUS",
             "GlobleTime: GlobleTime",
             "GameStartManager: GameStartManager",
+            // the UI font that boards reset their texts to (UITextResetWithFontTextureChange)
+            "FontManager: FontManager",
             "Canvas/MainMap/Activity: SetInterfascBtn",
         },
     };

@@ -306,6 +306,11 @@ namespace UnityEngine
                         // Unity's serialized texts are never null: a blank prefab's are empty.
                         f.SetValue(c, "");
                     }
+                    else if (ft == typeof(Font))
+                    {
+                        // A serialized font (art that is not here): a blank font.
+                        f.SetValue(c, Resources.Placeholder(ft, f.Name));
+                    }
                     else if (ft.IsArray && (ft.GetElementType() == typeof(string) || typeof(Object).IsAssignableFrom(ft.GetElementType()) && !ft.GetElementType().IsAbstract))
                     {
                         // A prefab's lists of texts, art and children (one per state, digit, day ...): blank entries.
