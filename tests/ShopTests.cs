@@ -37,22 +37,22 @@ public class ShopTests : IClassFixture<GameFixture>
         return GameObject.Find(path) != null;
     }
 
-    // Logs out (the settings' account tab) and in again, the sync and login answering with these changes (from, to, ...).
+    // Logs out (the settings' account tab) and in again, the sync and login answering with these changes (from, to, ...;
+    // a change of the last point's time 2026-12-10 08:00:00 stands).
     void LogInAgain(params string[] changes)
     {
         game.Player.Do("click Canvas/MainMap/GoToSetting");
         game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
         game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
         Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && Shown("StartButton")));
-        // the last energy point came ten seconds ago
-        string now = DateTime.Now.AddSeconds(-10).ToString("yyyy-MM-dd HH:mm:ss");
-        string answer = sync.Replace("2026-12-10 08:00:00", now);
-        string loginAnswer = login;
+        string answer = sync, loginAnswer = login;
         for (int i = 0; i + 1 < changes.Length; i += 2)
         {
             answer = answer.Replace(changes[i], changes[i + 1]);
             loginAnswer = loginAnswer.Replace(changes[i], changes[i + 1]);
         }
+        // else the last energy point came ten seconds ago
+        answer = answer.Replace("2026-12-10 08:00:00", Ago(10));
         game.Answer(Sync, answer);
         game.Answer("LoginGame/login", loginAnswer);
         game.Player.Do("frames 5");
@@ -61,6 +61,11 @@ public class ShopTests : IClassFixture<GameFixture>
         game.Answer(Sync, sync);
         game.Answer("LoginGame/login", login);
         game.Player.Do("frames 30");
+    }
+
+    static string Ago(int seconds)
+    {
+        return DateTime.Now.AddSeconds(-seconds).ToString("yyyy-MM-dd HH:mm:ss");
     }
 
     void Click(string path)
@@ -87,16 +92,21 @@ public class ShopTests : IClassFixture<GameFixture>
         LogInAgain("\"energyNum\":\"30\"", "\"energyNum\":\"12\"", "\"diamondsNum\":\"50\"", "\"diamondsNum\":\"100\"", "\"energyMark\":{\"energyNum\":\"0\"", "\"energyMark\":{\"energyNum\":\"3\"");
         Assert.Equal("12/30", Text(Top + "/Energy/text"));
         Assert.Equal("100", Text(Top + "/Diamonds/text"));
-        Assert.Matches(@"^\d\d:\d\d$", Text(Top + "/EnergyTime/text"));
+        Assert.Matches(@"^\d\d:\d\d$", Text(Top + "/EnergyTime/typeNoraml/text"));
 
+        // the fill-up: its price and how many are left today
         Click(Top + "/OnClickEnergy");
         Assert.Equal("20", Text(Board + "/Special/AllEnery/SpendNum"));
+        Assert.Equal("3", Text(Board + "/Special/AllEnery/Info"));
+        Assert.Contains("后恢复到", Text(Board + "/Info"));
         int sent = Bought();
         Click(Board + "/Special/AllEnery/ClickBuy");
         Assert.True(game.RunUntil(() => Data.playerRemainEnergy == 30));
         Assert.Equal("7", game.Sent("PlayerShopAction/playerBuyGoods").Skip(sent).First()["shopGoodsID"]);
         game.Player.Do("frames 5");
         Assert.Equal("30/30", Text(Top + "/Energy/text"));
+        Assert.False(Shown(Top + "/EnergyTime/typeNoraml/text"));
+        Assert.Equal("2", Text(Board + "/Special/AllEnery/Info"));
         Assert.True(game.RunUntil(() => Text(Top + "/Diamonds/text") == "80", 120));
 
         // a battery bought for diamonds (shop item 23), then used: three points more
@@ -124,11 +134,15 @@ public class ShopTests : IClassFixture<GameFixture>
         Click(Board + "/Cancle");
     }
 
-    // Too few diamonds for a battery: the diamond shop opens instead, nothing is sent or spent.
+    // Energy regained while away (29/30, an hour) stops at the maximum. Too few diamonds for a battery or the double
+    // energy: the diamond shop opens instead, nothing is sent or spent, and it closes back to the board.
     [Fact]
     public void BuyingEnergyWithTooFewDiamondsOpensTheDiamondShop()
     {
-        LogInAgain("\"diamondsNum\":\"50\"", "\"diamondsNum\":\"3\"");
+        LogInAgain("\"diamondsNum\":\"50\"", "\"diamondsNum\":\"3\"", "\"energyNum\":\"30\"", "\"energyNum\":\"29\"", "2026-12-10 08:00:00", Ago(3600));
+        Assert.Equal("30/30", Text(Top + "/Energy/text"));
+        Assert.False(Shown(Top + "/EnergyTime/typeNoraml/text"));
+        Frames.Errors.Clear();
         Click(Top + "/OnClickEnergy");
         Click(Board + "/Items/SuperBattery/btnHui");
         Assert.Equal("10", Text(Board + "/BuyPrefab(Clone)/price"));
@@ -139,6 +153,11 @@ public class ShopTests : IClassFixture<GameFixture>
         Assert.Equal(sent, Bought());
         Assert.Equal(3, (int)Data.playerDiamonds);
         Click("PlayerInfoUI/PlayerInfoUICanvas/VipShopPrefab(Clone)/Close");
+        Click(Board + "/Special/DoubleEnery/ClickBuy");
+        Click("PlayerInfoUI/PlayerInfoUICanvas/VipShopPrefab(Clone)/Close");
+        Assert.True(Shown(Board) && !Shown("PlayerInfoUI/PlayerInfoUICanvas/VipShopPrefab(Clone)"));
+        Assert.Equal(sent, Bought());
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
         Click(Board + "/Cancle");
     }
 
