@@ -271,6 +271,9 @@ public static class Prefabs
             "FriendRow/btnChoose -> FriendRow:FriendItem.OnClickChoose",
             "FriendRow/btnUnChoose -> FriendRow:FriendItem.OnClickUnChoose",
             "Close -> :FriendListMain.Close",
+            // the mail button and the player's own row's switch of accepting energy
+            "GoToMailPanelBtn -> :FriendListMain.GoToMailPanel",
+            "MyItem/btn -> MyItem:MyItem.SendSwitch",
         },
         ["AddFriendMain"] = new[]
         {
@@ -278,6 +281,8 @@ public static class Prefabs
             "OnClickSearch -> :AddFriendMain.OnClickSearch",
             "OnClickClose -> :AddFriendMain.OnClickClose",
         },
+        // the switch's ask before it stops accepting energy (GameDialog/SureOrCencal): either button closes it
+        ["SureOrCencal"] = new[] { "Sure -> :SureOrCencal.Close", "Cancel -> :SureOrCencal.Close" },
         ["SearchFriend"] = new[] { "OnClickSearch -> :SearchFriend.OnClickSearch", "OnClickClose -> :SearchFriend.OnClickClose" },
         ["AddFriendDialog"] = new[] { "OnClickAdd -> :FriendAddDialog.OnClickAdd", "OnClickCancle -> :FriendAddDialog.OnClickCancle" },
         ["LocationFriend"] = new[]

@@ -44,7 +44,7 @@ public class FriendTests : IClassFixture<GameFixture>
     }
 
     [Fact]
-    public void AFriendsRowSendsEnergyAndAChosenFriendIsDeleted()
+    public void AFriendsRowSendsEnergyAChosenFriendIsDeletedAndTheListLeadsToTheMail()
     {
         string list = OpenFriendList();
         int sent = game.Sent("PlayerFriendAction/sendFriendMail").Count;
@@ -58,8 +58,21 @@ public class FriendTests : IClassFixture<GameFixture>
         Click(list + "/BtnDelete/OnDeleteCofirm");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("丸尾")));
         Assert.Equal("[100004]", game.Sent("PlayerFriendInfoAction/deleteFriend").Skip(deleted).Single()["friendID"]);
+        // the player's own row stops accepting energy, once its ask is confirmed
+        int switched = game.Sent("PlayerFriendAction/updateFriendStatus").Count;
+        Click(list + "/MyItem/btn");
+        Click("SureOrCencal(Clone)/Sure");
+        Assert.True(game.RunUntil(() => game.Sent("PlayerFriendAction/updateFriendStatus").Count == switched + 1));
+        Assert.Equal("2", game.Sent("PlayerFriendAction/updateFriendStatus").Last()["type"]);
+        Assert.DoesNotContain("SureOrCencal(Clone)", game.Screen());
         Click(list + "/Close");
-        Assert.DoesNotContain("FriendListMain", game.Screen());
+        Assert.DoesNotContain("FriendPanelPrefab(Clone)", game.Screen());
+        // the list's mail button leaves it for the mail panel
+        list = OpenFriendList();
+        Click(list + "/GoToMailPanelBtn");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("MailPanel(Clone)")));
+        Assert.DoesNotContain("FriendPanelPrefab(Clone)", game.Screen());
+        Click("PlayerInfoUI/PlayerInfoUICanvas/MailPanel(Clone)/BackMapsences");
     }
 
     [Fact]
@@ -85,6 +98,29 @@ public class FriendTests : IClassFixture<GameFixture>
         Assert.Equal(new[] { "100005", "100007" }, game.Sent("PlayerFriendInfoAction/applyForFriend").Skip(applied).Select(f => f["friendID"]));
         Assert.True(game.RunUntil(() => game.Screen().Contains("btnAdd (inactive)")));
         Click(list + "/Close");
+    }
+
+    [Fact]
+    public void ARefusedApplyKeepsItsButton()
+    {
+        game.Answer("PlayerFriendInfoAction/applyForFriend", "{\"status\":0,\"info\":{\"message\":\"对方好友已满\"}}");
+        try
+        {
+            string list = OpenFriendList();
+            string add = list + "/AddFriendMain(Clone)";
+            Click(list + "/BtnMain/OnClickMainAdd");
+            Click(list + "/BtnAdd/OnClickAddFriend");
+            Click(add + "/OnClickSearch");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("藤木")));
+            Click(add + "/LocationFriend(Clone)/FriendGrid/LocationRow(Clone)#2/btnAdd");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("对方好友已满")));
+            Assert.DoesNotContain("btnAdd (inactive)", game.Screen());
+            Click(list + "/Close");
+        }
+        finally
+        {
+            game.Restore("PlayerFriendInfoAction/applyForFriend");
+        }
     }
 
     [Fact]

@@ -33,6 +33,7 @@ public class RPOrderAddFriend : RPOrderBase
 			{
 				string message = (string)jd["info"]["message"];
 				SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+				rs = false;
 			}
 		}
 
