@@ -64,8 +64,14 @@ public static class Prefabs
         ["ActivitycaiquangameSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityShopSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityNoticeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
-        // the recharge panel's phone form (activity/ActivityRechargeSmallPanelPrefabs)
-        ["ActivityRechargeSmallPanelPrefabs"] = new[] { ": ActivityRechargeSmallPanelPrefabs" },
+        // the recharge panel's phone form (activity/ActivityRechargeSmallPanelPrefabs): its two input fields show their numbers
+        // in the texts Photo1, Photo2 that the form reads
+        ["ActivityRechargeSmallPanelPrefabs"] = new[]
+        {
+            "Input1: UnityEngine.UI.InputField{m_TextComponent=Input1/Photo1}",
+            "Input2: UnityEngine.UI.InputField{m_TextComponent=Input2/Photo2}",
+            ": ActivityRechargeSmallPanelPrefabs",
+        },
         // the rows the activity panels' grids repeat
         ["ActivityCumulativeItem"] = new[] { "Rewards: UIGridPanel{SlidingGrid=@LoginRewardItem}", ": ActivityCumulativeItem" },
         ["LoginRewardItem"] = new[] { ": LoginRewardItem" },

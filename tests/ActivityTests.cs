@@ -55,9 +55,9 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Click(centre + "/ActivityFirstChargeSmallPanel(Clone)/GetAwardBtn");
         Assert.True(game.RunUntil(() => game.Screen().Contains("GetAwardBtn (inactive)")));
         Assert.Equal("15", game.Sent("PlayerRechargActivityAction/receiveFirstReward").Last()["activityID"]);
-        // the award shows; the game credits it both in the answer's parser and in the panel's callback
+        // the award shows, credited once (by the answer's parser)
         Assert.Contains("\"1000\"", game.Screen());
-        Assert.True(Player.playerDiamonds >= diamonds + 100);
+        Assert.Equal(diamonds + 100, Player.playerDiamonds);
     }
 
     [Fact]
@@ -116,7 +116,7 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
     }
 
     [Fact]
-    public void TheChengqiPanelLeadsToTheLoginRewardsAndTheRechargePanelToItsForm()
+    public void TheChengqiPanelLeadsToTheLoginRewardsAndTheRechargeFormSendsThePhoneNumber()
     {
         string chengqi = Choose("Chengqi", "ActivityChengqiSmallPanel", "橙汽登录");
         Click(chengqi);
@@ -124,7 +124,13 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         string recharge = Choose("Recharge", "ActivityRechargeSmallPanel", "0/168");
         Click(recharge + "/BtnImage");
         Assert.True(game.RunUntil(() => game.Screen().Contains("ActivityRechargeSmallPanelPrefabs(Clone)")));
-        Click("PlayerInfoUI/PlayerInfoUICanvas/ActivityRechargeSmallPanelPrefabs(Clone)/DestiryThis");
+        // the number typed into the form's two fields shows in the texts it reads
+        string form = "PlayerInfoUI/PlayerInfoUICanvas/ActivityRechargeSmallPanelPrefabs(Clone)";
+        game.Player.Do("type " + form + "/Input1 13800138000");
+        game.Player.Do("type " + form + "/Input2 13800138000");
+        Click(form + "/Submit");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("您已经成功提交")));
+        Assert.Equal("13800138000", game.Sent("PlayerActivityUserAction/addActivityUser").Last()["mobile"]);
         Assert.DoesNotContain("ActivityRechargeSmallPanelPrefabs(Clone)", game.Screen());
     }
 
@@ -135,9 +141,38 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Click(recharge + "/BtnImage");
         Assert.True(game.RunUntil(() => game.Screen().Contains("ActivityRechargeSmallPanelPrefabs(Clone)")));
         string form = "PlayerInfoUI/PlayerInfoUICanvas/ActivityRechargeSmallPanelPrefabs(Clone)";
+        int sent = game.Sent("PlayerActivityUserAction/addActivityUser").Count;
         Click(form + "/Submit");
         Assert.Contains("请输入11位数字", game.Screen());
-        Assert.Empty(game.Sent("PlayerActivityUserAction/addActivityUser"));
+        Assert.Equal(sent, game.Sent("PlayerActivityUserAction/addActivityUser").Count);
         Click(form + "/DestiryThis");
+    }
+
+    [Fact]
+    public void RefusedConsumptionAndRechargeRewardsShowTheMessageAndMarkNothing()
+    {
+        Refused("CumulativeConsumer", "ActivityCumulativeConsumerSmallPanel", "累计消费100钻石", "receiveConsumptionReward", "");
+        Refused("CumulativeRecharge", "ActivityCumulativeRechargeSmallPanel", "累计充值30元", "receiveRechargeReward", "#2");
+    }
+
+    // A cumulative panel's row ready to be taken, refused by the server: its message shows, no 领取成功, the row stays to be taken.
+    void Refused(string tab, string panel, string row, string action, string index)
+    {
+        action = "PlayerRechargActivityAction/" + action;
+        game.Answer(action, "{\"status\":0,\"info\":{\"message\":\"" + row + "未达成\"}}");
+        try
+        {
+            string item = Choose(tab, panel, row) + "/Grid/ActivityCumulativeItem(Clone)" + index;
+            int taken = game.Screen().Split("领取成功").Length;
+            Click(item + "/btn");
+            Assert.True(game.RunUntil(() => game.Screen().Contains(row + "未达成")));
+            // no new 领取成功 (an earlier one may fade meanwhile)
+            Assert.True(game.Screen().Split("领取成功").Length <= taken);
+            Assert.Equal(1, GamePlayer.Find(item).GetComponent<ActivityCumulativeItem>().data.CurState);
+        }
+        finally
+        {
+            game.Restore(action);
+        }
     }
 }

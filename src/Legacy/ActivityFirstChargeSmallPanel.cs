@@ -110,27 +110,6 @@ public class ActivityFirstChargeSmallPanel : MonoBehaviour
             award.gameObject.SetActive(true);
             AwardPopup popup = award.GetComponent<AwardPopup>();
             popup.SetData(data.awards);
-            for (int i = 0; i < data.awards.Count; i++)
-            {
-                if (data.awards[i] != null)
-                {
-                    switch (data.awards[i].ItemId)
-                    {
-                        case 11:
-                            PlayerInfo.instance.playerData.playerGolds += data.awards[i].Num;
-                            break;
-                        case 12:
-                            PlayerInfo.instance.playerData.playerDiamonds += data.awards[i].Num;
-                            break;
-                        case 14:
-                            PlayerInfo.instance.playerData.playerGerms += data.awards[i].Num;
-                            break;
-                        case 15:
-                            PlayerInfo.instance.playerData.playerVirus += data.awards[i].Num;
-                            break;
-                    }
-                }
-            }
         }
         NetLoading.GetInstance().EndLoading();
     }

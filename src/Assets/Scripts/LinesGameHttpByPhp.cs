@@ -3171,6 +3171,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)
@@ -3287,6 +3288,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI.InputField: keeps its text; onEndEdit is invoked by whoever ends the editing.
+// Stand-in for UnityEngine.UI.InputField: keeps its text and shows it in its text component (a Text of the prefab, given in a
+// prefab's shape by its serialized name m_TextComponent), as Unity's does; onEndEdit is invoked by whoever ends the editing.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -6,12 +7,26 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         string textValue = "";
+        Text m_TextComponent;
         UnityEvent<string> onEndEditEvent = new UnityEvent<string>();
 
         public string text
         {
             get { return textValue; }
-            set { textValue = value ?? ""; }
+            set
+            {
+                textValue = value ?? "";
+                if (m_TextComponent != null)
+                {
+                    m_TextComponent.text = textValue;
+                }
+            }
+        }
+
+        public Text textComponent
+        {
+            get { return m_TextComponent; }
+            set { m_TextComponent = value; }
         }
 
         public UnityEvent<string> onEndEdit
