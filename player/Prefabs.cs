@@ -64,8 +64,14 @@ public static class Prefabs
         ["ActivitycaiquangameSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityShopSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityNoticeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
-        // the recharge panel's phone form (activity/ActivityRechargeSmallPanelPrefabs)
-        ["ActivityRechargeSmallPanelPrefabs"] = new[] { ": ActivityRechargeSmallPanelPrefabs" },
+        // the recharge panel's phone form (activity/ActivityRechargeSmallPanelPrefabs): its two input fields show their numbers
+        // in the texts Photo1, Photo2 that the form reads
+        ["ActivityRechargeSmallPanelPrefabs"] = new[]
+        {
+            "Input1: UnityEngine.UI.InputField{m_TextComponent=Input1/Photo1}",
+            "Input2: UnityEngine.UI.InputField{m_TextComponent=Input2/Photo2}",
+            ": ActivityRechargeSmallPanelPrefabs",
+        },
         // the rows the activity panels' grids repeat
         ["ActivityCumulativeItem"] = new[] { "Rewards: UIGridPanel{SlidingGrid=@LoginRewardItem}", ": ActivityCumulativeItem" },
         ["LoginRewardItem"] = new[] { ": LoginRewardItem" },
@@ -280,6 +286,9 @@ public static class Prefabs
             "FriendRow/btnChoose -> FriendRow:FriendItem.OnClickChoose",
             "FriendRow/btnUnChoose -> FriendRow:FriendItem.OnClickUnChoose",
             "Close -> :FriendListMain.Close",
+            // the mail button and the player's own row's switch of accepting energy
+            "GoToMailPanelBtn -> :FriendListMain.GoToMailPanel",
+            "MyItem/btn -> MyItem:MyItem.SendSwitch",
         },
         ["AddFriendMain"] = new[]
         {
@@ -287,6 +296,8 @@ public static class Prefabs
             "OnClickSearch -> :AddFriendMain.OnClickSearch",
             "OnClickClose -> :AddFriendMain.OnClickClose",
         },
+        // the switch's ask before it stops accepting energy (GameDialog/SureOrCencal): either button closes it
+        ["SureOrCencal"] = new[] { "Sure -> :SureOrCencal.Close", "Cancel -> :SureOrCencal.Close" },
         ["SearchFriend"] = new[] { "OnClickSearch -> :SearchFriend.OnClickSearch", "OnClickClose -> :SearchFriend.OnClickClose" },
         ["AddFriendDialog"] = new[] { "OnClickAdd -> :FriendAddDialog.OnClickAdd", "OnClickCancle -> :FriendAddDialog.OnClickCancle" },
         ["LocationFriend"] = new[]

@@ -3177,6 +3177,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)
@@ -3293,6 +3294,7 @@ public class LinesGameHttpByPhp
             {
                 string message = (string)getJson["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                isSuccess = false;
             }
         }
         if (gameEventCallBack != null)
