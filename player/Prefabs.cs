@@ -248,6 +248,10 @@ public static class Prefabs
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
+        // the fortune cat (common/SweepstakePass, the map's lucky cat) and the gold wheel (common/SweepstakePass1, the pets'
+        // GetGoldTip): each holds only its own class (the map asks the fortune cat for a wheel)
+        ["SweepstakePass"] = new[] { ": sweepstake" },
+        ["SweepstakePass1"] = new[] { ": sweepstake1" },
         // The settings dialog (opened as Setting): its sound, account and other tabs, and its music and sound sliders.
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}", "MusicSlider: UnityEngine.UI.Slider", "EffectSlider: UnityEngine.UI.Slider" },
     };
@@ -416,10 +420,10 @@ public static class Prefabs
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
         },
-        // The lucky cat's wheel (common/SweepstakePass, opened by the map's lucky cat) and the fortune cat (opened as
-        // sweepstake): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
-        ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
-        ["sweepstake"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
+        // The fortune cat (common/SweepstakePass, opened by the map's lucky cat) and the gold wheel (common/SweepstakePass1,
+        // opened by GetGoldTip's OK): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
+        ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
+        ["SweepstakePass1"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
         // The props browser (opened as PropsBrowse): unlocking the second slot.
         ["PropsBrowse"] = new[] { "jiesuoBtn -> :PropsBrowse.ButtonOnClick(jiesuoBtn)" },
         // The backpack (common BackPackweizhi): its two page buttons and its close.
@@ -552,7 +556,8 @@ public static class Prefabs
         ["SignInBoard"] = "SignInPrefab",
         ["Achievement"] = "achment",
         ["ActiveUI"] = "activeObj",
-        ["sweepstake1"] = "SweepstakePass",
+        ["sweepstake"] = "SweepstakePass",
+        ["sweepstake1"] = "SweepstakePass1",
     };
 
     static IEnumerable<string> Levels(int first)
@@ -694,7 +699,7 @@ public static class Prefabs
             skeleton.Animations.Add(animation);
         }
         GameObject.CodeFields.UnionWith(CodeFields);
-        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
+        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)

@@ -119,20 +119,20 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 25: sweepstake ----
 
-    // The lucky cat's wheel as the map's lucky cat opens it; returns its path.
-    string OpenWheel()
+    // The fortune cat as the map's lucky cat opens it; returns its path.
+    string OpenFortuneCat()
     {
         Do("click Canvas/MainMap/catbutton");
         Do("frames 3");
         return "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
     }
 
-    // The fortune cat (nothing of the game opens it: open).
-    string OpenFortuneCat()
+    // The gold wheel (a pet's star up short of gold reaches it: PetPropTests): open.
+    string OpenWheel()
     {
-        Do("open sweepstake");
+        Do("open sweepstake1");
         Do("frames 3");
-        return "Canvas/sweepstake";
+        return "Canvas/SweepstakePass1";
     }
 
     const string Prize = "PlayerInfoUI/PlayerInfoUICanvas/stateprefabs1(Clone)";

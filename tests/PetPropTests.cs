@@ -145,22 +145,23 @@ public class PetPropTests : IClassFixture<GameFixture>
         Assert.DoesNotContain("BackPackweizhi", game.Screen());
     }
 
-    // Job 22: after the fortune cat's free and paid draws took the diamonds, unlocking the props browser's second slot shows the game's
-    // "too few diamonds" dialog and unlocks nothing. (Nothing of the game that a player reaches opens either: open.)
+    // Job 22: after the fortune cat's (the map's lucky cat) free and paid draws took the diamonds, unlocking the props browser's
+    // second slot shows the game's "too few diamonds" dialog and unlocks nothing. (Nothing a player reaches opens the browser: open.)
     [Fact]
     public void UnlockingASlotWithTooFewDiamondsShowsTheDialog()
     {
-        Do("open sweepstake");
+        Do("click Canvas/MainMap/catbutton");
         Do("frames 3");
+        const string cat = "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
         // the day's free draw, then one for 50 diamonds
         for (int i = 0; i < 2; i++)
         {
-            Do("click Canvas/sweepstake/sweepstakebutton");
+            Do("click " + cat + "/sweepstakebutton");
             Assert.True(game.RunUntil(() => game.Screen().Contains("stateprefabs1(Clone)")));
             Do("click PlayerInfoUI/PlayerInfoUICanvas/stateprefabs1(Clone)/SweepsExit");
         }
         Assert.Equal(0, PlayerInfo.instance.playerData.playerDiamonds);
-        Do("click Canvas/sweepstake/exitbutton");
+        Do("click " + cat + "/exitbutton");
 
         Do("open PropsBrowse");
         Do("frames 3");
