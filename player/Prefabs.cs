@@ -424,6 +424,8 @@ public static class Prefabs
         // opened by GetGoldTip's OK): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
         ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
         ["SweepstakePass1"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
+        // The tip of missing gold (GameDialog/GetGoldTip, a pet's star up): OK opens the gold wheel, cancel closes.
+        ["GetGoldTip"] = new[] { "ClickOK -> :GetGoldTip.ClickOK", "ClickCancel -> :GetGoldTip.ClickCancel" },
         // The props browser (opened as PropsBrowse): unlocking the second slot.
         ["PropsBrowse"] = new[] { "jiesuoBtn -> :PropsBrowse.ButtonOnClick(jiesuoBtn)" },
         // The backpack (common BackPackweizhi): its two page buttons and its close.

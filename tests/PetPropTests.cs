@@ -91,12 +91,13 @@ public class PetPropTests : IClassFixture<GameFixture>
         Close(pets);
     }
 
-    // Levels pet 1 up from its details; the server's sync that follows answers it at level 4, star 1, with 2000 gold and
-    // that many of its stones.
-    void LevelUpToFour(int stones)
+    // Levels pet 1 up from its details; the server's sync that follows answers it at level 4, star 1, with that much gold
+    // (2000), no germs and that many of its stones.
+    void LevelUpToFour(int stones, int golds = 2000)
     {
         string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
-        game.Answer("SynchroDataAction/index", sync.Replace("\"roleLevel\":\"1\"", "\"roleLevel\":\"4\"").Replace("\"goldsNum\":\"1200\"", "\"goldsNum\":\"2000\"")
+        game.Answer("SynchroDataAction/index", sync.Replace("\"roleLevel\":\"1\"", "\"roleLevel\":\"4\"").Replace("\"goldsNum\":\"1200\"", "\"goldsNum\":\"" + golds + "\"")
+            .Replace("\"germsNum\":\"300\"", "\"germsNum\":\"0\"")
             .Replace("{\"propID\":\"3\"", "{\"propID\":\"22\",\"propNum\":\"" + stones + "\"},{\"propID\":\"3\""));
         int syncs = Sent("SynchroDataAction/index");
         Do("click " + Details + "/LevelUpButton");
@@ -107,19 +108,46 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
     }
 
-    // Job 21: starring up without the stones gives the game's message and sends nothing.
+    // Job 21: starring up short of gold opens the tip of missing gold: cancel closes it, OK opens the gold wheel, whose
+    // draw gives the gold; without the stones then, the game's message, nothing sent. Levelling up short of germs buys
+    // them in the pets' shop, then levels up.
     [Fact]
-    public void StarUpWithTooFewStonesGivesTheMessage()
+    public void StarUpShortOfGoldOrStonesAndLevelUpShortOfGerms()
     {
-        string pets = OpenPets();
+        string pets = OpenPets(), tip = pets + "/LevelUpCanvas/GetGoldTip(Clone)";
         Do("click " + Card(pets, 2) + "/icon");
-        LevelUpToFour(3);
+        LevelUpToFour(3, 900);
         int sent = Sent("PlayerRoleAction/starUpLevel");
+        Do("click " + Details + "/OnClickDetailStarUp");
+        Do("click " + Details + "/StarUp/OnClickStarUp");
+        Do("click " + tip + "/ClickCancel");
+        Assert.DoesNotContain("GetGoldTip(Clone)", game.Screen());
+        Do("click " + Details + "/StarUp/OnClickStarUp");
+        Do("click " + tip + "/ClickOK");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("SweepstakePass1(Clone)")));
+        string wheel = pets + "/LevelUpCanvas/SweepstakePass1(Clone)";
+        Do("click " + wheel + "/sweepstakebutton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("stateprefabs1(Clone)")));
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/stateprefabs1(Clone)/Sweeps1Exit");
+        Assert.Equal(1100, PlayerInfo.instance.playerData.playerGolds);
+        Do("click " + wheel + "/exitbutton");
+        Assert.DoesNotContain("SweepstakePass1(Clone)", game.Screen());
+
+        // the star-up page shown again counts the gold anew
+        Do("click " + Details + "/StarUp/OnClickStarUpBack");
         Do("click " + Details + "/OnClickDetailStarUp");
         Do("click " + Details + "/StarUp/OnClickStarUp");
         Do("frames 5");
         Assert.Contains("您的碎片不足！", game.Screen());
         Assert.Equal(sent, Sent("PlayerRoleAction/starUpLevel"));
+
+        sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
+        Do("click " + Details + "/StarUp/OnClickStarUpBack");
+        Do("click " + Details + "/LevelUpButton");
+        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Do("click " + pets + "/LevelUpCanvas/CharacterPrefabs(Clone)/CharacterShopStart");
+        Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/upPlayerRoleLevel") > sent));
+        Assert.Equal("[{\"shopID\":37,\"shopNum\":1}]", game.Sent("PlayerShopAction/buyRoleUpMaterial").Single()["propArr"]);
         Do("click " + Details + "/CloseButton");
         Close(pets);
     }
