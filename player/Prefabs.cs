@@ -248,6 +248,9 @@ public static class Prefabs
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
+        // the settings plane's support and social dialogs
+        ["SupportPrefab"] = new[] { ": CloseSupportDialog" },
+        ["SocialPrefab"] = new[] { ": SetSocialDialog" },
         // the fortune cat (common/SweepstakePass, the map's lucky cat) and the gold wheel (common/SweepstakePass1, the pets'
         // GetGoldTip): each holds only its own class (the map asks the fortune cat for a wheel)
         ["SweepstakePass"] = new[] { ": sweepstake" },
@@ -297,6 +300,7 @@ public static class Prefabs
             "askBtn -> :ShareAward.OnClickAskAward",
             "passBtn -> :ShareAward.OnClickPassAward",
             "OnClickShare -> :ShareAward.OnClickShare",
+            "OnClickCopy -> :ShareAward.OnClickCopy",
             "OnClickClose -> :ShareAward.OnClickClose",
         },
         ["InviteEnergy"] = new[] { "invite -> :InviteEnergyBoard.ClickInvite", "send -> :InviteEnergyBoard.ClickSend", "Cancle -> :InviteEnergyBoard.Cancle" },
@@ -455,9 +459,13 @@ public static class Prefabs
             "music -> :SetPlaneDialog.ButtonClick(music)",
             "voice -> :SetPlaneDialog.ButtonClick(voice)",
             "Credits -> :SetPlaneDialog.ButtonClick(Credits)",
+            "Support -> :SetPlaneDialog.ButtonClick(Support)",
+            "Social -> :SetPlaneDialog.ButtonClick(Social)",
             "Languages -> :SetPlaneDialog.ButtonClick(Languages)",
             "CloseBtn -> :SetPlaneDialog.ButtonClick(CloseBtn)",
         },
+        // the credits' close (it opens its prefabs in its place)
+        ["CreditsPrefab"] = new[] { "closeBtn -> :CloseCreditsDialog.ButtonClick(closeBtn)" },
         // The five-star board (opened as FiveStarRequestBoard): rate, refuse, and the reward's sure; the rating and share asks.
         ["FiveStarRequestBoard"] = new[]
         {
@@ -662,6 +670,9 @@ public static class Prefabs
         "sweepstake.stateprefabs1",
         "SetPlaneDialog.CreditsPrefab",
         "SetPlaneDialog.LanguagesPrefab",
+        "SetPlaneDialog.SupportPrefab",
+        "SetPlaneDialog.SocialPrefab",
+        "CloseCreditsDialog.prefabs",
         "MainMap_Change.BackPack1",
         "NewCheckpointDialog.choosePerfab",
         "ChooseManager.IconPrefab",

@@ -59,8 +59,8 @@ public class MiscTests : IClassFixture<GameFixture>
         return "Canvas/SetPlaneDialog";
     }
 
-    // Job 24: the music slider, the light and friend switches; the plane's music and sound switches, its credits and its
-    // language.
+    // Job 24: the music slider, the light and friend switches; the plane's music and sound switches, its credits (closed by
+    // their button), support, social and language dialogs.
     [Fact]
     public void SettingsSwitchSlideAndShowCreditsAndLanguages()
     {
@@ -91,7 +91,16 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.Equal(music, game.Screen().Contains("StopMusic (inactive)"));
         Do("click " + plane + "/Credits");
         Assert.Contains("策划：小丸子工作室", game.Screen());
-        Close("Canvas/CreditsPrefab(Clone)");
+        Do("click Canvas/CreditsPrefab(Clone)/closeBtn");
+        Assert.DoesNotContain("CreditsPrefab(Clone)", game.Screen());
+
+        Do("click " + OpenSettingsPlane() + "/Support");
+        Assert.Contains("遇到问题请联系客服", game.Screen());
+        Close("Canvas/SupportPrefab(Clone)");
+        Do("click " + OpenSettingsPlane() + "/Social");
+        Assert.Contains("SocialPrefab(Clone)", game.Screen());
+        Assert.DoesNotContain("SetPlaneDialog", game.Screen());
+        Close("Canvas/SocialPrefab(Clone)");
 
         plane = OpenSettingsPlane();
         Do("click " + plane + "/Languages");
@@ -180,7 +189,8 @@ public class MiscTests : IClassFixture<GameFixture>
         return "Canvas/" + screen;
     }
 
-    // Job 26: rating five stars asks for its reward and shows it; the rating and share asks close on their buttons.
+    // Job 26: rating five stars asks for its reward and shows it; the rating and share asks close on their buttons; the invite
+    // dialog copies the invite code.
     [Fact]
     public void FiveStarRatingGivesItsRewardAndTheAsksClose()
     {
@@ -200,6 +210,12 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.DoesNotContain("FiveStarEvaluationDialog", game.Screen());
         Assert.DoesNotContain("ShareDialog", game.Screen());
         Assert.Equal(1, WelrotroSave.GetInt("PLAYER_CLICK_FIVESTAR"));
+
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/OnChilkShareAward");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("ShareAward(Clone)")));
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/ShareAward(Clone)/OnClickCopy");
+        Assert.Contains("复制成功", game.Screen());
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/ShareAward(Clone)/OnClickClose");
     }
 
     // Job 26: a reward given already: the server refuses, the game shows its message and takes the board away.
