@@ -263,6 +263,13 @@ public static class Prefabs
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
+        // the settings plane's support and social dialogs
+        ["SupportPrefab"] = new[] { ": CloseSupportDialog" },
+        ["SocialPrefab"] = new[] { ": SetSocialDialog" },
+        // the fortune cat (common/SweepstakePass, the map's lucky cat) and the gold wheel (common/SweepstakePass1, the pets'
+        // GetGoldTip): each holds only its own class (the map asks the fortune cat for a wheel)
+        ["SweepstakePass"] = new[] { ": sweepstake" },
+        ["SweepstakePass1"] = new[] { ": sweepstake1" },
         // The settings dialog (opened as Setting): its sound, account and other tabs, and its music and sound sliders.
         ["Setting"] = new[] { "TopBtns/SoundBtn: SettingBtnType{Type=Type_Sound}", "TopBtns/UserBtn: SettingBtnType{Type=Type_User}", "TopBtns/OtherBtn: SettingBtnType{Type=Type_Other}", "MusicSlider: UnityEngine.UI.Slider", "EffectSlider: UnityEngine.UI.Slider" },
     };
@@ -313,6 +320,7 @@ public static class Prefabs
             "askBtn -> :ShareAward.OnClickAskAward",
             "passBtn -> :ShareAward.OnClickPassAward",
             "OnClickShare -> :ShareAward.OnClickShare",
+            "OnClickCopy -> :ShareAward.OnClickCopy",
             "OnClickClose -> :ShareAward.OnClickClose",
         },
         ["InviteEnergy"] = new[] { "invite -> :InviteEnergyBoard.ClickInvite", "send -> :InviteEnergyBoard.ClickSend", "Cancle -> :InviteEnergyBoard.Cancle" },
@@ -439,10 +447,12 @@ public static class Prefabs
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
         },
-        // The lucky cat's wheel (common/SweepstakePass, opened by the map's lucky cat) and the fortune cat (opened as
-        // sweepstake): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
-        ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
-        ["sweepstake"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
+        // The fortune cat (common/SweepstakePass, opened by the map's lucky cat) and the gold wheel (common/SweepstakePass1,
+        // opened by GetGoldTip's OK): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
+        ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
+        ["SweepstakePass1"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
+        // The tip of missing gold (GameDialog/GetGoldTip, a pet's star up): OK opens the gold wheel, cancel closes.
+        ["GetGoldTip"] = new[] { "ClickOK -> :GetGoldTip.ClickOK", "ClickCancel -> :GetGoldTip.ClickCancel" },
         // The props browser (opened as PropsBrowse): unlocking the second slot.
         ["PropsBrowse"] = new[] { "jiesuoBtn -> :PropsBrowse.ButtonOnClick(jiesuoBtn)" },
         // The backpack (common BackPackweizhi): its two page buttons and its close.
@@ -472,9 +482,13 @@ public static class Prefabs
             "music -> :SetPlaneDialog.ButtonClick(music)",
             "voice -> :SetPlaneDialog.ButtonClick(voice)",
             "Credits -> :SetPlaneDialog.ButtonClick(Credits)",
+            "Support -> :SetPlaneDialog.ButtonClick(Support)",
+            "Social -> :SetPlaneDialog.ButtonClick(Social)",
             "Languages -> :SetPlaneDialog.ButtonClick(Languages)",
             "CloseBtn -> :SetPlaneDialog.ButtonClick(CloseBtn)",
         },
+        // the credits' close (it opens its prefabs in its place)
+        ["CreditsPrefab"] = new[] { "closeBtn -> :CloseCreditsDialog.ButtonClick(closeBtn)" },
         // The five-star board (opened as FiveStarRequestBoard): rate, refuse, and the reward's sure; the rating and share asks.
         ["FiveStarRequestBoard"] = new[]
         {
@@ -577,7 +591,8 @@ public static class Prefabs
         ["SignInBoard"] = "SignInPrefab",
         ["Achievement"] = "achment",
         ["ActiveUI"] = "activeObj",
-        ["sweepstake1"] = "SweepstakePass",
+        ["sweepstake"] = "SweepstakePass",
+        ["sweepstake1"] = "SweepstakePass1",
     };
 
     static IEnumerable<string> Levels(int first)
@@ -680,6 +695,9 @@ public static class Prefabs
         "sweepstake.stateprefabs1",
         "SetPlaneDialog.CreditsPrefab",
         "SetPlaneDialog.LanguagesPrefab",
+        "SetPlaneDialog.SupportPrefab",
+        "SetPlaneDialog.SocialPrefab",
+        "CloseCreditsDialog.prefabs",
         "MainMap_Change.BackPack1",
         "NewCheckpointDialog.choosePerfab",
         "ChooseManager.IconPrefab",
@@ -719,7 +737,7 @@ public static class Prefabs
             skeleton.Animations.Add(animation);
         }
         GameObject.CodeFields.UnionWith(CodeFields);
-        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
+        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
