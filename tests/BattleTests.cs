@@ -29,14 +29,15 @@ public class BattleTests : IClassFixture<GameFixture>
     }
 
     // Job 6: level 1 (rows of one colour, six red blocks to take) is won by a line over the red bottom row: the win screen
-    // shows the level, and the win's record goes to the server with the sync.
+    // shows the level and its score, and the win's record goes to the server with the sync.
     [Fact]
     public void ALineOverTheRedRowWinsLevel1()
     {
-        Enter(1);
+        BattleLogic logic = Enter(1);
         int syncs = game.Sent("SynchroDataAction/index").Count;
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
+        Assert.Contains("scoretext \"" + logic.totalScore + "\"", game.Screen());
         Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs, 600));
         Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("\"levelID\":1") || v.Contains("\"levelID\":\"1\""));
         game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");

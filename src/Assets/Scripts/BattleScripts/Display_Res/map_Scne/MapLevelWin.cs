@@ -536,7 +536,7 @@ public class MapLevelWin : MonoBehaviour
         JsonData count = PlayerInfo.instance.playerData.getShareWeiBoMessageReward0;
     }
 	public void fenshuweizhi(){
-		string scoretext_text=totalScore.ToString ();
+		string scoretext_text=scoretext.text=totalScore.ToString ();
 		float world=Fenshutext_text.rectTransform.rect.size.x+maohao_text.rectTransform.rect.size.x+scoretext_text.Length*35.25f;
 		Fenshutext_text.transform.localPosition=new Vector3(-world*0.5f+Fenshutext_text.rectTransform.rect.size.x*0.5f,Fenshutext_text.transform.localPosition.y,Fenshutext_text.transform.localPosition.z);
 		maohao_text.transform.localPosition=new Vector3(Fenshutext_text.transform.localPosition.x+(Fenshutext_text.rectTransform.rect.size.x+maohao_text.rectTransform.rect.size.x)*0.5f,maohao_text.transform.localPosition.y,maohao_text.transform.localPosition.z);
