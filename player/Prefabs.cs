@@ -96,8 +96,9 @@ public static class Prefabs
             ": OnlinePanel",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
-        // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference)
-        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
+        // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference;
+        // the goals dialog's show ends in SetGoals, which lays out the level's goals and flies them to the targets)
+        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
@@ -694,7 +695,8 @@ public static class Prefabs
             skeleton.Animations.Add(animation);
         }
         GameObject.CodeFields.UnionWith(CodeFields);
-        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
+        // (a goal of the goals dialog, GoalsDialog.oneGoals, holds none of the game's classes: its flight to the targets adds its own)
+        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "oneGoals" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
