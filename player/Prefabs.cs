@@ -103,6 +103,8 @@ public static class Prefabs
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
         ["BattleFail"] = new[] { ": BattleFail" },
+        // The win screen's new-function panel of the pets (Prefabs/Guide/NewFunctionCharacter, opened on the win screen's root).
+        ["NewFunctionCharacter"] = new[] { ": NewFunctionCharacter" },
         // The pause dialog (BackButton.PauseDialog): the dialog sits one level down (going on destroys its parent).
         ["PauseDialog"] = new[] { "Board: PauseDialog" },
         // The copy level's win and lose screens (common/DuplicateWinPrefabs, common/DuplicateLosePrefabs): the battle asks each
@@ -476,6 +478,8 @@ public static class Prefabs
         },
         // The win screen: close (back to the map).
         ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose", "Canvas/WinBoard/displayervoid -> Canvas/WinBoard:MapLevelWin.displayervoid" },
+        // The new-function panel: its sure (the win screen's close, back to the map).
+        ["NewFunctionCharacter"] = new[] { "ClickSure -> :NewFunctionCharacter.ClickSure" },
         // The win screen's show-off (Prefabs/battlesences/displayPass): share to Weibo or WeChat, close.
         ["displayPass"] = new[] { "WeiboButton -> :displayPass.WeiboButton", "WeixinButton -> :displayPass.WeixinButton", "Deatorys -> :displayPass.Deatorys" },
         // The failed screen: again, back to the map.

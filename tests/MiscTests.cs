@@ -241,7 +241,8 @@ public sealed class Level4PlayerFixture : GameFixture
     }
 }
 
-// Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen.
+// Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen;
+// its sure goes back to the map.
 public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
 {
     readonly GameFixture game;
@@ -255,8 +256,15 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
     public void PassingLevel4ShowsTheNewFunctionPanel()
     {
         game.EnterLevel(4);
+        int syncs = game.Sent("SynchroDataAction/index").Count;
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
+        // once the win's sync is answered, its sure goes on as the win screen's close does: the map shows again
+        Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
+        game.Player.Do("frames 30");
+        Assert.DoesNotContain("MainMap_0", game.Screen());
+        game.Player.Do("click Win(Clone)/NewFunctionCharacter(Clone)/ClickSure");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("MainMap_0")));
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 }
