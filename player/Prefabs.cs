@@ -103,12 +103,15 @@ public static class Prefabs
             ": OnlinePanel",
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
-        // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference)
-        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
+        // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference;
+        // the goals dialog's show ends in SetGoals, which lays out the level's goals and flies them to the targets)
+        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
         ["BattleFail"] = new[] { ": BattleFail" },
+        // The win screen's new-function panel of the pets (Prefabs/Guide/NewFunctionCharacter, opened on the win screen's root).
+        ["NewFunctionCharacter"] = new[] { ": NewFunctionCharacter" },
         // The pause dialog (BackButton.PauseDialog): the dialog sits one level down (going on destroys its parent).
         ["PauseDialog"] = new[] { "Board: PauseDialog" },
         // The copy level's win and lose screens (common/DuplicateWinPrefabs, common/DuplicateLosePrefabs): the battle asks each
@@ -512,6 +515,8 @@ public static class Prefabs
         },
         // The win screen: close (back to the map).
         ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose", "Canvas/WinBoard/displayervoid -> Canvas/WinBoard:MapLevelWin.displayervoid" },
+        // The new-function panel: its sure (the win screen's close, back to the map).
+        ["NewFunctionCharacter"] = new[] { "ClickSure -> :NewFunctionCharacter.ClickSure" },
         // The win screen's show-off (Prefabs/battlesences/displayPass): share to Weibo or WeChat, close.
         ["displayPass"] = new[] { "WeiboButton -> :displayPass.WeiboButton", "WeixinButton -> :displayPass.WeixinButton", "Deatorys -> :displayPass.Deatorys" },
         // The failed screen: again, back to the map.
@@ -737,7 +742,8 @@ public static class Prefabs
             skeleton.Animations.Add(animation);
         }
         GameObject.CodeFields.UnionWith(CodeFields);
-        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass" });
+        // (a goal of the goals dialog, GoalsDialog.oneGoals, holds none of the game's classes: its flight to the targets adds its own)
+        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass", "oneGoals" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
