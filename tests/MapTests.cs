@@ -181,12 +181,14 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Job 4: a star box with its stars opens its board; taking it asks the server, and a refusal shows the server's message.
+    // Job 4: a star box with its stars shows it is ready when the map opens and opens its board; taking it asks the server,
+    // and a refusal shows the server's message.
     [Fact]
     public void AStarBoxWithItsStarsIsTaken()
     {
         game.Answer("playerLevelAction/getLevelBox", "{\"status\":0,\"info\":{\"message\":\"宝箱已领取过\"},\"data\":{}}");
         game.Tap("BX_1");
+        Assert.Contains("BX_1\n    BX\n    BX_DK (inactive)\n    ParticleBx (inactive)\n    ParticleBXDK\n", game.Screen());
         Assert.Contains("pecentLabel \"3/3\"", game.Screen());
         game.Player.Do("click CanvasMainMap/MapBoxBoard(Clone)/buttonEnable");
         game.RunUntil(() => game.Screen().Contains("宝箱已领取过"));
@@ -198,12 +200,14 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.Equal("1", game.Sent("playerLevelAction/getLevelBox").Last()["boxID"]);
     }
 
-    // Job 4: a box that needs more stars than the player has shows how many and cannot be taken.
+    // Job 4: a box that needs more stars than the player has shows it is locked when the map opens, shows how many and
+    // cannot be taken.
     [Fact]
     public void AStarBoxWithTooFewStarsCannotBeTaken()
     {
         game.Tap("BX_2");
         string screen = game.Screen();
+        Assert.Contains("BX_2\n    BX\n    BX_DK (inactive)\n    ParticleBx\n    ParticleBXDK (inactive)\n", screen);
         Assert.Contains("pecentLabel \"5/15\"", screen);
         Assert.Contains("buttonEnable (inactive)", screen);
         game.Player.Do("click CanvasMainMap/MapBoxBoard(Clone)/buttonUnable");

@@ -81,12 +81,16 @@ public class ChangeScene
 				Debuger.LogError("main map not found: " + MainMapPath + prefabSceneIndex);
 				return;
 			}
+			// made inactive and shown once held: the map cell's OnEnable looks the map up (its star boxes)
+			mainMapPrefab.SetActive(false);
 			nowMainMap = Object.Instantiate(mainMapPrefab) as GameObject;
+			mainMapPrefab.SetActive(true);
 			nowMainMap.name = mainMapPrefab.name;
-			mainMapCell = nowMainMap.GetComponentInChildren<MainMapCell>();
+			mainMapCell = nowMainMap.GetComponentInChildren<MainMapCell>(true);
 			mapMove = null;
 			// a new map sets its buttons up itself
 			levelDataChanged = false;
+			nowMainMap.SetActive(true);
 			return;
 		}
 		nowMainMap.SetActive(true);
