@@ -161,14 +161,21 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Job 5: with too little energy the start button opens the energy board instead of the battle.
+    // Jobs 4, 5: a player past level 4 taps level 5: its story closes into its entry dialog; with too little energy the start
+    // button opens the energy board instead of the battle.
     [Fact]
     public void TooLittleEnergyOpensTheEnergyBoard()
     {
-        LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"");
+        LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"", "\"levelStar\":\"2\"}]",
+            "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"},{\"levelID\":\"4\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]");
         try
         {
-            game.Tap("Levels/2");
+            Frames.Errors.Clear();
+            game.Tap("Levels/5");
+            Assert.DoesNotContain("StoryBoardPrefab(Clone)", game.Screen());
+            Assert.NotNull(GameObject.Find(Dialog));
+            Assert.Equal("5", game.Sent("PlayerFriendInfoAction/getFriendRank").Last()["level"]);
+            Assert.Empty(Frames.Errors.Select(e => e.Message));
             game.Player.Do("click " + Dialog + "/_StartButton");
             Assert.True(game.RunUntil(() => GameObject.Find("Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/EnergyBoard(Clone)") != null));
             Assert.Equal(1, PlayerInfo.instance.playerData.playerRemainEnergy);
