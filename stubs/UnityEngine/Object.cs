@@ -310,7 +310,8 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            // a list (also an ArrayList, which Unity never shares between a prefab and its copies) is copied
+            if (v is ArrayList || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList list = (IList)Activator.CreateInstance(type);
                 foreach (object item in (IList)v)
