@@ -471,6 +471,7 @@ public static class Prefabs
             "DownScene/propsBattlesMgr/PropsInfoObj/useButton -> DownScene/propsBattlesMgr/PropsInfoObj:PropsInfo.ClickUse",
             "DownScene/propsBattlesMgr/PropsInfoObj/ClickCancel -> DownScene/propsBattlesMgr/PropsInfoObj:PropsInfo.ClickCancel",
             "DownScene/propsBattlesMgr/BuyPrefab/BuyButton -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.BuyButtonClick",
+            "DownScene/propsBattlesMgr/BuyPrefab/MoreButtonClick -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.MoreButtonClick",
             "DownScene/propsBattlesMgr/BuyPrefab/CloseSelf -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.CloseSelf",
         },
         // The win screen: close (back to the map).

@@ -96,38 +96,51 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 600));
     }
 
-    // Job 7: the two owned props of the first kind (skill: hammer) are used on a cell; out of them, the prop's button opens
-    // the buy board, whose buy pays 10 diamonds through PlayerShopAction/playerBuyGoods.
+    // Jobs 5, 7: level 3 (20 moves) entered with the entry dialog's add-moves prop starts with 25 moves; the hammer, none
+    // owned, opens the buy board from its button, whose buy pays 8 diamonds through PlayerShopAction/playerBuyGoods; the
+    // bought hammer is used on a cell.
     [Fact]
     public void PropsAreUsedOnACellAndBoughtForDiamondsWhenOut()
     {
-        Enter(1);
-        UseProp(0, 3, 3);
-        UseProp(0, 3, 3);
-        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
+        const string Dialog = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/";
+        game.Player.Do("frames 100");
+        Frames.Errors.Clear();
+        game.Tap("Levels/3");
+        game.Player.Do("click " + Dialog + "preItems0");
+        game.Player.Do("click " + Dialog + "_StartButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable));
+        game.Player.Do("frames 150");
+        Assert.Contains("numbertext \"25\"", game.Screen());
         float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
-        game.Player.Do("click " + Props + "propButtons0");
-        Assert.Contains("加步数", game.Screen());
+        int sent = game.Sent("PlayerShopAction/playerBuyGoods").Count;
+        game.Player.Do("click " + Props + "propButtons3");
+        Assert.Contains("锤子", game.Screen());
         game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
-        Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerDiamonds == diamonds - 10));
-        Assert.Single(game.Sent("PlayerShopAction/playerBuyGoods"));
-        Assert.Equal(1, PropCkDataList.GetInstance().GetPropCkdata(1).BuyNumber);
-        game.Player.Do("click " + Props + "PropsInfoObj/ClickCancel");
+        Assert.True(game.RunUntil(() => PlayerInfo.instance.playerData.playerDiamonds == diamonds - 8));
+        Assert.Equal(sent + 1, game.Sent("PlayerShopAction/playerBuyGoods").Count);
+        game.Player.Do("press " + Down + "/blockManager/blockEvent 3 3");
+        game.Player.Do("release");
+        game.Player.Do("click " + Props + "PropsInfoObj/useButton");
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(5).BuyNumber);
         LeaveBattle();
     }
 
-    // Job 7: the one small bomb is used on a cell; out of it, its buy board (100) finds too few diamonds (50) and opens the
-    // diamond shop instead, sending nothing.
+    // Job 7: the one small bomb is used on a cell; out of it, its buy board (12 diamonds each) is raised to 5 (60), more than
+    // the player's 50 diamonds: its buy opens the diamond shop instead, sending nothing.
     [Fact]
     public void ABombUsedUpIsNotBoughtWithTooFewDiamonds()
     {
+        const string Buy = "BattleScene(Clone)/BuyPrefab(Clone)/";
         Enter(1);
-        UseProp(2, 3, 3);
+        UseProp(1, 3, 3);
         Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(3).BuyNumber);
         int sent = game.Sent("PlayerShopAction/playerBuyGoods").Count;
-        game.Player.Do("click " + Props + "propButtons2");
-        Assert.Contains("小炸弹", game.Screen());
-        game.Player.Do("click BattleScene(Clone)/BuyPrefab(Clone)/BuyButton");
+        game.Player.Do("click " + Props + "propButtons1");
+        for (int i = 0; i < 4; i++) game.Player.Do("click " + Buy + "MoreButtonClick");
+        Assert.Contains("name \"小炸弹\"", game.Screen());
+        Assert.Contains("price \"60\"", game.Screen());
+        game.Player.Do("click " + Buy + "BuyButton");
         game.Player.Do("frames 10");
         Assert.Contains("BuyPrefab(Clone) (inactive)", game.Screen());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<VipShopMain>());
