@@ -161,14 +161,21 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Job 5: with too little energy the start button opens the energy board instead of the battle.
+    // Jobs 4, 5: a player past level 4 taps level 5: its story closes into its entry dialog; with too little energy the start
+    // button opens the energy board instead of the battle.
     [Fact]
     public void TooLittleEnergyOpensTheEnergyBoard()
     {
-        LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"");
+        LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"", "\"levelStar\":\"2\"}]",
+            "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"},{\"levelID\":\"4\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]");
         try
         {
-            game.Tap("Levels/2");
+            Frames.Errors.Clear();
+            game.Tap("Levels/5");
+            Assert.DoesNotContain("StoryBoardPrefab(Clone)", game.Screen());
+            Assert.NotNull(GameObject.Find(Dialog));
+            Assert.Equal("5", game.Sent("PlayerFriendInfoAction/getFriendRank").Last()["level"]);
+            Assert.Empty(Frames.Errors.Select(e => e.Message));
             game.Player.Do("click " + Dialog + "/_StartButton");
             Assert.True(game.RunUntil(() => GameObject.Find("Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/EnergyBoard(Clone)") != null));
             Assert.Equal(1, PlayerInfo.instance.playerData.playerRemainEnergy);
@@ -181,12 +188,14 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Job 4: a star box with its stars opens its board; taking it asks the server, and a refusal shows the server's message.
+    // Job 4: a star box with its stars shows it is ready when the map opens and opens its board; taking it asks the server,
+    // and a refusal shows the server's message.
     [Fact]
     public void AStarBoxWithItsStarsIsTaken()
     {
         game.Answer("playerLevelAction/getLevelBox", "{\"status\":0,\"info\":{\"message\":\"宝箱已领取过\"},\"data\":{}}");
         game.Tap("BX_1");
+        Assert.Contains("BX_1\n    BX\n    BX_DK (inactive)\n    ParticleBx (inactive)\n    ParticleBXDK\n", game.Screen());
         Assert.Contains("pecentLabel \"3/3\"", game.Screen());
         game.Player.Do("click CanvasMainMap/MapBoxBoard(Clone)/buttonEnable");
         game.RunUntil(() => game.Screen().Contains("宝箱已领取过"));
@@ -198,12 +207,14 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.Equal("1", game.Sent("playerLevelAction/getLevelBox").Last()["boxID"]);
     }
 
-    // Job 4: a box that needs more stars than the player has shows how many and cannot be taken.
+    // Job 4: a box that needs more stars than the player has shows it is locked when the map opens, shows how many and
+    // cannot be taken.
     [Fact]
     public void AStarBoxWithTooFewStarsCannotBeTaken()
     {
         game.Tap("BX_2");
         string screen = game.Screen();
+        Assert.Contains("BX_2\n    BX\n    BX_DK (inactive)\n    ParticleBx\n    ParticleBXDK (inactive)\n", screen);
         Assert.Contains("pecentLabel \"5/15\"", screen);
         Assert.Contains("buttonEnable (inactive)", screen);
         game.Player.Do("click CanvasMainMap/MapBoxBoard(Clone)/buttonUnable");
