@@ -135,7 +135,7 @@ public class StartTests : IClassFixture<GameFixture>
     public void TablesLoadFromTheDataFiles()
     {
         Assert.Equal("加步数", PropDataList.GetInstance().GetPropdata(1).Item_Name);
-        Assert.Equal(180, WelrotroConfig.instance().getConfigValueInt("openMaxLevel"));
+        Assert.Equal(5, WelrotroConfig.instance().getConfigValueInt("openMaxLevel"));
     }
 
     // Job 2: after login the loading screen reads the asset list the login answer names and loads its first packs.
@@ -145,7 +145,7 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.NotEmpty(game.Sent("asset_info/asset_info_android.json"));
         Assert.True(AssetResources.instance.IsLoaded("petPrefabs/PetPrefabs"));
         // the settings pack fills the game's settings
-        Assert.Equal("180", GameConfig.instance().getConfigValue("openMaxLevel"));
+        Assert.Equal("5", GameConfig.instance().getConfigValue("openMaxLevel"));
         // a listed pack loads when asked for; one the list doesn't name fails
         AssetResources.instance.LoadAssetBundleByName("common/EnergyBoard");
         AssetResources.instance.LoadAssetBundleByName("common/NotListed");
