@@ -296,6 +296,17 @@ public class GamePlayer
         }
         Text text = go.GetComponents<Text>().FirstOrDefault();
         if (text != null && text.text.Length > 0) output.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+        // the sprite an image or a drawn sprite shows, by its name
+        Sprite sprite = go.GetComponents<Image>().Select(i => i.overrideSprite).Concat(go.GetComponents<SpriteRenderer>().Where(r => r.enabled).Select(r => r.sprite)).FirstOrDefault(s => s != null);
+        if (sprite != null && sprite.name.Length > 0) output.Append(" <").Append(sprite.name).Append('>');
+        // a block of the battle's board: the cell it is drawn on, as `press` names cells
+        Block block = go.GetComponents<Block>().FirstOrDefault();
+        if (block != null && block.blockManager != null)
+        {
+            BlockEvent board = block.blockManager.blockEvent;
+            Vector3 at = block.transform.localPosition;
+            output.Append(" @").Append(Mathf.RoundToInt((at.x - board.beginPos.x) / board.blockSize.x - 0.5f)).Append(',').Append(Mathf.RoundToInt((at.y - board.beginPos.y) / board.blockSize.y));
+        }
         if (go.GetComponents<Button>().Length > 0) output.Append(" [button]");
         output.AppendLine();
         PrintAll(go.transform.Cast<Transform>().Select(t => t.gameObject), depth + 1, output);

@@ -672,6 +672,13 @@ public static class Prefabs
     // pet chooser, made from its prefab at the first pet button)
     static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin" };
 
+    // The sprites a pack of art holds (pack -> sprite names): the battle's elements (battleUI/BattleElement_1_0) hold a block of
+    // each colour (Block_List.csv's icons of its atlas 1), which the board shows.
+    static readonly Dictionary<string, string[]> PackSprites = new Dictionary<string, string[]>
+    {
+        ["BattleElement_1_0"] = new[] { "Purple", "Red", "Green", "Blue", "Yellow" },
+    };
+
     // A prefab of another name with the shape (and the classes added to it) and the buttons of one in the table.
     static void Alias(string prefab, string of, params string[] added)
     {
@@ -694,6 +701,7 @@ public static class Prefabs
             skeleton.Animations.Add(animation);
         }
         GameObject.CodeFields.UnionWith(CodeFields);
+        foreach (var entry in PackSprites) AssetBundle.PackSprites[entry.Key] = entry.Value;
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");

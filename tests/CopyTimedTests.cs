@@ -1,7 +1,9 @@
 // Jobs 8, 9: the copy levels and the timed challenge, reached from the map's top bar through the copy and timed board, driven
 // by the player's commands only.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using WelroTro.Data.Customs;
 using Xunit;
@@ -66,12 +68,9 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     public void ACopyLevelIsPlayedUntilItsMovesRunOutAndLost()
     {
         OpenCopy();
-        Do("click " + Copy + "/Levels/Level2");
-        Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
-        Do("click " + Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton");
-        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().EventEnable, 800));
+        StartCopyLevel(Copy + "/Levels/Level2");
         int syncs = game.Sent("SynchroDataAction/index").Count;
-        for (int i = 0; i < 40 && Object.FindObjectOfType<DuplicateLevelLose>() == null; i++) DrawALine();
+        Play(false, () => Object.FindObjectOfType<DuplicateLevelLose>() != null);
         Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateLosePrefabs(Clone)"), 300));
         Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
         Do("click PlayerInfoUI/PlayerInfoUICanvas/DuplicateLosePrefabs(Clone)/Close");
@@ -79,36 +78,57 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         CloseCopy();
     }
 
-    // Draws the first line of three linkable cells of one colour on the board, not red (the level's goal), and waits until the
-    // board takes input again.
-    void DrawALine()
+    // A click that opens a copy level's entry dialog, and its start.
+    void StartCopyLevel(string path)
     {
-        BlockManager board = BlockManager.GetBlockManager();
-        var cells = from a in Cells() from b in Cells() from c in Cells()
-                    where Next(a, b) && Next(b, c) && a != c && Same(board, a, b) && Same(board, b, c)
-                    select new[] { a, b, c };
-        (int x, int y)[] line = cells.First();
-        const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
-        Do($"press {events} {line[0].x} {line[0].y}", $"drag {events} {line[1].x} {line[1].y}", $"drag {events} {line[2].x} {line[2].y}", "release");
-        game.RunUntil(() => board.EventEnable || Object.FindObjectOfType<DuplicateLevelLose>() != null, 600);
+        Do("click " + path);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
+        Start(Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton");
     }
 
-    static (int x, int y)[] Cells()
+    // An entry dialog's start, until the board takes lines after its start animation.
+    void Start(string button)
     {
-        return Enumerable.Range(0, BattleLogic.MAP_SIZE_X * BattleLogic.MAP_SIZE_Y).Select(i => (i % BattleLogic.MAP_SIZE_X, i / BattleLogic.MAP_SIZE_X)).ToArray();
+        Do("click " + button);
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 800));
+        Do("frames 150");
+    }
+
+    // Lines of three cells of one colour, red (the levels' goal) or not, as `tree` shows the board, until the level is over (or
+    // that many lines are drawn).
+    void Play(bool red, System.Func<bool> over, int lines = 40)
+    {
+        for (int i = 0; i < lines && !over(); i++)
+        {
+            Dictionary<(int x, int y), string> board = Board();
+            (int x, int y)[] line = (from a in board.Keys from b in board.Keys from c in board.Keys
+                                     where Next(a, b) && Next(b, c) && a != c && board[a] == board[b] && board[b] == board[c] && (board[a] == "Red") == red
+                                     select new[] { a, b, c }).First();
+            BlockManager blocks = BlockManager.GetBlockManager();
+            const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
+            Do($"press {events} {line[0].x} {line[0].y}", $"drag {events} {line[1].x} {line[1].y}", $"drag {events} {line[2].x} {line[2].y}", "release");
+            game.RunUntil(() => blocks.EventEnable || over(), 600);
+        }
+    }
+
+    // Each block of the board's blocks ("blockPrefabs(Clone) @x,y": its cell) and the colour its sprite shows ("showSprite <Red>").
+    Dictionary<(int x, int y), string> Board()
+    {
+        var board = new Dictionary<(int x, int y), string>();
+        (int x, int y) cell = (-1, -1);
+        string tree = game.Screen();
+        foreach (string line in tree.Substring(tree.IndexOf("blocksParent")).Split('\n'))
+        {
+            Match block = Regex.Match(line, @"^ *blockPrefabs\(Clone\)\S* @(\d+),(\d+)"), sprite = Regex.Match(line, @"^ *showSprite <(\w+)>");
+            if (block.Success) cell = (int.Parse(block.Groups[1].Value), int.Parse(block.Groups[2].Value));
+            if (sprite.Success) board[cell] = sprite.Groups[1].Value;
+        }
+        return board;
     }
 
     static bool Next((int x, int y) a, (int x, int y) b)
     {
         return a != b && Mathf.Abs(a.x - b.x) <= 1 && Mathf.Abs(a.y - b.y) <= 1;
-    }
-
-    static bool Same(BlockManager board, (int x, int y) a, (int x, int y) b)
-    {
-        Block p = board.GetBlockOfPos(a.x, a.y), q = board.GetBlockOfPos(b.x, b.y);
-        return p != null && q != null && p.LinkEnable && q.LinkEnable && p.blockData.category == q.blockData.category
-            && p.blockData.category != BlockData.BlockCategory.BlockRed
-            && board.fencManager.LinkEnable(p, q);
     }
 
     // Job 8: resetting asks before it spends the one reset ticket; a refused reset shows the server's message and keeps the

@@ -65,11 +65,18 @@ namespace UnityEngine
             return asset;
         }
 
-        // The names of a pack's art are not known here: it lists only the game's data file of its name, where one ships.
+        // The sprites of a pack of art, by the pack's file-name stem, as the player's table of the art gives them.
+        public static readonly Dictionary<string, string[]> PackSprites = new Dictionary<string, string[]>();
+
+        // The names of a pack's art are not known here: it lists the game's data file of its name, where one ships, and the
+        // sprites the player's table names for it.
         public Object[] LoadAll()
         {
+            var all = new List<Object>();
             TextAsset data = Resources.DataFile(Stem);
-            return data == null ? new Object[0] : new Object[] { data };
+            if (data != null) all.Add(data);
+            foreach (string sprite in PackSprites.TryGetValue(Stem, out string[] sprites) ? sprites : new string[0]) all.Add(Load(sprite, typeof(Sprite)));
+            return all.ToArray();
         }
 
         public void Unload(bool unloadAllLoadedObjects)
