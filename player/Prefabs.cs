@@ -141,20 +141,12 @@ public static class Prefabs
         ["IconPrefab"] = new[] { ": ChooseItem" },
         // The battle pet dialog (opened as BattlePetDialog): the coloured lights (figure) its pet buttons find by name.
         ["BattlePetDialog"] = new[] { "figure:" },
-        // The copy levels' screen (copyBattle/CopyBattlePrefabs: CopyBattle) with its reset tickets' count and icon, its three
-        // level stones, its info and two reset tips (shown when asked), and their entry dialog (common/EnterCopyDialogPrefab).
-        ["CopyBattle"] = new[]
-        {
-            "Num: UnityEngine.UI.Text",
-            "Icon: UnityEngine.UI.Image",
-            "Levels/Level1: CopyItem{spineAnim=Levels/Level1/Anim; Icon=Levels/Level1/Reward/Icon}",
-            "Levels/Level2: CopyItem{spineAnim=Levels/Level2/Anim; Icon=Levels/Level2/Reward/Icon}",
-            "Levels/Level3: CopyItem{spineAnim=Levels/Level3/Anim; Icon=Levels/Level3/Reward/Icon}",
-            "!info",
-            "!infoTip",
-            "!infoTip2",
-            ": CopyBattleMain",
-        },
+        // The copy levels' screen (copyBattle/CopyBattlePrefabs: CopyBattle) with its reset tickets' count and icon, its ten
+        // level stones (one for each copy level of the table: the screen lays out none when the table has more), its info and two
+        // reset tips (shown when asked), and their entry dialog (common/EnterCopyDialogPrefab).
+        ["CopyBattle"] = new[] { "Num: UnityEngine.UI.Text", "Icon: UnityEngine.UI.Image" }
+            .Concat(Enumerable.Range(1, 10).Select(i => "Levels/Level" + i + ": CopyItem{spineAnim=Levels/Level" + i + "/Anim; Icon=Levels/Level" + i + "/Reward/Icon}"))
+            .Concat(new[] { "!info", "!infoTip", "!infoTip2", ": CopyBattleMain" }).ToArray(),
         // (the start's poison warning plays a clip whose end starts the level: POISON.StartGame)
         ["EnterCopyDialogPrefab"] = new[]
         {
@@ -516,19 +508,18 @@ public static class Prefabs
             "barCells1/OnClickButton -> barCells1:CopyLevelUIBar.OnClickButton",
             "Over -> :CopyLevelUIBoard.Over",
         },
-        ["CopyBattle"] = new[]
+        ["CopyBattle"] = Enumerable.Range(1, 10).Select(i => "Levels/Level" + i + " -> Levels/Level" + i + ":CopyItem.ClickLevel").Concat(new[]
         {
-            "Levels/Level1 -> Levels/Level1:CopyItem.ClickLevel",
-            "Levels/Level2 -> Levels/Level2:CopyItem.ClickLevel",
-            "Levels/Level3 -> Levels/Level3:CopyItem.ClickLevel",
             "ClickReset -> :CopyBattleMain.ClickReset",
             "infoTip/ClickInfoTipClose -> :CopyBattleMain.ClickInfoTipClose",
             "infoTip2/ClickInfoTip2OK -> :CopyBattleMain.ClickInfoTip2OK",
             "infoTip2/ClickInfoTip2Close -> :CopyBattleMain.ClickInfoTip2Close",
             "OnClickClose -> :CopyBattleMain.OnClickClose",
-        },
+        }).ToArray(),
         ["EnterCopyDialogPrefab"] = new[] { "_StartButton -> :NewCheckpointDialog.StartAnimation1", "XXX -> :NewCheckpointDialog.XXX" },
         ["DuplicateLosePrefabs"] = new[] { "Close -> :DuplicateLevelLose.Close" },
+        // the copy level's win screen: the next level (its entry dialog on the copy levels), close (back to the copy levels)
+        ["DuplicateWinPrefabs"] = new[] { "NextLevel -> :DuplicateLevelWin.NextLevel", "DestoryThis -> :DuplicateLevelWin.DestoryThis" },
         ["TimedChallenge"] = new[]
         {
             "MainCanvas/LevelUI/RightGroup/OnRefreshBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnRefreshBtnClick",
@@ -669,8 +660,9 @@ public static class Prefabs
     };
 
     // References to objects the game sets itself, empty in the prefab or scene (the map's pressed level, the entry dialog's
-    // pet chooser, made from its prefab at the first pet button)
-    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin" };
+    // pet chooser, made from its prefab at the first pet button; the copy win screen's battleLogic, beside the battlelogic the
+    // battle hands it)
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic" };
 
     // The sprites a pack of art holds (pack -> sprite names): the battle's elements (battleUI/BattleElement_1_0) hold a block of
     // each colour (Block_List.csv's icons of its atlas 1), which the board shows.

@@ -63,7 +63,8 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     }
 
     // Job 8: the entry dialog's start plays the copy level; lines drawn until the moves run out end on its lose screen, which
-    // syncs; closing it returns to the copy levels.
+    // syncs; closing it returns to the copy levels. Won (the server's sync has the win), the win screen's next level opens the
+    // next stone's entry; that level won, close returns to the copy levels (the win screen plays no battle of its own).
     [Fact]
     public void ACopyLevelIsPlayedUntilItsMovesRunOutAndLost()
     {
@@ -75,6 +76,21 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
         Do("click PlayerInfoUI/PlayerInfoUICanvas/DuplicateLosePrefabs(Clone)/Close");
         Assert.True(game.RunUntil(() => CopyBattleMain.instance != null));
+
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Answer("SynchroDataAction/index", sync.Replace("\"copyLevel\":[{\"levelID\":\"1\"}]", "\"copyLevel\":[{\"levelID\":\"1\"},{\"levelID\":\"2\"}]"));
+        StartCopyLevel(Copy + "/Levels/Level2");
+        Play(true, () => Object.FindObjectOfType<DuplicateLevelWin>() != null);
+        const string win = "PlayerInfoUI/PlayerInfoUICanvas/DuplicateWinPrefabs(Clone)";
+        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateWinPrefabs(Clone)") && game.Sent("SynchroDataAction/index").Count > syncs + 1));
+        game.Restore("SynchroDataAction/index");
+        Assert.Single(Object.FindObjectsOfType<BattleLogic>());
+        StartCopyLevel(win + "/NextLevel");
+        Assert.Equal(1003, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Play(true, () => Object.FindObjectOfType<DuplicateLevelWin>() != null);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateWinPrefabs(Clone)"), 300));
+        Do("click " + win + "/DestoryThis");
+        Assert.True(game.RunUntil(() => CopyBattleMain.instance != null && !game.Screen().Contains("BattleScene(Clone)")));
         CloseCopy();
     }
 
