@@ -251,14 +251,17 @@ public class GamePlayer
     }
 
     static PointerEventData pointer;
-    static GameObject pressed, dragged;
+    static GameObject pressed, dragged, mouseDown;
 
-    // A press: the mouse goes down there, the selection leaves what is not pressed, and the press handler gets it.
+    // A press: the mouse goes down there, the selection leaves what is not pressed, and the press handler gets it; a world
+    // object with a collider hears OnMouseDown, as Unity tells the collider under the mouse.
     public static void Press(GameObject go, Vector2? cell)
     {
         pointer = new PointerEventData(EventSystem.current) { position = ScreenPoint(go, cell) };
         Input.mousePosition = pointer.position;
         Input.SetMouseButton(0, true);
+        mouseDown = go != null && go.GetComponents<Collider>().Length > 0 ? go : null;
+        mouseDown?.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
         pressed = Handler<IPointerDownHandler>(go) ?? Handler<IPointerClickHandler>(go) ?? Behind(go);
         dragged = Handler<IDragHandler>(go);
         if (EventSystem.current.currentSelectedGameObject != pressed) EventSystem.current.SetSelectedGameObject(null);
@@ -274,16 +277,18 @@ public class GamePlayer
         foreach (var h in dragged?.GetComponents<IDragHandler>() ?? new IDragHandler[0]) h.OnDrag(pointer);
     }
 
-    // The release: the pressed object hears it, and is clicked when the pointer is still over it.
+    // The release: the pressed object hears it, and is clicked when the pointer is still over it; the collider that heard the
+    // mouse go down hears OnMouseUp.
     public static void Release(GameObject go)
     {
         if (pointer == null) return;
         Input.SetMouseButton(0, false);
+        mouseDown?.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
         foreach (var h in pressed?.GetComponents<IPointerUpHandler>() ?? new IPointerUpHandler[0]) h.OnPointerUp(pointer);
         if (pressed != null && (go == null || Handler<IPointerClickHandler>(go) == pressed))
             foreach (var h in pressed.GetComponents<IPointerClickHandler>()) h.OnPointerClick(pointer);
         pointer = null;
-        pressed = dragged = null;
+        pressed = dragged = mouseDown = null;
     }
 
     static void Print(GameObject go, int depth, StringBuilder output, int nth = 1)

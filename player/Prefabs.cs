@@ -158,9 +158,10 @@ public static class Prefabs
         // the copy levels' (2) and the timed challenge's (3).
         ["CopyLevelUIBoard"] = new[] { "barCells0: CopyLevelUIBar{CopyType=2}", "barCells1: CopyLevelUIBar{CopyType=3}", ": CopyLevelUIBoard" },
         // The timed challenge (Prefabs/TimedChallenge/TimedChallenge): its wheel of ten levels, with a camera path point, a
-        // camera stop and a turning point for each.
+        // camera stop and a turning point for each, and its wooden horses "1".."10" (a tap on one enters its level).
         ["TimedChallenge"] = Enumerable.Range(0, 10)
             .SelectMany(i => new[] { "WhirligigScr/MovePathsObj/path" + i + ":", "WhirligigScr/ViewPointsObj/point" + i + ":", "WhirligigScr/RotationPathsObj/point" + i + ":" })
+            .Concat(Enumerable.Range(1, 10).Select(n => "WhirligigScr/WhirligigObj/" + n + ": UnityEngine.BoxCollider, WoodenHorse"))
             .Append("!MainCanvas/LevelUI/HelpPopup").Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
         // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class)
@@ -704,5 +705,7 @@ public static class Prefabs
         Alias("taskUIListPrefab", "TaskUIList");
         // the map's backpack prefab (its field BackPack1) is the backpack
         Alias("BackPack1", "BackPackweizhi");
+        // a timed level's entry (timeBattle/TimeBattleDetail) is the copy level's entry dialog
+        Alias("TimeBattleDetail", "EnterCopyDialogPrefab");
     }
 }

@@ -174,8 +174,8 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     }
 
     // Job 9: the timed challenge's bar loads its scene, which counts down to the server's reset. Without its ticket (item 34;
-    // the sync on entering gives none) a reset only says so; with one, a reset asks the server and spends it; help opens and
-    // closes; back shows the map again.
+    // the sync on entering gives none) a reset only says so; the current level's wooden horse enters its level, played by lines;
+    // with a ticket, a reset asks the server and spends it; help opens and closes; back shows the map again.
     [Fact]
     public void TheTimedChallengeOpensFromTheMapResetsWithItsTicketAndGoesBack()
     {
@@ -189,7 +189,18 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Assert.Equal(resets, game.Sent("PlayerDeadlineCopyAction/reset").Count);
         Do("click " + Timed + "/OnBackBtnClick", "frames 5");
 
+        // level 1 passed: the second wooden horse opens its level's entry; the level is played by lines (a red line takes 3 of its
+        // 6 red goal), and the pause's back shows the challenge again
         EnterTimed();
+        Do("click TimedChallenge/WhirligigScr/WhirligigObj/2");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
+        Assert.Equal(2002, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Start("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton");
+        Play(true, () => false, 1);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("numText \"3\"")));
+        Do("click BattleScene(Clone)/DownScene/pauseButton", "click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)") && !TimedChallengeController.instance().view.isLocked));
+        Assert.DoesNotContain("LevelUI (inactive)", game.Screen());
         Do("click " + Timed + "/RightGroup/OnRefreshBtnClick");
         Assert.True(game.RunUntil(() => game.Screen().Contains("限时挑战关卡已重置")));
         Assert.Equal(resets + 1, game.Sent("PlayerDeadlineCopyAction/reset").Count);
