@@ -262,14 +262,17 @@ public class GamePlayer
     }
 
     static PointerEventData pointer;
-    static GameObject pressed, dragged;
+    static GameObject pressed, dragged, mouseDown;
 
-    // A press: the mouse goes down there, the selection leaves what is not pressed, and the press handler gets it.
+    // A press: the mouse goes down there, the selection leaves what is not pressed, and the press handler gets it; a world
+    // object with a collider hears OnMouseDown, as Unity tells the collider under the mouse.
     public static void Press(GameObject go, Vector2? cell)
     {
         pointer = new PointerEventData(EventSystem.current) { position = ScreenPoint(go, cell) };
         Input.mousePosition = pointer.position;
         Input.SetMouseButton(0, true);
+        mouseDown = go != null && go.GetComponents<Collider>().Length > 0 ? go : null;
+        mouseDown?.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
         pressed = Handler<IPointerDownHandler>(go) ?? Handler<IPointerClickHandler>(go) ?? Behind(go);
         dragged = Handler<IDragHandler>(go);
         if (EventSystem.current.currentSelectedGameObject != pressed) EventSystem.current.SetSelectedGameObject(null);
@@ -285,16 +288,18 @@ public class GamePlayer
         foreach (var h in dragged?.GetComponents<IDragHandler>() ?? new IDragHandler[0]) h.OnDrag(pointer);
     }
 
-    // The release: the pressed object hears it, and is clicked when the pointer is still over it.
+    // The release: the pressed object hears it, and is clicked when the pointer is still over it; the collider that heard the
+    // mouse go down hears OnMouseUp.
     public static void Release(GameObject go)
     {
         if (pointer == null) return;
         Input.SetMouseButton(0, false);
+        mouseDown?.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
         foreach (var h in pressed?.GetComponents<IPointerUpHandler>() ?? new IPointerUpHandler[0]) h.OnPointerUp(pointer);
         if (pressed != null && (go == null || Handler<IPointerClickHandler>(go) == pressed))
             foreach (var h in pressed.GetComponents<IPointerClickHandler>()) h.OnPointerClick(pointer);
         pointer = null;
-        pressed = dragged = null;
+        pressed = dragged = mouseDown = null;
     }
 
     static void Print(GameObject go, int depth, StringBuilder output, int nth = 1)
@@ -307,6 +312,17 @@ public class GamePlayer
         }
         Text text = go.GetComponents<Text>().FirstOrDefault();
         if (text != null && text.text.Length > 0) output.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+        // the sprite an image or a drawn sprite shows, by its name
+        Sprite sprite = go.GetComponents<Image>().Select(i => i.overrideSprite).Concat(go.GetComponents<SpriteRenderer>().Where(r => r.enabled).Select(r => r.sprite)).FirstOrDefault(s => s != null);
+        if (sprite != null && sprite.name.Length > 0) output.Append(" <").Append(sprite.name).Append('>');
+        // a block of the battle's board: the cell it is drawn on, as `press` names cells
+        Block block = go.GetComponents<Block>().FirstOrDefault();
+        if (block != null && block.blockManager != null)
+        {
+            BlockEvent board = block.blockManager.blockEvent;
+            Vector3 at = block.transform.localPosition;
+            output.Append(" @").Append(Mathf.RoundToInt((at.x - board.beginPos.x) / board.blockSize.x - 0.5f)).Append(',').Append(Mathf.RoundToInt((at.y - board.beginPos.y) / board.blockSize.y));
+        }
         if (go.GetComponents<Button>().Length > 0) output.Append(" [button]");
         output.AppendLine();
         PrintAll(go.transform.Cast<Transform>().Select(t => t.gameObject), depth + 1, output);

@@ -1,7 +1,9 @@
 // Jobs 8, 9: the copy levels and the timed challenge, reached from the map's top bar through the copy and timed board, driven
 // by the player's commands only.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using WelroTro.Data.Customs;
 using Xunit;
@@ -61,54 +63,88 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     }
 
     // Job 8: the entry dialog's start plays the copy level; lines drawn until the moves run out end on its lose screen, which
-    // syncs; closing it returns to the copy levels.
+    // syncs; closing it returns to the copy levels. Won (the server's sync has the win), the win screen's next level opens the
+    // next stone's entry; that level won, close returns to the copy levels (the win screen plays no battle of its own).
     [Fact]
     public void ACopyLevelIsPlayedUntilItsMovesRunOutAndLost()
     {
         OpenCopy();
-        Do("click " + Copy + "/Levels/Level2");
-        Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
-        Do("click " + Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton");
-        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().EventEnable, 800));
+        StartCopyLevel(Copy + "/Levels/Level2");
         int syncs = game.Sent("SynchroDataAction/index").Count;
-        for (int i = 0; i < 40 && Object.FindObjectOfType<DuplicateLevelLose>() == null; i++) DrawALine();
+        Play(false, () => Object.FindObjectOfType<DuplicateLevelLose>() != null);
         Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateLosePrefabs(Clone)"), 300));
         Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
         Do("click PlayerInfoUI/PlayerInfoUICanvas/DuplicateLosePrefabs(Clone)/Close");
         Assert.True(game.RunUntil(() => CopyBattleMain.instance != null));
+
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Answer("SynchroDataAction/index", sync.Replace("\"copyLevel\":[{\"levelID\":\"1\"}]", "\"copyLevel\":[{\"levelID\":\"1\"},{\"levelID\":\"2\"}]"));
+        StartCopyLevel(Copy + "/Levels/Level2");
+        Play(true, () => Object.FindObjectOfType<DuplicateLevelWin>() != null);
+        const string win = "PlayerInfoUI/PlayerInfoUICanvas/DuplicateWinPrefabs(Clone)";
+        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateWinPrefabs(Clone)") && game.Sent("SynchroDataAction/index").Count > syncs + 1));
+        game.Restore("SynchroDataAction/index");
+        Assert.Single(Object.FindObjectsOfType<BattleLogic>());
+        StartCopyLevel(win + "/NextLevel");
+        Assert.Equal(1003, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Play(true, () => Object.FindObjectOfType<DuplicateLevelWin>() != null);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateWinPrefabs(Clone)"), 300));
+        Do("click " + win + "/DestoryThis");
+        Assert.True(game.RunUntil(() => CopyBattleMain.instance != null && !game.Screen().Contains("BattleScene(Clone)")));
         CloseCopy();
     }
 
-    // Draws the first line of three linkable cells of one colour on the board, not red (the level's goal), and waits until the
-    // board takes input again.
-    void DrawALine()
+    // A click that opens a copy level's entry dialog, and its start.
+    void StartCopyLevel(string path)
     {
-        BlockManager board = BlockManager.GetBlockManager();
-        var cells = from a in Cells() from b in Cells() from c in Cells()
-                    where Next(a, b) && Next(b, c) && a != c && Same(board, a, b) && Same(board, b, c)
-                    select new[] { a, b, c };
-        (int x, int y)[] line = cells.First();
-        const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
-        Do($"press {events} {line[0].x} {line[0].y}", $"drag {events} {line[1].x} {line[1].y}", $"drag {events} {line[2].x} {line[2].y}", "release");
-        game.RunUntil(() => board.EventEnable || Object.FindObjectOfType<DuplicateLevelLose>() != null, 600);
+        Do("click " + path);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
+        Start(Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton");
     }
 
-    static (int x, int y)[] Cells()
+    // An entry dialog's start, until the board takes lines after its start animation.
+    void Start(string button)
     {
-        return Enumerable.Range(0, BattleLogic.MAP_SIZE_X * BattleLogic.MAP_SIZE_Y).Select(i => (i % BattleLogic.MAP_SIZE_X, i / BattleLogic.MAP_SIZE_X)).ToArray();
+        Do("click " + button);
+        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 800));
+        Do("frames 150");
+    }
+
+    // Lines of three cells of one colour, red (the levels' goal) or not, as `tree` shows the board, until the level is over (or
+    // that many lines are drawn).
+    void Play(bool red, System.Func<bool> over, int lines = 40)
+    {
+        for (int i = 0; i < lines && !over(); i++)
+        {
+            Dictionary<(int x, int y), string> board = Board();
+            (int x, int y)[] line = (from a in board.Keys from b in board.Keys from c in board.Keys
+                                     where Next(a, b) && Next(b, c) && a != c && board[a] == board[b] && board[b] == board[c] && (board[a] == "Red") == red
+                                     select new[] { a, b, c }).First();
+            BlockManager blocks = BlockManager.GetBlockManager();
+            const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
+            Do($"press {events} {line[0].x} {line[0].y}", $"drag {events} {line[1].x} {line[1].y}", $"drag {events} {line[2].x} {line[2].y}", "release");
+            game.RunUntil(() => blocks.EventEnable || over(), 600);
+        }
+    }
+
+    // Each block of the board's blocks ("blockPrefabs(Clone) @x,y": its cell) and the colour its sprite shows ("showSprite <Red>").
+    Dictionary<(int x, int y), string> Board()
+    {
+        var board = new Dictionary<(int x, int y), string>();
+        (int x, int y) cell = (-1, -1);
+        string tree = game.Screen();
+        foreach (string line in tree.Substring(tree.IndexOf("blocksParent")).Split('\n'))
+        {
+            Match block = Regex.Match(line, @"^ *blockPrefabs\(Clone\)\S* @(\d+),(\d+)"), sprite = Regex.Match(line, @"^ *showSprite <(\w+)>");
+            if (block.Success) cell = (int.Parse(block.Groups[1].Value), int.Parse(block.Groups[2].Value));
+            if (sprite.Success) board[cell] = sprite.Groups[1].Value;
+        }
+        return board;
     }
 
     static bool Next((int x, int y) a, (int x, int y) b)
     {
         return a != b && Mathf.Abs(a.x - b.x) <= 1 && Mathf.Abs(a.y - b.y) <= 1;
-    }
-
-    static bool Same(BlockManager board, (int x, int y) a, (int x, int y) b)
-    {
-        Block p = board.GetBlockOfPos(a.x, a.y), q = board.GetBlockOfPos(b.x, b.y);
-        return p != null && q != null && p.LinkEnable && q.LinkEnable && p.blockData.category == q.blockData.category
-            && p.blockData.category != BlockData.BlockCategory.BlockRed
-            && board.fencManager.LinkEnable(p, q);
     }
 
     // Job 8: resetting asks before it spends the one reset ticket; a refused reset shows the server's message and keeps the
@@ -138,8 +174,8 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     }
 
     // Job 9: the timed challenge's bar loads its scene, which counts down to the server's reset. Without its ticket (item 34;
-    // the sync on entering gives none) a reset only says so; with one, a reset asks the server and spends it; help opens and
-    // closes; back shows the map again.
+    // the sync on entering gives none) a reset only says so; the current level's wooden horse enters its level, played by lines;
+    // with a ticket, a reset asks the server and spends it; help opens and closes; back shows the map again.
     [Fact]
     public void TheTimedChallengeOpensFromTheMapResetsWithItsTicketAndGoesBack()
     {
@@ -153,7 +189,18 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Assert.Equal(resets, game.Sent("PlayerDeadlineCopyAction/reset").Count);
         Do("click " + Timed + "/OnBackBtnClick", "frames 5");
 
+        // level 1 passed: the second wooden horse opens its level's entry; the level is played by lines (a red line takes 3 of its
+        // 6 red goal), and the pause's back shows the challenge again
         EnterTimed();
+        Do("click TimedChallenge/WhirligigScr/WhirligigObj/2");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
+        Assert.Equal(2002, CustomsDataList.GetInstance().levelData.levelManager.levelID);
+        Start("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton");
+        Play(true, () => false, 1);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("numText \"3\"")));
+        Do("click BattleScene(Clone)/DownScene/pauseButton", "click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)") && !TimedChallengeController.instance().view.isLocked));
+        Assert.DoesNotContain("LevelUI (inactive)", game.Screen());
         Do("click " + Timed + "/RightGroup/OnRefreshBtnClick");
         Assert.True(game.RunUntil(() => game.Screen().Contains("限时挑战关卡已重置")));
         Assert.Equal(resets + 1, game.Sent("PlayerDeadlineCopyAction/reset").Count);
