@@ -566,6 +566,9 @@ public static class Prefabs
         ["DuplicateLosePrefabs"] = new[] { "Close -> :DuplicateLevelLose.Close" },
         // the copy level's win screen: the next level (its entry dialog on the copy levels), close (back to the copy levels)
         ["DuplicateWinPrefabs"] = new[] { "NextLevel -> :DuplicateLevelWin.NextLevel", "DestoryThis -> :DuplicateLevelWin.DestoryThis" },
+        // the timed level's win screen (timeBattle/TimeBattleWin): the next level, or the reset after the last one, and back (each
+        // shows the timed challenge again)
+        ["TimeBattleWin"] = new[] { "BtnNext -> :TimeBattleWin.NextLevel", "BtnReset -> :TimeBattleWin.ResetButton", "DestoryThis -> :TimeBattleWin.DestoryThis" },
         ["TimedChallenge"] = new[]
         {
             "MainCanvas/LevelUI/RightGroup/OnRefreshBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnRefreshBtnClick",

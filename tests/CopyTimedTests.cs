@@ -190,7 +190,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Do("click " + Timed + "/OnBackBtnClick", "frames 5");
 
         // level 1 passed: the second wooden horse opens its level's entry; the level is played by lines (a red line takes 3 of its
-        // 6 red goal), and the pause's back shows the challenge again
+        // 6 red goal) until won; the win screen's back shows the challenge again
         EnterTimed();
         Do("click TimedChallenge/WhirligigScr/WhirligigObj/2");
         Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
@@ -198,8 +198,11 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Start("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton");
         Play(true, () => false, 1);
         Assert.True(game.RunUntil(() => game.Screen().Contains("numText \"3\"")));
-        Do("click BattleScene(Clone)/DownScene/pauseButton", "click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Play(true, () => BlockManager.GetBlockManager().battleLogic.targetComplete);
+        Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleWin>() != null, 1500));
+        Do("frames 5", "click PlayerInfoUI/PlayerInfoUICanvas/TimeBattleWin(Clone)/DestoryThis");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)") && !TimedChallengeController.instance().view.isLocked));
+        Assert.DoesNotContain("TimeBattleWin(Clone)", game.Screen());
         Assert.DoesNotContain("LevelUI (inactive)", game.Screen());
         Do("click " + Timed + "/RightGroup/OnRefreshBtnClick");
         Assert.True(game.RunUntil(() => game.Screen().Contains("限时挑战关卡已重置")));

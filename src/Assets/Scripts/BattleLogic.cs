@@ -897,7 +897,6 @@ public class BattleLogic : MonoBehaviour
 
         int flyNum = Mathf.Min(enbaleTargets.Count, pendingStep);
         WinFlyNum = flyNum;
-        WinFlyNumMax = WinFlyNum;
         CreateFly();
     }
 
