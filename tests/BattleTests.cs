@@ -45,7 +45,8 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs, 600));
         Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("\"levelID\":1") || v.Contains("\"levelID\":\"1\""));
         game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
-        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
+        Assert.DoesNotContain("GameLoading", game.Screen());
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 

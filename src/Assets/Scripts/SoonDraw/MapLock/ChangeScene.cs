@@ -73,6 +73,8 @@ public class ChangeScene
 	// puts the current map scene back on screen
 	public static void AddNowMainMapStatic()
 	{
+		// the map back on screen ends the loading mask that covered the way back (a battle's close shows it first)
+		NetLoading.GetInstance().EndGameLoading();
 		if (nowMainMap == null)
 		{
 			LoadNowMainMapStatic(false);
