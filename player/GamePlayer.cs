@@ -63,16 +63,9 @@ public class GamePlayer
             GameObject go = Make(parts[0].Trim());
             foreach (string cls in parts[1].Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
-                // "Class{field=path}": a reference to the scene's object of that path, as a shape gives a part
+                // "Class{field=value; ...}": its values as a shape gives them, a reference naming the scene's object by its path
                 string[] spec = cls.Trim().TrimEnd('}').Split('{');
-                Component c = go.AddComponent(FindType(spec[0].Trim()));
-                foreach (string pair in spec.Length > 1 ? spec[1].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0])
-                {
-                    string[] kv = pair.Split('=');
-                    FieldInfo f = c.GetType().GetField(kv[0].Trim());
-                    GameObject part = Make(kv[1].Trim());
-                    f.SetValue(c, f.FieldType == typeof(GameObject) ? part : (object)part.GetComponent(f.FieldType));
-                }
+                GameObject.SetValues(go.AddComponent(FindType(spec[0].Trim())), spec.Length > 1 ? spec[1] : "", Make);
             }
         }
         if (!Scenes.Wiring.TryGetValue(scene, out string[] wires)) return;

@@ -191,25 +191,10 @@ namespace UnityEngine
                 {
                     foreach (string cls in parts[i].Split(',', StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // "Class{field=value; ...}": the prefab's serialized values (a number, a text, texts split by |, the path of a part of the
-                        // prefab, or @another prefab)
+                        // "Class{field=value; ...}": the prefab's serialized values (a part of the prefab by its path, or @another prefab)
                         string[] spec = cls.Trim().TrimEnd('}').Split('{');
-                        Component c = target.AddComponent(TypeNamed(spec[0].Trim()));
-                        foreach (string pair in spec.Length > 1 ? spec[1].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0])
-                        {
-                            string[] kv = pair.Split('=');
-                            FieldInfo f = c.GetType().GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                            string value = kv[1].Trim();
-                            if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
-                            {
-                                GameObject part = value.StartsWith("@") ? (GameObject)Resources.Load(value.Substring(1), typeof(GameObject)) : transform.Find(value).gameObject;
-                                f.SetValue(c, f.FieldType == typeof(GameObject) ? part : (object)part.GetComponent(f.FieldType));
-                            }
-                            else
-                            {
-                                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : f.FieldType == typeof(string[]) ? value.Split('|') : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
-                            }
-                        }
+                        SetValues(target.AddComponent(TypeNamed(spec[0].Trim())), spec.Length > 1 ? spec[1] : "",
+                            value => value.StartsWith("@") ? (GameObject)Resources.Load(value.Substring(1), typeof(GameObject)) : transform.Find(value).gameObject);
                     }
                 }
             }
@@ -221,6 +206,27 @@ namespace UnityEngine
                 Wire(transform.Find(ends[0].Trim()).gameObject, targetPath.Length == 0 ? this : transform.Find(targetPath).gameObject, target[1].Trim());
             }
             return this;
+        }
+
+        // A component's serialized values ("field=value; ..."): a number, a text, texts split by |, or a reference to the object
+        // that part finds by its path (or to a component of it).
+        public static void SetValues(Component c, string values, Func<string, GameObject> part)
+        {
+            foreach (string pair in values.Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = pair.Split('=');
+                FieldInfo f = c.GetType().GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                string value = kv[1].Trim();
+                if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
+                {
+                    GameObject found = part(value);
+                    f.SetValue(c, f.FieldType == typeof(GameObject) ? found : (object)found.GetComponent(f.FieldType));
+                }
+                else
+                {
+                    f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : f.FieldType == typeof(string[]) ? value.Split('|') : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
         }
 
         // A button's click calls "Class.Method" or "Class.Method(argument)" on the target object, as a scene or prefab wires it.
