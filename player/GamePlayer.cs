@@ -312,9 +312,8 @@ public class GamePlayer
         Block block = go.GetComponents<Block>().FirstOrDefault();
         if (block != null && block.blockManager != null)
         {
-            BlockEvent board = block.blockManager.blockEvent;
-            Vector3 at = block.transform.localPosition;
-            output.Append(" @").Append(Mathf.RoundToInt((at.x - board.beginPos.x) / board.blockSize.x - 0.5f)).Append(',').Append(Mathf.RoundToInt((at.y - board.beginPos.y) / board.blockSize.y));
+            Vector2 cell = block.blockManager.blockEvent.GetBlockPositionOfPosition(block.transform.localPosition);
+            output.Append(" @").Append(cell.x).Append(',').Append(cell.y);
         }
         if (go.GetComponents<Button>().Length > 0) output.Append(" [button]");
         output.AppendLine();

@@ -38,7 +38,14 @@ public class BlockEvent : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoi
 			cam = Camera.main;
 		}
 		Vector3 world = cam.ScreenToWorldPoint(new Vector3(screenPosition.x, screenPosition.y, 0));
-		Vector3 local = blockManager.blocksParent.InverseTransformPoint(world);
+		return GetBlockPositionOfPosition(blockManager.blocksParent.InverseTransformPoint(world));
+	}
+
+	/// <summary>
+	/// The cell at a local position under the blocks' parent.
+	/// </summary>
+	public Vector2 GetBlockPositionOfPosition(Vector3 local)
+	{
 		int x = (int)System.Math.Floor((local.x - beginPos.x) / blockSize.x);
 		int y = (int)System.Math.Round((local.y - beginPos.y) / blockSize.y);
 		return new Vector2(x, y);
