@@ -104,8 +104,9 @@ public static class Prefabs
         },
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
         // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference;
-        // the goals dialog's show ends in SetGoals, which lays out the level's goals and flies them to the targets)
-        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
+        // the goals dialog's show ends in SetGoals, which lays out the level's goals and flies them to the targets; the timed
+        // levels' clock is the part it shows only on them, so that it runs only there)
+        ["BattleScene"] = new[] { "DownScene/timeLevelController: TimeLevelController{ShowOnTimeLeve=DownScene/timeLevelController}", "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
@@ -569,6 +570,8 @@ public static class Prefabs
         // the timed level's win screen (timeBattle/TimeBattleWin): the next level, or the reset after the last one, and back (each
         // shows the timed challenge again)
         ["TimeBattleWin"] = new[] { "BtnNext -> :TimeBattleWin.NextLevel", "BtnReset -> :TimeBattleWin.ResetButton", "DestoryThis -> :TimeBattleWin.DestoryThis" },
+        // its lose screen (timeBattle/TimeBattleLose), when the time is up: close (the timed challenge again), play it again
+        ["TimeBattleLose"] = new[] { "Close -> :TimeBattleLose.Close", "Restart -> :TimeBattleLose.Restart" },
         ["TimedChallenge"] = new[]
         {
             "MainCanvas/LevelUI/RightGroup/OnRefreshBtnClick -> MainCanvas/LevelUI:TimedChallengeLevelUI.OnRefreshBtnClick",

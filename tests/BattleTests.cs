@@ -30,7 +30,7 @@ public class BattleTests : IClassFixture<GameFixture>
 
     // Job 6: level 1 (rows of one colour, six red blocks to take) is won by a line over the red bottom row: the win screen
     // shows the level and its score, and the win's record goes to the server with the sync. At the start the goals dialog
-    // shows the goal and flies it to the level's target, which shows it, and goes.
+    // shows the goal and flies it to the level's target, which shows it, and goes with its black background.
     [Fact]
     public void ALineOverTheRedRowWinsLevel1()
     {
@@ -38,6 +38,7 @@ public class BattleTests : IClassFixture<GameFixture>
         string start = game.Screen();
         Assert.Contains("numText \"6\"", start);
         Assert.DoesNotContain("goalsdial", start);
+        Assert.DoesNotContain("BlackBG", start);
         int syncs = game.Sent("SynchroDataAction/index").Count;
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));

@@ -219,14 +219,39 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Assert.Contains("\nMainMap_0\n", game.Screen());
     }
 
+    // Job 9: a timed level's clock starts as its goals go and counts down; at its time the level is lost: the lose screen's
+    // restart plays it again from its full time, its close shows the challenge again.
+    [Fact]
+    public void ATimedLevelIsLostAtItsTimeAndPlayedAgainOrLeft()
+    {
+        const string lose = "PlayerInfoUI/PlayerInfoUICanvas/TimeBattleLose(Clone)";
+        EnterTimed(false);
+        Do("click TimedChallenge/WhirligigScr/WhirligigObj/" + LevelRecordDataList.GetInstance().GetTimePassMaxLevel());
+        Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
+        Start("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton");
+        Assert.DoesNotContain("BlackBG", game.Screen());
+        Assert.Matches("timeLabel \"00:5\\d\"", game.Screen());
+        Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleLose>() != null, 2500));
+        Do("frames 5", "click " + lose + "/Restart");
+        Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleLose>() == null && BlockManager.GetBlockManager().PlayerEventEnable, 800));
+        Do("frames 150");
+        Assert.Matches("timeLabel \"00:5\\d\"", game.Screen());
+        Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleLose>() != null, 2500));
+        Do("frames 5", "click " + lose + "/Close");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)") && !TimedChallengeController.instance().view.isLocked));
+        Assert.DoesNotContain("TimeBattleLose(Clone)", game.Screen());
+        Assert.DoesNotContain("LevelUI (inactive)", game.Screen());
+        Do("click " + Timed + "/OnBackBtnClick", "frames 5");
+    }
+
     // Through the board's timed bar, until the scene is built, the server's settings arrived and the entry's sync (a passed
-    // level is shown again) landed.
-    void EnterTimed()
+    // level is shown again) landed (sync: one is due, as the first time the scene shows).
+    void EnterTimed(bool sync = true)
     {
         int syncs = game.Sent("SynchroDataAction/index").Count;
         OpenBoardBar(1);
         Assert.True(game.RunUntil(() => Application.loadedLevelName == "TimedChallengeScene"));
-        Assert.True(game.RunUntil(() => game.Screen().Contains("后重置\"") && game.Sent("SynchroDataAction/index").Count > syncs, 600));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("后重置\"") && (!sync || game.Sent("SynchroDataAction/index").Count > syncs), 600));
         game.RunUntil(() => !TimedChallengeController.instance().view.isLocked, 300);
         Do("frames 20");
     }

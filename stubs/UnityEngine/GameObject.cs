@@ -208,8 +208,8 @@ namespace UnityEngine
             return this;
         }
 
-        // A component's serialized values ("field=value; ..."): a number, a text, texts split by |, or a reference to the object
-        // that part finds by its path (or to a component of it).
+        // A component's serialized values ("field=value; ..."): a number, a text, texts split by |, a reference to the object
+        // that part finds by its path (or to a component of it), or a list of objects by their paths split by |.
         public static void SetValues(Component c, string values, Func<string, GameObject> part)
         {
             foreach (string pair in values.Split(';', StringSplitOptions.RemoveEmptyEntries))
@@ -217,7 +217,11 @@ namespace UnityEngine
                 string[] kv = pair.Split('=');
                 FieldInfo f = c.GetType().GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 string value = kv[1].Trim();
-                if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
+                if (f.FieldType == typeof(GameObject[]))
+                {
+                    f.SetValue(c, Array.ConvertAll(value.Split('|'), p => part(p.Trim())));
+                }
+                else if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
                 {
                     GameObject found = part(value);
                     f.SetValue(c, f.FieldType == typeof(GameObject) ? found : (object)found.GetComponent(f.FieldType));

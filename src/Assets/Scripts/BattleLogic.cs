@@ -157,6 +157,7 @@ public class BattleLogic : MonoBehaviour
     {   	
         goalsdial.blockManager = blockManager;
         goalsdial.CallBck = new GoalsDialog.OverCallBack(BeginLevelGuild);        
+        goalsdial.SetDestroyGoals(InitTargetNotice);
         MAP_SIZE_X = currentLevelData.levelManager.width;
         MAP_SIZE_Y = currentLevelData.levelManager.height;
         LevelScoreAndDropsData scoreAndDrops = LevelScoreAndDropsDataList.GetInstance().GetLevelScoreDataForLevelId(currentLevelData.levelManager.levelID);
