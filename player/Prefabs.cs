@@ -449,6 +449,8 @@ public static class Prefabs
         ["SweepstakePass1"] = new[] { "sweepstakebutton -> :sweepstake1.StartSweepStake", "exitbutton -> :sweepstake1.DestoryThis" },
         // The tip of missing gold (GameDialog/GetGoldTip, a pet's star up): OK opens the gold wheel, cancel closes.
         ["GetGoldTip"] = new[] { "ClickOK -> :GetGoldTip.ClickOK", "ClickCancel -> :GetGoldTip.ClickCancel" },
+        // The tip of missing gold for the entry's pre-battle props (GameDialog/GoldTip): close, or the gold shop.
+        ["GoldTip"] = new[] { "OnClickClose -> :GoldTip.OnClickClose", "OnClickExChange -> :GoldTip.OnClickExChange" },
         // The props browser (opened as PropsBrowse): unlocking the second slot.
         ["PropsBrowse"] = new[] { "jiesuoBtn -> :PropsBrowse.ButtonOnClick(jiesuoBtn)" },
         // The backpack (common BackPackweizhi): its two page buttons and its close.
