@@ -105,7 +105,7 @@ public static class Prefabs
         // The battle scene (common/BattleScene, GameDialog/BattleScene): the battle runs on its "DownScene" object.
         // (its level targets sit on "Target", which the goals dialog finds by name: BattleLogic comes with the targets' reference;
         // the goals dialog's show ends in SetGoals, which lays out the level's goals and flies them to the targets)
-        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "DownCamera: UnityEngine.Camera" },
+        ["BattleScene"] = new[] { "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "!DownScene/propsBattlesMgr/PropsInfoObj", "DownCamera: UnityEngine.Camera" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
@@ -237,7 +237,7 @@ public static class Prefabs
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { ": GameVersion" },
         ["ReLoginTip"] = new[] { ": ReLoginTip" },
-        // the buy panels of the shop's goods (their field BuyPanelPrefab) and of the energy board (BuyPrefab)
+        // the buy panels of the shop's goods (their field BuyPanelPrefab) and of the energy board and the battle's props (BuyPrefab)
         ["BuyPanelPrefab"] = new[] { ": BuyPanel" },
         ["BuyPrefab"] = new[] { ": BuyBattleItem" },
         // the board that asks friends for energy (common/AskEnergy) and a friend's row on it
@@ -497,7 +497,7 @@ public static class Prefabs
         ["FiveStarEvaluationDialog"] = new[] { "SureBtn -> :FiveStarEvaluationDialog.ButtonClick(SureBtn)", "CancelBtn -> :FiveStarEvaluationDialog.ButtonClick(CancelBtn)" },
         ["ShareDialog"] = new[] { "SureBtn -> :ShareDialog.ButtonClick(SureBtn)", "CancelBtn -> :ShareDialog.ButtonClick(CancelBtn)" },
         ["stateprefabs1"] = new[] { "Sweeps1Exit -> :Sweepstakeup.Sweeps1Exit", "SweepsExit -> :Sweepstakeup.SweepsExit" },
-        // The battle: pause, the out-of-moves board (five more moves, give up), a prop's use board and the prop buy board.
+        // The battle: pause, the out-of-moves board (five more moves, give up) and a prop's use board (the prop buy board is BuyPrefab's).
         ["BattleScene"] = new[]
         {
             "DownScene/pauseButton -> DownScene/pauseButton:BackButton.BackToMain",
@@ -505,9 +505,6 @@ public static class Prefabs
             "DownScene/losterstart/ClickShowFailUI -> DownScene/losterstart:Loststart.ClickShowFailUI",
             "DownScene/propsBattlesMgr/PropsInfoObj/useButton -> DownScene/propsBattlesMgr/PropsInfoObj:PropsInfo.ClickUse",
             "DownScene/propsBattlesMgr/PropsInfoObj/ClickCancel -> DownScene/propsBattlesMgr/PropsInfoObj:PropsInfo.ClickCancel",
-            "DownScene/propsBattlesMgr/BuyPrefab/BuyButton -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.BuyButtonClick",
-            "DownScene/propsBattlesMgr/BuyPrefab/MoreButtonClick -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.MoreButtonClick",
-            "DownScene/propsBattlesMgr/BuyPrefab/CloseSelf -> DownScene/propsBattlesMgr/BuyPrefab:BuyBattleItem.CloseSelf",
         },
         // The win screen: close (back to the map).
         ["Win"] = new[] { "Canvas/WinBoard/OnClickClose -> Canvas/WinBoard:MapLevelWin.OnClickClose", "Canvas/WinBoard/displayervoid -> Canvas/WinBoard:MapLevelWin.displayervoid" },
@@ -686,6 +683,7 @@ public static class Prefabs
         "ShopGridPanel.BuyPanelPrefab",
         "ShopMain.BuyPanelPrefab",
         "BuyEnergyBoard.BuyPrefab",
+        "PropsBattlesMgr.BuyPrefab",
         "AskEnergyBoard.askItemPrefab",
         "AskEnergyBoard.ItemPage",
         "CharacterLevelUpBoard.CharacterPrefabs",
