@@ -102,9 +102,9 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 600));
     }
 
-    // Jobs 5, 7: level 3 (20 moves) entered with the entry dialog's add-moves prop starts with 25 moves; the hammer, none
-    // owned, opens the buy board from its button, whose buy pays 8 diamonds through PlayerShopAction/playerBuyGoods; the
-    // bought hammer is used on a cell.
+    // Jobs 5-7: level 3 (20 moves) entered with the entry dialog's add-moves prop (bought for gold) starts with 25 moves, its
+    // goals dialog naming its goals in words; the hammer, none owned, opens the buy board from its button, whose buy pays 8
+    // diamonds through PlayerShopAction/playerBuyGoods; the bought hammer is used on a cell.
     [Fact]
     public void PropsAreUsedOnACellAndBoughtForDiamondsWhenOut()
     {
@@ -114,9 +114,11 @@ public class BattleTests : IClassFixture<GameFixture>
         game.Tap("Levels/3");
         game.Player.Do("click " + Dialog + "preItems0");
         game.Player.Do("click " + Dialog + "_StartButton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("Num \"收集\"")));
         Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable));
         game.Player.Do("frames 150");
         Assert.Contains("numbertext \"25\"", game.Screen());
+        Assert.Equal("[41]", game.Sent("PlayerShopAction/buyBeforFightProp").Last()["propArr"]);
         float diamonds = PlayerInfo.instance.playerData.playerDiamonds;
         int sent = game.Sent("PlayerShopAction/playerBuyGoods").Count;
         game.Player.Do("click " + Props + "propButtons3");
@@ -132,14 +134,22 @@ public class BattleTests : IClassFixture<GameFixture>
         LeaveBattle();
     }
 
-    // Job 7: the one small bomb is used on a cell; out of it, its buy board (12 diamonds each) is raised to 5 (60), more than
-    // the player's 50 diamonds: its buy opens the diamond shop instead, sending nothing.
+    // Job 7: the locked rainbow ball's button shows no use board; the one small bomb is used on a cell and clears the 3x3
+    // around it; out of it, its buy board (12 diamonds each) is raised to 5 (60), more than the player's 50 diamonds: its buy
+    // opens the diamond shop instead, sending nothing.
     [Fact]
     public void ABombUsedUpIsNotBoughtWithTooFewDiamonds()
     {
         const string Buy = "BattleScene(Clone)/BuyPrefab(Clone)/";
-        Enter(1);
+        BlockManager board = Enter(1).blockManager;
+        game.Player.Do("click " + Props + "propButtons0");
+        game.Player.Do("click " + Props + "PropsInfoObj/ClickCancel");
+        Assert.Contains("PropsInfoObj (inactive)", game.Screen());
+        Block[] square = (from x in new[] { 2, 3, 4 } from y in new[] { 2, 3, 4 } select board.GetBlockOfPos(x, y)).ToArray();
+        Block[] beyond = { board.GetBlockOfPos(1, 3), board.GetBlockOfPos(5, 3), board.GetBlockOfPos(3, 5) };
         UseProp(1, 3, 3);
+        Assert.DoesNotContain(board.blocks, b => square.Contains(b));
+        Assert.All(beyond, b => Assert.Contains(b, board.blocks));
         Assert.Equal(0, PropCkDataList.GetInstance().GetPropCkdata(3).BuyNumber);
         int sent = game.Sent("PlayerShopAction/playerBuyGoods").Count;
         game.Player.Do("click " + Props + "propButtons1");

@@ -95,7 +95,8 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
     }
 
-    // Job 5: a chosen pre-battle prop is bought from the server before the battle; a refusal shows the server's message.
+    // Job 5: a chosen pre-battle prop (priced in gold) is bought from the server before the battle; a refusal shows the
+    // server's message. With 50 gold (the prop costs 100) the start shows the gold tip instead, sending nothing; it closes.
     [Fact]
     public void AChosenPreBattlePropIsBoughtFirst()
     {
@@ -111,6 +112,24 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton");
         game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+
+        LogIn("\"goldsNum\":\"1200\"", "\"goldsNum\":\"50\"");
+        try
+        {
+            game.Tap("Levels/2");
+            game.Player.Do("click " + Dialog + "/preItems0");
+            game.Player.Do("click " + Dialog + "/_StartButton");
+            Assert.NotNull(GameObject.Find("CanvasChoose/GoldTip(Clone)"));
+            Assert.Single(game.Sent("PlayerShopAction/buyBeforFightProp"));
+            game.Player.Do("click CanvasChoose/GoldTip(Clone)/OnClickClose");
+            Assert.Null(GameObject.Find("CanvasChoose/GoldTip(Clone)"));
+            Assert.NotNull(GameObject.Find(Dialog));
+        }
+        finally
+        {
+            Dispose();
+            LogIn();
+        }
     }
 
     // Logs out (the settings' account tab) and in again, the sync answering with these changes (from, to, ...); none: as it was.
