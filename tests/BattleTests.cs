@@ -46,7 +46,9 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("\"levelID\":1") || v.Contains("\"levelID\":\"1\""));
         game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
         Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
+        // the close shows the map alone: neither the loading mask nor the win screen is left over it
         Assert.DoesNotContain("GameLoading", game.Screen());
+        Assert.DoesNotContain("Win(Clone)", game.Screen());
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 

@@ -258,7 +258,7 @@ public sealed class Level4PlayerFixture : GameFixture
 }
 
 // Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen;
-// its sure goes back to the map.
+// its sure goes back to the map, which shows alone.
 public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
 {
     readonly GameFixture game;
@@ -281,6 +281,7 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         Assert.DoesNotContain("MainMap_0", game.Screen());
         game.Player.Do("click Win(Clone)/NewFunctionCharacter(Clone)/ClickSure");
         Assert.True(game.RunUntil(() => game.Screen().Contains("MainMap_0")));
+        Assert.DoesNotContain("Win(Clone)", game.Screen());
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 }

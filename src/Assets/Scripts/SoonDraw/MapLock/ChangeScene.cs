@@ -75,6 +75,13 @@ public class ChangeScene
 	{
 		// the map back on screen ends the loading mask that covered the way back (a battle's close shows it first)
 		NetLoading.GetInstance().EndGameLoading();
+		// and takes away the win screen a won battle left over it (a root of its own, with its new-function panel), as the
+		// battle scene that holds the failed screen is taken away on the way back from a loss
+		MapLevelWin win = Object.FindObjectOfType<MapLevelWin>();
+		if (win != null)
+		{
+			Object.Destroy(win.transform.root.gameObject);
+		}
 		if (nowMainMap == null)
 		{
 			LoadNowMainMapStatic(false);
