@@ -118,6 +118,9 @@ public static class Prefabs
         // for both classes to tell them apart, so each holds only its own.
         ["DuplicateWinPrefabs"] = new[] { ": DuplicateLevelWin" },
         ["DuplicateLosePrefabs"] = new[] { ": DuplicateLevelLose" },
+        // The timed level's win screen (timeBattle/TimeBattleWin): the reward items its SetRewardState fills one by one, the
+        // level's reward under State1, or with the challenge's random reward of the level under State2.
+        ["TimeBattleWin"] = new[] { "State1/Reward1: RewardItem", "State2/Reward1: RewardItem", "State2/Reward2: RewardItem" },
         // The map scenes (BigMap/Bigmap/MainMap_<n>, 60 levels each) and the star box board opened on the map (common/MapBoxBoard).
         // Each level is a tap target: a box tagged "Customs" named by its level number, side by side.
         // The star boxes of the map's area (starbox.csv) are tap targets "BX_<id>" above the levels.

@@ -190,7 +190,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Do("click " + Timed + "/OnBackBtnClick", "frames 5");
 
         // level 1 passed: the second wooden horse opens its level's entry; the level is played by lines (a red line takes 3 of its
-        // 6 red goal) until won; the win screen's back shows the challenge again
+        // 6 red goal) until won; the win screen shows its rewards, its back shows the challenge again
         EnterTimed();
         Do("click TimedChallenge/WhirligigScr/WhirligigObj/2");
         Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
@@ -200,7 +200,11 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Screen().Contains("numText \"3\"")));
         Play(true, () => BlockManager.GetBlockManager().battleLogic.targetComplete);
         Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleWin>() != null, 1500));
-        Do("frames 5", "click PlayerInfoUI/PlayerInfoUICanvas/TimeBattleWin(Clone)/DestoryThis");
+        Do("frames 5");
+        // its rewards: the level's 300 gold and the challenge's random reward of level 2 (prop 3)
+        Assert.Contains("PropImg <gold>\n          NumText \"300\"", game.Screen());
+        Assert.Contains("PropImg <prop_3>\n          NumText \"1\"", game.Screen());
+        Do("click PlayerInfoUI/PlayerInfoUICanvas/TimeBattleWin(Clone)/DestoryThis");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)") && !TimedChallengeController.instance().view.isLocked));
         Assert.DoesNotContain("TimeBattleWin(Clone)", game.Screen());
         Assert.DoesNotContain("LevelUI (inactive)", game.Screen());
