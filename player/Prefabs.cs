@@ -56,6 +56,8 @@ public static class Prefabs
         ["ActivityCumulativeConsumerSmallPanel"] = new[] { " #ActivityCenterSmallPanel", "Grid: UIGridPanel{SlidingGrid=@ActivityCumulativeItem}" },
         // the other activity panels: tagged, so that choosing another activity closes them
         ["ActivityFirstChargeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
+        // the first charge's reward popup (its AwardPop, made on the player-info canvas)
+        ["AwardPop"] = new[] { ": AwardPopup" },
         ["ActivityChengqiSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityRechargeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityMonthlySmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
@@ -256,6 +258,8 @@ public static class Prefabs
             "!repairBoard: SignRepairBoard{repairTimesLabelString=本月已补签NowValue/MaxValue次; repairDiamondsLabelString=补签需要NowValue钻石}",
             ": SignInBoard{cumulativeLabelString=累计签到NowValue/MaxValue天; cardRepairLabelString=每月可补签MaxValue次|月卡每月可补签MaxValue次|高级月卡每月可补签MaxValue次; cardRepairLabelTimesString=NowValue/MaxValue|NowValue/MaxValue|NowValue/MaxValue}",
         },
+        // the map's activeness prefab (MainMap_Change.activeObj) closes itself (CloseSelfUI)
+        ["activeObj"] = new[] { ": CloseSelfUI" },
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
@@ -334,6 +338,7 @@ public static class Prefabs
             "GetAwardBtn -> :ActivityFirstChargeSmallPanel.OnGetAwardBtnClick",
             "RechargeBtn -> :ActivityFirstChargeSmallPanel.OnRechargeBtnClick",
         },
+        ["AwardPop"] = new[] { "ConfirmButton -> :AwardPopup.DestroyPopup" },
         ["ActivityShakeTreeSmallPanel"] = new[]
         {
             "FreeButton -> :ActivityShakeTreeSmallPanel.SendShakeTreeFreeComm",
@@ -371,7 +376,7 @@ public static class Prefabs
         ["OnlinePanel"] = new[] { "BackMapsences -> :OnlinePanel.BackMapsences" },
         // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button
         ["achment"] = new[] { "Prefabstwo/AchievementLingqu -> Prefabstwo:AchievementPrefabs.AchievementLingqu", "Over -> :Achievement.Over" },
-        ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget" },
+        ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget", "CloseSelf -> :CloseSelfUI.CloseSelf" },
         // their reward tip (Prefabs/Sign/兑换码奖励弹出框): its close
         ["兑换码奖励弹出框"] = new[] { "anniu -> :Settingtips.Deleted" },
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
@@ -699,6 +704,7 @@ public static class Prefabs
         "SetPlaneDialog.SupportPrefab",
         "SetPlaneDialog.SocialPrefab",
         "CloseCreditsDialog.prefabs",
+        "ActivityFirstChargeSmallPanel.AwardPop",
         "MainMap_Change.BackPack1",
         "NewCheckpointDialog.choosePerfab",
         "ChooseManager.IconPrefab",

@@ -55,9 +55,11 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Click(centre + "/ActivityFirstChargeSmallPanel(Clone)/GetAwardBtn");
         Assert.True(game.RunUntil(() => game.Screen().Contains("GetAwardBtn (inactive)")));
         Assert.Equal("15", game.Sent("PlayerRechargActivityAction/receiveFirstReward").Last()["activityID"]);
-        // the award shows, credited once (by the answer's parser)
+        // the award shows, credited once (by the answer's parser); its confirm closes it
         Assert.Contains("\"1000\"", game.Screen());
         Assert.Equal(diamonds + 100, Player.playerDiamonds);
+        Click("PlayerInfoUI/PlayerInfoUICanvas/AwardPop(Clone)/ConfirmButton");
+        Assert.DoesNotContain("AwardPop", game.Screen());
     }
 
     [Fact]

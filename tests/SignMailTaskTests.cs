@@ -296,7 +296,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         game.Player.Do("click " + board + "/Over");
     }
 
-    // The activeness board gives the rewards reached (20 and 40 of 40), one a press; then its button goes off.
+    // The activeness board gives the rewards reached (20 and 40 of 40), one a press; then its button goes off; it closes.
     [Fact]
     public void ActivenessGivesTheReachedRewardsThenItsButtonGoesOff()
     {
@@ -313,5 +313,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         game.Player.Do("click " + board + "/ActiveButon");
         Assert.Equal(tips, Object.FindObjectsOfType<Settingtips>().Length);
         Assert.False(ActiveDataList.GetInstance().GetActiveData(3).Activegetreward);
+        game.Player.Do("click " + board + "/CloseSelf");
+        Assert.DoesNotContain("activeObj(Clone)", game.Screen());
     }
 }
