@@ -488,8 +488,11 @@ public static class Prefabs
             "Languages -> :SetPlaneDialog.ButtonClick(Languages)",
             "CloseBtn -> :SetPlaneDialog.ButtonClick(CloseBtn)",
         },
-        // the credits' close (it opens its prefabs in its place)
+        // the credits', support's, social and languages dialogs' closes (each opens its prefabs, the settings plane, in its place)
         ["CreditsPrefab"] = new[] { "closeBtn -> :CloseCreditsDialog.ButtonClick(closeBtn)" },
+        ["SupportPrefab"] = new[] { "closeBtn -> :CloseSupportDialog.ButtonClick(closeBtn)" },
+        ["SocialPrefab"] = new[] { "closeBtn -> :SetSocialDialog.ButtonClick(closeBtn)" },
+        ["LanguagesPrefab"] = new[] { "CloseBtn -> :SetLanguagesDialog.closeClick(CloseBtn)" },
         // The five-star board (opened as FiveStarRequestBoard): rate, refuse, and the reward's sure; the rating and share asks.
         ["FiveStarRequestBoard"] = new[]
         {
@@ -704,6 +707,9 @@ public static class Prefabs
         "SetPlaneDialog.SupportPrefab",
         "SetPlaneDialog.SocialPrefab",
         "CloseCreditsDialog.prefabs",
+        "CloseSupportDialog.prefabs",
+        "SetSocialDialog.prefabs",
+        "SetLanguagesDialog.prefabs",
         "ActivityFirstChargeSmallPanel.AwardPop",
         "MainMap_Change.BackPack1",
         "NewCheckpointDialog.choosePerfab",
@@ -757,6 +763,9 @@ public static class Prefabs
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass", "oneGoals" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
+        // the settings plane's dialogs' prefabs (what their close opens) is the settings plane
+        GameObject.PrefabShapes["prefabs"] = new[] { ": SetPlaneDialog" };
+        GameObject.PrefabWiring["prefabs"] = Wiring["SetPlaneDialog"];
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
         Alias("FriendPanelPrefab", "FriendListMain", ": FriendListMain");
         Alias("ActivityCenterPanel", "ActivityCenter", ": ActivityCenter");

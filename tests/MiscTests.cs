@@ -34,13 +34,6 @@ public class MiscTests : IClassFixture<GameFixture>
         return game.Sent(action).Count;
     }
 
-    // Closed as the test's own step (a dialog whose close button opens a prefab of its parent).
-    void Close(string path)
-    {
-        UnityEngine.Object.Destroy(GamePlayer.Find(path));
-        Do("frames 2");
-    }
-
     // ---- 24: settings ----
 
     // The settings dialog as the map's settings button opens it; returns its path.
@@ -59,8 +52,8 @@ public class MiscTests : IClassFixture<GameFixture>
         return "Canvas/SetPlaneDialog";
     }
 
-    // Job 24: the music slider, the light and friend switches; the plane's music and sound switches, its credits (closed by
-    // their button), support, social and language dialogs.
+    // Job 24: the music slider, the light and friend switches; the plane's music and sound switches (on for a new player), its
+    // credits, support, social and language dialogs, each closed back to the plane (its prefabs).
     [Fact]
     public void SettingsSwitchSlideAndShowCreditsAndLanguages()
     {
@@ -80,6 +73,8 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.DoesNotContain("Setting\n", game.Screen().Replace("\r", ""));
 
         string plane = OpenSettingsPlane();
+        Assert.Contains("StopMusic (inactive)", game.Screen());
+        Assert.Contains("StopVoice (inactive)", game.Screen());
         bool music = Data.playerMusic, sound = Data.playerSound;
         Do("click " + plane + "/music");
         Do("click " + plane + "/voice");
@@ -93,23 +88,31 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.Contains("策划：小丸子工作室", game.Screen());
         Do("click Canvas/CreditsPrefab(Clone)/closeBtn");
         Assert.DoesNotContain("CreditsPrefab(Clone)", game.Screen());
+        plane = "Canvas/prefabs(Clone)";
+        Assert.Contains("Creditname \"制作人员\"", game.Screen());
 
-        Do("click " + OpenSettingsPlane() + "/Support");
+        Do("click " + plane + "/Support");
         Assert.Contains("遇到问题请联系客服", game.Screen());
-        Close("Canvas/SupportPrefab(Clone)");
-        Do("click " + OpenSettingsPlane() + "/Social");
-        Assert.Contains("SocialPrefab(Clone)", game.Screen());
-        Assert.DoesNotContain("SetPlaneDialog", game.Screen());
-        Close("Canvas/SocialPrefab(Clone)");
+        Do("click Canvas/SupportPrefab(Clone)/closeBtn");
+        Do("click " + plane + "/Social");
+        Assert.Contains("weibo \"微博登录\"", game.Screen());
+        Assert.DoesNotContain("prefabs(Clone)", game.Screen());
+        Do("click Canvas/SocialPrefab(Clone)/closeBtn");
 
-        plane = OpenSettingsPlane();
         Do("click " + plane + "/Languages");
         Assert.Contains("title \"语言\"", game.Screen());
         Do("click Canvas/LanguagesPrefab(Clone)/背景/EN");
         Assert.Contains("title \"Language\"", game.Screen());
+        Do("click Canvas/LanguagesPrefab(Clone)/CloseBtn");
+        Do("click " + plane + "/Social");
+        Assert.Contains("weibo \"Log in with Weibo\"", game.Screen());
+        Do("click Canvas/SocialPrefab(Clone)/closeBtn");
+        Do("click " + plane + "/Languages");
         Do("click Canvas/LanguagesPrefab(Clone)/背景/CN");
         Assert.Contains("title \"语言\"", game.Screen());
-        Close("Canvas/LanguagesPrefab(Clone)");
+        Do("click Canvas/LanguagesPrefab(Clone)/CloseBtn");
+        Do("click " + plane + "/CloseBtn");
+        Assert.DoesNotContain("prefabs(Clone)", game.Screen());
     }
 
     // Job 24: binding on a device that never signs in to Weibo sends nothing and leaves the dialog as it was.

@@ -295,10 +295,13 @@ namespace UnityEngine
                         string key = t.Name + "." + f.Name;
                         if (child == null && PrefabFields.Contains(key))
                         {
-                            // one prefab asset per field, as Unity has (prefabs that refer to each other end there)
+                            // one prefab asset per field, as Unity has (prefabs that refer to each other end there: an asset is
+                            // known before its shape is made)
                             if (!prefabAssets.TryGetValue(key, out child))
                             {
-                                prefabAssets[key] = child = (GameObject)Resources.Placeholder(typeof(GameObject), f.Name);
+                                prefabAssets[key] = child = new GameObject(f.Name) { placeholder = true, asset = true };
+                                roots.Remove(child);
+                                child.Shaped();
                             }
                         }
                         else if (child == null)
