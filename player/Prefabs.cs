@@ -726,8 +726,8 @@ public static class Prefabs
 
     // References to objects the game sets itself, empty in the prefab or scene (the map's pressed level, the entry dialog's
     // pet chooser, made from its prefab at the first pet button; the copy win screen's battleLogic, beside the battlelogic the
-    // battle hands it)
-    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic" };
+    // battle hands it; the prize board's wheel or fortune cat, the one that drew)
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic", "Sweepstakeup.sweeps1", "Sweepstakeup.sweeps" };
 
     // The sprites a pack of art holds (pack -> sprite names): the battle's elements (battleUI/BattleElement_1_0) hold a block of
     // each colour (Block_List.csv's icons of its atlas 1), which the board shows.

@@ -13,8 +13,8 @@ public static class Scenes
         {
             "WelrotroEngine/m_welrotroAudioSource: WelrotroAudioSource",
             "WelrotroEngine: WelrotroEngineOld, AssetResources, GameDataDriver",
-            "GlobleTime: GlobleTime",
-            "KeyManager: KeyManager",
+            // the game's clock on an object kept across scenes (KeyManager's): the map reads the countdowns the login set
+            "KeyManager: KeyManager, GlobleTime",
             "WelrotroAssetBundleDataList: WelrotroAssetBundleDataList",
             "Canvas: Canvas",
             "Canvas/Logo: LogoContorl",
@@ -60,7 +60,6 @@ public static class Scenes
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Golds: PlayerInfoUITopGoldsShow",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Diamonds: PlayerInfoUITopDiamondShow",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Virus: PlayerInfoUITopVIRUS",
-            "GlobleTime: GlobleTime",
             "GameStartManager: GameStartManager",
             // the UI font that boards reset their texts to (UITextResetWithFontTextureChange)
             "FontManager: FontManager",

@@ -150,7 +150,8 @@ public class MiscTests : IClassFixture<GameFixture>
     const string Prize = "PlayerInfoUI/PlayerInfoUICanvas/stateprefabs1(Clone)";
 
     // Job 25: the fortune cat's free and paid draws and the wheel's free draw show the prize of the answer and give it; the wheel's
-    // paid draw without the diamonds gives the game's message.
+    // paid draw without the diamonds gives the game's message. Logged in again with 45 s to the free draw, the map keeps the
+    // login's countdown: the cat's draw is a paid one.
     [Fact]
     public void DrawsShowTheirPrizeAndWithoutDiamondsTheMessage()
     {
@@ -165,6 +166,8 @@ public class MiscTests : IClassFixture<GameFixture>
         }
         Assert.Equal(golds + 1000, Data.playerGolds);
         Assert.Equal(0, Data.playerDiamonds);
+        // a prize board builds no wheel of its own (whose _transform would stay on the canvas)
+        Assert.DoesNotContain("_transform", game.Screen());
         Do("click " + cat + "/exitbutton");
 
         string wheel = OpenWheel();
@@ -179,6 +182,24 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.Contains("钻石不足请及时充值", game.Screen());
         Assert.Equal(1, Sent("PlayerLuckDrawAction/luckDraw"));
         Do("click " + wheel + "/exitbutton");
+
+        // logged in again (the settings' quit) with 45 s to the free draw
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Answer("SynchroDataAction/index", sync.Replace("\"LuckyFreeTime\":\"1\"", "\"LuckyFreeTime\":\"45\""));
+        string settings = OpenSettings();
+        Do("click " + settings + "/TopBtns/UserBtn");
+        Do("click " + settings + "/ObjUser/BtnQuit");
+        Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
+        Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(game.RunUntil(() => Application.loadedLevelName == "MapScene" && GameObject.Find("Canvas/MainMap/MapButton") != null, 900));
+        game.Restore("SynchroDataAction/index");
+        cat = OpenFortuneCat();
+        Assert.Contains("shopbutton <textkaishi>", game.Screen());
+        Do("click " + cat + "/sweepstakebutton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("stateprefabs1(Clone)")));
+        Assert.Equal(0, Data.playerDiamonds);
+        Do("click " + Prize + "/SweepsExit");
+        Do("click " + cat + "/exitbutton");
     }
 
     // ---- 26: share and five-star rating ----
