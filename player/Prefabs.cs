@@ -56,6 +56,8 @@ public static class Prefabs
         ["ActivityCumulativeConsumerSmallPanel"] = new[] { " #ActivityCenterSmallPanel", "Grid: UIGridPanel{SlidingGrid=@ActivityCumulativeItem}" },
         // the other activity panels: tagged, so that choosing another activity closes them
         ["ActivityFirstChargeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
+        // the first charge's reward popup (its AwardPop, made on the player-info canvas)
+        ["AwardPop"] = new[] { ": AwardPopup" },
         ["ActivityChengqiSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityRechargeSmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
         ["ActivityMonthlySmallPanel"] = new[] { " #ActivityCenterSmallPanel" },
@@ -260,6 +262,8 @@ public static class Prefabs
             "!repairBoard: SignRepairBoard{repairTimesLabelString=本月已补签NowValue/MaxValue次; repairDiamondsLabelString=补签需要NowValue钻石}",
             ": SignInBoard{cumulativeLabelString=累计签到NowValue/MaxValue天; cardRepairLabelString=每月可补签MaxValue次|月卡每月可补签MaxValue次|高级月卡每月可补签MaxValue次; cardRepairLabelTimesString=NowValue/MaxValue|NowValue/MaxValue|NowValue/MaxValue}",
         },
+        // the map's activeness prefab (MainMap_Change.activeObj) closes itself (CloseSelfUI)
+        ["activeObj"] = new[] { ": CloseSelfUI" },
         // Jobs 21-26: the credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
@@ -338,6 +342,7 @@ public static class Prefabs
             "GetAwardBtn -> :ActivityFirstChargeSmallPanel.OnGetAwardBtnClick",
             "RechargeBtn -> :ActivityFirstChargeSmallPanel.OnRechargeBtnClick",
         },
+        ["AwardPop"] = new[] { "ConfirmButton -> :AwardPopup.DestroyPopup" },
         ["ActivityShakeTreeSmallPanel"] = new[]
         {
             "FreeButton -> :ActivityShakeTreeSmallPanel.SendShakeTreeFreeComm",
@@ -375,7 +380,7 @@ public static class Prefabs
         ["OnlinePanel"] = new[] { "BackMapsences -> :OnlinePanel.BackMapsences" },
         // the map's achievement and activeness prefabs (MainMap_Change.achment, .activeObj); the reached row's take button
         ["achment"] = new[] { "Prefabstwo/AchievementLingqu -> Prefabstwo:AchievementPrefabs.AchievementLingqu", "Over -> :Achievement.Over" },
-        ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget" },
+        ["activeObj"] = new[] { "ActiveButon -> :ActiveUI.AcceptPrizeget", "CloseSelf -> :CloseSelfUI.CloseSelf" },
         // their reward tip (Prefabs/Sign/兑换码奖励弹出框): its close
         ["兑换码奖励弹出框"] = new[] { "anniu -> :Settingtips.Deleted" },
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
@@ -489,8 +494,11 @@ public static class Prefabs
             "Languages -> :SetPlaneDialog.ButtonClick(Languages)",
             "CloseBtn -> :SetPlaneDialog.ButtonClick(CloseBtn)",
         },
-        // the credits' close (it opens its prefabs in its place)
+        // the credits', support's, social and languages dialogs' closes (each opens its prefabs, the settings plane, in its place)
         ["CreditsPrefab"] = new[] { "closeBtn -> :CloseCreditsDialog.ButtonClick(closeBtn)" },
+        ["SupportPrefab"] = new[] { "closeBtn -> :CloseSupportDialog.ButtonClick(closeBtn)" },
+        ["SocialPrefab"] = new[] { "closeBtn -> :SetSocialDialog.ButtonClick(closeBtn)" },
+        ["LanguagesPrefab"] = new[] { "CloseBtn -> :SetLanguagesDialog.closeClick(CloseBtn)" },
         // The five-star board (opened as FiveStarRequestBoard): rate, refuse, and the reward's sure; the rating and share asks.
         ["FiveStarRequestBoard"] = new[]
         {
@@ -705,6 +713,10 @@ public static class Prefabs
         "SetPlaneDialog.SupportPrefab",
         "SetPlaneDialog.SocialPrefab",
         "CloseCreditsDialog.prefabs",
+        "CloseSupportDialog.prefabs",
+        "SetSocialDialog.prefabs",
+        "SetLanguagesDialog.prefabs",
+        "ActivityFirstChargeSmallPanel.AwardPop",
         "MainMap_Change.BackPack1",
         "NewCheckpointDialog.choosePerfab",
         "ChooseManager.IconPrefab",
@@ -720,8 +732,8 @@ public static class Prefabs
 
     // References to objects the game sets itself, empty in the prefab or scene (the map's pressed level, the entry dialog's
     // pet chooser, made from its prefab at the first pet button; the copy win screen's battleLogic, beside the battlelogic the
-    // battle hands it)
-    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic" };
+    // battle hands it; the prize board's wheel or fortune cat, the one that drew)
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic", "Sweepstakeup.sweeps1", "Sweepstakeup.sweeps" };
 
     // The sprites a pack of art holds (pack -> sprite names): the battle's elements (battleUI/BattleElement_1_0) hold a block of
     // each colour (Block_List.csv's icons of its atlas 1), which the board shows.
@@ -757,6 +769,9 @@ public static class Prefabs
         GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass", "oneGoals" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
+        // the settings plane's dialogs' prefabs (what their close opens) is the settings plane
+        GameObject.PrefabShapes["prefabs"] = new[] { ": SetPlaneDialog" };
+        GameObject.PrefabWiring["prefabs"] = Wiring["SetPlaneDialog"];
         // the map opens the friend list and the activity centre from these prefabs (common/FriendPanelPrefab, common/ActivityCenterPanel)
         Alias("FriendPanelPrefab", "FriendListMain", ": FriendListMain");
         Alias("ActivityCenterPanel", "ActivityCenter", ": ActivityCenter");
