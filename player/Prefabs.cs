@@ -786,6 +786,11 @@ public static class Prefabs
             GameObject.PrefabShapes["AwardTip" + n] = Enumerable.Range(1, n).Select(i => "Items/AwardItem" + i + ": AwardItem").Append(": AwardTip").ToArray();
             GameObject.PrefabWiring["AwardTip" + n] = new[] { "OnClickAward -> :AwardTip.OnClickAward" };
         }
+        // the battle's guide panels (Prefabs/Guide/GuideBattle_<n>, levels 1, 3 and 4): their sure
+        for (int n = 1; n <= 4; n++)
+        {
+            GameObject.PrefabWiring["GuideBattle_" + n] = new[] { "ClickSure -> :GuideBattleGamePlay.ClickSure" };
+        }
         // a timed level's entry (timeBattle/TimeBattleDetail) is the copy level's entry dialog
         Alias("TimeBattleDetail", "EnterCopyDialogPrefab");
     }

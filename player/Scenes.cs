@@ -38,6 +38,9 @@ public static class Scenes
             "Canvas: Canvas",
             "Canvas/MainMap: MainMap_Change",
             "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
+            // the map's guide canvas and the objects of the guide's steps that no code registers: the screen after entering
+            // level 1 is the canvas its entry dialog opens on
+            "GuideViewManager/guideMainCanvas: GuideMainCanvas{guideObjects=Canvas/MainMap/bigmapmain/CheckpointDialogCanvas; guideObjectTypes=UIObject; guideTypes=MainGuide; guideSteps=EnterMapLevel1}",
             "GuideViewManager: GuideViewManager",
             "StoryDataManager: StoryDataManager",
             "CanvasMainMap: Canvas",

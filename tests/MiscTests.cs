@@ -321,9 +321,12 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
     }
 
     // Job 23: after the login's sync a new player's guide stands at its first step, which the map of levels shows on its
-    // guide canvas; pressed, the guide moves on to its next step (tap level 1, shown at Maruko on the map).
+    // guide canvas; pressed, the guide moves on to its next step (tap level 1, shown at Maruko on the map). The tap tells level
+    // 1's story, which moves on when pressed (a press on a line still showing only finishes it), once; the guide then shows on
+    // the canvas the entry dialog opens on and, pressed, points at the entry's start; the battle shows its guide, whose sure
+    // lets the winning line be drawn; the player's guide step is then past level 1.
     [Fact]
-    public void ANewPlayerSeesTheGuidesFirstStepAndMovesItOn()
+    public void ANewPlayerIsGuidedThroughLevelOnesStoryEntryAndBattle()
     {
         Assert.Equal((int)GuideDataManager.MainGuideStep.StoryMother, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
         game.Player.Do("click Canvas/MainMap/MapButton");
@@ -333,14 +336,9 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         Assert.Equal((int)GuideDataManager.MainGuideStep.ClickMapLevel1, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
         Assert.DoesNotContain("Guide_MainGuide_StoryMother(Clone)", game.Screen());
         Assert.Contains("Guide_MainGuide_ClickMapLevel1(Clone)", game.Screen());
-        Assert.Empty(Frames.Errors.Select(e => e.Message));
-    }
 
-    // Job 23: the level-1 story shows on the map and moves on when pressed (a press on a line still showing only finishes
-    // it), once.
-    [Fact]
-    public void ANewPlayerSeesTheLevelOneStoryAndMovesItOnByPressing()
-    {
+        game.Player.Do("press MainMap_0/Levels/1");
+        game.Player.Do("release");
         Assert.True(game.RunUntil(() => game.Screen().Contains("小丸子，今天要去冒险吗？")));
         bool second = false;
         for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++)
@@ -353,5 +351,19 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         Assert.DoesNotContain("StoryBoardPrefab(Clone)", game.Screen());
         // seen: it is not told again
         Assert.True(StoryLocalData.GetInstance().HasCompleteStory(1));
+
+        const string dialog = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas";
+        Assert.True(game.RunUntil(() => game.Screen().Contains("NewCheckpointDialogPrefabs2(Clone)")));
+        Assert.Contains("Guide_MainGuide_EnterMapLevel1(Clone)", game.Screen());
+        Assert.DoesNotContain("Guide_MainGuide_EnterLevel1(Clone)", game.Screen());
+        game.Player.Do("click " + dialog);
+        Assert.Contains("Guide_MainGuide_EnterLevel1(Clone)", game.Screen());
+        game.Player.Do("click " + dialog + "/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_1(Clone)"), 900));
+        game.Player.Do("click GuideBattle_1(Clone)/ClickSure");
+        game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
+        Assert.True(PlayerInfo.instance.playerData.completeGuideStep > (int)GuideDataManager.MainGuideStep.PlayedGuideLevel1);
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 }

@@ -209,7 +209,7 @@ namespace UnityEngine
         }
 
         // A component's serialized values ("field=value; ..."): a number, a text, texts split by |, a reference to the object
-        // that part finds by its path (or to a component of it), or a list of objects by their paths split by |.
+        // that part finds by its path (or to a component of it), or a list of objects by their paths, or of named values, split by |.
         public static void SetValues(Component c, string values, Func<string, GameObject> part)
         {
             foreach (string pair in values.Split(';', StringSplitOptions.RemoveEmptyEntries))
@@ -217,9 +217,16 @@ namespace UnityEngine
                 string[] kv = pair.Split('=');
                 FieldInfo f = c.GetType().GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 string value = kv[1].Trim();
-                if (f.FieldType == typeof(GameObject[]))
+                Type et = f.FieldType.GetElementType();
+                if (et == typeof(GameObject) || et != null && et.IsEnum)
                 {
-                    f.SetValue(c, Array.ConvertAll(value.Split('|'), p => part(p.Trim())));
+                    string[] items = value.Split('|');
+                    Array list = Array.CreateInstance(et, items.Length);
+                    for (int i = 0; i < items.Length; i++)
+                    {
+                        list.SetValue(et.IsEnum ? Enum.Parse(et, items[i].Trim()) : part(items[i].Trim()), i);
+                    }
+                    f.SetValue(c, list);
                 }
                 else if (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject))
                 {

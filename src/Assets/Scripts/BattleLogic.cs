@@ -238,7 +238,7 @@ public class BattleLogic : MonoBehaviour
         //guide
         bool isStartGuild = false;
         int GuideBattleStep = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
-        if(GuideBattleStep == 3 & currentLevelData.levelManager.levelID == 1)
+        if(GuideBattleStep == 4 & currentLevelData.levelManager.levelID == 1)
         {
             GuildLeve(1, "Prefabs/Guide/GuideBattle_1");
             isStartGuild = true;
