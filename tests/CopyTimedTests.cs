@@ -110,15 +110,16 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Do("frames 150");
     }
 
-    // Lines of three cells of one colour, red (the levels' goal) or not, as `tree` shows the board, until the level is over (or
-    // that many lines are drawn).
+    // Lines of three cells of one colour, red (the levels' goal) or not (the other where the board has none), as `tree` shows
+    // the board, until the level is over (or that many lines are drawn).
     void Play(bool red, System.Func<bool> over, int lines = 40)
     {
         for (int i = 0; i < lines && !over(); i++)
         {
             Dictionary<(int x, int y), string> board = Board();
             (int x, int y)[] line = (from a in board.Keys from b in board.Keys from c in board.Keys
-                                     where Next(a, b) && Next(b, c) && a != c && board[a] == board[b] && board[b] == board[c] && (board[a] == "Red") == red
+                                     where Next(a, b) && Next(b, c) && a != c && board[a] == board[b] && board[b] == board[c]
+                                     orderby (board[a] == "Red") == red descending
                                      select new[] { a, b, c }).First();
             BlockManager blocks = BlockManager.GetBlockManager();
             const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
