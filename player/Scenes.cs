@@ -55,7 +55,7 @@ public static class Scenes
             "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon/TextBG: TextBG",
             "PlayerInfoUI/PlayerInfoUICanvas/OnlineIcon: OnlineIcon",
             // the top info bar (energy, its regain timer, gold, diamonds, virus) with PlayerInfoOnClick,
-            // the online countdown, the start ad and story, and the map's bar of screens (SetInterfascBtn, found as "Activity")
+            // the start ad and story, and the map's bar of screens (SetInterfascBtn, found as "Activity")
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar: PlayerInfoOnClick",
             "PlayerInfoUI/PlayerInfoUICanvas/TopLeft/TopBar/Energy: PlayerInfoUITopEnergyShow",
             // the regain timer's text under its normal state (hidden with it at full energy)
