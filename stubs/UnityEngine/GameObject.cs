@@ -310,8 +310,7 @@ namespace UnityEngine
                             // known before its shape is made)
                             if (!prefabAssets.TryGetValue(key, out child))
                             {
-                                prefabAssets[key] = child = new GameObject(f.Name) { placeholder = true, asset = true };
-                                roots.Remove(child);
+                                prefabAssets[key] = child = Resources.BlankPrefab(f.Name);
                                 child.Shaped();
                             }
                         }

@@ -124,9 +124,7 @@ namespace UnityEngine
             string shortName = name == null ? type.Name : name.Substring(name.LastIndexOf('/') + 1);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                var go = new GameObject(shortName) { placeholder = true, asset = true };
-                GameObject.roots.Remove(go);
-                go.Shaped();
+                GameObject go = BlankPrefab(shortName).Shaped();
                 return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
             }
             Object o;
@@ -140,6 +138,14 @@ namespace UnityEngine
             }
             o.name = shortName;
             return o;
+        }
+
+        // A blank prefab asset (out of the scene), before its shape is made.
+        internal static GameObject BlankPrefab(string name)
+        {
+            var go = new GameObject(name) { placeholder = true, asset = true };
+            GameObject.roots.Remove(go);
+            return go;
         }
 
         public static Object[] FindObjectsOfTypeAll(Type type)
