@@ -23,12 +23,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public Text textComponent
-        {
-            get { return m_TextComponent; }
-            set { m_TextComponent = value; }
-        }
-
         public UnityEvent<string> onEndEdit
         {
             get { return onEndEditEvent; }
