@@ -99,15 +99,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     {
         Do("click " + path);
         Assert.True(game.RunUntil(() => game.Screen().Contains("EnterCopyDialogPrefab(Clone)")));
-        Start(Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton");
-    }
-
-    // An entry dialog's start, until the board takes lines after its start animation.
-    void Start(string button)
-    {
-        Do("click " + button);
-        Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 800));
-        Do("frames 150");
+        game.StartLevel(Copy + "/Canvas/EnterCopyDialogPrefab(Clone)/_StartButton", 800);
     }
 
     // Lines of three cells of one colour, red (the levels' goal) or not (the other where the board has none), as `tree` shows
@@ -196,7 +188,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Do("click TimedChallenge/WhirligigScr/WhirligigObj/2");
         Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
         Assert.Equal(2002, CustomsDataList.GetInstance().levelData.levelManager.levelID);
-        Start("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton");
+        game.StartLevel("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton", 800);
         Play(true, () => false, 1);
         Assert.True(game.RunUntil(() => game.Screen().Contains("numText \"3\"")));
         Play(true, () => BlockManager.GetBlockManager().battleLogic.targetComplete);
@@ -233,13 +225,13 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         EnterTimed(false);
         Do("click TimedChallenge/WhirligigScr/WhirligigObj/" + LevelRecordDataList.GetInstance().GetTimePassMaxLevel());
         Assert.True(game.RunUntil(() => game.Screen().Contains("TimeBattleDetail(Clone)")));
-        Start("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton");
+        game.StartLevel("CanvasMainMap/TimeBattleDetail(Clone)/_StartButton", 800);
         Assert.DoesNotContain("BlackBG", game.Screen());
         Assert.Matches("timeLabel \"00:5\\d\"", game.Screen());
         Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleLose>() != null, 2500));
-        Do("frames 5", "click " + lose + "/Restart");
-        Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleLose>() == null && BlockManager.GetBlockManager().PlayerEventEnable, 800));
-        Do("frames 150");
+        Do("frames 5");
+        game.StartLevel(lose + "/Restart", 800);
+        Assert.Null(Object.FindObjectOfType<TimeBattleLose>());
         Assert.Matches("timeLabel \"00:5\\d\"", game.Screen());
         Assert.True(game.RunUntil(() => Object.FindObjectOfType<TimeBattleLose>() != null, 2500));
         Do("frames 5", "click " + lose + "/Close");

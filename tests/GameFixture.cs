@@ -85,8 +85,14 @@ public class GameFixture : IDisposable
     public BattleLogic EnterLevel(int level)
     {
         Tap("Levels/" + level);
-        Player.Do("click Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
-        Assert.True(RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, 600));
+        return StartLevel("Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
+    }
+
+    // A level's start by its button, until the board takes lines after its start animation.
+    public BattleLogic StartLevel(string button, int frames = 600)
+    {
+        Player.Do("click " + button);
+        Assert.True(RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().PlayerEventEnable, frames));
         Player.Do("frames 150");
         return BlockManager.GetBlockManager().battleLogic;
     }
