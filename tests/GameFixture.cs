@@ -108,6 +108,25 @@ public class GameFixture : IDisposable
         RunUntil(() => logic.blockManager.PlayerEventEnable || logic.losterstart.gameObject.activeSelf || logic.targetComplete, 1500);
     }
 
+    // Logs out (the settings' account tab) and in again, the sync answering with these changes (from, to, ...); none: as it was.
+    public void LogInAgain(params string[] changes)
+    {
+        string sync = File.ReadAllText(Path.Combine(DataDir, "server", "SynchroDataAction/index.json"));
+        Player.Do("click Canvas/MainMap/GoToSetting");
+        Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
+        Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
+        Assert.True(RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
+        // the last energy point came just now
+        string answer = sync.Replace("2026-12-10 08:00:00", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+        for (int i = 0; i + 1 < changes.Length; i += 2) answer = answer.Replace(changes[i], changes[i + 1]);
+        Answer("SynchroDataAction/index", answer);
+        Player.Do("frames 5");
+        Player.Do("click Canvas/StartButton/TouristLoginButton");
+        Assert.True(RunUntil(() => Application.loadedLevelName == "MapScene" && GameObject.Find("Canvas/MainMap/MapButton") != null, 900));
+        Restore("SynchroDataAction/index");
+        Player.Do("frames 30");
+    }
+
     // Sets the server's answer to one action (a test's own change of the example data).
     public void Answer(string action, string json)
     {

@@ -34,9 +34,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("frames 2");
     }
 
-
     const string Dialog = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)";
-
 
     // Jobs 4, 5, 17: a tap on level 1 opens its entry dialog: moves and target, the fighting pet, the pre-battle props (one
     // locked), the level's friends' ranking; the close button closes it.
@@ -113,7 +111,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
 
-        LogIn("\"goldsNum\":\"1200\"", "\"goldsNum\":\"50\"");
+        game.LogInAgain("\"goldsNum\":\"1200\"", "\"goldsNum\":\"50\"");
         try
         {
             game.Tap("Levels/2");
@@ -128,27 +126,8 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         finally
         {
             Dispose();
-            LogIn();
+            game.LogInAgain();
         }
-    }
-
-    // Logs out (the settings' account tab) and in again, the sync answering with these changes (from, to, ...); none: as it was.
-    void LogIn(params string[] changes)
-    {
-        string sync = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "server", "SynchroDataAction/index.json"));
-        game.Player.Do("click Canvas/MainMap/GoToSetting");
-        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
-        game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
-        Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
-        // the last energy point came just now
-        string answer = sync.Replace("2026-12-10 08:00:00", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-        for (int i = 0; i + 1 < changes.Length; i += 2) answer = answer.Replace(changes[i], changes[i + 1]);
-        game.Answer("SynchroDataAction/index", answer);
-        game.Player.Do("frames 5");
-        game.Player.Do("click Canvas/StartButton/TouristLoginButton");
-        Assert.True(game.RunUntil(() => Application.loadedLevelName == "MapScene" && GameObject.Find("Canvas/MainMap/MapButton") != null, 900));
-        game.Restore("SynchroDataAction/index");
-        game.Player.Do("frames 30");
     }
 
     // Job 5: a pet's button opens the chooser with the player's pets of its colour; choosing the other red pet tells the
@@ -157,7 +136,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     public void ThePetChooserListsThePetsAndChoosesOne()
     {
         const string Chooser = "CanvasChoose/choosePerfab(Clone)";
-        LogIn("\"fightStatus\":\"1\"}]", "\"fightStatus\":\"1\"},{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"1\"},{\"roleID\":\"5\",\"roleLevel\":\"2\",\"roleStar\":\"1\",\"fightStatus\":\"0\"}]");
+        game.LogInAgain("\"fightStatus\":\"1\"}]", "\"fightStatus\":\"1\"},{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"1\"},{\"roleID\":\"5\",\"roleLevel\":\"2\",\"roleStar\":\"1\",\"fightStatus\":\"0\"}]");
         try
         {
             game.Tap("Levels/2");
@@ -176,7 +155,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         finally
         {
             Dispose();
-            LogIn();
+            game.LogInAgain();
         }
     }
 
@@ -185,7 +164,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void TooLittleEnergyOpensTheEnergyBoard()
     {
-        LogIn("\"energyNum\":\"30\"", "\"energyNum\":\"1\"", "\"levelStar\":\"2\"}]",
+        game.LogInAgain("\"energyNum\":\"30\"", "\"energyNum\":\"1\"", "\"levelStar\":\"2\"}]",
             "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"},{\"levelID\":\"4\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]");
         try
         {
@@ -203,7 +182,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         finally
         {
             Dispose();
-            LogIn();
+            game.LogInAgain();
         }
     }
 

@@ -184,15 +184,7 @@ public class MiscTests : IClassFixture<GameFixture>
         Do("click " + wheel + "/exitbutton");
 
         // logged in again (the settings' quit) with 45 s to the free draw
-        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
-        game.Answer("SynchroDataAction/index", sync.Replace("\"LuckyFreeTime\":\"1\"", "\"LuckyFreeTime\":\"45\""));
-        string settings = OpenSettings();
-        Do("click " + settings + "/TopBtns/UserBtn");
-        Do("click " + settings + "/ObjUser/BtnQuit");
-        Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
-        Do("click Canvas/StartButton/TouristLoginButton");
-        Assert.True(game.RunUntil(() => Application.loadedLevelName == "MapScene" && GameObject.Find("Canvas/MainMap/MapButton") != null, 900));
-        game.Restore("SynchroDataAction/index");
+        game.LogInAgain("\"LuckyFreeTime\":\"1\"", "\"LuckyFreeTime\":\"45\"");
         cat = OpenFortuneCat();
         Assert.Contains("shopbutton <textkaishi>", game.Screen());
         Do("click " + cat + "/sweepstakebutton");
