@@ -131,6 +131,10 @@ public static class Prefabs
         ["MainMap_1"] = Levels(61).Append(": MainMapCell{mapRootIndex=61}").ToArray(),
         ["MainMap_2"] = Levels(121).Append(": MainMapCell{mapRootIndex=121}").ToArray(),
         ["MapBoxBoard"] = new[] { ": MapBoxReward" },
+        // The rewards' show (GameDialog/AwardTipAnimation, a taken star box): its two cells take turns, each reward's clip (its
+        // Animator's state 1) hiding the light and then the cell, which shows the next; the board's own clip removes it.
+        ["AwardTipAnimation"] = Enumerable.Range(0, 2).Select(i => "awardCells" + i + ": UnityEngine.Animator, UnityEngine.AnimationClipEvent{functionName=HiddenLight; parameter=state; value=1}, UnityEngine.AnimationClipEvent{functionName=HiddenSelf; parameter=state; value=1; time=1}, AwardTipAnimationCell{animator=awardCells" + i + "}")
+            .Append(": UnityEngine.Animator, UnityEngine.AnimationClipEvent{functionName=RemoveThisBoard; parameter=state; value=1}, AwardTipAnimation{animator=}").ToArray(),
         // The start ad on the map (common/GameStartAD<openAD of the login answer>, under GameStartManager).
         ["GameStartAD3"] = new[] { ": GameStartADBoard" },
         // The level entry dialog (common/NewCheckpointDialogPrefabs2, or opened as NewCheckpointDialog): the start of the
@@ -631,6 +635,8 @@ public static class Prefabs
         ["MainMapCell.mapButtonStarsParent"] = 60,
         ["MainMapCell.mapButtonStars"] = 360,
         ["MainMapCell.mapLeveLocks"] = 0,
+        // the rewards' show takes turns on two cells
+        ["AwardTipAnimation.awardCells"] = 2,
         // the level entry dialog: a pet place for each of the five colours, the digits of the level number, three
         // pre-battle props
         ["NewCheckpointDialog.PetTransform"] = 5,

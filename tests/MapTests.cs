@@ -187,7 +187,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     }
 
     // Job 4: a star box with its stars shows it is ready when the map opens and opens its board; taking it asks the server,
-    // and a refusal shows the server's message.
+    // and a refusal shows the server's message. Taken, its rewards show one after the other, and their board goes.
     [Fact]
     public void AStarBoxWithItsStarsIsTaken()
     {
@@ -203,6 +203,9 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("click CanvasMainMap/MapBoxBoard(Clone)/buttonEnable");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("MapBoxBoard(Clone)")));
         Assert.Equal("1", game.Sent("playerLevelAction/getLevelBox").Last()["boxID"]);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("itemIcon <gold>\n    numberLabel \"200\"")));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("itemIcon <prop_1>\n    numberLabel \"1\"")));
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("AwardTipAnimation(Clone)")));
     }
 
     // Job 4: a box that needs more stars than the player has shows it is locked when the map opens, shows how many and

@@ -29,6 +29,13 @@ namespace UnityEngine
         public void SetInteger(string name, int value)
         {
             parameters[name] = value;
+            foreach (AnimationClipEvent clip in GetComponents<AnimationClipEvent>())
+            {
+                if (clip.parameter == name && clip.value == value)
+                {
+                    clip.Play();
+                }
+            }
         }
 
         public void SetTrigger(string name)
