@@ -109,6 +109,12 @@ public static class Prefabs
         // the goals dialog's show ends in SetGoals, which lays out the level's goals and flies them to the targets; the timed
         // levels' clock is the part it shows only on them, so that it runs only there)
         ["BattleScene"] = new[] { "DownScene/timeLevelController: TimeLevelController{ShowOnTimeLeve=DownScene/timeLevelController}", "DownScene/Target: LevelTargetManager{battleLogic=DownScene}", "DownScene/goalsdial: UnityEngine.AnimationClipEvent{functionName=SetGoals}", "DownScene/pauseButton: BackButton", "!DownScene/losterstart", "!DownScene/propsBattlesMgr/PropsInfoObj", "DownCamera: UnityEngine.Camera" },
+        // A block's flight from the board to its pet or the monster (BattlePet.blockFly): it holds only its own classes (its flight
+        // adds its move).
+        ["blockFly"] = new[] { ": BlockFlyAni, BlockFlyScale" },
+        // A bomb's blast when a won level sets off the bombs left (MapLaoder.bombPrefabsInWinState): its skeleton plays the
+        // bomb's animation from the start, whose end takes the bomb away.
+        ["bombPrefabsInWinState"] = new[] { ": SkeletonAnimation{animationName=SkillBormb}" },
         // The level's win screen (common/Win) and the failed screen (common/BattleFail).
         // (the win board sits two levels down: it opens the new-function panel on the prefab's root)
         ["Win"] = new[] { "Canvas/WinBoard: MapLevelWin" },
@@ -672,6 +678,8 @@ public static class Prefabs
         // the scene's Big_Map_Main is MainMap_Change's: the start animation's reference to it makes no second one
         "PlayerinfoPointcs._bigmapmain",
         "BattleLogic.roundFlyPrefabs",
+        "BattlePet.blockFly",
+        "MapLaoder.bombPrefabsInWinState",
         "MainMap_Change.settin",
         "MainMap_Change.settingprefab",
         "BackPackweizhi.mainmap",
@@ -738,8 +746,8 @@ public static class Prefabs
 
     // References to objects the game sets itself, empty in the prefab or scene (the map's pressed level, the entry dialog's
     // pet chooser, made from its prefab at the first pet button; the copy win screen's battleLogic, beside the battlelogic the
-    // battle hands it; the prize board's wheel or fortune cat, the one that drew)
-    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic", "Sweepstakeup.sweeps1", "Sweepstakeup.sweeps" };
+    // battle hands it; the prize board's wheel or fortune cat, the one that drew; a block's flight's battle pets)
+    static readonly string[] CodeFields = { "Big_Map_Main.buttonDown", "NewCheckpointDialog.choose", "displayPass.maplevewin", "DuplicateLevelWin.battleLogic", "Sweepstakeup.sweeps1", "Sweepstakeup.sweeps", "BlockFlyAni.battlePet" };
 
     // The sprites a pack of art holds (pack -> sprite names): the battle's elements (battleUI/BattleElement_1_0) hold a block of
     // each colour (Block_List.csv's icons of its atlas 1), which the board shows.
@@ -769,10 +777,12 @@ public static class Prefabs
             animation.Events.Add(new Spine.Event(0.5f, new Spine.EventData(entry.Value)) { String = entry.Value });
             skeleton.Animations.Add(animation);
         }
+        // a bomb's blast lasts as long as its bomb waits for it (GridBomb.aniTime)
+        skeleton.Animations.Add(new Spine.Animation("SkillBormb", 0.6f));
         GameObject.CodeFields.UnionWith(CodeFields);
         foreach (var entry in PackSprites) AssetBundle.PackSprites[entry.Key] = entry.Value;
         // (a goal of the goals dialog, GoalsDialog.oneGoals, holds none of the game's classes: its flight to the targets adds its own)
-        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass", "oneGoals" });
+        GameObject.ClosedShapes.UnionWith(new[] { "DuplicateWinPrefabs", "DuplicateLosePrefabs", "SweepstakePass", "oneGoals", "blockFly" });
         // the map's settings prefab (its field settin) is the settings dialog
         Alias("settin", "Setting");
         // the settings plane's dialogs' prefabs (what their close opens) is the settings plane

@@ -216,7 +216,11 @@ namespace UnityEngine
             foreach (string pair in values.Split(';', StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] kv = pair.Split('=');
-                FieldInfo f = c.GetType().GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                FieldInfo f = null;
+                for (Type t = c.GetType(); f == null; t = t.BaseType)
+                {
+                    f = t.GetField(kv[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                }
                 string value = kv[1].Trim();
                 Type et = f.FieldType.GetElementType();
                 if (et == typeof(GameObject) || et != null && et.IsEnum)

@@ -530,6 +530,14 @@ public class BlockManager : MonoBehaviour
 			case RoundStep.DropAfterAttack:
 				roundStep = RoundStep.PetAttack;
 				battleLogic.battlePet.SetPetAttack();
+				// the pets attack: each throws what its blocks gave it, or is done at once
+				foreach (BattlePetData pet in PetSkill.GetInstance().petList)
+				{
+					if (pet != null)
+					{
+						pet.AttackMoster();
+					}
+				}
 				break;
 			case RoundStep.BlockSkill:
 				if (isCannonBombDrop)
