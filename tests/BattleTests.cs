@@ -84,6 +84,45 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
+    // Lines, up to that many cells, of the first of these colours that the board holds a line of (else of any other), until the
+    // level is over.
+    void Play(Func<bool> over, int length, params string[] colours)
+    {
+        for (int i = 0; i < 30 && !over(); i++) game.Draw(game.Line(length, colours) ?? game.Line(length, "Red", "Purple", "Blue", "Yellow", "Green"));
+    }
+
+    // Job 6: level 3's monster (1000 HP, shielded against red) meets the player's green pet: a green line's blocks fly by the pet
+    // to the monster, each hit showing the pet's 130 over it; the pets' attack, the monster's turn and the next line follow. With
+    // lines of every colour, then of its goals (blue, yellow), it is won: the bomb left on the board goes off and the win screen
+    // shows and syncs. Played again with short lines of other colours, its moves run out.
+    [Fact]
+    public void Level3IsWonWithThePetAgainstItsMonsterAndLostByMoves()
+    {
+        BattleLogic logic = Enter(3);
+        Play(() => game.Line(6, "Green") != null, 3, "Red", "Purple");
+        game.Link(game.Line(6, "Green"));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("showText \"130\"")));
+        Assert.True(game.RunUntil(() => logic.blockManager.PlayerEventEnable, 900));
+        Assert.True(logic.battleMoster.GetBattleMoster() == null || logic.battleMoster.GetBattleMoster().mosterHP <= 1000 - 3 * 130);
+        foreach (string colour in new[] { "Red", "Purple" }) game.Draw(game.Line(3, colour, "Blue", "Yellow"));
+        int syncs = game.Sent("SynchroDataAction/index").Count;
+        Play(() => logic.targetComplete, 6, "Blue", "Yellow");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第3关\"") && game.Sent("SynchroDataAction/index").Count > syncs, 3000));
+        game.Player.Do("frames 30");
+        game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
+
+        logic = Enter(3);
+        Play(() => logic.losterstart.gameObject.activeSelf, 3, "Red", "Purple", "Green");
+        Assert.True(logic.losterstart.gameObject.activeSelf);
+        Assert.False(logic.targetComplete);
+        game.Player.Do("click " + Down + "/losterstart/ClickShowFailUI");
+        Assert.True(game.RunUntil(() => GameObject.Find(Down + "/battleOverTransformContainer/BattleFail(Clone)") != null, 300));
+        game.Player.Do("click " + Down + "/battleOverTransformContainer/BattleFail(Clone)/GreatBtnOnClick");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
     const string Props = Down + "/propsBattlesMgr/";
 
     void LeaveBattle()

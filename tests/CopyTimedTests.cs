@@ -1,9 +1,7 @@
 // Jobs 8, 9: the copy levels and the timed challenge, reached from the map's top bar through the copy and timed board, driven
 // by the player's commands only.
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using WelroTro.Data.Customs;
 using Xunit;
@@ -108,36 +106,10 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     {
         for (int i = 0; i < lines && !over(); i++)
         {
-            Dictionary<(int x, int y), string> board = Board();
-            (int x, int y)[] line = (from a in board.Keys from b in board.Keys from c in board.Keys
-                                     where Next(a, b) && Next(b, c) && a != c && board[a] == board[b] && board[b] == board[c]
-                                     orderby (board[a] == "Red") == red descending
-                                     select new[] { a, b, c }).First();
             BlockManager blocks = BlockManager.GetBlockManager();
-            const string events = "BattleScene(Clone)/DownScene/blockManager/blockEvent";
-            Do($"press {events} {line[0].x} {line[0].y}", $"drag {events} {line[1].x} {line[1].y}", $"drag {events} {line[2].x} {line[2].y}", "release");
+            game.Link(red ? game.Line(3, "Red", "Purple", "Green", "Blue", "Yellow") : game.Line(3, "Purple", "Green", "Blue", "Yellow", "Red"));
             game.RunUntil(() => blocks.EventEnable || over(), 600);
         }
-    }
-
-    // Each block of the board's blocks ("blockPrefabs(Clone) @x,y": its cell) and the colour its sprite shows ("showSprite <Red>").
-    Dictionary<(int x, int y), string> Board()
-    {
-        var board = new Dictionary<(int x, int y), string>();
-        (int x, int y) cell = (-1, -1);
-        string tree = game.Screen();
-        foreach (string line in tree.Substring(tree.IndexOf("blocksParent")).Split('\n'))
-        {
-            Match block = Regex.Match(line, @"^ *blockPrefabs\(Clone\)\S* @(\d+),(\d+)"), sprite = Regex.Match(line, @"^ *showSprite <(\w+)>");
-            if (block.Success) cell = (int.Parse(block.Groups[1].Value), int.Parse(block.Groups[2].Value));
-            if (sprite.Success) board[cell] = sprite.Groups[1].Value;
-        }
-        return board;
-    }
-
-    static bool Next((int x, int y) a, (int x, int y) b)
-    {
-        return a != b && Mathf.Abs(a.x - b.x) <= 1 && Mathf.Abs(a.y - b.y) <= 1;
     }
 
     // Job 8: resetting asks before it spends the one reset ticket; a refused reset shows the server's message and keeps the

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -100,12 +101,56 @@ public class GameFixture : IDisposable
     // A line drawn over the battle board's cells and let go; the board settles.
     public void Draw(params (int x, int y)[] cells)
     {
+        Link(cells);
+        BattleLogic logic = BlockManager.GetBlockManager().battleLogic;
+        RunUntil(() => logic.blockManager.PlayerEventEnable || logic.losterstart.gameObject.activeSelf || logic.targetComplete, 1500);
+    }
+
+    // A line drawn over the battle board's cells and let go.
+    public void Link(params (int x, int y)[] cells)
+    {
         const string board = "BattleScene(Clone)/DownScene/blockManager/blockEvent ";
         Player.Do("press " + board + cells[0].x + " " + cells[0].y);
         foreach (var c in cells.Skip(1)) Player.Do("drag " + board + c.x + " " + c.y);
         Player.Do("release");
-        BattleLogic logic = BlockManager.GetBlockManager().battleLogic;
-        RunUntil(() => logic.blockManager.PlayerEventEnable || logic.losterstart.gameObject.activeSelf || logic.targetComplete, 1500);
+    }
+
+    // Each block of the battle's board ("blockPrefabs(Clone) @x,y": its cell) and the colour its sprite shows ("showSprite <Red>"),
+    // as `tree` shows the board; a block under an attachment (mucus) takes no line.
+    public Dictionary<(int x, int y), string> Board()
+    {
+        var board = new Dictionary<(int x, int y), string>();
+        (int x, int y) cell = (-1, -1);
+        string tree = Screen();
+        foreach (string line in tree.Substring(tree.IndexOf("blocksParent")).Split('\n'))
+        {
+            Match block = Regex.Match(line, @"^ *blockPrefabs\(Clone\)\S* @(\d+),(\d+)"), sprite = Regex.Match(line, @"^ *showSprite <(\w+)>");
+            if (block.Success) cell = (int.Parse(block.Groups[1].Value), int.Parse(block.Groups[2].Value));
+            if (sprite.Success) board[cell] = sprite.Groups[1].Value;
+            if (line.Contains("blockAttachmentPrefabs")) board[cell] = "";
+        }
+        return board;
+    }
+
+    // The longest line, up to that many cells, of the first of these colours that the board holds a line of three of; else null.
+    public (int x, int y)[] Line(int length, params string[] colours)
+    {
+        Dictionary<(int x, int y), string> board = Board();
+        foreach (string colour in colours)
+        {
+            (int x, int y)[] line = board.Keys.Where(c => board[c] == colour).Select(c => Extend(board, new[] { c }, length)).OrderByDescending(l => l.Length).FirstOrDefault();
+            if (line != null && line.Length >= 3) return line;
+        }
+        return null;
+    }
+
+    // The longest line, up to that many cells, that goes on from these over neighbouring cells of their colour.
+    static (int x, int y)[] Extend(Dictionary<(int x, int y), string> board, (int x, int y)[] line, int length)
+    {
+        (int x, int y) last = line[line.Length - 1];
+        if (line.Length == length) return line;
+        return board.Keys.Where(c => board[c] == board[last] && !line.Contains(c) && Math.Abs(c.x - last.x) <= 1 && Math.Abs(c.y - last.y) <= 1)
+            .Select(c => Extend(board, line.Append(c).ToArray(), length)).OrderByDescending(l => l.Length).FirstOrDefault() ?? line;
     }
 
     // Logs out (the settings' account tab) and in again, the sync answering with these changes (from, to, ...); none: as it was.
