@@ -182,8 +182,9 @@ public static class Prefabs
             .Concat(Enumerable.Range(1, 10).Select(n => "WhirligigScr/WhirligigObj/" + n + ": UnityEngine.BoxCollider, WoodenHorse"))
             .Append("!MainCanvas/LevelUI/HelpPopup").Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
-        // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class)
-        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas", ": CharacterListPanel" },
+        // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class; its close destroys the
+        // list's root, parentGameObject)
+        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas", ": CharacterListPanel{parentGameObject=}" },
         // The shop (common/VipShopPrefab): its pages (props, diamonds, VIP, monthly card), the grids their rows fill and the
         // row each grid repeats; the VIP page's row of VIP icons is found by name; the monthly page's two cards.
         ["VipShopPrefab"] = new[]
@@ -432,8 +433,9 @@ public static class Prefabs
             "MonthlyDetailPanel/SeniorMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(SeniorMonthlyElement)",
             "MonthlyDetailPanel/Close -> MonthlyDetailPanel:MonthlyDetailPanel.Close",
         },
-        // Jobs 21-26. A pet card (CharacterListPagePanel.characterSmallPanelGameObject): its icon opens the details, the
-        // summon button under the pet's stage.
+        // Jobs 21-26. The pet list's close (back to the map). A pet card (CharacterListPagePanel.characterSmallPanelGameObject):
+        // its icon opens the details, the summon button under the pet's stage.
+        ["CharacterListPanel"] = new[] { "ClickCloseButton -> :CharacterListPanel.ClickCloseButton" },
         ["characterSmallPanelGameObject"] = new[]
         {
             "icon -> :CharacterListCharacterPanel.clickIconButton",
@@ -452,6 +454,11 @@ public static class Prefabs
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
         },
+        // The shows after a level up and a star up (the pet list's CharacterLevelUpShow, CharacterStarUpShow) and a new pet's
+        // (GameDialog/NewRole, a summon's or a won level's): their OK closes them.
+        ["CharacterLevelUpShow"] = new[] { "btnOk -> :CharacterLevelUpShow.OnClickOK" },
+        ["CharacterStarUpShow"] = new[] { "OnClickOK -> :CharacterStarUpShow.OnClickOK" },
+        ["NewRole"] = new[] { "OnClickOK -> :CGetRole.OnClickOK" },
         // The fortune cat (common/SweepstakePass, opened by the map's lucky cat) and the gold wheel (common/SweepstakePass1,
         // opened by GetGoldTip's OK): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
         ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
@@ -706,6 +713,8 @@ public static class Prefabs
         // jobs 21-26: the pet card and the pet details
         "CharacterListPagePanel.characterSmallPanelGameObject",
         "CharacterListPanel.CharacterDetailInfo",
+        "CharacterListPanel.CharacterLevelUpShow",
+        "CharacterListPanel.CharacterStarUpShow",
         "sweepstake1.stateprefabs1",
         "sweepstake.stateprefabs1",
         "SetPlaneDialog.CreditsPrefab",

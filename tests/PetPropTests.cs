@@ -35,8 +35,9 @@ public class PetPropTests : IClassFixture<GameFixture>
     }
 
     const string Details = "Canvas/MainMap/CharacterDetailInfo(Clone)";
+    const string LevelUpShow = "Canvas/MainMap/CharacterLevelUpShow(Clone)";
 
-    // Closed as the test's own step (the list's own close button destroys the prefab's root, which a blank prefab is not).
+    // Closed as the test's own step (the props browser and its dialog: nothing a player reaches opens them).
     void Close(string path)
     {
         Object.Destroy(GamePlayer.Find(path));
@@ -48,8 +49,9 @@ public class PetPropTests : IClassFixture<GameFixture>
         return game.Sent(action).Count;
     }
 
-    // Job 21: the icon opens the pet's details; level up and star up send their requests, the pet is chosen for the fight,
-    // and locked pets are summoned from their stones, one chosen for the fight.
+    // Job 21: the icon opens the pet's details; level up and star up send their requests (the show of each closes by its OK),
+    // the pet is chosen for the fight, and locked pets are summoned from their stones (each new pet's panel closes by its
+    // OK), one chosen for the fight; the list's close goes back to the map.
     [Fact]
     public void PetsLevelUpStarUpFightAndSummonByTheirButtons()
     {
@@ -66,6 +68,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + Details + "/StarUp/OnClickStarUp");
         Assert.True(game.RunUntil(() => game.Screen().Contains("needGoldNum \"2000\"")));
         Assert.Equal("1", game.Sent("PlayerRoleAction/starUpLevel").Last()["roleID"]);
+        CloseShow("Canvas/MainMap/CharacterStarUpShow(Clone)/OnClickOK");
 
         Do("click " + Details + "/CloseButton");
         Assert.DoesNotContain("CharacterDetailInfo(Clone)", game.Screen());
@@ -74,8 +77,10 @@ public class PetPropTests : IClassFixture<GameFixture>
         System.Func<int> summoned = () => Do("tree").Split("pagePanelPerfab(Clone)#2")[0].Split("level \"1\"").Length - 1;
         Do("click " + Card(pets, 1) + "/treass/zhaohuan");
         Assert.True(game.RunUntil(() => summoned() == 1));
+        CloseShow(pets + "/CharacterInfo/NewRole(Clone)/OnClickOK");
         Do("click " + Card(pets, 1) + "#2/treass/zhaohuan");
         Assert.True(game.RunUntil(() => summoned() == 2));
+        CloseShow(pets + "/CharacterInfo/NewRole(Clone)/OnClickOK");
         Assert.Equal(new[] { "21", "26" }, game.Sent("PlayerRoleAction/syntheticRole").Select(r => r["propID"]));
 
         // the second is chosen for the fight of its colour from its details
@@ -88,11 +93,21 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("frames 2");
         Assert.Contains("shangchang (inactive)", game.Screen());
         Do("click " + Details + "/CloseButton");
-        Close(pets);
+        Do("click " + pets + "/ClickCloseButton");
+        Assert.DoesNotContain("CharacterListPanel(Clone)", game.Screen());
     }
 
-    // Levels pet 1 up from its details; the server's sync that follows answers it at level 4, star 1, with that much gold
-    // (2000), no germs and that many of its stones.
+    // A show's OK (its path) closes it.
+    void CloseShow(string ok)
+    {
+        string show = ok.Substring(0, ok.LastIndexOf('/'));
+        Assert.True(game.RunUntil(() => game.Screen().Contains(show.Substring(show.LastIndexOf('/') + 1))));
+        Do("click " + ok);
+        Assert.DoesNotContain(show.Substring(show.LastIndexOf('/') + 1), game.Screen());
+    }
+
+    // Levels pet 1 up from its details, and closes the level up's show; the server's sync that follows answers it at level 4,
+    // star 1, with that much gold (2000), no germs and that many of its stones.
     void LevelUpToFour(int stones, int golds = 2000)
     {
         string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
@@ -105,6 +120,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => Sent("SynchroDataAction/index") > syncs));
         Do("frames 30");
         game.Restore("SynchroDataAction/index");
+        CloseShow(LevelUpShow + "/btnOk");
         Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
     }
 
@@ -148,8 +164,9 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + pets + "/LevelUpCanvas/CharacterPrefabs(Clone)/CharacterShopStart");
         Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/upPlayerRoleLevel") > sent));
         Assert.Equal("[{\"shopID\":37,\"shopNum\":1}]", game.Sent("PlayerShopAction/buyRoleUpMaterial").Single()["propArr"]);
+        CloseShow(LevelUpShow + "/btnOk");
         Do("click " + Details + "/CloseButton");
-        Close(pets);
+        Do("click " + pets + "/ClickCloseButton");
     }
 
     // Job 22: the backpack as the map's backpack button opens it; returns its path.
