@@ -364,6 +364,7 @@ public static class Prefabs
         {
             "cumulativeButton -> :SignInBoard.GetCumulativeReward",
             "repairBoard/CheckRepair -> repairBoard:SignRepairBoard.CheckRepair",
+            "repairBoard/ClickClose -> repairBoard:SignRepairBoard.ClickClose",
             "Over -> :SignInBoard.Over",
         },
         ["Sign"] = new[] { "SignButton -> :Sign.Signs", "Over -> :Sign.Over" },

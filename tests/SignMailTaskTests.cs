@@ -113,7 +113,10 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         Assert.Equal("3", game.Sent("playerMarkAction/getTotalReward").Last()["totalDay"]);
         Assert.Equal(diamonds + 25, Player.playerDiamonds);
 
-        // a missed day opens the repair board, whose confirm repairs it
+        // a missed day opens the repair board, which closes, and whose confirm repairs it
+        game.Player.Do("click " + cells + "1");
+        game.Player.Do("click " + board + "/repairBoard/ClickClose");
+        Assert.False(GamePlayer.Find(board + "/repairBoard").activeSelf);
         game.Player.Do("click " + cells + "1");
         Assert.True(GamePlayer.Find(board + "/repairBoard").activeSelf);
         // its times and cost show before it is paid
