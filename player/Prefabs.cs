@@ -241,6 +241,8 @@ public static class Prefabs
         ["RankBoard"] = new[] { "TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}", "TopBtns/CountryBtn: RankBtnType{Type=Type_Country}", "TipBg/tip: UnityEngine.UI.Text" },
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
+        // the ask to bind Weibo again (GameDialog/BindDialog), when the friend list or rank answers error_code 21315
+        ["BindDialog"] = new[] { ": BindDialog" },
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { ": GameVersion" },
         ["ReLoginTip"] = new[] { ": ReLoginTip" },
@@ -312,6 +314,8 @@ public static class Prefabs
         ["SureOrCencal"] = new[] { "Sure -> :SureOrCencal.Close", "Cancel -> :SureOrCencal.Close" },
         ["SearchFriend"] = new[] { "OnClickSearch -> :SearchFriend.OnClickSearch", "OnClickClose -> :SearchFriend.OnClickClose" },
         ["AddFriendDialog"] = new[] { "OnClickAdd -> :FriendAddDialog.OnClickAdd", "OnClickCancle -> :FriendAddDialog.OnClickCancle" },
+        // the ask to bind Weibo again: bind, close
+        ["BindDialog"] = new[] { "OnClickBind -> :BindDialog.OnClickBind", "Close -> :BindDialog.Close" },
         ["LocationFriend"] = new[]
         {
             "LocationRow/btnAdd -> LocationRow:LocationFriendItem.OnClickAdd",

@@ -73,6 +73,20 @@ public class FriendTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Screen().Contains("MailPanel(Clone)")));
         Assert.DoesNotContain("FriendPanelPrefab(Clone)", game.Screen());
         Click("PlayerInfoUI/PlayerInfoUICanvas/MailPanel(Clone)/BackMapsences");
+
+        // a list answered with the Weibo token's expiry (error_code 21315) asks to bind again: its bind sends nothing without
+        // a Weibo sign-in, its close closes it
+        string answer = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "server", "PlayerFriendInfoAction", "getFriendList.json"));
+        game.Answer("PlayerFriendInfoAction/getFriendList", answer.Replace("\"data\":{", "\"data\":{\"error_code\":21315,"));
+        list = OpenFriendList();
+        game.Restore("PlayerFriendInfoAction/getFriendList");
+        const string bind = "PlayerInfoUI/PlayerInfoUICanvas/BindDialog(Clone)";
+        Click(bind + "/OnClickBind", 5);
+        Assert.Empty(game.Sent("LoginGame/updatebingWeiboToken"));
+        Assert.Contains("BindDialog(Clone)", game.Screen());
+        Click(bind + "/Close");
+        Assert.DoesNotContain("BindDialog(Clone)", game.Screen());
+        Click(list + "/Close");
     }
 
     [Fact]
