@@ -258,6 +258,8 @@ public static class Prefabs
         // boards' field CharacterPrefabs)
         ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
         ["CharacterPrefabs"] = new[] { ": CharacterShop" },
+        // a pet's details (CharacterListPanel.CharacterDetailInfo): the drop tip of the pet's stone shows when its icon is pressed
+        ["CharacterDetailInfo"] = new[] { "!stoneInfo" },
         // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen; the templates of the
         // cumulative progress, of the repair times (one for each month card type) and of the repair's times and cost.
         ["SignInPrefab"] = new[]
@@ -287,7 +289,8 @@ public static class Prefabs
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
         // Friends (job 15): the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
-        // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend); the search and its answer.
+        // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend, the list's search again); the search
+        // and its answer.
         ["FriendListMain"] = new[]
         {
             "BtnMain/OnClickMainAdd -> :FriendListMain.OnClickMainAdd",
@@ -320,6 +323,7 @@ public static class Prefabs
         {
             "LocationRow/btnAdd -> LocationRow:LocationFriendItem.OnClickAdd",
             "LocationRow/btnSend -> LocationRow:LocationFriendItem.OnClickSend",
+            "OnClickSearch -> :LocationFriend.OnClickSearch",
             "OnClickClose -> :LocationFriend.OnClickClose",
         },
         // Invites (job 16): the invite dialog (common/ShareAward), the board when no friend's energy can be asked
@@ -458,6 +462,8 @@ public static class Prefabs
             "LevelUp/OnClickLevelUpBack -> :CharacterDetailInfo.OnClickLevelUpBack",
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
+            // the stone's icon shows its drop tip
+            "StoneIcon -> :CharacterDetailInfo.OnClickIcon",
         },
         // The shows after a level up and a star up (the pet list's CharacterLevelUpShow, CharacterStarUpShow) and a new pet's
         // (GameDialog/NewRole, a summon's or a won level's): their OK closes them.
@@ -569,8 +575,8 @@ public static class Prefabs
             "preItems1 -> :NewCheckpointDialog.ChooseItem(preItems1)",
             "preItems2 -> :NewCheckpointDialog.ChooseItem(preItems2)",
         },
-        // Jobs 8, 9: the copy and timed board's bars and close; the copy levels' stones, reset (its two tips) and close; the copy
-        // level's entry dialog; the timed challenge's reset, help and back.
+        // Jobs 8, 9: the copy and timed board's bars and close; the copy levels' stones, reset (its two tips), help (its info) and
+        // close; the copy level's entry dialog; the timed challenge's reset, help and back.
         ["CopyLevelUIBoard"] = new[]
         {
             "barCells0/OnClickButton -> barCells0:CopyLevelUIBar.OnClickButton",
@@ -580,6 +586,8 @@ public static class Prefabs
         ["CopyBattle"] = Enumerable.Range(1, 10).Select(i => "Levels/Level" + i + " -> Levels/Level" + i + ":CopyItem.ClickLevel").Concat(new[]
         {
             "ClickReset -> :CopyBattleMain.ClickReset",
+            "ClickInfo -> :CopyBattleMain.ClickInfo",
+            "info/ClickInfoClose -> :CopyBattleMain.ClickInfoClose",
             "infoTip/ClickInfoTipClose -> :CopyBattleMain.ClickInfoTipClose",
             "infoTip2/ClickInfoTip2OK -> :CopyBattleMain.ClickInfoTip2OK",
             "infoTip2/ClickInfoTip2Close -> :CopyBattleMain.ClickInfoTip2Close",

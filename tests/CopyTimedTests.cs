@@ -43,8 +43,8 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Do("click " + Copy + "/OnClickClose", "frames 5");
     }
 
-    // Job 8: the copy levels open with the server's reset time; a locked stone says so; the current one (1002, one level
-    // passed) opens its entry dialog.
+    // Job 8: the copy levels open with the server's reset time; their help shows and hides its info; a locked stone says so;
+    // the current one (1002, one level passed) opens its entry dialog.
     [Fact]
     public void TheCopyLevelsOpenFromTheMapAndTheCurrentStoneEntersItsLevel()
     {
@@ -52,6 +52,10 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         OpenCopy();
         Assert.True(game.Sent("PlayerLevelAction/getCopyLevelReward").Count > sent);
         Assert.Contains("剩余重置时间: <color=#51ff51><size=44>1天", game.Screen());
+        Do("click " + Copy + "/ClickInfo");
+        Assert.DoesNotContain("info (inactive)", game.Screen());
+        Do("click " + Copy + "/info/ClickInfoClose");
+        Assert.Contains("info (inactive)", game.Screen());
         Do("click " + Copy + "/Levels/Level3", "frames 2");
         Assert.Contains("您还不能挑战此关", game.Screen());
         Do("click " + Copy + "/Levels/Level2");

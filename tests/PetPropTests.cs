@@ -58,6 +58,10 @@ public class PetPropTests : IClassFixture<GameFixture>
         string pets = OpenPets();
         Do("click " + Card(pets, 2) + "/icon");
         Assert.Contains("Name \"小玉\"", game.Screen());
+        // its stone's icon shows the stone's drop tip
+        Assert.Contains("stoneInfo (inactive)", game.Screen());
+        Do("click " + Details + "/StoneIcon");
+        Assert.DoesNotContain("stoneInfo (inactive)", game.Screen());
         int sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
         LevelUpToFour(10);
         Assert.Equal("1", game.Sent("PlayerRoleAction/upPlayerRoleLevel").Skip(sent).First()["roleID"]);
