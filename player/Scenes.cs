@@ -39,8 +39,8 @@ public static class Scenes
             "Canvas/MainMap: MainMap_Change",
             "PlayerInfoUI/PlayerInfoUICanvas: Canvas",
             // the map's guide canvas and the objects of the guide's steps that no code registers: the screen after entering
-            // level 1 is the canvas its entry dialog opens on
-            "GuideViewManager/guideMainCanvas: GuideMainCanvas{guideObjects=Canvas/MainMap/bigmapmain/CheckpointDialogCanvas; guideObjectTypes=UIObject; guideTypes=MainGuide; guideSteps=EnterMapLevel1}",
+            // level 1 is the canvas its entry dialog opens on, which (with the guide's pointer on it) hides while a story is told
+            "GuideViewManager/guideMainCanvas: GuideMainCanvas{guideObjects=Canvas/MainMap/bigmapmain/CheckpointDialogCanvas; guideObjectTypes=UIObject; guideTypes=MainGuide; guideSteps=EnterMapLevel1; hiddenObjects=Canvas/MainMap/bigmapmain/CheckpointDialogCanvas}",
             "GuideViewManager: GuideViewManager",
             "StoryDataManager: StoryDataManager",
             "CanvasMainMap: Canvas",

@@ -332,6 +332,8 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         game.Player.Do("press MainMap_0/Levels/1");
         game.Player.Do("release");
         Assert.True(game.RunUntil(() => game.Screen().Contains("小丸子，今天要去冒险吗？")));
+        // the guide's next step waits, hidden, until the story is told
+        Assert.DoesNotContain("Guide_MainGuide_EnterMapLevel1(Clone)", game.Screen());
         bool second = false;
         for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++)
         {

@@ -212,12 +212,12 @@ public class GuideViewManager : MonoBehaviour {
 
     public void HiddenForStoryGuide()
     {
-
+        guideMainCanvas.HiddenForStoryGuide();
     }
 
     public void ShowHiddenObjectForStoryGuide()
     {
-        
+        guideMainCanvas.ShowHiddenObjectForStoryGuide();
     }
     
 
