@@ -261,20 +261,23 @@ public sealed class NewPlayerFixture : GameFixture
     }
 }
 
-// A player who has passed levels 1-3: level 4 opens a new function when passed.
+// A player who has passed levels 1-3, the guide at level 4's entry (the sync's story 18): level 4 opens a new function when
+// passed.
 public sealed class Level4PlayerFixture : GameFixture
 {
     public Level4PlayerFixture() : base(false, server =>
     {
         string sync = Path.Combine(server, "SynchroDataAction", "index.json");
-        File.WriteAllText(sync, File.ReadAllText(sync).Replace("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]"));
+        File.WriteAllText(sync, File.ReadAllText(sync).Replace("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]")
+            .Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"18\"]]"));
     })
     {
     }
 }
 
-// Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen;
-// its sure goes back to the map, which shows alone.
+// Job 23: the level that opens the pets (4), its guide at its entry, shows its battle's two guides; won by a line over its red
+// row, it shows the new function's panel on the win screen, whose sure goes back to the map, which shows alone. Level 3's battle
+// shows its guide once the hamsters' story on the map is told.
 public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
 {
     readonly GameFixture game;
@@ -284,10 +287,18 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         this.game = game;
     }
 
+    const string Start = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton";
+
     [Fact]
     public void PassingLevel4ShowsTheNewFunctionPanel()
     {
-        game.EnterLevel(4);
+        // the entry's start completes the guide's step of level 4's entry: the battle's guide, then its next
+        game.Tap("Levels/4");
+        game.Player.Do("click " + Start);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_3(Clone)"), 900));
+        game.Player.Do("click GuideBattle_3(Clone)/ClickSure");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_4(Clone)")));
+        game.Player.Do("click GuideBattle_4(Clone)/ClickSure");
         int syncs = game.Sent("SynchroDataAction/index").Count;
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
@@ -298,6 +309,20 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         game.Player.Do("click Win(Clone)/NewFunctionCharacter(Clone)/ClickSure");
         Assert.True(game.RunUntil(() => game.Screen().Contains("MainMap_0")));
         Assert.DoesNotContain("Win(Clone)", game.Screen());
+
+        // logged in again at the hamsters' story (the server's step 6): told on the map (its pointer pressed), level 3's battle
+        // shows its guide; the pause leaves it
+        game.LogInAgain("\"story\":[[\"0\",\"18\"]]", "\"story\":[[\"0\",\"6\"]]");
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        game.Player.Do("click GuideViewManager/guideMainCanvas/mapGuideCanvasParent");
+        game.Tap("Levels/3");
+        game.Player.Do("click " + Start);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_2(Clone)"), 900));
+        game.Player.Do("click GuideBattle_2(Clone)/ClickSure");
+        game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton");
+        game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 }

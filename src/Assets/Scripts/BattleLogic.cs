@@ -243,12 +243,12 @@ public class BattleLogic : MonoBehaviour
             GuildLeve(1, "Prefabs/Guide/GuideBattle_1");
             isStartGuild = true;
         }
-        if (GuideBattleStep == 6 & currentLevelData.levelManager.levelID == 3)
+        if (GuideBattleStep == 7 & currentLevelData.levelManager.levelID == 3)
         {
             GuildLeve(3, "Prefabs/Guide/GuideBattle_2");
             isStartGuild = true;
         }
-        if(GuideBattleStep == 18 & currentLevelData.levelManager.levelID == 4)
+        if(GuideBattleStep == 19 & currentLevelData.levelManager.levelID == 4)
         {
             GuildLeve(4, "Prefabs/Guide/GuideBattle_3", GuildLevel4NextCallBack);
             isStartGuild = true;
@@ -381,7 +381,7 @@ public class BattleLogic : MonoBehaviour
     void GuildLevel4NextCallBack()
     {
         int GuideBattleStep = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
-        if (GuideBattleStep == 18 & currentLevelData.levelManager.levelID == 4)
+        if (GuideBattleStep == 19 & currentLevelData.levelManager.levelID == 4)
         {
             GuildLeve(4, "Prefabs/Guide/GuideBattle_4");
         }
