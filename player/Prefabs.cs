@@ -258,8 +258,9 @@ public static class Prefabs
         // boards' field CharacterPrefabs)
         ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
         ["CharacterPrefabs"] = new[] { ": CharacterShop" },
-        // a pet's details (CharacterListPanel.CharacterDetailInfo): the drop tip of the pet's stone shows when its icon is pressed
-        ["CharacterDetailInfo"] = new[] { "!stoneInfo" },
+        // a pet's details (CharacterListPanel.CharacterDetailInfo): the drop tip of the pet's stone shows when its icon is pressed;
+        // its class before its buttons, so that its own btnLevelUp (the details' level-up light) is not the level-up page's
+        ["CharacterDetailInfo"] = new[] { "!stoneInfo", ": CharacterDetailInfo" },
         // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen; the templates of the
         // cumulative progress, of the repair times (one for each month card type) and of the repair's times and cost.
         ["SignInPrefab"] = new[]
@@ -451,15 +452,16 @@ public static class Prefabs
             "treass/zhaohuan -> :CharacterListCharacterPanel.OnClickZhaoHuan",
         },
         // A pet's details (CharacterListPanel.CharacterDetailInfo): level up and star up open their pages, whose own buttons
-        // (named after the method: the details' btnLevelUp is another part) level up, star up and go back; choose the pet.
+        // level up, star up and go back (the level-up page's held by its btnLevelUp and btnBack, where the guide points); choose
+        // the pet.
         ["CharacterDetailInfo"] = new[]
         {
             "LevelUpButton -> :CharacterDetailInfo.OnClickDetailLevelUp",
             "OnClickDetailStarUp -> :CharacterDetailInfo.OnClickDetailStarUp",
             "shangchang -> :CharacterDetailInfo.OnClickShangZhen",
             "CloseButton -> :CharacterDetailInfo.OnClickClose",
-            "LevelUp/OnClickLevelUp -> LevelUp:CharacterDetailLevelUp.OnClickLevelUp",
-            "LevelUp/OnClickLevelUpBack -> :CharacterDetailInfo.OnClickLevelUpBack",
+            "LevelUp/btnLevelUp -> LevelUp:CharacterDetailLevelUp.OnClickLevelUp",
+            "LevelUp/btnBack -> :CharacterDetailInfo.OnClickLevelUpBack",
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
             // the stone's icon shows its drop tip

@@ -277,7 +277,7 @@ public sealed class Level4PlayerFixture : GameFixture
 
 // Job 23: the level that opens the pets (4), its guide at its entry, shows its battle's two guides; won by a line over its red
 // row, it shows the new function's panel on the win screen, whose sure goes back to the map, which shows alone. Level 3's battle
-// shows its guide once the hamsters' story on the map is told.
+// shows its guide once the hamsters' story on the map is told. The pets' training guide points at each next button.
 public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
 {
     readonly GameFixture game;
@@ -323,7 +323,33 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton");
         game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+
+        // logged in again at the pets' training (the server's step 10) with pet 0: from its card to the details' close, each
+        // pointed button moves the guide on (the sync after the level up answering the step it reached)
+        const string pet0 = "\"role\":[{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"0\"},";
+        game.LogInAgain("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"10\"]]", "\"role\":[", pet0);
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Player.Do("click Canvas/MainMap/GotoPet");
+        const string details = "Canvas/MainMap/CharacterDetailInfo(Clone)";
+        string card = "Canvas/MainMap/CharacterListPanel(Clone)/slidingPanelRectTransform/pagePanelPerfab(Clone)/characterSmallPanelGameObject(Clone)";
+        Follow(card, card + "/icon");
+        Follow(details + "/LevelUpButton");
+        game.Answer("SynchroDataAction/index", sync.Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"13\"]]").Replace("\"role\":[", pet0));
+        Follow(details + "/LevelUp/btnLevelUp");
+        Follow("Canvas/MainMap/CharacterLevelUpShow(Clone)/btnOk");
+        game.Restore("SynchroDataAction/index");
+        Follow(details + "/LevelUp/btnBack");
+        Follow(details + "/CloseButton");
         Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // The guide's pointer of its step stands on that object; a click on it (or on the button given) moves the guide on.
+    void Follow(string pointed, string click = null)
+    {
+        int step = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
+        Assert.True(game.RunUntil(() => GameObject.Find(pointed + "/Guide_MainGuide_" + (GuideDataManager.MainGuideStep)step + "(Clone)") != null));
+        game.Player.Do("click " + (click ?? pointed));
+        Assert.True(game.RunUntil(() => GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide) == step + 1));
     }
 }
 

@@ -120,12 +120,12 @@ public class PetPropTests : IClassFixture<GameFixture>
             .Replace("{\"propID\":\"3\"", "{\"propID\":\"22\",\"propNum\":\"" + stones + "\"},{\"propID\":\"3\""));
         int syncs = Sent("SynchroDataAction/index");
         Do("click " + Details + "/LevelUpButton");
-        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Do("click " + Details + "/LevelUp/btnLevelUp");
         Assert.True(game.RunUntil(() => Sent("SynchroDataAction/index") > syncs));
         Do("frames 30");
         game.Restore("SynchroDataAction/index");
         CloseShow(LevelUpShow + "/btnOk");
-        Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
+        Do("click " + Details + "/LevelUp/btnBack");
     }
 
     // Job 21: starring up short of gold opens the tip of missing gold: cancel closes it, OK opens the gold wheel, whose
@@ -164,7 +164,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
         Do("click " + Details + "/StarUp/OnClickStarUpBack");
         Do("click " + Details + "/LevelUpButton");
-        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Do("click " + Details + "/LevelUp/btnLevelUp");
         Do("click " + pets + "/LevelUpCanvas/CharacterPrefabs(Clone)/CharacterShopStart");
         Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/upPlayerRoleLevel") > sent));
         Assert.Equal("[{\"shopID\":37,\"shopNum\":1}]", game.Sent("PlayerShopAction/buyRoleUpMaterial").Single()["propArr"]);
