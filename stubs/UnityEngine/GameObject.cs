@@ -191,8 +191,8 @@ namespace UnityEngine
                 {
                     foreach (string cls in parts[i].Split(',', StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // "Class{field=value; ...}": the prefab's serialized values (a part of the prefab by its path, an empty path the
-                        // prefab itself, or @another prefab)
+                        // "Class{field=value; ...}": the prefab's serialized values (a part of the prefab by its path, the prefab itself by
+                        // an empty one, or @another prefab)
                         string[] spec = cls.Trim().TrimEnd('}').Split('{');
                         SetValues(target.AddComponent(TypeNamed(spec[0].Trim())), spec.Length > 1 ? spec[1] : "",
                             value => value.StartsWith("@") ? (GameObject)Resources.Load(value.Substring(1), typeof(GameObject)) : value.Length == 0 ? this : transform.Find(value).gameObject);
