@@ -192,8 +192,9 @@ public static class Prefabs
             .Concat(Enumerable.Range(1, 10).Select(n => "WhirligigScr/WhirligigObj/" + n + ": UnityEngine.BoxCollider, WoodenHorse"))
             .Append("!MainCanvas/LevelUI/HelpPopup").Append(": TimedChallengeView").ToArray(),
         // The pet list (opened as CharacterListPanel): the canvases its pet boards and shops open on.
-        // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class)
-        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas", ": CharacterListPanel" },
+        // (the pack common/CharacterListPanel that the map's pets button loads holds the list's class; its close destroys the
+        // list's root, parentGameObject)
+        ["CharacterListPanel"] = new[] { "CharacterInfo: UnityEngine.Canvas", "LevelUpCanvas: UnityEngine.Canvas", ": CharacterListPanel{parentGameObject=}" },
         // The shop (common/VipShopPrefab): its pages (props, diamonds, VIP, monthly card), the grids their rows fill and the
         // row each grid repeats; the VIP page's row of VIP icons is found by name; the monthly page's two cards.
         ["VipShopPrefab"] = new[]
@@ -250,6 +251,8 @@ public static class Prefabs
         ["RankBoard"] = new[] { "TopBtns/FriendBtn: RankBtnType{Type=Type_Friend}", "TopBtns/CountryBtn: RankBtnType{Type=Type_Country}", "TipBg/tip: UnityEngine.UI.Text" },
         // A row of the rank board (GameDialog/RankItem): the place number on its own background.
         ["RankItem"] = new[] { "NumBg/Num: UnityEngine.UI.Text" },
+        // the ask to bind Weibo again (GameDialog/BindDialog), when the friend list or rank answers error_code 21315
+        ["BindDialog"] = new[] { ": BindDialog" },
         // the new-version dialog (GameDialog/GameVersion) and the relogin tip (GameDialog/ReLoginTip)
         ["GameVersion"] = new[] { ": GameVersion" },
         ["ReLoginTip"] = new[] { ": ReLoginTip" },
@@ -265,6 +268,9 @@ public static class Prefabs
         // boards' field CharacterPrefabs)
         ["GiftVIPBoard"] = new[] { ": GiftVIPBoard" },
         ["CharacterPrefabs"] = new[] { ": CharacterShop" },
+        // a pet's details (CharacterListPanel.CharacterDetailInfo): the drop tip of the pet's stone shows when its icon is pressed;
+        // its class before its buttons, so that its own btnLevelUp (the details' level-up light) is not the level-up page's
+        ["CharacterDetailInfo"] = new[] { "!stoneInfo", ": CharacterDetailInfo" },
         // the sign-in calendar (common/SignInPrefab): its repair board shows when a missed day is chosen; the templates of the
         // cumulative progress, of the repair times (one for each month card type) and of the repair's times and cost.
         ["SignInPrefab"] = new[]
@@ -294,7 +300,8 @@ public static class Prefabs
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
         // Friends (job 15): the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
-        // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend); the search and its answer.
+        // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend, the list's search again); the search
+        // and its answer.
         ["FriendListMain"] = new[]
         {
             "BtnMain/OnClickMainAdd -> :FriendListMain.OnClickMainAdd",
@@ -321,10 +328,13 @@ public static class Prefabs
         ["SureOrCencal"] = new[] { "Sure -> :SureOrCencal.Close", "Cancel -> :SureOrCencal.Close" },
         ["SearchFriend"] = new[] { "OnClickSearch -> :SearchFriend.OnClickSearch", "OnClickClose -> :SearchFriend.OnClickClose" },
         ["AddFriendDialog"] = new[] { "OnClickAdd -> :FriendAddDialog.OnClickAdd", "OnClickCancle -> :FriendAddDialog.OnClickCancle" },
+        // the ask to bind Weibo again: bind, close
+        ["BindDialog"] = new[] { "OnClickBind -> :BindDialog.OnClickBind", "Close -> :BindDialog.Close" },
         ["LocationFriend"] = new[]
         {
             "LocationRow/btnAdd -> LocationRow:LocationFriendItem.OnClickAdd",
             "LocationRow/btnSend -> LocationRow:LocationFriendItem.OnClickSend",
+            "OnClickSearch -> :LocationFriend.OnClickSearch",
             "OnClickClose -> :LocationFriend.OnClickClose",
         },
         // Invites (job 16): the invite dialog (common/ShareAward), the board when no friend's energy can be asked
@@ -373,6 +383,7 @@ public static class Prefabs
         {
             "cumulativeButton -> :SignInBoard.GetCumulativeReward",
             "repairBoard/CheckRepair -> repairBoard:SignRepairBoard.CheckRepair",
+            "repairBoard/ClickClose -> repairBoard:SignRepairBoard.ClickClose",
             "Over -> :SignInBoard.Over",
         },
         ["Sign"] = new[] { "SignButton -> :Sign.Signs", "Over -> :Sign.Over" },
@@ -442,26 +453,35 @@ public static class Prefabs
             "MonthlyDetailPanel/SeniorMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(SeniorMonthlyElement)",
             "MonthlyDetailPanel/Close -> MonthlyDetailPanel:MonthlyDetailPanel.Close",
         },
-        // Jobs 21-26. A pet card (CharacterListPagePanel.characterSmallPanelGameObject): its icon opens the details, the
-        // summon button under the pet's stage.
+        // Jobs 21-26. The pet list's close (back to the map). A pet card (CharacterListPagePanel.characterSmallPanelGameObject):
+        // its icon opens the details, the summon button under the pet's stage.
+        ["CharacterListPanel"] = new[] { "ClickCloseButton -> :CharacterListPanel.ClickCloseButton" },
         ["characterSmallPanelGameObject"] = new[]
         {
             "icon -> :CharacterListCharacterPanel.clickIconButton",
             "treass/zhaohuan -> :CharacterListCharacterPanel.OnClickZhaoHuan",
         },
         // A pet's details (CharacterListPanel.CharacterDetailInfo): level up and star up open their pages, whose own buttons
-        // (named after the method: the details' btnLevelUp is another part) level up, star up and go back; choose the pet.
+        // level up, star up and go back (the level-up page's held by its btnLevelUp and btnBack, where the guide points); choose
+        // the pet.
         ["CharacterDetailInfo"] = new[]
         {
             "LevelUpButton -> :CharacterDetailInfo.OnClickDetailLevelUp",
             "OnClickDetailStarUp -> :CharacterDetailInfo.OnClickDetailStarUp",
             "shangchang -> :CharacterDetailInfo.OnClickShangZhen",
             "CloseButton -> :CharacterDetailInfo.OnClickClose",
-            "LevelUp/OnClickLevelUp -> LevelUp:CharacterDetailLevelUp.OnClickLevelUp",
-            "LevelUp/OnClickLevelUpBack -> :CharacterDetailInfo.OnClickLevelUpBack",
+            "LevelUp/btnLevelUp -> LevelUp:CharacterDetailLevelUp.OnClickLevelUp",
+            "LevelUp/btnBack -> :CharacterDetailInfo.OnClickLevelUpBack",
             "StarUp/OnClickStarUp -> StarUp:CharacterDetailStarUp.OnClickStarUp",
             "StarUp/OnClickStarUpBack -> :CharacterDetailInfo.OnClickStarUpBack",
+            // the stone's icon shows its drop tip
+            "StoneIcon -> :CharacterDetailInfo.OnClickIcon",
         },
+        // The shows after a level up and a star up (the pet list's CharacterLevelUpShow, CharacterStarUpShow) and a new pet's
+        // (GameDialog/NewRole, a summon's or a won level's): their OK closes them.
+        ["CharacterLevelUpShow"] = new[] { "btnOk -> :CharacterLevelUpShow.OnClickOK" },
+        ["CharacterStarUpShow"] = new[] { "OnClickOK -> :CharacterStarUpShow.OnClickOK" },
+        ["NewRole"] = new[] { "OnClickOK -> :CGetRole.OnClickOK" },
         // The fortune cat (common/SweepstakePass, opened by the map's lucky cat) and the gold wheel (common/SweepstakePass1,
         // opened by GetGoldTip's OK): draw and close; their prize board (stateprefabs1) closes back to the one that drew.
         ["SweepstakePass"] = new[] { "sweepstakebutton -> :sweepstake.StartSweepStake", "exitbutton -> :sweepstake.DestoryThis" },
@@ -567,8 +587,8 @@ public static class Prefabs
             "preItems1 -> :NewCheckpointDialog.ChooseItem(preItems1)",
             "preItems2 -> :NewCheckpointDialog.ChooseItem(preItems2)",
         },
-        // Jobs 8, 9: the copy and timed board's bars and close; the copy levels' stones, reset (its two tips) and close; the copy
-        // level's entry dialog; the timed challenge's reset, help and back.
+        // Jobs 8, 9: the copy and timed board's bars and close; the copy levels' stones, reset (its two tips), help (its info) and
+        // close; the copy level's entry dialog; the timed challenge's reset, help and back.
         ["CopyLevelUIBoard"] = new[]
         {
             "barCells0/OnClickButton -> barCells0:CopyLevelUIBar.OnClickButton",
@@ -578,6 +598,8 @@ public static class Prefabs
         ["CopyBattle"] = Enumerable.Range(1, 10).Select(i => "Levels/Level" + i + " -> Levels/Level" + i + ":CopyItem.ClickLevel").Concat(new[]
         {
             "ClickReset -> :CopyBattleMain.ClickReset",
+            "ClickInfo -> :CopyBattleMain.ClickInfo",
+            "info/ClickInfoClose -> :CopyBattleMain.ClickInfoClose",
             "infoTip/ClickInfoTipClose -> :CopyBattleMain.ClickInfoTipClose",
             "infoTip2/ClickInfoTip2OK -> :CopyBattleMain.ClickInfoTip2OK",
             "infoTip2/ClickInfoTip2Close -> :CopyBattleMain.ClickInfoTip2Close",
@@ -720,6 +742,8 @@ public static class Prefabs
         // jobs 21-26: the pet card and the pet details
         "CharacterListPagePanel.characterSmallPanelGameObject",
         "CharacterListPanel.CharacterDetailInfo",
+        "CharacterListPanel.CharacterLevelUpShow",
+        "CharacterListPanel.CharacterStarUpShow",
         "sweepstake1.stateprefabs1",
         "sweepstake.stateprefabs1",
         "SetPlaneDialog.CreditsPrefab",

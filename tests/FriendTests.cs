@@ -73,6 +73,20 @@ public class FriendTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Screen().Contains("MailPanel(Clone)")));
         Assert.DoesNotContain("FriendPanelPrefab(Clone)", game.Screen());
         Click("PlayerInfoUI/PlayerInfoUICanvas/MailPanel(Clone)/BackMapsences");
+
+        // a list answered with the Weibo token's expiry (error_code 21315) asks to bind again: its bind sends nothing without
+        // a Weibo sign-in, its close closes it
+        string answer = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "server", "PlayerFriendInfoAction", "getFriendList.json"));
+        game.Answer("PlayerFriendInfoAction/getFriendList", answer.Replace("\"data\":{", "\"data\":{\"error_code\":21315,"));
+        list = OpenFriendList();
+        game.Restore("PlayerFriendInfoAction/getFriendList");
+        const string bind = "PlayerInfoUI/PlayerInfoUICanvas/BindDialog(Clone)";
+        Click(bind + "/OnClickBind", 5);
+        Assert.Empty(game.Sent("LoginGame/updatebingWeiboToken"));
+        Assert.Contains("BindDialog(Clone)", game.Screen());
+        Click(bind + "/Close");
+        Assert.DoesNotContain("BindDialog(Clone)", game.Screen());
+        Click(list + "/Close");
     }
 
     [Fact]
@@ -93,6 +107,10 @@ public class FriendTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => !game.Screen().Contains("玩家ID: 100005")));
         Click(add + "/OnClickSearch");
         Assert.True(game.RunUntil(() => game.Screen().Contains("藤木")));
+        // the nearby players' search asks for them again
+        int asked = game.Sent("PlayerFriendInfoAction/getLoactionPlayer").Count;
+        Click(add + "/LocationFriend(Clone)/OnClickSearch");
+        Assert.True(game.RunUntil(() => game.Sent("PlayerFriendInfoAction/getLoactionPlayer").Count == asked + 1 && game.Screen().Contains("藤木")));
         Click(add + "/LocationFriend(Clone)/FriendGrid/LocationRow(Clone)#2/btnAdd");
         Assert.True(game.RunUntil(() => game.Sent("PlayerFriendInfoAction/applyForFriend").Count == applied + 2));
         Assert.Equal(new[] { "100005", "100007" }, game.Sent("PlayerFriendInfoAction/applyForFriend").Skip(applied).Select(f => f["friendID"]));

@@ -261,20 +261,23 @@ public sealed class NewPlayerFixture : GameFixture
     }
 }
 
-// A player who has passed levels 1-3: level 4 opens a new function when passed.
+// A player who has passed levels 1-3, the guide at level 4's entry (the sync's story 18): level 4 opens a new function when
+// passed.
 public sealed class Level4PlayerFixture : GameFixture
 {
     public Level4PlayerFixture() : base(false, server =>
     {
         string sync = Path.Combine(server, "SynchroDataAction", "index.json");
-        File.WriteAllText(sync, File.ReadAllText(sync).Replace("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]"));
+        File.WriteAllText(sync, File.ReadAllText(sync).Replace("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"3\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]")
+            .Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"18\"]]"));
     })
     {
     }
 }
 
-// Job 23: the level that opens the pets (4), won by a line over its red row, shows the new function's panel on the win screen;
-// its sure goes back to the map, which shows alone.
+// Job 23: the level that opens the pets (4), its guide at its entry, shows its battle's two guides; won by a line over its red
+// row, it shows the new function's panel on the win screen, whose sure goes back to the map, which shows alone. Level 3's battle
+// shows its guide once the hamsters' story on the map is told. The pets' training guide points at each next button.
 public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
 {
     readonly GameFixture game;
@@ -284,10 +287,18 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         this.game = game;
     }
 
+    const string Start = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/_StartButton";
+
     [Fact]
     public void PassingLevel4ShowsTheNewFunctionPanel()
     {
-        game.EnterLevel(4);
+        // the entry's start completes the guide's step of level 4's entry: the battle's guide, then its next
+        game.Tap("Levels/4");
+        game.Player.Do("click " + Start);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_3(Clone)"), 900));
+        game.Player.Do("click GuideBattle_3(Clone)/ClickSure");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_4(Clone)")));
+        game.Player.Do("click GuideBattle_4(Clone)/ClickSure");
         int syncs = game.Sent("SynchroDataAction/index").Count;
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
@@ -298,7 +309,47 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         game.Player.Do("click Win(Clone)/NewFunctionCharacter(Clone)/ClickSure");
         Assert.True(game.RunUntil(() => game.Screen().Contains("MainMap_0")));
         Assert.DoesNotContain("Win(Clone)", game.Screen());
+
+        // logged in again at the hamsters' story (the server's step 6): told on the map (its pointer pressed), level 3's battle
+        // shows its guide; the pause leaves it
+        game.LogInAgain("\"story\":[[\"0\",\"18\"]]", "\"story\":[[\"0\",\"6\"]]");
+        game.Player.Do("click Canvas/MainMap/MapButton");
+        game.Player.Do("frames 30");
+        game.Player.Do("click GuideViewManager/guideMainCanvas/mapGuideCanvasParent");
+        game.Tap("Levels/3");
+        game.Player.Do("click " + Start);
+        Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_2(Clone)"), 900));
+        game.Player.Do("click GuideBattle_2(Clone)/ClickSure");
+        game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton");
+        game.Player.Do("click BattleScene(Clone)/DownScene/pauseButton/ParentTransform/PauseDialog(Clone)/Board/BackMap");
+        Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+
+        // logged in again at the pets' training (the server's step 10) with pet 0: from its card to the details' close, each
+        // pointed button moves the guide on (the sync after the level up answering the step it reached)
+        const string pet0 = "\"role\":[{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"0\"},";
+        game.LogInAgain("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"10\"]]", "\"role\":[", pet0);
+        string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
+        game.Player.Do("click Canvas/MainMap/GotoPet");
+        const string details = "Canvas/MainMap/CharacterDetailInfo(Clone)";
+        string card = "Canvas/MainMap/CharacterListPanel(Clone)/slidingPanelRectTransform/pagePanelPerfab(Clone)/characterSmallPanelGameObject(Clone)";
+        Follow(card, card + "/icon");
+        Follow(details + "/LevelUpButton");
+        game.Answer("SynchroDataAction/index", sync.Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"13\"]]").Replace("\"role\":[", pet0));
+        Follow(details + "/LevelUp/btnLevelUp");
+        Follow("Canvas/MainMap/CharacterLevelUpShow(Clone)/btnOk");
+        game.Restore("SynchroDataAction/index");
+        Follow(details + "/LevelUp/btnBack");
+        Follow(details + "/CloseButton");
         Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // The guide's pointer of its step stands on that object; a click on it (or on the button given) moves the guide on.
+    void Follow(string pointed, string click = null)
+    {
+        int step = GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide);
+        Assert.True(game.RunUntil(() => GameObject.Find(pointed + "/Guide_MainGuide_" + (GuideDataManager.MainGuideStep)step + "(Clone)") != null));
+        game.Player.Do("click " + (click ?? pointed));
+        Assert.True(game.RunUntil(() => GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide) == step + 1));
     }
 }
 
@@ -332,6 +383,8 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         game.Player.Do("press MainMap_0/Levels/1");
         game.Player.Do("release");
         Assert.True(game.RunUntil(() => game.Screen().Contains("小丸子，今天要去冒险吗？")));
+        // the guide's next step waits, hidden, until the story is told
+        Assert.DoesNotContain("Guide_MainGuide_EnterMapLevel1(Clone)", game.Screen());
         bool second = false;
         for (int i = 0; i < 10 && game.Screen().Contains("StoryBoardPrefab(Clone)"); i++)
         {

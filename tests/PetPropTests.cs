@@ -35,8 +35,9 @@ public class PetPropTests : IClassFixture<GameFixture>
     }
 
     const string Details = "Canvas/MainMap/CharacterDetailInfo(Clone)";
+    const string LevelUpShow = "Canvas/MainMap/CharacterLevelUpShow(Clone)";
 
-    // Closed as the test's own step (the list's own close button destroys the prefab's root, which a blank prefab is not).
+    // Closed as the test's own step (the props browser and its dialog: nothing a player reaches opens them).
     void Close(string path)
     {
         Object.Destroy(GamePlayer.Find(path));
@@ -48,14 +49,19 @@ public class PetPropTests : IClassFixture<GameFixture>
         return game.Sent(action).Count;
     }
 
-    // Job 21: the icon opens the pet's details; level up and star up send their requests, the pet is chosen for the fight,
-    // and locked pets are summoned from their stones, one chosen for the fight.
+    // Job 21: the icon opens the pet's details; level up and star up send their requests (the show of each closes by its OK),
+    // the pet is chosen for the fight, and locked pets are summoned from their stones (each new pet's panel closes by its
+    // OK), one chosen for the fight; the list's close goes back to the map.
     [Fact]
     public void PetsLevelUpStarUpFightAndSummonByTheirButtons()
     {
         string pets = OpenPets();
         Do("click " + Card(pets, 2) + "/icon");
         Assert.Contains("Name \"小玉\"", game.Screen());
+        // its stone's icon shows the stone's drop tip
+        Assert.Contains("stoneInfo (inactive)", game.Screen());
+        Do("click " + Details + "/StoneIcon");
+        Assert.DoesNotContain("stoneInfo (inactive)", game.Screen());
         int sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
         LevelUpToFour(10);
         Assert.Equal("1", game.Sent("PlayerRoleAction/upPlayerRoleLevel").Skip(sent).First()["roleID"]);
@@ -66,6 +72,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + Details + "/StarUp/OnClickStarUp");
         Assert.True(game.RunUntil(() => game.Screen().Contains("needGoldNum \"2000\"")));
         Assert.Equal("1", game.Sent("PlayerRoleAction/starUpLevel").Last()["roleID"]);
+        CloseShow("Canvas/MainMap/CharacterStarUpShow(Clone)/OnClickOK");
 
         Do("click " + Details + "/CloseButton");
         Assert.DoesNotContain("CharacterDetailInfo(Clone)", game.Screen());
@@ -74,8 +81,10 @@ public class PetPropTests : IClassFixture<GameFixture>
         System.Func<int> summoned = () => Do("tree").Split("pagePanelPerfab(Clone)#2")[0].Split("level \"1\"").Length - 1;
         Do("click " + Card(pets, 1) + "/treass/zhaohuan");
         Assert.True(game.RunUntil(() => summoned() == 1));
+        CloseShow(pets + "/CharacterInfo/NewRole(Clone)/OnClickOK");
         Do("click " + Card(pets, 1) + "#2/treass/zhaohuan");
         Assert.True(game.RunUntil(() => summoned() == 2));
+        CloseShow(pets + "/CharacterInfo/NewRole(Clone)/OnClickOK");
         Assert.Equal(new[] { "21", "26" }, game.Sent("PlayerRoleAction/syntheticRole").Select(r => r["propID"]));
 
         // the second is chosen for the fight of its colour from its details
@@ -88,11 +97,21 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("frames 2");
         Assert.Contains("shangchang (inactive)", game.Screen());
         Do("click " + Details + "/CloseButton");
-        Close(pets);
+        Do("click " + pets + "/ClickCloseButton");
+        Assert.DoesNotContain("CharacterListPanel(Clone)", game.Screen());
     }
 
-    // Levels pet 1 up from its details; the server's sync that follows answers it at level 4, star 1, with that much gold
-    // (2000), no germs and that many of its stones.
+    // A show's OK (its path) closes it.
+    void CloseShow(string ok)
+    {
+        string show = ok.Substring(0, ok.LastIndexOf('/'));
+        Assert.True(game.RunUntil(() => game.Screen().Contains(show.Substring(show.LastIndexOf('/') + 1))));
+        Do("click " + ok);
+        Assert.DoesNotContain(show.Substring(show.LastIndexOf('/') + 1), game.Screen());
+    }
+
+    // Levels pet 1 up from its details, and closes the level up's show; the server's sync that follows answers it at level 4,
+    // star 1, with that much gold (2000), no germs and that many of its stones.
     void LevelUpToFour(int stones, int golds = 2000)
     {
         string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
@@ -101,11 +120,12 @@ public class PetPropTests : IClassFixture<GameFixture>
             .Replace("{\"propID\":\"3\"", "{\"propID\":\"22\",\"propNum\":\"" + stones + "\"},{\"propID\":\"3\""));
         int syncs = Sent("SynchroDataAction/index");
         Do("click " + Details + "/LevelUpButton");
-        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Do("click " + Details + "/LevelUp/btnLevelUp");
         Assert.True(game.RunUntil(() => Sent("SynchroDataAction/index") > syncs));
         Do("frames 30");
         game.Restore("SynchroDataAction/index");
-        Do("click " + Details + "/LevelUp/OnClickLevelUpBack");
+        CloseShow(LevelUpShow + "/btnOk");
+        Do("click " + Details + "/LevelUp/btnBack");
     }
 
     // Job 21: starring up short of gold opens the tip of missing gold: cancel closes it, OK opens the gold wheel, whose
@@ -144,12 +164,13 @@ public class PetPropTests : IClassFixture<GameFixture>
         sent = Sent("PlayerRoleAction/upPlayerRoleLevel");
         Do("click " + Details + "/StarUp/OnClickStarUpBack");
         Do("click " + Details + "/LevelUpButton");
-        Do("click " + Details + "/LevelUp/OnClickLevelUp");
+        Do("click " + Details + "/LevelUp/btnLevelUp");
         Do("click " + pets + "/LevelUpCanvas/CharacterPrefabs(Clone)/CharacterShopStart");
         Assert.True(game.RunUntil(() => Sent("PlayerRoleAction/upPlayerRoleLevel") > sent));
         Assert.Equal("[{\"shopID\":37,\"shopNum\":1}]", game.Sent("PlayerShopAction/buyRoleUpMaterial").Single()["propArr"]);
+        CloseShow(LevelUpShow + "/btnOk");
         Do("click " + Details + "/CloseButton");
-        Close(pets);
+        Do("click " + pets + "/ClickCloseButton");
     }
 
     // Job 22: the backpack as the map's backpack button opens it; returns its path.
