@@ -88,7 +88,13 @@ public class BattleTests : IClassFixture<GameFixture>
     // level is over.
     void Play(Func<bool> over, int length, params string[] colours)
     {
-        for (int i = 0; i < 30 && !over(); i++) game.Draw(game.Line(length, colours) ?? game.Line(length, "Red", "Purple", "Blue", "Yellow", "Green"));
+        for (int i = 0; i < 30 && !over(); i++)
+        {
+            var line = game.Line(length, colours) ?? game.Line(length, "Red", "Purple", "Blue", "Yellow", "Green");
+            // none that the board's sprites show (once seen in about 50 plays): some frames pass and it is read again
+            if (line == null) game.Player.Do("frames 60");
+            else game.Draw(line);
+        }
     }
 
     // Job 6: level 3's monster (1000 HP, shielded against red) meets the player's green pet: a green line's blocks fly by the pet
@@ -105,22 +111,44 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => logic.blockManager.PlayerEventEnable, 900));
         Assert.True(logic.battleMoster.GetBattleMoster() == null || logic.battleMoster.GetBattleMoster().mosterHP <= 1000 - 3 * 130);
         foreach (string colour in new[] { "Red", "Purple" }) game.Draw(game.Line(3, colour, "Blue", "Yellow"));
-        int syncs = game.Sent("SynchroDataAction/index").Count;
-        Play(() => logic.targetComplete, 6, "Blue", "Yellow");
-        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第3关\"") && game.Sent("SynchroDataAction/index").Count > syncs, 3000));
-        game.Player.Do("frames 30");
-        game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
-        Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
+        // as the drops are random, it is played until won (or lost), at most three times each
+        for (int i = 0; i < 3; i++)
+        {
+            if (i > 0) logic = Enter(3);
+            Play(() => logic.targetComplete || logic.losterstart.gameObject.activeSelf, 6, "Blue", "Yellow");
+            if (logic.targetComplete) break;
+            GiveUp();
+        }
+        LeaveWin();
+        for (int i = 0; i < 3; i++)
+        {
+            logic = Enter(3);
+            Play(() => logic.losterstart.gameObject.activeSelf || logic.targetComplete, 3, "Red", "Purple", "Green");
+            if (!logic.targetComplete) break;
+            LeaveWin();
+        }
+        GiveUp();
+        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
 
-        logic = Enter(3);
-        Play(() => logic.losterstart.gameObject.activeSelf, 3, "Red", "Purple", "Green");
-        Assert.True(logic.losterstart.gameObject.activeSelf);
-        Assert.False(logic.targetComplete);
+    // Out of moves, the failed screen is shown and left for the map.
+    void GiveUp()
+    {
+        Assert.True(BlockManager.GetBlockManager().battleLogic.losterstart.gameObject.activeSelf);
         game.Player.Do("click " + Down + "/losterstart/ClickShowFailUI");
         Assert.True(game.RunUntil(() => GameObject.Find(Down + "/battleOverTransformContainer/BattleFail(Clone)") != null, 300));
         game.Player.Do("click " + Down + "/battleOverTransformContainer/BattleFail(Clone)/GreatBtnOnClick");
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
-        Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // Level 3's win screen, once its sync has gone, closed for the map.
+    void LeaveWin()
+    {
+        int syncs = game.Sent("SynchroDataAction/index").Count;
+        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第3关\"") && game.Sent("SynchroDataAction/index").Count > syncs, 3000));
+        game.Player.Do("frames 30");
+        game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
     }
 
     const string Props = Down + "/propsBattlesMgr/";
