@@ -630,6 +630,7 @@ public static class Prefabs
     public static readonly Dictionary<string, string> Screens = new Dictionary<string, string>
     {
         ["ShopMain"] = "ShopPrefabVertical",
+        ["VipShopMain"] = "VipShopPrefab",
         ["BuyEnergyBoard"] = "EnergyBoard",
         ["CopyBattleMain"] = "CopyBattle",
         ["TimedChallengeView"] = "TimedChallenge",
