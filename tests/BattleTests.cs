@@ -23,7 +23,7 @@ public class BattleTests : IClassFixture<GameFixture>
     // Level n as a user starts it, once the answers still on their way from the battle before (its sync) have landed.
     BattleLogic Enter(int level)
     {
-        game.Player.Do("frames 100");
+        Assert.True(game.Answered());
         Frames.Errors.Clear();
         return game.EnterLevel(level);
     }
@@ -43,7 +43,8 @@ public class BattleTests : IClassFixture<GameFixture>
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第1关\""), 1500));
         Assert.Contains("scoretext \"" + logic.totalScore + "\"", game.Screen());
-        Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs, 600));
+        // the close waits for the sync's answer
+        Assert.True(game.Answered("SynchroDataAction/index", syncs + 1));
         Assert.Contains(game.Sent("SynchroDataAction/index").Last().Values, v => v.Contains("\"levelID\":1") || v.Contains("\"levelID\":\"1\""));
         game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
         Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
@@ -141,12 +142,12 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
     }
 
-    // Level 3's win screen, once its sync has gone, closed for the map.
+    // Level 3's win screen, once its sync is answered, closed for the map.
     void LeaveWin()
     {
         int syncs = game.Sent("SynchroDataAction/index").Count;
-        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第3关\"") && game.Sent("SynchroDataAction/index").Count > syncs, 3000));
-        game.Player.Do("frames 30");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("levelName \"第3关\""), 3000));
+        Assert.True(game.Answered("SynchroDataAction/index", syncs + 1));
         game.Player.Do("click Win(Clone)/Canvas/WinBoard/OnClickClose");
         Assert.True(game.RunUntil(() => game.Screen().Contains("\nMainMap_0\n")));
     }
@@ -179,7 +180,7 @@ public class BattleTests : IClassFixture<GameFixture>
     public void PropsAreUsedOnACellAndBoughtForDiamondsWhenOut()
     {
         const string Dialog = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)/";
-        game.Player.Do("frames 100");
+        Assert.True(game.Answered());
         Frames.Errors.Clear();
         game.Tap("Levels/3");
         game.Player.Do("click " + Dialog + "preItems0");

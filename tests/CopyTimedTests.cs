@@ -75,7 +75,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         int syncs = game.Sent("SynchroDataAction/index").Count;
         Play(false, () => Object.FindObjectOfType<DuplicateLevelLose>() != null);
         Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateLosePrefabs(Clone)"), 300));
-        Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
+        Assert.True(game.Answered("SynchroDataAction/index", syncs + 1));
         Do("click PlayerInfoUI/PlayerInfoUICanvas/DuplicateLosePrefabs(Clone)/Close");
         Assert.True(game.RunUntil(() => CopyBattleMain.instance != null));
 
@@ -84,7 +84,8 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         StartCopyLevel(Copy + "/Levels/Level2");
         Play(true, () => Object.FindObjectOfType<DuplicateLevelWin>() != null);
         const string win = "PlayerInfoUI/PlayerInfoUICanvas/DuplicateWinPrefabs(Clone)";
-        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateWinPrefabs(Clone)") && game.Sent("SynchroDataAction/index").Count > syncs + 1));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("DuplicateWinPrefabs(Clone)")));
+        Assert.True(game.Answered("SynchroDataAction/index", syncs + 2));
         game.Restore("SynchroDataAction/index");
         Assert.Single(Object.FindObjectsOfType<BattleLogic>());
         StartCopyLevel(win + "/NextLevel");
@@ -218,13 +219,13 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     }
 
     // Through the board's timed bar, until the scene is built, the server's settings arrived and the entry's sync (a passed
-    // level is shown again) landed (sync: one is due, as the first time the scene shows).
+    // level is shown again) is answered (sync: one is due, as the first time the scene shows).
     void EnterTimed(bool sync = true)
     {
         int syncs = game.Sent("SynchroDataAction/index").Count;
         OpenBoardBar(1);
         Assert.True(game.RunUntil(() => Application.loadedLevelName == "TimedChallengeScene"));
-        Assert.True(game.RunUntil(() => game.Screen().Contains("后重置\"") && (!sync || game.Sent("SynchroDataAction/index").Count > syncs), 600));
+        Assert.True(game.RunUntil(() => game.Screen().Contains("后重置\""), 600) && game.Answered("SynchroDataAction/index", sync ? syncs + 1 : 0));
         game.RunUntil(() => !TimedChallengeController.instance().view.isLocked, 300);
         Do("frames 20");
     }

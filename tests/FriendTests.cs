@@ -110,7 +110,7 @@ public class FriendTests : IClassFixture<GameFixture>
         // the nearby players' search asks for them again
         int asked = game.Sent("PlayerFriendInfoAction/getLoactionPlayer").Count;
         Click(add + "/LocationFriend(Clone)/OnClickSearch");
-        Assert.True(game.RunUntil(() => game.Sent("PlayerFriendInfoAction/getLoactionPlayer").Count == asked + 1 && game.Screen().Contains("藤木")));
+        Assert.True(game.Answered("PlayerFriendInfoAction/getLoactionPlayer", asked + 1) && game.Screen().Contains("藤木"));
         Click(add + "/LocationFriend(Clone)/FriendGrid/LocationRow(Clone)#2/btnAdd");
         Assert.True(game.RunUntil(() => game.Sent("PlayerFriendInfoAction/applyForFriend").Count == applied + 2));
         Assert.Equal(new[] { "100005", "100007" }, game.Sent("PlayerFriendInfoAction/applyForFriend").Skip(applied).Select(f => f["friendID"]));

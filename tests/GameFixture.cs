@@ -1,13 +1,16 @@
 // The game as the player program runs it: the server stand-in on loopback, a fresh save folder, and the start-up
 // scene; a test logs in once and then drives the game through the player's commands.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using WelroTro;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -44,7 +47,7 @@ public class GameFixture : IDisposable
         Player = new GamePlayer("http://127.0.0.1:" + port + "/", Path.Combine(DataDir, "save"), device);
         Player.Do("frames 5");
         Player.Do("click Canvas/StartButton/TouristLoginButton");
-        RunUntil(() => Application.loadedLevelName == "MapScene" && Frames.frameCount > 0, 300);
+        Assert.True(RunUntil(() => Application.loadedLevelName == "MapScene" && Frames.frameCount > 0, 900));
         Player.Do("frames 10");
     }
 
@@ -161,6 +164,8 @@ public class GameFixture : IDisposable
         Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
         Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
         Assert.True(RunUntil(() => Application.loadedLevelName == "Loading" && GameObject.Find("StartButton") != null));
+        // what was asked before takes its answer first, which a late sync would otherwise undo
+        Assert.True(Answered());
         // the last energy point came just now
         string answer = sync.Replace("2026-12-10 08:00:00", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         for (int i = 0; i + 1 < changes.Length; i += 2) answer = answer.Replace(changes[i], changes[i + 1]);
@@ -194,6 +199,20 @@ public class GameFixture : IDisposable
         {
             return Server.Requests.Where(r => r.Key == action).Select(r => r.Value).ToList();
         }
+    }
+
+    // Frames until the game has taken the server's answers (the game's WelrotroHttp keeps a request until it hands its answer
+    // on): with an action, until the server has been asked for it that many times in all and no request for it waits; without,
+    // until no request waits.
+    public bool Answered(string action = null, int asked = 0)
+    {
+        FieldInfo list = typeof(WelrotroHttp).GetField("m_HttpRequestList", BindingFlags.NonPublic | BindingFlags.Instance);
+        return RunUntil(() =>
+        {
+            var waiting = (ArrayList)list.GetValue(WelrotroHttp.instance()) ?? new ArrayList();
+            return (action == null || Sent(action).Count >= asked)
+                && !waiting.Cast<WelrotroHttpRequest>().Any(r => action == null || r.m_requestURL.Contains("/" + action + "/"));
+        });
     }
 
     // The texts the screen shows under an object path (or everywhere).

@@ -303,8 +303,7 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         game.Draw((0, 0), (1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(game.RunUntil(() => game.Screen().Contains("NewFunctionCharacter(Clone)"), 1500));
         // once the win's sync is answered, its sure goes on as the win screen's close does: the map shows again
-        Assert.True(game.RunUntil(() => game.Sent("SynchroDataAction/index").Count > syncs));
-        game.Player.Do("frames 30");
+        Assert.True(game.Answered("SynchroDataAction/index", syncs + 1));
         Assert.DoesNotContain("MainMap_0", game.Screen());
         game.Player.Do("click Win(Clone)/NewFunctionCharacter(Clone)/ClickSure");
         Assert.True(game.RunUntil(() => game.Screen().Contains("MainMap_0")));
@@ -325,7 +324,7 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
 
         // logged in again at the pets' training (the server's step 10) with pet 0: from its card to the details' close, each
-        // pointed button moves the guide on (the sync after the level up answering the step it reached)
+        // pointed button moves the guide on (the sync after the level up answering the step it reached, taken before the next)
         const string pet0 = "\"role\":[{\"roleID\":\"0\",\"roleLevel\":\"1\",\"roleStar\":\"1\",\"fightStatus\":\"0\"},";
         game.LogInAgain("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"10\"]]", "\"role\":[", pet0);
         string sync = File.ReadAllText(Path.Combine(game.DataDir, "server", "SynchroDataAction", "index.json"));
@@ -335,9 +334,11 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
         Follow(card, card + "/icon");
         Follow(details + "/LevelUpButton");
         game.Answer("SynchroDataAction/index", sync.Replace("\"story\":[[\"0\",\"8\"]]", "\"story\":[[\"0\",\"13\"]]").Replace("\"role\":[", pet0));
+        int synced = game.Sent("SynchroDataAction/index").Count;
         Follow(details + "/LevelUp/btnLevelUp");
-        Follow("Canvas/MainMap/CharacterLevelUpShow(Clone)/btnOk");
+        Assert.True(game.Answered("SynchroDataAction/index", synced + 1));
         game.Restore("SynchroDataAction/index");
+        Follow("Canvas/MainMap/CharacterLevelUpShow(Clone)/btnOk");
         Follow(details + "/LevelUp/btnBack");
         Follow(details + "/CloseButton");
         Assert.Empty(Frames.Errors.Select(e => e.Message));

@@ -121,8 +121,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         int syncs = Sent("SynchroDataAction/index");
         Do("click " + Details + "/LevelUpButton");
         Do("click " + Details + "/LevelUp/btnLevelUp");
-        Assert.True(game.RunUntil(() => Sent("SynchroDataAction/index") > syncs));
-        Do("frames 30");
+        Assert.True(game.Answered("SynchroDataAction/index", syncs + 1));
         game.Restore("SynchroDataAction/index");
         CloseShow(LevelUpShow + "/btnOk");
         Do("click " + Details + "/LevelUp/btnBack");

@@ -1,6 +1,6 @@
 // The screens the player opens on the map with the player's `open`: each opens on the example data without an
 // exception. (Parts of a screen open with it: the activity group in ActivityCenter, the backpack pages in
-// BackPackweizhi, the VIP details in VipShopMain; the battle's dialogs are the battle tests'.)
+// BackPackweizhi; the battle's dialogs are the battle tests'.)
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -37,7 +37,7 @@ public class ScreenTests : IClassFixture<GameFixture>
             Frames.Errors.Clear();
             game.Player.Do("open " + screen);
             // its server answers land while it is open
-            game.Player.Do("frames 15");
+            Assert.True(game.Answered());
             string error = Frames.Errors.Count == 0 ? null : screen + ": " + Frames.Errors[0];
             // closed as the test's own step (a panel opened without its activity has no pack to let go of)
             Object.Destroy(GameObject.Find("Canvas").transform.Find(screen).gameObject);

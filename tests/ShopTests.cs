@@ -45,6 +45,7 @@ public class ShopTests : IClassFixture<GameFixture>
         game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/TopBtns/UserBtn");
         game.Player.Do("click Canvas/MainMap/BagParent/settin(Clone)/ObjUser/BtnQuit");
         Assert.True(game.RunUntil(() => Application.loadedLevelName == "Loading" && Shown("StartButton")));
+        Assert.True(game.Answered());
         string answer = sync, loginAnswer = login;
         for (int i = 0; i + 1 < changes.Length; i += 2)
         {
@@ -125,8 +126,7 @@ public class ShopTests : IClassFixture<GameFixture>
         Assert.Equal("(已选3)", Text("PlayerInfoUI/PlayerInfoUICanvas/AskEnergy(Clone)/chooseNum"));
         int asked = game.Sent("PlayerFriendAction/sendFriendMail").Count;
         Click("PlayerInfoUI/PlayerInfoUICanvas/AskEnergy(Clone)/ClickButtonSend");
-        Assert.True(game.RunUntil(() => game.Sent("PlayerFriendAction/sendFriendMail").Count > asked));
-        game.Player.Do("frames 10");
+        Assert.True(game.Answered("PlayerFriendAction/sendFriendMail", asked + 1));
         var request = game.Sent("PlayerFriendAction/sendFriendMail").Skip(asked).First();
         Assert.Equal("2", request["type"]);
         Assert.False(string.IsNullOrEmpty(request["accepterID"]));

@@ -88,8 +88,7 @@ public class StartTests : IClassFixture<GameFixture>
         game.Answer("LoginGame/login", "{\"status\":0,\"info\":{\"message\":\"账号已被冻结\"},\"data\":{}}");
         int sent = game.Sent("LoginGame/login").Count;
         game.Player.Do("click Canvas/StartButton/TouristLoginButton");
-        game.RunUntil(() => game.Sent("LoginGame/login").Count > sent);
-        game.Player.Do("frames 20");
+        Assert.True(game.Answered("LoginGame/login", sent + 1));
         RestoreLogin();
         Assert.Contains("账号已被冻结", game.Screen());
         Assert.Equal("Loading", Application.loadedLevelName);
