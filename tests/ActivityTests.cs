@@ -29,12 +29,13 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         return "Canvas/MainMap/Activity/Parent/ActivityCenterPanel(Clone)";
     }
 
-    // Chooses an activity's tab and waits until its panel shows the text.
+    // Chooses an activity's tab and waits until its panel, shown, shows the text (a tab may bear it too).
     string Choose(string tab, string panel, string shows)
     {
         game.Player.Do("click " + centre + "/ActivityGridScroll/ActivityGroup/Grid/ActivityGroup" + tab + "Item(Clone)/btn");
-        Assert.True(game.RunUntil(() => game.Screen().Contains(panel + "(Clone)") && game.Screen().Contains(shows)));
-        return centre + "/" + panel + "(Clone)";
+        panel = centre + "/" + panel + "(Clone)";
+        Assert.True(game.RunUntil(() => game.Screen(panel).Contains(shows)));
+        return panel;
     }
 
     void Click(string path)
@@ -120,7 +121,7 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
     [Fact]
     public void TheChengqiPanelLeadsToTheLoginRewardsAndTheRechargeFormSendsThePhoneNumber()
     {
-        string chengqi = Choose("Chengqi", "ActivityChengqiSmallPanel", "橙汽登录");
+        string chengqi = Choose("Chengqi", "ActivityChengqiSmallPanel", "<chengqi_bg>");
         Click(chengqi);
         Assert.True(game.RunUntil(() => game.Screen().Contains("ActivityLoginRewardSmallPanel(Clone)")));
         string recharge = Choose("Recharge", "ActivityRechargeSmallPanel", "0/168");

@@ -215,10 +215,33 @@ public class GameFixture : IDisposable
         });
     }
 
-    // The texts the screen shows under an object path (or everywhere).
-    public string Screen()
+    // The texts the screen shows under an object path (its line and those under it; "" when it isn't there), or everywhere.
+    public string Screen(string path = null)
     {
-        return Player.Do("tree");
+        string tree = Player.Do("tree");
+        if (path == null) return tree;
+        var names = new List<string>();
+        var shown = new System.Text.StringBuilder();
+        int depth = -1;
+        foreach (string line in tree.Split('\n'))
+        {
+            string name = line.TrimStart(' ');
+            int level = (line.Length - name.Length) / 2;
+            if (depth >= 0 && level <= depth) break;
+            if (depth >= 0)
+            {
+                shown.AppendLine(line);
+                continue;
+            }
+            names.RemoveRange(level, names.Count - level);
+            names.Add(Regex.Replace(name, @" (\(inactive\)|[""<@\[]).*$", ""));
+            if (string.Join("/", names) == path)
+            {
+                depth = level;
+                shown.AppendLine(line);
+            }
+        }
+        return shown.ToString();
     }
 
     public void Dispose()
