@@ -47,8 +47,12 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     public void TheCopyLevelsOpenFromTheMapAndTheCurrentStoneEntersItsLevel()
     {
         int sent = game.Sent("PlayerLevelAction/getCopyLevelReward").Count;
+        // a day and a half: "1天…" until long after the test (the example's 86400 s reads so only until the clock's first tick)
+        const string reward = "PlayerLevelAction/getCopyLevelReward";
+        game.Answer(reward, File.ReadAllText(Path.Combine(game.DataDir, "server", reward + ".json")).Replace("\"secondNum\":86400", "\"secondNum\":129600"));
         OpenCopy();
-        Assert.True(game.Sent("PlayerLevelAction/getCopyLevelReward").Count > sent);
+        game.Restore(reward);
+        Assert.True(game.Sent(reward).Count > sent);
         Assert.Contains("剩余重置时间: <color=#51ff51><size=44>1天", game.Screen());
         Do("click " + Copy + "/ClickInfo");
         Assert.DoesNotContain("info (inactive)", game.Screen());
