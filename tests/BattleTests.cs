@@ -228,7 +228,8 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Contains("name \"小炸弹\"", game.Screen());
         Assert.Contains("price \"60\"", game.Screen());
         game.Player.Do("click " + Buy + "BuyButton");
-        game.Player.Do("frames 10");
+        // the diamond shop comes from its pack, loaded in the background
+        Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<VipShopMain>() != null));
         Assert.Contains("BuyPrefab(Clone) (inactive)", game.Screen());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<VipShopMain>());
         Assert.Equal(sent, game.Sent("PlayerShopAction/playerBuyGoods").Count);

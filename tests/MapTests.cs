@@ -42,6 +42,8 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     public void TappingALevelOpensItsEntryDialog()
     {
         game.Tap("Levels/1");
+        // the friends' ranking comes with the server's answer
+        Assert.True(game.RunUntil(() => game.Screen().Contains("Name \"花轮\"")));
         string screen = game.Screen();
         Assert.Contains("move \"请在10步内通关\"", screen);
         Assert.Contains("text1 \"6\"", screen);

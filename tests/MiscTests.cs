@@ -131,12 +131,15 @@ public class MiscTests : IClassFixture<GameFixture>
 
     // ---- 25: sweepstake ----
 
+    const string Cat = "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
+
     // The fortune cat as the map's lucky cat opens it; returns its path.
     string OpenFortuneCat()
     {
         Do("click Canvas/MainMap/catbutton");
-        Do("frames 3");
-        return "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
+        // it is built once its pack is in
+        Assert.True(game.RunUntil(() => game.Screen(Cat).Length > 0));
+        return Cat;
     }
 
     // The gold wheel (a pet's star up short of gold reaches it: PetPropTests): open.

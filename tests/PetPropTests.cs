@@ -199,8 +199,8 @@ public class PetPropTests : IClassFixture<GameFixture>
     public void UnlockingASlotWithTooFewDiamondsShowsTheDialog()
     {
         Do("click Canvas/MainMap/catbutton");
-        Do("frames 3");
         const string cat = "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
+        Assert.True(game.RunUntil(() => game.Screen(cat).Length > 0));
         // the day's free draw, then one for 50 diamonds
         for (int i = 0; i < 2; i++)
         {
