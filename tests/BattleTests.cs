@@ -231,7 +231,6 @@ public class BattleTests : IClassFixture<GameFixture>
         // the diamond shop comes from its pack, loaded in the background
         Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<VipShopMain>() != null));
         Assert.Contains("BuyPrefab(Clone) (inactive)", game.Screen());
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<VipShopMain>());
         Assert.Equal(sent, game.Sent("PlayerShopAction/playerBuyGoods").Count);
         LeaveBattle();
     }
