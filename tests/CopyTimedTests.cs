@@ -46,9 +46,9 @@ public class CopyTimedTests : IClassFixture<GameFixture>
     [Fact]
     public void TheCopyLevelsOpenFromTheMapAndTheCurrentStoneEntersItsLevel()
     {
-        int sent = game.Sent("PlayerLevelAction/getCopyLevelReward").Count;
-        // a day and a half: "1天…" until long after the test (the example's 86400 s reads so only until the clock's first tick)
         const string reward = "PlayerLevelAction/getCopyLevelReward";
+        int sent = game.Sent(reward).Count;
+        // a day and a half: "1天…" until long after the test (the example's 86400 s reads so only until the clock's first tick)
         game.Answer(reward, File.ReadAllText(Path.Combine(game.DataDir, "server", reward + ".json")).Replace("\"secondNum\":86400", "\"secondNum\":129600"));
         OpenCopy();
         game.Restore(reward);
