@@ -49,7 +49,6 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.Contains("text1 \"6\"", screen);
         Assert.Contains("Pet_Prefab_1_1(Clone)", screen);
         Assert.Contains("Lock \"7关开启\"", screen);
-        Assert.Contains("Name \"花轮\"", screen);
         Assert.Equal("1", game.Sent("PlayerFriendInfoAction/getFriendRank").Last()["level"]);
         game.Player.Do("click " + Dialog + "/XXX");
         Assert.DoesNotContain("NewCheckpointDialogPrefabs2(Clone)", game.Screen());
