@@ -20,7 +20,7 @@ public static class AssetResourceInitializer
             {
                 _name = "mainTexture";
             }
-            _temp.Add(_name, _tempObject);
+            if (!_temp.ContainsKey(_name)) _temp.Add(_name, _tempObject);
         }
         return _temp;
     }
