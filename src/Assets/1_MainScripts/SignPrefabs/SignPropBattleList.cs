@@ -40,7 +40,7 @@ public class SignPropBattleList : MonoBehaviour
 	}
 	private static SignPropBattleList _instance = null;
 	public static SignPropBattleList GetInstance() {
-		if (_instance == null) {
+		if (ReferenceEquals(_instance, null)) {
 			_instance = new SignPropBattleList();
 		}
 		return _instance;
