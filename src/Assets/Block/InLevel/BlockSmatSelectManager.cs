@@ -8,7 +8,10 @@ public class BlockSmatSelectManager : MonoBehaviour {
 	public static BlockSmatSelectManager GetInstance()
 	{
 		if (_instance == null) {
-			_instance = new BlockSmatSelectManager ();
+			_instance = FindObjectOfType<BlockSmatSelectManager> ();
+			if (_instance == null) {
+				_instance = new GameObject ("BlockSmatSelectManager").AddComponent<BlockSmatSelectManager> ();
+			}
 		}
 		return _instance;
 	}
