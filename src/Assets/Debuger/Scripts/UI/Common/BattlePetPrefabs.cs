@@ -224,7 +224,7 @@ public class BattlePetPrefabs : MonoBehaviour
         {
             num = playerCharacterData.level;
         }
-        if (playerCharacterData.level > 20)
+        if (num > 20)
         {
             num = 20;
         }
@@ -254,7 +254,10 @@ public class BattlePetPrefabs : MonoBehaviour
             petTU.color = new Color(1, 1, 1);
         }
         petTU.SetNativeSize();
-        AddPart(playerCharacterData);
+        if (playerCharacterData != null)
+        {
+            AddPart(playerCharacterData);
+        }
     }
     private string GetName(string str)
     {
