@@ -56,7 +56,7 @@ public class UGUI3DTo2D
     /// <param name="twoDWorldPos">World position.</param>
     public Vector3 TwoDWorldGetUIPos(Vector3 twoDWorldPos)
     {
-        TwoDWorldPos = WorldCamera.WorldToScreenPoint(twoDWorldPos);
+        TwoDWorldPos = TwoDWorldCamera.WorldToScreenPoint(twoDWorldPos);
         UIPos = UICamera.ScreenToWorldPoint(new Vector3(TwoDWorldPos.x, TwoDWorldPos.y, canvas.planeDistance));
         return UIPos;
     }
