@@ -139,6 +139,10 @@ public class MailPanel : MonoBehaviour
         {
             LinesGameHttpByPhp.GetInstance().GetFriendMailListByPHP(InitFirendData);
         }
+        else if(curMailType == MailType.Type_AddFriend)
+        {
+            LinesGameHttpByPhp.GetInstance().GetAddFriendMailListByPHP(InitAddFirendData);
+        }
 
         //界面选择Tab
         SelectTopButton((int)curMailType,true);
