@@ -151,6 +151,12 @@ public class Achievement : MonoBehaviour
         int count1 = 0;
         int count2 = 0;
         int count3 = achievements.Count - 8;
+        int taken = 0;  //已领取的成就数
+        for (int k = 0; k < achievements.Count; k++)
+        {
+            if (achievements[k] != null && achievements[k].yesorno && achievements[k].lingqu)
+                taken++;
+        }
 
         int number1 = 0;
         int number2 = 0;
@@ -165,7 +171,7 @@ public class Achievement : MonoBehaviour
                 if (!achievementbiap1.yesorno)
                 {
                     AchievementPrefabs = Prefabsone;
-                    AchievementTask(i-count2, achievementbiap1, count3);
+                    AchievementTask(i + count1 + count2 - taken + 1, achievementbiap1, count3);
 
                 }
                 else
