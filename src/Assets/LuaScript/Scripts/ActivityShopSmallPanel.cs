@@ -94,6 +94,10 @@ public class ActivityShopSmallPanel : MonoBehaviour
 
     void BuySuccess(ShopData data)
     {
+        if (this.data == null || !object.ReferenceEquals(data, this.data.activityShopData))
+        {
+            return;
+        }
         //类型数组
         List<AwardData> list = new List<AwardData>();
 
