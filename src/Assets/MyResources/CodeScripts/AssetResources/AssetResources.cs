@@ -377,7 +377,7 @@ public class AssetResources : MonoBehaviour
 				break;
 				
 			case "group_assets":
-				md5 = new Dictionary<string,string>();
+				packageMd5 = new Dictionary<string,string>();
 				foreach (JSONObject _groupAsset in _assetData.list[i].list)
 				{
 					string _groupType = _groupAsset.GetField("type").str;
@@ -447,7 +447,7 @@ public class AssetResources : MonoBehaviour
 		bool ret=false;
 		if(packageNameAssets.ContainsKey(_assetName)&&nameAssets.ContainsKey(_assetName))
 		{
-			if(packageMd5[_assetName]!=md5[_assetName])
+			if(packageMd5[_assetName]==md5[_assetName])
 			{
 				ret=true;
 			}
@@ -1008,9 +1008,9 @@ public class AssetResources : MonoBehaviour
 	private List<Asset> advanceNeedLoadList;
 	public void AdvanceLoad ()
 	{
-		__advanceLoadedCount = 0;
 		advanceLoadingCount = 0;
 		advanceNeedLoadList = GetNeedAdvanceAssets ();
+		__advanceLoadedCount = 0;
 		StartCoroutine (AdvanceReadyLoad ());
 	}
 	
