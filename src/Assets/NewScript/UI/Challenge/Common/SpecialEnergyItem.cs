@@ -99,7 +99,7 @@ public class SpecialEnergyItem : MonoBehaviour
             	break;
 		}
 		ShopData data =ShopDataList.GetInstance().GetShopdata(ShopId);
-		if (PlayerInfo.instance.playerData.playerDiamonds < data.Item_SpendData.Value)
+		if (data.Item_SpendData.Types == WelroTro.Data.Shop.SpendType.Type_Diamond && PlayerInfo.instance.playerData.playerDiamonds < data.Item_SpendData.Value)
 		{
 			isCanBuy = false;
 			VipShopMain.OpenShopPanel("PlayerInfoUICanvas",WelroTro.Data.Shop.ShopType.Type_Diamond, DiamondCallBack);
