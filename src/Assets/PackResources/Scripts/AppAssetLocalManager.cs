@@ -112,9 +112,13 @@ public class AppAssetLocalManager
         #endif
 
 		AssetResources.instance.StartCoroutine(LoadFile(url, (_text) => {
+			bool failed = _text == null;
+			if (failed)
+				_text = LoadLocalFileText(AssetInfoJsonName) ?? Resources.Load("Version/" + Path.GetFileNameWithoutExtension(AssetInfoJsonName)).ToString();
 			if (_callback != null)
 				_callback(_text);
-			WriteFileToLocal(AssetInfoJsonName, _text, AssetResources.instance.assetInfoVersion);
+			if (!failed)
+				WriteFileToLocal(AssetInfoJsonName, _text, AssetResources.instance.assetInfoVersion);
 
 		}));
     }
@@ -134,7 +138,7 @@ public class AppAssetLocalManager
         {
             yield return 0;
         }
-        string _text = _www.text;
+        string _text = string.IsNullOrEmpty(_www.error) ? _www.text : null;
         float _speed = _www.size / 1024 / (Time.realtimeSinceStartup - _time);
         AssetResources.instance.currentLoadSpeed = _speed;
         _action(_text);
