@@ -93,7 +93,7 @@ public class CharacterShop : MonoBehaviour
 						CharacterShopIcon[num].SetNativeSize();
 						ShopChildTransform(num);
 						ShopNumberText[num].text = characterLevelOrGrowDataGoods.count - playerData.playerVirus + string.Empty;
-						int num2 = (characterLevelOrGrowDataGoods.count - playerData.playerVirus) / ShopDataVires.Item_PropCount;
+						int num2 = (characterLevelOrGrowDataGoods.count - playerData.playerVirus + ShopDataVires.Item_PropCount - 1) / ShopDataVires.Item_PropCount;
 						Shaderss += 2 * num2;
 						num++;
 					}
@@ -168,7 +168,7 @@ public class CharacterShop : MonoBehaviour
 						CharacterShopIcon[num4].SetNativeSize();
 						ShopChildTransform(num4);
 						ShopNumberText[num4].text = characterLevelOrGrowDataGoods2.count - playerData2.playerVirus + string.Empty;
-						int num5 = (characterLevelOrGrowDataGoods2.count - playerData2.playerVirus) / ShopDataVires.Item_PropCount;
+						int num5 = (characterLevelOrGrowDataGoods2.count - playerData2.playerVirus + ShopDataVires.Item_PropCount - 1) / ShopDataVires.Item_PropCount;
 						Shaderss += 2 * num5;
 						num4++;
 					}
