@@ -46,7 +46,7 @@ namespace WelroTro
             StreamWriter sw;
             string path = filePath;
             FileInfo t = new FileInfo(path + name);
-            if (!Directory.Exists(filePath))
+            if (!string.IsNullOrEmpty(filePath) && !Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
             }
@@ -56,7 +56,7 @@ namespace WelroTro
             }
             else
             {
-                DeleteFile(name);
+                t.Delete();
                 sw = t.CreateText();
             }
             //加密 
