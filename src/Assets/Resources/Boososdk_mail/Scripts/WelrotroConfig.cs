@@ -39,10 +39,16 @@ namespace WelroTro
 
         public void InitConfigData(bool success, string text, string error)
         {
-            if (!success || text.Equals(string.Empty) || text == null)
+            if (!success || string.IsNullOrEmpty(text))
             {
                 WelrotroLog.Debug(string.Empty + error);
-                InitConfigData(true, WelrotroCSVFile.GetInstance().LoadFile("Config_Data.csv"), string.Empty);
+                string retryText = WelrotroCSVFile.GetInstance().LoadFile("Config_Data.csv");
+                if (string.IsNullOrEmpty(retryText))
+                {
+                    configList = new ArrayList();
+                    return;
+                }
+                InitTextData(retryText);
                 return;
             }
             InitTextData(text);
@@ -64,8 +70,8 @@ namespace WelroTro
                 string[] texts = lines[i].Split(';');
                 configData = new WelrotroConfigData();
                 configData.key = texts[0];
-                configData.value = texts[1];
-                configData.desc = texts[2];
+                configData.value = texts.Length > 1 ? texts[1] : string.Empty;
+                configData.desc = texts.Length > 2 ? texts[2] : string.Empty;
                 configList.Add(configData);
             }
             WelrotroLog.Debug("configList ==== "+configList);
