@@ -165,6 +165,11 @@ public class ChangeGameObjectShowlayer : MonoBehaviour {
     // 非协程还原
     public void ResetUIObjectLayerNormal(GameObject selectUIObject, bool guideUIHasCanvas_, bool guideUICanvasOverrideSorting_, int guideUICanvasSortingOrder, bool guideUIHasGraphRaycaster_)
     {
+        GuideUIObjectSetCanvasLayer guideCanvasSetting = selectUIObject.GetComponent<GuideUIObjectSetCanvasLayer>();
+        if (guideCanvasSetting != null) {
+            Destroy(guideCanvasSetting);
+        }
+
         GraphicRaycaster rayCaster = selectUIObject.GetComponent<GraphicRaycaster>();
         if (!guideUIHasGraphRaycaster_) {
             if (rayCaster != null) {
