@@ -30,7 +30,7 @@ public class DontDestroyManager {
 	public static void ClearDontDestroys(bool destroy = true)
 	{
 		for (int i = dontDestroyList.Count - 1; i >= 0; --i) {
-			if (dontDestroyList[i] != null) {
+			if (destroy && dontDestroyList[i] != null) {
 				GameObject.Destroy(dontDestroyList[i]);
 			}
 			dontDestroyList.RemoveAt(i);
