@@ -57,7 +57,7 @@ public class TextFileReader : MonoBehaviour {
 		isSucceed = System.IO.File.Exists(localFile.Replace("file://", string.Empty));
 		if (!isSucceed) return null;
 		try {
-			byte[] data = System.IO.File.ReadAllBytes(localFile.Replace("file:///", string.Empty));
+			byte[] data = System.IO.File.ReadAllBytes(localFile.Replace("file://", string.Empty));
 			return data;
 		} catch (System.IO.IOException) {
 			
