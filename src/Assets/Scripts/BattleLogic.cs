@@ -93,7 +93,7 @@ public class BattleLogic : MonoBehaviour
     public static int GetIndex(int x, int y)
     {
         //超出地图范围
-        if (x < 0 || y < 0 || (y * MAP_SIZE_X + x) >= (MAP_SIZE_X * MAP_SIZE_Y))
+        if (x < 0 || y < 0 || x >= MAP_SIZE_X || (y * MAP_SIZE_X + x) >= (MAP_SIZE_X * MAP_SIZE_Y))
         {                
             return -1;
         }
