@@ -1947,6 +1947,7 @@ public class MapLevelWin : MonoBehaviour
             {
                 OnClickClose();
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg("网络连接失败", "PlayerInfoUICanvas");
+                yield break;
             }
 
             if (!GuideViewManager.instance.callStatShowWhenOnShow)
