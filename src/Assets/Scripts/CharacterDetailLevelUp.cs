@@ -226,6 +226,10 @@ public class CharacterDetailLevelUp : MonoBehaviour {
 		{
 			rewardAnim = Instantiate<GameObject>(CharacterListPanel.instance.CharacterLevelUpShow)as GameObject;
 		}
+		if (rewardAnim == null)
+		{
+			return;
+		}
 		if (MainMap_Change.changeInstance!=null)
 		{
 			rewardAnim.transform.SetParent(MainMap_Change.changeInstance.gameObject.transform);
