@@ -100,7 +100,7 @@ namespace WelroTro.Data.Level
                 {
                     mosterData.skillNumber = int.Parse(str[7]);
                 }
-                if (str.Length == 9 && str[8] != string.Empty)
+                if (str.Length >= 9 && str[8] != string.Empty)
                 {
                     mosterData.skillIconId = int.Parse(str[8]);
                 }
