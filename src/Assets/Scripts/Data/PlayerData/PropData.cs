@@ -101,6 +101,7 @@ namespace WelroTro.Data.PlayerData
             ret.Item_Skill_Value = baseData.Item_Skill_Value;
             ret.Item_Unlock_Level = baseData.Item_Unlock_Level;
             ret.Item_Unlock_Diamond = baseData.Item_Unlock_Diamond;
+            ret.Item_IconFileName = baseData.Item_IconFileName;
             ret.Item_Skill_SpecialData = BlockSpecial.Copy(baseData.Item_Skill_SpecialData);
             return ret;
         }
