@@ -51,6 +51,7 @@ namespace WelroTro.Data.PlayerData
             string[] parm = data.Split('\r');
             for (int i = 1; i < parm.Length; i++)
             {
+                if (string.IsNullOrEmpty(parm[i].Trim())) continue;
                 LuckDrawData playerLuckDrawData = new LuckDrawData();
                 //依次载入数值，顺序参见CSV表格
                 string[] paramOneline = parm[i].Split(';');
