@@ -22,7 +22,7 @@ public class NewTestPak : MonoBehaviour {
         }
         else
         {
-            GameObject gameObject = Instantiate(ab.Load("7")) as GameObject;
+            GameObject gameObject = ab != null ? Instantiate(ab.Load("7")) as GameObject : null;
             if (gameObject == null)
             {
                 Debuger.Log("Kong");
