@@ -21,7 +21,7 @@ namespace WelroTro
     }
     public class PackAgeDataList
     {
-        public  ArrayList packAgeDataList;
+        public  ArrayList packAgeDataList = new ArrayList();
         string CSVName = "PackageCSV.csv";
 
         public PackAgeDataList()
@@ -52,6 +52,10 @@ namespace WelroTro
 
             for (int i = 1; i < strArray.Length; i++)
             {
+                if (string.IsNullOrEmpty(strArray[i]))
+                {
+                    continue;
+                }
                 PackAgeData packAgeData = new PackAgeData();
                 string[] strlist = strArray[i].Split(';');
                 packAgeData.PackAgeName = strlist[0];
