@@ -22,7 +22,7 @@ namespace WelroTro
     public class PackAgeKeyDataList
     {
 
-        public ArrayList packAgeKeyDataList;
+        public ArrayList packAgeKeyDataList = new ArrayList();
         string CSVName = "PackAgeAboutKey.csv";
 
         List<string> NewList = new List<string>();
@@ -60,6 +60,10 @@ namespace WelroTro
             {
                 PackAgeKeyData packAgeKeyData = new PackAgeKeyData();
                 string[] strlist = strArray[i].Split(';');
+                if (strlist.Length < 2)
+                {
+                    continue;
+                }
                 string[] ketStr = strlist[1].Split(',');
 
                 packAgeKeyData.PackAgeName = strlist[0];
@@ -247,7 +251,7 @@ namespace WelroTro
                 Sprite sprite = null;
                  if (resourcePath != null)
                 {
-                    sprite = Resources.Load(resourcePath + objectKey) as Sprite;
+                    sprite = Resources.Load(resourcePath + objectKey, typeof(Sprite)) as Sprite;
 
                     return sprite;
                 }
@@ -267,7 +271,7 @@ namespace WelroTro
             }
             else
             {
-                Sprite sprite = ab.Load(objectKey) as Sprite;
+                Sprite sprite = ab.Load(objectKey, typeof(Sprite)) as Sprite;
                 return sprite;
             }
         }
