@@ -179,7 +179,7 @@ public class ActivityGroup : MonoBehaviour {
             ActivityData tmp = null;
             for (int i = 0; i < ActivityDataList.GetInstance().ActivityList.Count; i++) {
                 tmp = ActivityDataList.GetInstance().ActivityList[i];
-                if (tmp.Activity_Type == OpenType) {
+                if (tmp.Activity_Type == OpenType && i < groupItems.Length) {
 
                     GroupMove(i);
                     Selected(i);
