@@ -48,6 +48,11 @@ public class ActivityRechargeProgressCell : MonoBehaviour {
 
         float progressPercent = (float)now / (float)max;
         float fillerProgress = progressBarRootX + (progressBarMaxX - progressBarRootX) * progressPercent;
+        if (progressBar != null) {
+            Vector3 barPosition = progressBar.localPosition;
+            barPosition.x = fillerProgress;
+            progressBar.localPosition = barPosition;
+        }
 
         if (state == 1) {
             if (progressPercent < 1.0f) {
