@@ -57,7 +57,8 @@ public class Block : MonoBehaviour
                         return false;
                     }
                 }
-                return blockData.selectionProperties.selectable;
+                if (!blockData.isColorKey)
+                    return blockData.selectionProperties.selectable;
             }
             if (blockData.isColorKey)
             {
