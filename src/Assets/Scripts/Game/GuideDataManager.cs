@@ -347,14 +347,14 @@ public class GuideDataManager{
 	}
 	
 	public void CheckOpenLevelGuide(){
-		for(int i = (int)MainGuideStep.OpenLevel25; i < (int)MainGuideStep.OpenLevel180;i ++){
+		for(int i = Array.IndexOf(openlevelStep, MainGuideStep.OpenLevel25); i < Array.IndexOf(openlevelStep, MainGuideStep.OpenLevel180);i ++){
 			int assetStep = mainGuideStep;
-			if(assetStep <= i && i + 1 - (int)MainGuideStep.OpenLevel3 < openLevelGuide.Length){
+			if(assetStep <= (int)openlevelStep[i] && i + 1 < openLevelGuide.Length){
 				
-				if(PlayerInfo.instance.playerData.curLevel >= openLevelGuide[i + 1 - (int)MainGuideStep.OpenLevel3]){
-					mainGuideStep = i + 1;
-				}else if(PlayerInfo.instance.playerData.curLevel >= openLevelGuide[i - (int)MainGuideStep.OpenLevel3]){
-					mainGuideStep = i;
+				if(PlayerInfo.instance.playerData.curLevel >= openLevelGuide[i + 1]){
+					mainGuideStep = (int)openlevelStep[i + 1];
+				}else if(PlayerInfo.instance.playerData.curLevel >= openLevelGuide[i]){
+					mainGuideStep = (int)openlevelStep[i];
 				}
 				
 				
@@ -511,6 +511,9 @@ public class GuideDataManager{
 					}
 				}
 				
+				if(string.IsNullOrEmpty(path)){
+					return false;
+				}
 				GameObject panelPrefab = Resources.Load(path) as GameObject;
 				
 				GameObject panelGO = UnityEngine.Object.Instantiate(panelPrefab) as GameObject;
