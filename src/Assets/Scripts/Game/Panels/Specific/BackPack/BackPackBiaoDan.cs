@@ -50,12 +50,14 @@ public class BackPackBiaoDan
             {
                 data = data + string.Empty + tempPropData.PropId + ","
                      + tempPropData.PropSum + ","
+                     + new BackPackBiao().type + ","
                      + tempPropData.PropExplain + ","+ tempPropData.PropIcon;
             }
             else
             {
                 data = data + string.Empty + tempPropData.PropId + ","
                      + tempPropData.PropSum + ","
+                     + new BackPackBiao().type + ","
                      + tempPropData.PropExplain + "," + tempPropData.PropIcon + ";";
             }
         }
