@@ -160,7 +160,7 @@ public class BackPackPanl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
     {
         CreateBagData();
         int ItemCountPage = 20;
-        int pageCount = (bagDataList.Count / ItemCountPage);
+        int pageCount = ((bagDataList.Count + ItemCountPage - 1) / ItemCountPage);
 
 
         for (int index = 0; index < pageCount; ++index)
