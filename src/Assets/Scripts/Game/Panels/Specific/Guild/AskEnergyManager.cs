@@ -55,6 +55,10 @@ public class AskEnergyManager
                 MainMap_Change.changeInstance.StartCoroutine(LoadResutBoardAsset("common/AskEnergy", "AskEnergy", 0));
             }
         }
+        else
+        {
+            NetLoading.GetInstance().EndLoading();
+        }
     }
 
     IEnumerator LoadResutBoardAsset(string assetName, string prefabName, int type)
