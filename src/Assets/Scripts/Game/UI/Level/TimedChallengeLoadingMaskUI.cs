@@ -101,14 +101,15 @@ public class TimedChallengeLoadingMaskUI : MonoBehaviour {
     /// </summary>
     public void Init()
     {
-        movePaths = new Transform[Paths.transform.childCount];
+        List<Transform> pathList = new List<Transform>();
         for (int i = 0; i < Paths.transform.childCount; i++)
         {
             if (Paths.transform.GetChild(i).name.IndexOf("path") != -1)
             {
-                movePaths[i] = Paths.transform.GetChild(i);
+                pathList.Add(Paths.transform.GetChild(i));
             }
         }
+        movePaths = pathList.ToArray();
 
         if (material == null)
         {

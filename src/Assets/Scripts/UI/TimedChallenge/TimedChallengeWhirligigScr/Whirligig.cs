@@ -38,16 +38,16 @@ public class Whirligig : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        Transform[] movePaths = new Transform[MovePathsObj.transform.childCount];
+        List<Transform> movePaths = new List<Transform>();
         for (int i = 0; i < MovePathsObj.transform.childCount; i++)
         {
             if (MovePathsObj.transform.GetChild(i).name.IndexOf("path") != -1)
             {
-                movePaths[i] = MovePathsObj.transform.GetChild(i);
+                movePaths.Add(MovePathsObj.transform.GetChild(i));
             }
         }
 
-        TimedChallengeController.instance().view.MinorCamera.movePaths = movePaths;
+        TimedChallengeController.instance().view.MinorCamera.movePaths = movePaths.ToArray();
 
         Transform[] viewPaths = new Transform[ViewPointsObj.transform.childCount];
         for (int i = 0; i < ViewPointsObj.transform.childCount; i++)
