@@ -702,7 +702,7 @@ namespace WelroTro.Character.LevelUp
                         case LinesDefine.CURRENCY_TYPE.VIRUS:
                             if (tempGoods.count > playerData.playerVirus)
                             {
-                                int totalNum = (tempGoods.count - playerData.playerVirus) / ShopDataVirus.Item_PropCount;
+                                int totalNum = (tempGoods.count - playerData.playerVirus + ShopDataVirus.Item_PropCount - 1) / ShopDataVirus.Item_PropCount;
                                 BuyItemData tempBuyID = new BuyItemData(38, totalNum);
                                 arrayList.Add(tempBuyID);
                             }
@@ -759,7 +759,7 @@ namespace WelroTro.Character.LevelUp
                         case LinesDefine.CURRENCY_TYPE.VIRUS:
                             if (tempGoods.count > playerData.playerVirus)
                             {
-                                int totalNum = (tempGoods.count - playerData.playerVirus) / ShopDataVirus.Item_PropCount;
+                                int totalNum = (tempGoods.count - playerData.playerVirus + ShopDataVirus.Item_PropCount - 1) / ShopDataVirus.Item_PropCount;
                                 BuyItemData tempBuyID = new BuyItemData(38, totalNum);
                                 arrayList.Add(tempBuyID);
                             }
