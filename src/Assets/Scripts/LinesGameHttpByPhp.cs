@@ -1954,9 +1954,9 @@ public class LinesGameHttpByPhp
 
     public void GetAllMailAttachAndDeleteByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
     {
-        JsonData getJson = JsonMapper.ToObject(result);
         if (isSuccess)
         {
+            JsonData getJson = JsonMapper.ToObject(result);
             int status = (int)getJson["status"];
             if (status == 1)
             {
@@ -2033,8 +2033,7 @@ public class LinesGameHttpByPhp
         }
         else
         {
-            string message = (string)getJson["info"]["message"];
-            SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+            SystemPopUpBox.GetInstance().ShowPromptInfoBg("请检查您的网络", "PlayerInfoUICanvas");
             isSuccess = false;
         }
 
@@ -2055,9 +2054,9 @@ public class LinesGameHttpByPhp
 
     public void GetAllMailDeleteByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
     {
-        JsonData getJson = JsonMapper.ToObject(result);
         if (isSuccess)
         {
+            JsonData getJson = JsonMapper.ToObject(result);
             int status = (int)getJson["status"];
             if (status == 1)
             {
@@ -2809,7 +2808,7 @@ public class LinesGameHttpByPhp
         formData.AddField("roleID", roleID);
 
         HttpCommandByPhp httpCommand = new HttpCommandByPhp();
-        httpCommand.HttpCommandByPHP(RoleStarUpByPHPCallBack, null, "PlayerRoleAction/changeFightRole/", formData);
+        httpCommand.HttpCommandByPHP(RoleStarUpByPHPCallBack, gameEventCallBack, "PlayerRoleAction/starUpLevel/", formData);
     }
 
     public void RoleStarUpByPHPCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
@@ -3132,10 +3131,10 @@ public class LinesGameHttpByPhp
                 }
             }
 
-            if (gameEventCallBack != null)
-            {
-                gameEventCallBack(isSuccess);
-            }
+        }
+        if (gameEventCallBack != null)
+        {
+            gameEventCallBack(isSuccess);
         }
     }
 
@@ -3248,10 +3247,10 @@ public class LinesGameHttpByPhp
                 }
             }
 
-            if (gameEventCallBack != null)
-            {
-                gameEventCallBack(isSuccess);
-            }
+        }
+        if (gameEventCallBack != null)
+        {
+            gameEventCallBack(isSuccess);
         }
     }
 
@@ -3353,10 +3352,10 @@ public class LinesGameHttpByPhp
                 }
             }
 
-            if (gameEventCallBack != null)
-            {
-                gameEventCallBack(isSuccess);
-            }
+        }
+        if (gameEventCallBack != null)
+        {
+            gameEventCallBack(isSuccess);
         }
     }
 
@@ -3478,10 +3477,10 @@ public class LinesGameHttpByPhp
                 }
             }
 
-            if (gameEventCallBack != null)
-            {
-                gameEventCallBack(isSuccess);
-            }
+        }
+        if (gameEventCallBack != null)
+        {
+            gameEventCallBack(isSuccess);
         }
     }
 
