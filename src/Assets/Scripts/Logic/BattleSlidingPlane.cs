@@ -196,7 +196,7 @@ public class BattleSlidingPlane : MonoBehaviour, IEventSystemHandler, IBeginDrag
         }
         else
         {
-
+            nowTargetPos = new Vector3(-Changescreen * nowIndex, 0, 0);
         }
     }
 
