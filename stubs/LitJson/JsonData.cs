@@ -39,6 +39,11 @@ namespace LitJson
             get { return kind == Kind.Array; }
         }
 
+        public bool IsObject
+        {
+            get { return kind == Kind.Object; }
+        }
+
         // Object member by name; a missing name throws KeyNotFoundException.
         public JsonData this[string name]
         {

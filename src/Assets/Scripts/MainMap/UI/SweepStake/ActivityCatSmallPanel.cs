@@ -121,7 +121,9 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 					}
 
-					PlayerInfo.instance.playerData.sweepstakeGiveTime = int.Parse ((string)signArrayData ["signname"]);
+					if (signArrayData.IsObject) {
+						PlayerInfo.instance.playerData.sweepstakeGiveTime = int.Parse ((string)signArrayData ["signname"]);
+					}
 					PlayerInfo.instance.playerData.sweepstakeGiveTime = 0;
 					PropCkDataList.GetInstance ().SetData ();
 				}
@@ -321,6 +323,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 
 					if (datajson.Count == 0) {
+						RestoreButtons ();
 						return;
 					}
 
@@ -356,6 +359,7 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 				}
 			} else {
+				RestoreButtons ();
 				string message = (string)jsondata ["info"] ["message"];
 				SystemPopUpBox.GetInstance ().ShowPromptInfoBg (message, "PlayerInfoUICanvas");
 			} 
@@ -365,9 +369,22 @@ public class ActivityCatSmallPanel : MonoBehaviour
 
 
 
+		RestoreButtons ();
+
 		if (gameEventCallBack != null) {
 			gameEventCallBack.Invoke (isSuccess);
 		}
+	}
+
+	private void RestoreButtons ()
+	{
+		sss = -100;
+		sweepstakebutton.enabled = true;
+		exitbutton.enabled = true;
+		showbutton.enabled = true;
+		ShopButtonImage.sprite = Resources.Load<Sprite> ("UI/Image/Battlestart/yellow_button(da)");
+		ShopButtonImage.SetNativeSize ();
+		uibutton.enabled = true;
 	}
 
 
