@@ -945,9 +945,9 @@ public class MapLaoder : MonoBehaviour {
 					tipcount5 = tipcount5 + baseBlockYellowAddWeight;
 				}
 			}
-			SumPercent = tipcount5;
+			SumPercent = tipcount5 + add;
 
-			randomNext = UnityEngine.Random.Range (0, SumPercent);
+			randomNext = UnityEngine.Random.Range (0, tipcount5);
 
 			if (randomNext >= 0 && randomNext < tipcount1) {
 				category = BlockData.BlockCategory.BlockPurple;
