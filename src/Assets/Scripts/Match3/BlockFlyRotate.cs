@@ -39,7 +39,7 @@ public class BlockFlyRotate : MoveAni
     public void StartFly()
     {
         isfly = true;
-        transform.GetComponent<BlockFlyAni>().flySpr.gameObject.SetActive(true);
+        flySpr.gameObject.SetActive(true);
     }
 
 
@@ -59,7 +59,7 @@ public class BlockFlyRotate : MoveAni
     IEnumerator StartAttack(float time)
     {
         yield return new WaitForSeconds(time);
-        transform.GetComponent<BlockFlyAni>().flySpr.gameObject.SetActive(true);
+        flySpr.gameObject.SetActive(true);
         isfly = true;
     }
 
@@ -158,7 +158,7 @@ public class BlockFlyRotate : MoveAni
         }
         else
         {
-            transform.GetComponent<BlockFlyAni>().flySpr.gameObject.SetActive(false);
+            flySpr.gameObject.SetActive(false);
         }
     }
 
