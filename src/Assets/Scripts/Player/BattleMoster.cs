@@ -413,7 +413,7 @@ using WelroTro.Data.PlayerData;
 
                 LevelTaskManager.getInstance().AddTaskData(LevelTaskManager.getInstance().Type9);
 
-                battleLogic.AddSocre(battleMosterData.mosterData.baseScore * totalDead, 1);
+                battleLogic.AddSocre(_score * totalDead, 1);
 
                 if (mosterIndex < mosterList.Count - 1 && mosterIndex >= 0)
                 {
@@ -731,7 +731,11 @@ using WelroTro.Data.PlayerData;
                 for (int i = 0; i < mosterData.mosterData.skillNumber; i++)
                 {
                     if (lBlocks.Count <= 0)
+                    {
+                        mosterSkillOver_ = false;
+                        MonsterSkillOver();
                         return;
+                    }
                     mosterSkillNum++;
                     int _num = UnityEngine.Random.Range(0, lBlocks.Count);
                     BlockAttachmentData blockData = mosterData.GetSkillNewAttachmentData();
