@@ -60,7 +60,8 @@ public class PlayerInfoOnClick : MonoBehaviour {
         {
             yield return 0;
         }
-        ActivityGroup group = GameObject.Find("ActivityGroup").GetComponent<ActivityGroup>();
+        GameObject groupObj = GameObject.Find("ActivityGroup");
+        ActivityGroup group = groupObj != null ? groupObj.GetComponent<ActivityGroup>() : null;
         ActivityData data = null;
         if (group != null)
         {
@@ -89,6 +90,7 @@ public class PlayerInfoOnClick : MonoBehaviour {
 
         if (!LinesDefine.IsConnnet)
         {
+            NetLoading.GetInstance().EndLoading();
             SystemPopUpBox.GetInstance().ShowPromptInfoBg(PlayerInfo.instance.GetTipbyKey(10000),"PlayerInfoUICanvas");
             return;
         }
@@ -105,10 +107,15 @@ public class PlayerInfoOnClick : MonoBehaviour {
                   
                 StartCoroutine(LoadActivityPanel());
             }
+            else
+            {
+                NetLoading.GetInstance().EndLoading();
+            }
 
         }
         else
         {
+            NetLoading.GetInstance().EndLoading();
             Debuger.Log("招财猫外部跳转：没有找到活动按钮！！！");
         }
     }
@@ -197,6 +204,7 @@ public class PlayerInfoOnClick : MonoBehaviour {
         prefab.transform.localPosition = Vector3.zero;
         prefab.transform.localEulerAngles = Vector3.zero;
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickMainMapShareAward, 0);
+        NetLoading.GetInstance().EndLoading();
     }
 
     /// <summary>

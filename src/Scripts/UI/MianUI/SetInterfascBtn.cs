@@ -75,7 +75,8 @@ public class SetInterfascBtn : MonoBehaviour
         {
             yield return 0;
         }
-        ActivityGroup ActivityGroup = GameObject.Find("ActivityGroup").GetComponent<ActivityGroup>();
+        GameObject groupObj = GameObject.Find("ActivityGroup");
+        ActivityGroup ActivityGroup = groupObj != null ? groupObj.GetComponent<ActivityGroup>() : null;
         ActivityData activityData = null;
         if (ActivityGroup != null)
         {
