@@ -260,6 +260,22 @@ public class ShopTests : IClassFixture<GameFixture>
         Click(Shop + "/Close");
     }
 
+    // An amount past several VIP levels at once (100: VIP3) reaches the last of them: the VIP page's VIP3 reward is taken.
+    [Fact]
+    public void AnAmountPastSeveralVipLevelsReachesTheLastOfThem()
+    {
+        LogInAgain("\"amount\":\"0\",\"vipStatus\":[\"0\",\"0\",\"0\"", "\"amount\":\"100\",\"vipStatus\":[\"2\",\"2\",\"1\"");
+        Click(Top + "/OnClickVIP");
+        Click(Shop + "/VipDetailPanel/RightMove");
+        Click(Shop + "/VipDetailPanel/RightMove");
+        int sent = game.Sent("PlayerVipAction/receiveVipReward").Count;
+        Click(Shop + "/VipDetailPanel/ReceiveButton");
+        Assert.True(game.RunUntil(() => game.Sent("PlayerVipAction/receiveVipReward").Count > sent));
+        Assert.Equal("3", game.Sent("PlayerVipAction/receiveVipReward").Last()["level"]);
+        Assert.True(game.RunUntil(() => Text(Shop + "/VipDetailPanel/ReceiveText") == "已领"));
+        Click(Shop + "/Close");
+    }
+
     // A VIP level not reached yet (the VIP page reached from the VIP gift board): its reward cannot be taken, nothing is sent.
     [Fact]
     public void AVipRewardOfALevelNotReachedIsNotTaken()

@@ -29,7 +29,7 @@ public class VipDataList {
             CurExValueIsChange = true;
             if (GetVipDataByLevel(CurLv + 1) != null)
             {
-                if (_curExValue >= GetVipDataByLevel(CurLv + 1).ExMaxValue && CurLv < VipList.Count)   //判断Vip等级
+                while (CurLv < VipList.Count && _curExValue >= GetVipDataByLevel(CurLv + 1).ExMaxValue)   //判断Vip等级
                 {
                     CurLv += 1;
                 }
