@@ -77,6 +77,7 @@ public class SignConfigData : GameDataManagerBase
 
     public void InitMonthData(JsonData jsonData)
     {
+        this.cardRepairDataList.Clear();
         for (int i = 0; i < jsonData.Count; i++)
         {
             int cardType = int.Parse((string)jsonData[i]["monthCard"]);
