@@ -168,9 +168,13 @@ public class WWWLoadAssets : MonoBehaviour
             PackAgeData Newdata = (PackAgeData)newGameAssetsData[i];
             if (Newdata.PackAgeName.Equals(assetData.PackAgeName))
             {
+                if (WWWDownList.Contains(Newdata))
+                {
+                    break;
+                }
+                WWWDownList.Add(Newdata);
                 //找到与之相关的依赖资源全部获取到，然后统一去多线程下载
                 GetRelyAssets(Newdata);
-                WWWDownList.Add(Newdata);
             }
 
         }
@@ -205,7 +209,7 @@ public class WWWLoadAssets : MonoBehaviour
         //如果客户端资源列表为空，服务器更新资源列表(newAssetData)不为空
         if (nowGameAssetsData == null)
         {
-            WWWDownList = newGameAssetsData;
+            WWWDownList = new System.Collections.ArrayList(newGameAssetsData);
             UpGameAssetsData();
         }
         else
@@ -221,6 +225,7 @@ public class WWWLoadAssets : MonoBehaviour
                         newdata.Number.Equals(nowdata.Number))
                     {
                         newGameAssetsData.RemoveAt(i);
+                        i--;
                         break;
                     }
                 }
