@@ -175,7 +175,7 @@ public class BlockAttachment : MonoBehaviour {
 	
 	public void CompleteDelegate(Spine.AnimationState state, int trackIndex, int loopCount)
 	{
-		Destroy(_skelenation);
+		Destroy(_skelenation.gameObject);
 		spriteRender.enabled = true;
 	}
 
@@ -237,13 +237,17 @@ public class BlockAttachment : MonoBehaviour {
             return  false;
 		}
 
-		int index = imageName.IndexOf("_");
-		if (index >= 0)
+		if ((int)data.category == (int)BlockAttachmentData.AttachmentCategory.AttachmentMucus ||
+		    data.category == BlockAttachmentData.AttachmentCategory.AttachmentLock)
 		{
-			imageName = imageName.Remove(index);
+			int index = imageName.IndexOf("_");
+			if (index >= 0)
+			{
+				imageName = imageName.Remove(index);
+			}
+			imageName = imageName + "_" + data.healthValue;
+			spriteRender.sprite = WelroTro.WelrotroSprite.LoadSprite(imageName, "Blocks");
 		}
-		imageName = imageName + "_" + data.healthValue;
-		spriteRender.sprite = WelroTro.WelrotroSprite.LoadSprite(imageName, "Blocks");
 
 		if (isSelfAttack)
 		{
