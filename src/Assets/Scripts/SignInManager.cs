@@ -131,7 +131,7 @@ public class SignDataManager : GameDataManagerBase
         if (isSucess)
         {
             JsonData data = (JsonData)receiveData[0];
-            onReward(configData.GetRewardData(signDay));
+            onReward?.Invoke(configData.GetRewardData(signDay));
             playerData.cumulativeData.SetDataWithJson(data);
             playerData.SignSuccessOneDay(signDay);
 
@@ -158,7 +158,7 @@ public class SignDataManager : GameDataManagerBase
         if (isSucess)
         {
             JsonData data = (JsonData)receiveData[0];
-            onReward(configData.GetRewardData(signDay));
+            onReward?.Invoke(configData.GetRewardData(signDay));
             playerData.cumulativeData.SetDataWithJson(data);
             playerData.SignRepairOneDay(signDay);
 
@@ -182,7 +182,7 @@ public class SignDataManager : GameDataManagerBase
     {
         if (isSucess)
         {
-            onReward(playerData.cumulativeData.rewards);
+            onReward?.Invoke(playerData.cumulativeData.rewards);
             playerData.AddPlayerAward(playerData.cumulativeData.rewards);
 
             JsonData data = (JsonData)receiveData[0];
