@@ -827,6 +827,7 @@ public class MainMap_Change : MonoBehaviour
 
         if (NewCheckpointDialog.Instance != null)
         {
+            NetLoading.GetInstance().EndLoading();
             yield break;
         }
 
