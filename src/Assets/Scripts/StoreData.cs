@@ -55,6 +55,8 @@ namespace WelroTro.Data.PlayerData
 			
 			for(int i=1; i<strs.Length; i++)
 			{
+				if(strs[i].Trim().Length == 0)
+					continue;
 				StoreData tmpData=new StoreData();
 				string[] strsAsset=strs[i].Split(';');
 				tmpData.ID = Int32.Parse( strsAsset[0]);
