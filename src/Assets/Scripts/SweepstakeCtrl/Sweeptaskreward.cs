@@ -22,6 +22,6 @@ public class Sweeptaskreward : MonoBehaviour {
             yield return 0;
         }
         bg.sprite = WelrotroAssetBundleManager.GetContents<Sprite>("ShareWeiBoImages", "Showweibo");
-        icon.sprite = WelrotroSprite.LoadSprite("Texture/PropIcon/");
+        icon.sprite = WelrotroSprite.LoadSprite("Texture/PropIcon/" + PropDataList.GetInstance().GetPropdata(s).Item_IconFileName);
     }
 }
