@@ -6,7 +6,7 @@ public class UGUIChangeDepth : MonoBehaviour {
 
     int targetDepth;
 
-    void Start()
+    void Awake()
     {
         targetDepth = TargetObj.GetSiblingIndex();
     }
