@@ -83,6 +83,8 @@ public class EnergyPage : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 	/// </summary>
 	public void CheckPageIndex()
 	{
+		nowTargetPos = new Vector3(-pageWidth * nowIndex, TargetPageTransform.anchoredPosition.y, 0);
+		isAutoMove = true;
 		if (differencetransform < -25)
 		{
 			MoveToNext();

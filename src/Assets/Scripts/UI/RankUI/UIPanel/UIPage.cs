@@ -54,6 +54,8 @@ public class UIPage : MonoBehaviour,
 
 
 	public void CheckPageIndex(){
+		nowTargetPos=new Vector3(-this.pageWidth*this.nowIndex,this.TargetPageTransform.anchoredPosition.y,0);
+		this.isAutoMove=true;
 		if(this.differencetransform<-25f){
 			MoveToNext();
 		}else if(this.differencetransform>25f){
