@@ -7,6 +7,18 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
+        public Material()
+        {
+        }
+
+        // A copy of another material's settings.
+        public Material(Material source)
+        {
+            shader = source.shader;
+            mainTexture = source.mainTexture;
+            values = new Dictionary<string, object>(source.values);
+        }
+
         public Shader shader { get; set; }
 
         public Texture mainTexture { get; set; }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using WelroTro.BSEase;
 using System.Security.Cryptography;
 using System.Security.Policy;
@@ -49,6 +50,7 @@ public class UIButtonAnimation : MonoBehaviour ,IPointerDownHandler,IPointerUpHa
 
     [HideInInspector]
     private bool buttonEnable_ = true;
+    private List<Material> ownMaterials = new List<Material>();
     public bool buttonEnable
     {
         get { return buttonEnable_; }
@@ -128,6 +130,16 @@ public class UIButtonAnimation : MonoBehaviour ,IPointerDownHandler,IPointerUpHa
     {
         status = UIButtonAnimationStatus.UIButtonAnimationStatusNone;
         rectTrans.localScale = buttonRootScale;
+    }
+
+    void OnDestroy()
+    {
+        for (int i = 0; i < ownMaterials.Count; i++)
+        {
+            if (ownMaterials[i] != null)
+                Destroy(ownMaterials[i]);
+        }
+        ownMaterials.Clear();
     }
 
     //check状态，播放相关动画模块
@@ -228,6 +240,12 @@ public class UIButtonAnimation : MonoBehaviour ,IPointerDownHandler,IPointerUpHa
 
         if (image.material == null)
             return;
+
+        if (!ownMaterials.Contains(image.material))
+        {
+            image.material = new Material(image.material);
+            ownMaterials.Add(image.material);
+        }
 
         if (isGray)
         {
