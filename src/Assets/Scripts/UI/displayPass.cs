@@ -35,13 +35,15 @@ public class displayPass : MonoBehaviour {
 	IEnumerator LoadSprite(string spriteName){
 		AssetResources.instance.AddAssetName("shareWeiBo/ShareWeiBoImages");
 		AssetResources.instance.LoadAssetBundleByName("shareWeiBo/ShareWeiBoImages");
+		Sprite placeholder = null;
 		if(!AssetResources.instance.IsRequestDone("shareWeiBo/ShareWeiBoImages")){
-			xiaowanzi.sprite = Resources.Load<Sprite>("Texture/ShareImage/Showweibo_0");
+			placeholder = Resources.Load<Sprite>("Texture/ShareImage/Showweibo_0");
+			xiaowanzi.sprite = placeholder;
 		}
 		while(!AssetResources.instance.IsRequestDone("shareWeiBo/ShareWeiBoImages")){
 			yield return 0;
 		}
-		if(xiaowanzi.sprite == null){
+		if(xiaowanzi.sprite == null || xiaowanzi.sprite == placeholder){
 			xiaowanzi.sprite = WelrotroAssetBundleManager.GetContents<Sprite>("ShareWeiBoImages", spriteName);
 		}
 	}
