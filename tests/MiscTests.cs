@@ -195,6 +195,16 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.Equal(0, Data.playerDiamonds);
         Do("click " + Prize + "/SweepsExit");
         Do("click " + cat + "/exitbutton");
+
+        // logged in again with the free draw due, the wheel's draw the server refuses gives its message and the wheel closes
+        game.LogInAgain("\"LuckyFreeTime\":\"1\"", "\"LuckyFreeTime\":\"0\"");
+        wheel = OpenWheel();
+        game.Answer("PlayerLuckDrawAction/luckDraw", "{\"status\":0,\"info\":{\"message\":\"抽奖失败\"},\"data\":[]}");
+        Do("click " + wheel + "/sweepstakebutton");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("抽奖失败")));
+        game.Restore("PlayerLuckDrawAction/luckDraw");
+        Do("click " + wheel + "/exitbutton");
+        Assert.True(game.RunUntil(() => game.Screen(wheel) == ""));
     }
 
     // ---- 26: share and five-star rating ----

@@ -369,6 +369,7 @@ public class sweepstake1 : MonoBehaviour {
 
                     if (log.Count == 0)
                     {
+                        NetCallBack();
                         return;
                     }
                     int Glodsabage = (int)log["multiple"];
@@ -421,6 +422,7 @@ public class sweepstake1 : MonoBehaviour {
                 string Info = (string)jd["info"]["message"];
 
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(Info, "PlayerInfoUICanvas");
+                NetCallBack();
             }
         }
         else
