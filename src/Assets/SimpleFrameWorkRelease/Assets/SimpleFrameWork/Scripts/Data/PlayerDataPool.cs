@@ -140,10 +140,10 @@ public class PlayerData
         _LuckyFreeGiveTime = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "loginGiveTime");
 
         _doubleEneryTime = PlayerDataSaveTools.getStringFromAnalyzedData(playerParamList, "doubleEneryTime");
-        _infiniteEneryTime = PlayerDataSaveTools.getStringFromAnalyzedData(playerParamList, "sweepstakeGiveTime");
+        _infiniteEneryTime = PlayerDataSaveTools.getStringFromAnalyzedData(playerParamList, "infiniteEneryTime");
 
         _playerDiamonds = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "playerDiamonds");
-        _playerGolds = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "playerGolds");
+        float.TryParse(PlayerDataSaveTools.getStringFromAnalyzedData(playerParamList, "playerGolds"), out _playerGolds);
         _playerGerms = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "playerGerms");
         _playerVirus = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "playerVirus");
         _playerKeyNum = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "playerKeyNum");
@@ -157,7 +157,7 @@ public class PlayerData
 
         _requestFriendNum = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "requestFriendNum");
         _seekHelpFriendNum = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "seekHelpFriendNum");
-        _helpFriendNum = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "HelpFriendNum");
+        _helpFriendNum = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "helpFriendNum");
 
         _sweepstake = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "sweepstake");
         _sweepstakeGive = PlayerDataSaveTools.getIntFromAnalyzedData(playerParamList, "sweepstakeGive");
