@@ -24,7 +24,6 @@ namespace WelroTro.HttpCommand
 		public PlayerGameActionInfo ()
 		{
 			this.actionList=null;
-			WelrotroSave.SetString ("PLAYER_ACTION_INFO", string.Empty, true);
 			this.InitActionInfo ();
 		}
 		
