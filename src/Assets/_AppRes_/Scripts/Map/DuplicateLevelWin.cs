@@ -103,7 +103,7 @@ public class DuplicateLevelWin : MonoBehaviour {
 	public void WinSynchronization()//同步包
 	{
 		LevelRecordDataList.GetInstance().AddCopyLevelRecordData(levelData.levelManager._levelID - 1000, 1, string.Empty);
-		WelroTro.Data.PlayerData.PlayerInfo.instance.Synchronous(CallBack,false);
+		WelroTro.Data.PlayerData.PlayerInfo.instance.Synchronous(SynchronousFinish,false);
 	}
 	
 	public void CallBack(bool issuc)
