@@ -170,8 +170,6 @@ public class BattleFail : MonoBehaviour
     }
     public void RestartGame()
     {
-        LinesGameHttp.GetInstance().ReduceEnergy(null, PlayerInfo.instance.playerData.playerID
-            , lmData.levelID, lmData.levelCostEnergy);
         if (PlayerInfo.instance.playerData.infiniteEneryLeftTime > 0 || PlayerInfo.instance.playerData.playerRemainEnergy >= lmData.levelCostEnergy)
         {
             CustomsDataList.GetInstance().ReadLevelData(battleLogic.currentLevelData.levelManager.levelID);

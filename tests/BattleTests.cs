@@ -268,7 +268,7 @@ public class BattleTests : IClassFixture<GameFixture>
                 Assert.True(game.RunUntil(() => BlockManager.GetBlockManager() != null && BlockManager.GetBlockManager().battleLogic != logic && BlockManager.GetBlockManager().PlayerEventEnable, 600));
                 game.Player.Do("frames 150");
                 logic = BlockManager.GetBlockManager().battleLogic;
-                Assert.True(game.RunUntil(() => game.Sent("120007").Count == sent + 2));
+                Assert.True(game.RunUntil(() => game.Sent("120007").Count == sent + 1));
             }
         }
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
