@@ -52,6 +52,8 @@ namespace WelroTro.Data.LoadingTip {
 		    data = data.Replace ("\n", "\r");
             string[] infoArry = data.Split('\r');
             for (int i = 1; i < infoArry.Length; i++) {
+                if (string.IsNullOrEmpty(infoArry[i]))
+                    continue;
                 TipData data_Re = new TipData();
                 string[] _strArry = infoArry[i].Split(';');
                 data_Re.Tip_Id = int.Parse(_strArry[0]);
