@@ -44,7 +44,6 @@ public class GuideMapElementDataList
     private string CSVName = "GuideMapElement.csv";
     public GuideMapElementDataList()
     {
-        Caching.CleanCache();
         LoadData(CSVName);
     }
 

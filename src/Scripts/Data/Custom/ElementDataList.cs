@@ -82,7 +82,6 @@ namespace WelroTro.Data.Customs {
         private readonly string CSVName = "Block_List.csv";
 
         public ElementDataList() {
-            UnityEngine.Caching.CleanCache();
             InitData(WelrotroCSVFile.GetInstance().LoadFile(CSVName));
         }
 

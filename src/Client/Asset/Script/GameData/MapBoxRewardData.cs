@@ -65,7 +65,6 @@ public class MapBoxRewardDataList
 
     public MapBoxRewardDataList()
     {
-        Caching.CleanCache();
         LoadData(this.CSVName);
     }
 
