@@ -97,7 +97,7 @@ public class Sign : MonoBehaviour
         {
                 if (_instance == null)
                 {
-                        _instance = new Sign();
+                        _instance = FindObjectOfType<Sign>();
                 }
                 return _instance;
         }  
