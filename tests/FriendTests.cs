@@ -53,6 +53,14 @@ public class FriendTests : IClassFixture<GameFixture>
         Assert.Equal("100003", game.Sent("PlayerFriendAction/sendFriendMail").Skip(sent).Single()["accepterID"]);
         Click(list + "/BtnMain/OnClickMainAdd");
         Click(list + "/BtnAdd/OnClickDeleteFriend");
+        // a friend chosen and the delete cancelled: back in delete mode the rows show unchosen, and a confirm deletes nobody
+        Click(list + "/FriendGrid/FriendRow(Clone)#3/btnChoose");
+        Click(list + "/BtnDelete/OnClickCancle");
+        Click(list + "/BtnAdd/OnClickDeleteFriend");
+        int asked = game.Sent("PlayerFriendInfoAction/deleteFriend").Count;
+        Click(list + "/BtnDelete/OnDeleteCofirm");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("请选择需要删除的好友")));
+        Assert.Equal(asked, game.Sent("PlayerFriendInfoAction/deleteFriend").Count);
         Click(list + "/FriendGrid/FriendRow(Clone)#3/btnChoose");
         int deleted = game.Sent("PlayerFriendInfoAction/deleteFriend").Count;
         Click(list + "/BtnDelete/OnDeleteCofirm");

@@ -189,6 +189,7 @@ public class FriendListMain : MonoBehaviour {
 
 	public void OnClickCancle()
 	{
+		delList.Clear();
 		SetFriendType(2);
 	}
 
