@@ -104,6 +104,10 @@ public class MyItem : MonoBehaviour {
 	public void SendSwitchFinish(bool isSuccess)
 	{
 		NetLoading.GetInstance().EndLoading();
+		if(!isSuccess)
+		{
+			return;
+		}
 		isAccept = !isAccept;
 		FriendDataList.GetInstance().IsAccept = isAccept;
 		ShowWsitch(isAccept);
