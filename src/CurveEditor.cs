@@ -218,6 +218,9 @@ public class PropsCk : MonoBehaviour {
         {                                                                                                                     //当只解锁了第三个选项的道具时
             if (B > D)
             {
+                string t = PropNameOne.text;
+                PropNameOne.text = PropNmaeThree.text;
+                PropNmaeThree.text = t;
                 image1.sprite = WelroTro.WelrotroSprite.LoadSprite("Props_Icon_" + D, "PublicTexture");
                 image3.sprite = WelroTro.WelrotroSprite.LoadSprite("Props_Icon_" + B, "PublicTexture");
                 WelroTro.WelrotroSave.SetInt("PROPS_ONE", D,true);
@@ -237,6 +240,9 @@ public class PropsCk : MonoBehaviour {
             {
                 if (B > C)
                 {
+                    string t = PropNameOne.text;
+                    PropNameOne.text = PropNameTwo.text;
+                    PropNameTwo.text = t;
                     image1.sprite = WelroTro.WelrotroSprite.LoadSprite("Props_Icon_" + C, "PublicTexture");
                     image2.sprite = WelroTro.WelrotroSprite.LoadSprite("Props_Icon_" + B, "PublicTexture");
                     WelroTro.WelrotroSave.SetInt("PROPS_ONE", C,true);
@@ -255,23 +261,33 @@ public class PropsCk : MonoBehaviour {
             {                                                                  //当三个都解锁时
                 if (WelroTro.WelrotroSave.GetInt("PROPS_SECOND") != 0 && WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.maxLevel >= ApData.OpenNumber)
                 {
+                    string t;
                     if (B > C)
                     {
                         A = B;
                         B = C;
                         C = A;
+                        t = PropNameOne.text;
+                        PropNameOne.text = PropNameTwo.text;
+                        PropNameTwo.text = t;
                     }
                     if (C > D)
                     {
                         A = C;
                         C = D;
                         D = A;
+                        t = PropNameTwo.text;
+                        PropNameTwo.text = PropNmaeThree.text;
+                        PropNmaeThree.text = t;
                     }
                     if (B > C)
                     {
                         A = B;
                         B = C;
                         C = A;
+                        t = PropNameOne.text;
+                        PropNameOne.text = PropNameTwo.text;
+                        PropNameTwo.text = t;
                     }
                     image1.sprite = WelroTro.WelrotroSprite.LoadSprite("Props_Icon_" + B, "PublicTexture");
                     image2.sprite = WelroTro.WelrotroSprite.LoadSprite("Props_Icon_" + C, "PublicTexture");
@@ -498,7 +514,7 @@ public class PropsCk : MonoBehaviour {
 			b2.enabled = true;
 			b3.enabled = false;
 		}
-		if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.maxLevel > prodata.Item_Unlock_Level){
+		if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.maxLevel >= ApData.NeedConditions){
 			b3.enabled = true;
 		}else{
 			b3.enabled = false;
