@@ -44,7 +44,7 @@ public class CreateProps : MonoBehaviour
             num = dex * 6;
         }
       
-        for (int i = num; i < PropDataList.GetInstance().Proplist.Count; i++)
+        for (int i = num; i < PropDataList.GetInstance().Proplist.Count && i < num + 6; i++)
         {
             PropData data = (PropData)PropDataList.GetInstance().Proplist[i];
             if (data == null || data.Equals(string.Empty))
