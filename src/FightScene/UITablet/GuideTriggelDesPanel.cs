@@ -9,7 +9,7 @@ public class GuideTriggelDesPanel : MonoBehaviour
     {
         string[] strs = name.Split('|');
         GuideTriggerData guideData = GuideTriggerManager.instance.GetGuideTriggerDataByTypeAndID((GuideTriggerData.TriggerType)int.Parse(strs[0]), int.Parse(strs[1]), int.Parse(strs[2]));
-        DesLabel.text = guideData.GuideDes.Replace('n', '\n');
+        DesLabel.text = guideData.GuideDes.Replace("\\n", "\n");
         DesLabel.GetComponent<ContentSizeFitter>().SetLayoutHorizontal();
         DesLabel.GetComponent<ContentSizeFitter>().SetLayoutVertical();
         NumBG.ResetRcWidth(DesLabel.rectTransform.sizeDelta.x);
