@@ -501,6 +501,7 @@ public class JalvabexGameManager : MonoBehaviour
             }
             else
             {
+                yield return new WaitForEndOfFrame();
                 _form.AddBinaryData("pic", CaptureScreenshot2());
             }
             WWW _getData = new WWW(_url, _form);
