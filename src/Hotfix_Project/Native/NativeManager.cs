@@ -370,7 +370,11 @@ public class NativeManager  {
                 flag = true;
             }
 
-            if (!flag)
+            if (!flag && intent == null)
+            {
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg(tip, "PlayerInfoUICanvas");
+            }
+            else if (!flag)
             {
                 currentActivity.Call("startActivity", intent);
             }
@@ -401,7 +405,7 @@ public class NativeManager  {
                 flag = true;
             }
 
-            if (flag)
+            if (flag || intent == null)
             {
                 return 0;
             }
