@@ -32,7 +32,7 @@ public class RPOrderFortuneCatTicket : RPOrderBase
 
                 int propID;
                 int propNum;
-                reward = new AwardData[dataSets["reward"].Count + 1];
+                reward = new AwardData[dataSets["reward"].Count];
                 for (int i = 0; i < dataSets["reward"].Count; i++)
                 {
                     try
