@@ -38,6 +38,7 @@ public class ActivityFirstChargeSmallPanel : MonoBehaviour
         if (!LinesDefine.IsConnnet)
         {
             SystemPopUpBox.GetInstance().ShowPromptInfoBg(WelroTro.Data.PlayerData.PlayerInfo.instance.GetTipbyKey(10000), "PlayerInfoUICanvas");
+            NetLoading.GetInstance().EndLoading();
             return;
         }
 
@@ -48,8 +49,10 @@ public class ActivityFirstChargeSmallPanel : MonoBehaviour
             if(btn != null)
             {
                 btn.ShopPanelPrefabButtonOnClickCoroutine(btn.gameObject);
+                return;
             }
         }
+        NetLoading.GetInstance().EndLoading();
     }
 
     public void OnGetAwardBtnClick()

@@ -47,8 +47,8 @@ public class SetInterfascBtn : MonoBehaviour
     //商店
     public void ShopPanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
-        StartCoroutine(LoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab"));
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickShop, 0);
     }
 
