@@ -51,6 +51,10 @@ public class RPOrderShakeTreeFree : RPOrderBase
             isSuccess = false;
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("请检查您的网络", "PlayerInfoUICanvas");
         }
+        if (!isSuccess && gameCallBack != null)
+        {
+            gameCallBack(isSuccess, objs);
+        }
     }
 }
 
@@ -160,6 +164,10 @@ public class RPOrderShakeTreePay : RPOrderBase
         {
             isSuccess = false;
             SystemPopUpBox.GetInstance().ShowPromptInfoBg("请检查您的网络", "PlayerInfoUICanvas");
+        }
+        if (!isSuccess && gameCallBack != null)
+        {
+            gameCallBack(isSuccess, objs);
         }
     }
 }
