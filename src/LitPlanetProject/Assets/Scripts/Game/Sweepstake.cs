@@ -243,6 +243,7 @@ public class sweepstake : MonoBehaviour
                 {
                     if (itemsList.Count == 0)
                     {
+                        RestoreButtons();
                         return;
                     }
                     for (int i = 0; i < itemsList.Count; i++)
@@ -269,10 +270,12 @@ public class sweepstake : MonoBehaviour
             {
                 string message = (string)jsonData["info"]["message"];
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(message, "PlayerInfoUICanvas");
+                RestoreButtons();
             }
         }
         else
         {
+            RestoreButtons();
             if (gameEventCallBack != null)
                 gameEventCallBack(isSuccess);
         }
@@ -280,6 +283,19 @@ public class sweepstake : MonoBehaviour
 
     public void UiimageScale()
     {
+    }
+
+    private void RestoreButtons()
+    {
+        sss = -100;
+        sweepstakebutton.enabled = true;
+        exitbutton.enabled = true;
+        showbutton.enabled = true;
+        uibutton.enabled = true;
+        ShopButtonImage.sprite = Resources.Load<Sprite>("UI/Image/Battlestart/yellow_button(da)");
+        ShopButtonImage.SetNativeSize();
+        shopbutton.sprite = Resources.Load<Sprite>(s > 0 ? "Texture/SweepStakemade/textbencimianfei" : "Texture/SweepStakemade/textkaishi");
+        shopbutton.SetNativeSize();
     }
 
     //结果弹出之后收起 
