@@ -43,6 +43,10 @@ namespace WelroTro.Data.Customs {
             //文件解析
             string[] arrData = data.Split('\r');
             for (int i = 1; i < arrData.Length; i++) {
+                if (arrData[i].Length == 0) {
+                    continue;
+                }
+
                 var assoData = new ElementAssoData();
 
                 string[] lineData = arrData[i].Split(';');
