@@ -61,6 +61,11 @@ public class GuideViewManager : MonoBehaviour {
     {
         if (_instance != null)
         {
+            if (_instance.guideUIAddChild != null)
+            {
+                Destroy(_instance.guideUIAddChild.gameObject);
+                _instance.guideUIAddChild = null;
+            }
             _instance.nowGuideObject = null;
         }
     }
@@ -326,6 +331,10 @@ public class GuideViewManager : MonoBehaviour {
 
     public void StartUIGuide(GuideSelectObject selectObject)
     {
+        if (guideUIAddChild != null)
+        {
+            Destroy(guideUIAddChild.gameObject);
+        }
         guideUIAddChild = GetGuideUIAnimation(selectObject.guideType, selectObject.guideStep);
         if (guideUIAddChild != null && selectObject.selectObject != null)
         {
