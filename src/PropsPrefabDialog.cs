@@ -232,7 +232,7 @@ public class PropsPrefabDialog : MonoBehaviour {
 		}
 		
 		if (PropCkDataList.GetInstance ().CloseOrOpen (prodata.Item_ID) == 0) {
-			if (prodata.Item_Unlock_Level > 0) {
+			if (prodata.Item_Unlock_Level > 0 && PlayerInfo.instance.playerData.maxLevel < prodata.Item_Unlock_Level) {
 				BjImage.sprite=backSprite3;
 				string DDDD = WelrotroLanguage.GetInstance().GetText("Item_lock");
 				choseText.text = DDDD;
