@@ -50,7 +50,8 @@ public class SignBiao
         /// <returns></returns>
         public string GetSilpSum()
         {
-                return SignBiaoDan.GetInstance().GetSilpDay(ID).Sum.ToString();
+                SignBiao data = SignBiaoDan.GetInstance().GetSilpDay(ID);
+                return data == null ? string.Empty : string.Join("|", data.Sum);
         }
 }
 
