@@ -35,7 +35,7 @@ namespace WelroTro.Data.Customs{
 			data = data.Replace ("\n", "\r");
 
 			AttachmentData attData;
-			string[] indexs = data.Split ('\r');
+			string[] indexs = data.Split (new char[] { '\r' }, StringSplitOptions.RemoveEmptyEntries);
 			for (int index = 1; index < indexs.Length; index++) {
 				attData = new AttachmentData();
 				string[] cowIndex = indexs[index].Split (';');
