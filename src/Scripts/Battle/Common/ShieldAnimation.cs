@@ -13,6 +13,10 @@ public class ShieldAnimation : MonoBehaviour
 
 
     }
+    void Awake()
+    {
+        awark();
+    }
     void awark()
     {
         skeletionanimation = gameObject.GetComponent<SkeletonAnimation>();
