@@ -98,7 +98,7 @@ public class WinRoundFly : MonoBehaviour
     }
     void EventAnimationState(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
-        int idRandom = Random.Range(0, LinesDefine.BomBlcokIdList.Count - 1);
+        int idRandom = Random.Range(0, LinesDefine.BomBlcokIdList.Count);
         System.Collections.ArrayList arr = LinesDefine.BomBlcokIdList;
         int idTemp = (int)arr[idRandom];
         int id = idTemp;
