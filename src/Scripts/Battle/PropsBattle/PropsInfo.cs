@@ -233,6 +233,7 @@ public class PropsInfo : MonoBehaviour
         if (guildCallFun != null)
         {
             guildCallFun();
+            guildCallFun = null;
         }
 
         if (BlockManager.GetBlockManager().blockGuide.isGuide)
