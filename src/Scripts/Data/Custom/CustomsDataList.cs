@@ -268,9 +268,11 @@ namespace WelroTro.Data.Customs {
 
             InitLevelMoster();
 
-            levelData.levelType =
-                    LevelScoreAndDropsDataList.GetInstance().GetLevelScoreDataForLevelId(levelData.levelManager.levelID).
-                            levelType;
+            LevelScoreAndDropsData levelScoreData =
+                    LevelScoreAndDropsDataList.GetInstance().GetLevelScoreDataForLevelId(levelData.levelManager.levelID);
+            if (levelScoreData != null) {
+                levelData.levelType = levelScoreData.levelType;
+            }
         }
 
         private void InitLevelMoster() {
@@ -302,7 +304,7 @@ namespace WelroTro.Data.Customs {
                             fenceData = new FenceData();
                             ElementAssoData data =
                                     ElementAssoDataList.GetInstance().GetAssoForID(customsData.layerData[j]);
-                            FenceData fence = FenceDataList.GetInstance().GetFenceForID(data.fence);
+                            FenceData fence = data != null ? FenceDataList.GetInstance().GetFenceForID(data.fence) : null;
 
                             fenceData = fence;
                         }
@@ -337,7 +339,7 @@ namespace WelroTro.Data.Customs {
                                     ElementAssoDataList.GetInstance().GetAssoForID(customsData.layerData[j]);
 
                             BlockGroundData blockGroundData =
-                                    BlockGroundDataList.GetInstance().CopyGroundWithID(data.land);
+                                    data != null ? BlockGroundDataList.GetInstance().CopyGroundWithID(data.land) : null;
 
                             levelData.blockGround[j] = blockGroundData;
                         }
@@ -353,6 +355,10 @@ namespace WelroTro.Data.Customs {
 
             ElementAssoData data;
             data = ElementAssoDataList.GetInstance().GetAssoForID(assoID);
+            if (data == null) {
+                levelData.blockMapDataList.Add(null);
+                return;
+            }
 
             ElementData blockData;
             AttachmentData attachData;
