@@ -413,12 +413,14 @@ namespace WelroTro.Data.Customs {
                     blockSpe.hasVertex = true;
                 }
 
-                blockSpe.isColorBomb = false;
-                if (elementData.ID > 63) {
-                    blockSpe.isColorBomb = true;
-                }
+                if (blockSpe != null) {
+                    blockSpe.isColorBomb = false;
+                    if (elementData.ID > 63) {
+                        blockSpe.isColorBomb = true;
+                    }
 
-                blockData.special = blockSpe;
+                    blockData.special = blockSpe;
+                }
             }
 
             if (elementData.eliminateType.Equals("Normal")) {
