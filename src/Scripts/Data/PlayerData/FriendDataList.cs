@@ -115,10 +115,10 @@ public class FriendDataList{
 		for(int i = 0; i < MyRanklist.Count; i++){
 			fd = (FriendData)MyRanklist[i];
 			if(fd.Item_Suid == suid){
-				break;
+				return fd;
 			}
 		}
-		return fd;
+		return null;
 	}
 
 	/// <summary>
