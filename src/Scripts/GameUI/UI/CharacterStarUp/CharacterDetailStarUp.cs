@@ -424,6 +424,10 @@ public class CharacterDetailStarUp : MonoBehaviour
         {
         starUpObj = Instantiate(CharacterListPanel.instance.CharacterStarUpShow) as GameObject;
         }
+        if (starUpObj == null)
+        {
+            return;
+        }
         if (MainMap_Change.changeInstance!=null)
         {
         starUpObj.transform.SetParent(MainMap_Change.changeInstance.gameObject.transform);
