@@ -97,7 +97,7 @@ public class SignInDialog : MonoBehaviour
         {
             LinesGameHttp.GetInstance().SignBoard(null, PlayerInfo.instance.playerData.playerID, 0);
             //判断上次登录时间，如果超过一天，退回去
-            if (now.Day - WelrotroSave.GetInt("NOW_DAY") > 1 && now.Day != WelrotroSave.GetInt("NOW_DAY") && WelrotroSave.GetInt("NOW_DAY") != 0)
+            if (WelrotroSave.GetInt("NOW_DAY") != 0 && now.AddDays(-1).Day != WelrotroSave.GetInt("NOW_DAY") && now.Day != WelrotroSave.GetInt("NOW_DAY"))
             {
 				i = 1;
 				SignInDay.text = "连续签到第"+ i +"天";
