@@ -126,9 +126,6 @@ public class MainMapBoxButton : UIButtonAnimation
             }
             alpha = (disappearScaleMax * 2f - 1.5f - nowScale) / (disappearScaleMax * 2f - 1.5f);
         }
-        nowScale = 0f;
-        status = UIButtonAnimationStatus.UIButtonAnimationStatusNone;
-        rectTrans.gameObject.SetActive(false);
         rectTrans.localScale = buttonRootScale * nowScale;
         colorImage.color = new Color(color.r, color.g, color.b, alpha);
     }
