@@ -49,7 +49,7 @@ public class ThePlaneInstance : MonoBehaviour {
 			ss.enabled=false;
 			Instance();
 		}else{
-			Number=Mathf.RoundToInt(PropDataList.GetInstance().Proplist.Count/6+0.5f);
+			Number=Mathf.CeilToInt(PropDataList.GetInstance().Proplist.Count/6f);
 			PropSlidingBrowe ss = FatherObj.GetComponent<PropSlidingBrowe>();
 			ss.enabled=true;
 			Instance();
@@ -69,6 +69,8 @@ public class ThePlaneInstance : MonoBehaviour {
 	}
 	
 	public void Instancefanye(){
+		fanyelist.Clear();
+		fanlist.Clear();
 		for(int i=0;i<Number;i++){
 			GameObject a=Instantiate (fanyePrefab, transform.position, Quaternion.identity) as GameObject;
 			a.transform.SetParent (FatherObj.transform.parent);

@@ -78,6 +78,12 @@ namespace UnityEngine
             return f >= 0f ? 1f : -1f;
         }
 
+        // The smallest integer not below f.
+        public static int CeilToInt(float f)
+        {
+            return (int)Math.Ceiling(f);
+        }
+
         // Rounds to the nearest integer, halves to the even one.
         public static int RoundToInt(float f)
         {
