@@ -99,7 +99,7 @@ public static class FileWriter {
                         case "bool":
                             thisStr = ((bool)valueList[i][j]).ToString();
                             break;
-                        case "intList":
+                        case "intlist":
                             List<int> intList = (List<int>)valueList[i][j];
                             for (int k = 0; k < intList.Count; k++) {
                                 thisStr += intList[k].ToString();
@@ -108,7 +108,7 @@ public static class FileWriter {
                                 }
                             }
                             break;
-                        case "floatList":
+                        case "floatlist":
                             List<float> floatList = (List<float>)valueList[i][j];
                             for (int k = 0; k < floatList.Count; k++) {
                                 thisStr += floatList[k].ToString();
@@ -117,7 +117,7 @@ public static class FileWriter {
                                 }
                             }
                             break;
-                        case "stringList":
+                        case "stringlist":
                             List<string> stringList = (List<string>)valueList[i][j];
                             for (int k = 0; k < stringList.Count; k++) {
                                 thisStr += stringList[k];
@@ -139,7 +139,7 @@ public static class FileWriter {
             }
             ClearAllData();
             char[] charArray = str.ToCharArray();
-            byte[] byteArray = new byte[charArray.Length];
+            byte[] byteArray = new byte[Encoding.UTF8.GetByteCount(charArray)];
 
             Encoder encoder = Encoding.UTF8.GetEncoder();
             encoder.GetBytes(charArray, 0, charArray.Length, byteArray, 0, true);
