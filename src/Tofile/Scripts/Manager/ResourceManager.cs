@@ -56,7 +56,7 @@ public class ResourceManager : MonoBehaviour {
 
     private string[][] ReadFile(TextAsset file) {
         string[][] str1;
-        string[] str2 = file.text.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+        string[] str2 = file.text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
         str1 = new string[str2.Length][];
         for (int j = 0; j < str2.Length; j++) {
             str1[j] = str2[j].Split('\t');
