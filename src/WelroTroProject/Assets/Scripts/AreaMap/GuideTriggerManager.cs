@@ -527,6 +527,15 @@ public class GuideTriggerManager
 
         TalkingDataGA.OnEvent("引导结束" + guideTriggerData.ID.ToString() + "_" + guideTriggerData.Step.ToString(), null);
 
+        if (nowGuideObject != null && nowGuideObject.selectObject != null)
+        {
+            Button guideButton = nowGuideObject.selectObject.GetComponent<Button>();
+            if (guideButton != null)
+            {
+                guideButton.onClick.RemoveListener(AddUIButtonTriggerOver);
+            }
+        }
+
         TriggerOverReset();
         if (guideUIBackground != null)
         {
