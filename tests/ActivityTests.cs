@@ -125,6 +125,8 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Click(chengqi);
         Assert.True(game.RunUntil(() => game.Screen().Contains("ActivityLoginRewardSmallPanel(Clone)")));
         string recharge = Choose("Recharge", "ActivityRechargeSmallPanel", "0/168");
+        // the panel asks the server for its activity (id 7) only, never for the prefab's empty data
+        Assert.All(game.Sent("PlayerActivityUserAction/getActivityUserStatus"), r => Assert.Equal("7", r["activityID"]));
         Click(recharge + "/BtnImage");
         Assert.True(game.RunUntil(() => game.Screen().Contains("ActivityRechargeSmallPanelPrefabs(Clone)")));
         // the number typed into the form's two fields shows in the texts it reads

@@ -36,7 +36,6 @@ public class ActivityRechargeSmallPanel : MonoBehaviour {
     private void Awake() {
         this.bg = GetComponentInChildren<Image>();
         this.btn = GetComponentInChildren<Button>();
-        Reck();
     }
 
     public void Reck() {
