@@ -125,7 +125,17 @@ namespace WelroTro{
 			yield return www;
 			
 			if (www.error != null) {
-				throw new Exception("WWW download had an errow:" + www.error);
+				WelrotroLog.Debug("WWW download had an errow:" + www.error);
+				for(int i = 0; i < returnList.Count; i++){
+					WelrotroAssetBundleResultData resultData = (WelrotroAssetBundleResultData)returnList[i];
+					if(resultData.resultName.Equals(findName)) {
+						resultData.resultOBJ = null;
+						resultData.isReturn = true;
+						break;
+					}
+				}
+				ReturnGameObject();
+				yield break;
 			}
 			
 			AssetBundle bundle = www.assetBundle;
