@@ -113,7 +113,7 @@ namespace WelroTro{
 			
 			if(musicAudio != null)
 			{
-				musicAudio.mute=!musicAudio.mute;
+				musicAudio.mute=!isplay;
 			}
 			
 			PlayerInfo.instance.playerData.playerMusic = isplay;
@@ -121,7 +121,7 @@ namespace WelroTro{
 		
 		public void DynamicSound(float value){
 			
-			PlayerInfo.instance.playerData.playerSound = ! PlayerInfo.instance.playerData.playerSound;
+			PlayerInfo.instance.playerData.playerSound = value > 0f;
 		}
 
 	    private AudioClip GetSoundClip(string clipName, int _musciType = 0)
