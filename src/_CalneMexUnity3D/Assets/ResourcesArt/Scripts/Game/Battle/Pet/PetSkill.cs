@@ -39,7 +39,7 @@ public class PetSkill
             {
                 continue;
             }
-            if (petList[i].colorInt.Equals(color))
+            if (petList[i].colorInt.ToString().Equals(color))
             {
                 petList[i].petColorNum += number;
             }
@@ -54,7 +54,7 @@ public class PetSkill
             {
                 continue;
             }
-            if ( petList[i].colorInt.Equals( color ) )
+            if ( petList[i].colorInt.ToString().Equals( color ) )
             {
                 return petList[i].petColorNum;
             }
