@@ -254,7 +254,7 @@ public class SpecialBlockBombGrid : MonoBehaviour
         } else if (special.isColorBomb && special.IsGirdBomb()) {
             // color bomb
             BlockManager blockManager = speciaBlockManager.blockManager;
-            for (int i = 1; i < blockManager.blocks.Length; i++) {
+            for (int i = 0; i < blockManager.blocks.Length; i++) {
                 Block currtBlock = blockManager.blocks [i];
                 if (currtBlock == null) {
                     continue;
