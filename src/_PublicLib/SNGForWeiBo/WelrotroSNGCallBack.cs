@@ -216,7 +216,7 @@ public class WelrotroSNGCallBack:MonoBehaviour {
             {
                 JsonData data1 = JsonMapper.ToObject(json);
                 JsonData data  = data1["AccountParameter"];
-                int uuserIdss = int.Parse((string)data["userId"]);
+                long uuserIdss = long.Parse((string)data["userId"]);
                 string uaccessToken = (string)data["accessToken"];
                 string uexpiresIns = (string)data["expiresIn"];
 
