@@ -83,7 +83,7 @@ namespace WelroTro.Data.Plant
 		{
 			if (text == null || text.Equals (string.Empty)) {
 
-				InitData (WelrotroCSVFile.GetInstance ().LoadFile (csvName));
+				list = new List<PlantData> ();
 
 				WelrotroLog.Debug ("PlantDataList 数据初始化失败");
 
