@@ -9,6 +9,7 @@ using UnityEngine.UI;
 public class ActivityFortuneCatMediator {
     public ActivityFortuneCatSmallPanel view;
     public ActivityFortuneCatData data;
+    private bool isCountingDown;
 
     public Dictionary<Button, Action<GameObject>> btnEvents = new Dictionary<Button, Action<GameObject>>();
 
@@ -40,6 +41,7 @@ public class ActivityFortuneCatMediator {
 
     public void Run() {
         view.AnimNormal();
+        isCountingDown = false;
         SendGetBasicInfoComm();
     }
 
@@ -83,6 +85,7 @@ public class ActivityFortuneCatMediator {
     }
 
     public void CountDownEnd() {
+        isCountingDown = false;
         SendGetBasicInfoComm();
     }
 
@@ -112,7 +115,8 @@ public class ActivityFortuneCatMediator {
 
             view.ChangeFreeTimeTxt(GetTime(data.countdown));
             if (data.sysFreeNum - data.alreadyFreeNum <= 0) {
-                if (data.countdown > 0) {
+                if (data.countdown > 0 && !isCountingDown) {
+                    isCountingDown = true;
                     view.CountDown(data.countdown, CountDownOnce, CountDownEnd);
                 }
             }
