@@ -82,7 +82,6 @@ namespace WelroTro.Data.Customs {
         private readonly string CSVName = "Block_List.csv";
 
         public ElementDataList() {
-            UnityEngine.Caching.CleanCache();
             InitData(WelrotroCSVFile.GetInstance().LoadFile(CSVName));
         }
 
@@ -414,12 +413,14 @@ namespace WelroTro.Data.Customs {
                     blockSpe.hasVertex = true;
                 }
 
-                blockSpe.isColorBomb = false;
-                if (elementData.ID > 63) {
-                    blockSpe.isColorBomb = true;
-                }
+                if (blockSpe != null) {
+                    blockSpe.isColorBomb = false;
+                    if (elementData.ID > 63) {
+                        blockSpe.isColorBomb = true;
+                    }
 
-                blockData.special = blockSpe;
+                    blockData.special = blockSpe;
+                }
             }
 
             if (elementData.eliminateType.Equals("Normal")) {

@@ -47,8 +47,8 @@ public class SetInterfascBtn : MonoBehaviour
     //商店
     public void ShopPanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
-        StartCoroutine(LoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab"));
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickShop, 0);
     }
 
@@ -75,7 +75,8 @@ public class SetInterfascBtn : MonoBehaviour
         {
             yield return 0;
         }
-        ActivityGroup ActivityGroup = GameObject.Find("ActivityGroup").GetComponent<ActivityGroup>();
+        GameObject groupObj = GameObject.Find("ActivityGroup");
+        ActivityGroup ActivityGroup = groupObj != null ? groupObj.GetComponent<ActivityGroup>() : null;
         ActivityData activityData = null;
         if (ActivityGroup != null)
         {
