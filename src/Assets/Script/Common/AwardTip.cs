@@ -1,57 +1,66 @@
 using UnityEngine;
-using System.Collections;
 using UnityEngine.UI;
-using WelroTro.Data.PlayerData;
-using WelroTro;
 
-public class AwardItem : MonoBehaviour
+public class AwardData
 {
-	public Image Icon;
-	public Text num;
-	public Image numBg;
-	// Use this for initialization
-	void Start ()
+	public int ItemId;
+	public int Num;
+	public AwardData(int id , int num)
 	{
+		ItemId = id;
+		Num = num;
+	}
+}
+
+
+public class AwardTip : MonoBehaviour
+{
+	public Image title;  
+    void Start()
+    {
+        WelroTro.WelrotroAudioSource.GetInstance().PlaySoundOnName("UI_Eject");
+    }
+
+	public void Init (int type )
+	{
+		string titleName = GetTitleName(type);
+        if (titleName == string.Empty)
+		{
+			return;
+		}
+
+        title.sprite = Resources.Load<Sprite>("Texture/Common/"+titleName);
+
+        title.SetNativeSize();
 	}
 
-	public void Init(AwardData data)
+	public void OnClickAward() 
 	{
-		if (data != null)
+		if(this.gameObject.transform.parent.gameObject.name.Contains("Pass"))
 		{
-			Debuger.Log("==========================="+data.ItemId+"  "+ data.Num);
-			PropData propdata = PropDataList.GetInstance().GetPropdata(data.ItemId);
-
-			Icon.sprite = WelrotroSprite.LoadSprite("Texture/PropIcon/"+ propdata.Item_IconFileName);
-			if (Icon.sprite.name.Contains("Character"))
-			{
-				Icon.transform.localScale = new Vector3(0.65f,0.65f,0.65f);
-			}
-			Icon.SetNativeSize();
-			if(data.Num<=0)
-			{
-				numBg.gameObject.SetActive(false);
-			}else
-			{
-				num.text = data.Num+""; 
-				Rect rect = numBg.rectTransform.rect;
-				
-				float width = num.preferredWidth + 30;
-				if(width<52)
-				{
-					width = 52;
-				}
-				
-				numBg.rectTransform.sizeDelta = new Vector2(width, rect.height); 
-			}
+			Destroy(this.gameObject.transform.parent.gameObject);
 		}else
 		{
-			Debuger.Log("==================data = null");
+			Destroy (this.gameObject);
+		}
+
+        GuideTriggerManager.instance.CheckListTrigger();
+    }
+
+	public string GetTitleName (int type)
+	{
+		switch (type)
+		{
+			case 1:
+				return "title_share";
+			case 2:
+				return "title_buy";
+			case 3:
+				return "title_day";
+			case 4:
+				return "title_buysuc";
+			default:
+				return string.Empty;
 		}
 	}
-
-    IEnumerator screenshot(float waitTime)
-    {
-        yield return new WaitForSeconds(waitTime);
-        Destroy(this.gameObject.transform.parent.parent.gameObject);
-    }
 }
