@@ -280,7 +280,7 @@ public static class Prefabs
         },
         // the map's activeness prefab (MainMap_Change.activeObj) closes itself (CloseSelfUI)
         ["activeObj"] = new[] { ": CloseSelfUI" },
-        // Jobs 21-26: the credits and the languages dialogs of the settings.
+        // The credits and the languages dialogs of the settings.
         ["CreditsPrefab"] = new[] { ": CloseCreditsDialog" },
         ["LanguagesPrefab"] = new[] { ": SetLanguagesDialog" },
         // the settings plane's support and social dialogs
@@ -299,7 +299,7 @@ public static class Prefabs
     // "...:Class.Method(argument)": a fixed argument, for a component parameter the path of a part from the target).
     public static readonly Dictionary<string, string[]> Wiring = new Dictionary<string, string[]>
     {
-        // Friends (job 15): the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
+        // Friends: the list's three button bars (main, add, delete) and its rows' send, choose and not-deletable
         // buttons; adding by search or from the nearby players (a row's btnAdd and btnSend, the list's search again); the search
         // and its answer.
         ["FriendListMain"] = new[]
@@ -337,7 +337,7 @@ public static class Prefabs
             "OnClickSearch -> :LocationFriend.OnClickSearch",
             "OnClickClose -> :LocationFriend.OnClickClose",
         },
-        // Invites (job 16): the invite dialog (common/ShareAward), the board when no friend's energy can be asked
+        // Invites: the invite dialog (common/ShareAward), the board when no friend's energy can be asked
         // (common/InviteEnergy), the invited friends' list of the social panel.
         ["ShareAward"] = new[]
         {
@@ -354,7 +354,7 @@ public static class Prefabs
             "inviteFriendListTrans/ClickReloadButton -> inviteFriendListTrans:InviteFriendList.ClickReloadButton",
             "inviteFriendListTrans/ClickExitButton -> inviteFriendListTrans:InviteFriendList.ClickExitButton",
         },
-        // Activities (job 18): first charge, shake tree, the energy bonus rows (one prefab per colour, a button per state),
+        // Activities: first charge, shake tree, the energy bonus rows (one prefab per colour, a button per state),
         // the recharge panel and its phone form.
         ["ActivityCenter"] = new[] { "CloseCallBack -> :ActivityCenter.CloseCallBack" },
         ["ActivityFirstChargeSmallPanel"] = new[]
@@ -453,7 +453,7 @@ public static class Prefabs
             "MonthlyDetailPanel/SeniorMonthlyElement/RenewButton -> MonthlyDetailPanel:MonthlyDetailPanel.RenewCallBack(SeniorMonthlyElement)",
             "MonthlyDetailPanel/Close -> MonthlyDetailPanel:MonthlyDetailPanel.Close",
         },
-        // Jobs 21-26. The pet list's close (back to the map). A pet card (CharacterListPagePanel.characterSmallPanelGameObject):
+        // The pet list's close (back to the map). A pet card (CharacterListPagePanel.characterSmallPanelGameObject):
         // its icon opens the details, the summon button under the pet's stage.
         ["CharacterListPanel"] = new[] { "ClickCloseButton -> :CharacterListPanel.ClickCloseButton" },
         ["characterSmallPanelGameObject"] = new[]
@@ -587,7 +587,7 @@ public static class Prefabs
             "preItems1 -> :NewCheckpointDialog.ChooseItem(preItems1)",
             "preItems2 -> :NewCheckpointDialog.ChooseItem(preItems2)",
         },
-        // Jobs 8, 9: the copy and timed board's bars and close; the copy levels' stones, reset (its two tips), help (its info) and
+        // The copy and timed board's bars and close; the copy levels' stones, reset (its two tips), help (its info) and
         // close; the copy level's entry dialog; the timed challenge's reset, help and back.
         ["CopyLevelUIBoard"] = new[]
         {
@@ -740,7 +740,7 @@ public static class Prefabs
         "CharacterLevelUpBoard.CharacterPrefabs",
         "CharacterDetailLevelUp.CharacterPrefabs",
         "CharacterShop.characterboard",
-        // jobs 21-26: the pet card and the pet details
+        // The pet card and the pet details
         "CharacterListPagePanel.characterSmallPanelGameObject",
         "CharacterListPanel.CharacterDetailInfo",
         "CharacterListPanel.CharacterLevelUpShow",

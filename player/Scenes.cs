@@ -130,7 +130,7 @@ public static class Scenes
         },
     };
 
-    // The timed challenge's scene (job 9): the map's objects, which its code goes on using (MainMap_Change, CanvasMainMap, the
+    // The timed challenge's scene: the map's objects, which its code goes on using (MainMap_Change, CanvasMainMap, the
     // player-info canvas) and shows again on the way back, and the timed challenge's prefab (its shape holds TimedChallengeView).
     static Scenes()
     {

@@ -1,4 +1,4 @@
-// Job 18: the activity centre and its activity panels, by the player's commands.
+// The activity centre and its activity panels, by the player's commands.
 using System;
 using System.Linq;
 using WelroTro.Data.PlayerData;

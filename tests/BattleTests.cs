@@ -1,4 +1,4 @@
-// Jobs 6-7: the battle (board from the level map, linking, elimination and drops, monsters, moves, win and lose,
+// The battle (board from the level map, linking, elimination and drops, monsters, moves, win and lose,
 // pause, goals) and the props used and bought in it.
 using System;
 using System.IO;
@@ -28,7 +28,7 @@ public class BattleTests : IClassFixture<GameFixture>
         return game.EnterLevel(level);
     }
 
-    // Job 6: level 1 (rows of one colour, six red blocks to take) is won by a line over the red bottom row: the win screen
+    // Level 1 (rows of one colour, six red blocks to take) is won by a line over the red bottom row: the win screen
     // shows the level and its score, and the win's record goes to the server with the sync. At the start the goals dialog
     // shows the goal and flies it to the level's target, which shows it, and goes with its black background.
     [Fact]
@@ -54,7 +54,7 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
-    // Jobs 6: ten lines of other colours use up level 1's moves: the out-of-moves board sells five more moves through the
+    // Ten lines of other colours use up level 1's moves: the out-of-moves board sells five more moves through the
     // server; the pause button stops the battle, goes on, and leaves it for the map.
     [Fact]
     public void OutOfMovesFiveMoreAreBoughtAndThePauseLeavesTheLevel()
@@ -98,7 +98,7 @@ public class BattleTests : IClassFixture<GameFixture>
         }
     }
 
-    // Job 6: level 3's monster (1000 HP, shielded against red) meets the player's green pet: a green line's blocks fly by the pet
+    // Level 3's monster (1000 HP, shielded against red) meets the player's green pet: a green line's blocks fly by the pet
     // to the monster, each hit showing the pet's 130 over it; the pets' attack, the monster's turn and the next line follow. With
     // lines of every colour, then of its goals (blue, yellow), it is won: the bomb left on the board goes off and the win screen
     // shows and syncs. Played again with short lines of other colours, its moves run out.
@@ -173,7 +173,7 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => BlockManager.GetBlockManager().PlayerEventEnable, 600));
     }
 
-    // Jobs 5-7: level 3 (20 moves) entered with the entry dialog's add-moves prop (bought for gold) starts with 25 moves, its
+    // Level 3 (20 moves) entered with the entry dialog's add-moves prop (bought for gold) starts with 25 moves, its
     // goals dialog naming its goals in words; the hammer, none owned, opens the buy board from its button, whose buy pays 8
     // diamonds through PlayerShopAction/playerBuyGoods; the bought hammer is used on a cell.
     [Fact]
@@ -205,7 +205,7 @@ public class BattleTests : IClassFixture<GameFixture>
         LeaveBattle();
     }
 
-    // Job 7: the locked rainbow ball's button shows no use board; the one small bomb is used on a cell and clears the 3x3
+    // The locked rainbow ball's button shows no use board; the one small bomb is used on a cell and clears the 3x3
     // around it; out of it, its buy board (12 diamonds each) is raised to 5 (60), more than the player's 50 diamonds: its buy
     // opens the diamond shop instead, sending nothing.
     [Fact]
@@ -246,7 +246,7 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => logic.losterstart.gameObject.activeSelf, 600));
     }
 
-    // Job 7: out of moves, giving up shows the failed screen; its "again" spends the level's energy (the server is told; the
+    // Out of moves, giving up shows the failed screen; its "again" spends the level's energy (the server is told; the
     // stand-in's sync answer then gives its own count) and starts the level anew, its back button leaves for the map. The start shows no network failure.
     [Fact]
     public void GivingUpShowsTheFailedScreenWhichStartsAgainOrLeaves()

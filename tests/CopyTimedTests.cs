@@ -1,4 +1,4 @@
-// Jobs 8, 9: the copy levels and the timed challenge, reached from the map's top bar through the copy and timed board, driven
+// The copy levels and the timed challenge, reached from the map's top bar through the copy and timed board, driven
 // by the player's commands only.
 using System.IO;
 using System.Linq;
@@ -41,7 +41,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Do("click " + Copy + "/OnClickClose", "frames 5");
     }
 
-    // Job 8: the copy levels open with the server's reset time; their help shows and hides its info; a locked stone says so;
+    // The copy levels open with the server's reset time; their help shows and hides its info; a locked stone says so;
     // the current one (1002, one level passed) opens its entry dialog.
     [Fact]
     public void TheCopyLevelsOpenFromTheMapAndTheCurrentStoneEntersItsLevel()
@@ -68,7 +68,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         CloseCopy();
     }
 
-    // Job 8: the entry dialog's start plays the copy level; lines drawn until the moves run out end on its lose screen, which
+    // The entry dialog's start plays the copy level; lines drawn until the moves run out end on its lose screen, which
     // syncs; closing it returns to the copy levels. Won (the server's sync has the win), the win screen's next level opens the
     // next stone's entry; that level won, close returns to the copy levels (the win screen plays no battle of its own).
     [Fact]
@@ -121,7 +121,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         }
     }
 
-    // Job 8: resetting asks before it spends the one reset ticket; a refused reset shows the server's message and keeps the
+    // Resetting asks before it spends the one reset ticket; a refused reset shows the server's message and keeps the
     // ticket; with none left, the game says so.
     [Fact]
     public void ResettingTheCopyLevelsSpendsTheTicketAndARefusalShowsTheServersMessage()
@@ -147,7 +147,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         CloseCopy();
     }
 
-    // Job 9: the timed challenge's bar loads its scene, which counts down to the server's reset. Without its ticket (item 34;
+    // The timed challenge's bar loads its scene, which counts down to the server's reset. Without its ticket (item 34;
     // the sync on entering gives none) a reset only says so; the current level's wooden horse enters its level, played by lines;
     // with a ticket, a reset asks the server and spends it; help opens and closes; back shows the map again.
     [Fact]
@@ -197,7 +197,7 @@ public class CopyTimedTests : IClassFixture<GameFixture>
         Assert.Contains("\nMainMap_0\n", game.Screen());
     }
 
-    // Job 9: a timed level's clock starts as its goals go and counts down; at its time the level is lost: the lose screen's
+    // A timed level's clock starts as its goals go and counts down; at its time the level is lost: the lose screen's
     // restart plays it again from its full time, its close shows the challenge again.
     [Fact]
     public void ATimedLevelIsLostAtItsTimeAndPlayedAgainOrLeft()

@@ -1,4 +1,4 @@
-// Jobs 27 and 29 with the player in device mode: the start screen's notice, and sign-in, pay and share through the platform
+// With the player in device mode: the start screen's notice, and sign-in, pay and share through the platform
 // SDK's bridge (a device with no account signed in: cancelled, unpaid).
 using UnityEngine;
 using WelroTro.Data.PlayerData;
@@ -29,7 +29,7 @@ public class DeviceTests : IClassFixture<DeviceFixture>
         game.Player.Do("frames 30");
     }
 
-    // Job 27: the start screen fetches its notice and shows it until it is closed.
+    // The start screen fetches its notice and shows it until it is closed.
     [Fact]
     public void TheStartScreensNoticeShowsAndCloses()
     {
@@ -56,7 +56,7 @@ public class DeviceTests : IClassFixture<DeviceFixture>
         TouristToMap();
     }
 
-    // Job 29: the SDK's sign-in is cancelled (the start screen stays and can be pressed again), a real-money good is
+    // The SDK's sign-in is cancelled (the start screen stays and can be pressed again), a real-money good is
     // cancelled and grants nothing, a WeChat share is cancelled with the SDK's message.
     [Fact]
     public void SignInPayAndShareAreCancelledUnpaid()
@@ -86,7 +86,7 @@ public class DeviceTests : IClassFixture<DeviceFixture>
         Assert.Contains("分享已取消", game.Screen());
     }
 
-    // Job 29: the win screen's show-off shares to WeChat through the bridge, which cancels it with the SDK's message.
+    // The win screen's show-off shares to WeChat through the bridge, which cancels it with the SDK's message.
     [Fact]
     public void TheWinScreensShareIsCancelled()
     {

@@ -1,4 +1,4 @@
-// Jobs 15-16: friends (list, search, apply, delete, nearby players) and inviting friends, by the player's commands.
+// Friends (list, search, apply, delete, nearby players) and inviting friends, by the player's commands.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

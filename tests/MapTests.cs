@@ -1,4 +1,4 @@
-// Jobs 4, 5: the main map (open levels, stars, star boxes, moving to a level) and the level entry dialog (targets,
+// The main map (open levels, stars, star boxes, moving to a level) and the level entry dialog (targets,
 // pets, pre-battle props, energy), by the player's commands.
 using System;
 using System.Linq;
@@ -36,7 +36,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
 
     const string Dialog = "Canvas/MainMap/bigmapmain/CheckpointDialogCanvas/NewCheckpointDialogPrefabs2(Clone)";
 
-    // Jobs 4, 5, 17: a tap on level 1 opens its entry dialog: moves and target, the fighting pet, the pre-battle props (one
+    // A tap on level 1 opens its entry dialog: moves and target, the fighting pet, the pre-battle props (one
     // locked), the level's friends' ranking; the close button closes it.
     [Fact]
     public void TappingALevelOpensItsEntryDialog()
@@ -54,7 +54,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.DoesNotContain("NewCheckpointDialogPrefabs2(Clone)", game.Screen());
     }
 
-    // Job 17: the entry dialog's ranking: the level's friends in order, the player's place, then the nationwide players by
+    // The entry dialog's ranking: the level's friends in order, the player's place, then the nationwide players by
     // its tab; a refused nationwide answer shows the server's message.
     [Fact]
     public void TheRankingShowsFriendsThenTheNationwidePlayers()
@@ -79,7 +79,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("click " + Dialog + "/XXX");
     }
 
-    // Job 5: the start button spends the level's energy and leaves the map for the battle.
+    // The start button spends the level's energy and leaves the map for the battle.
     [Fact]
     public void TheStartButtonEntersTheBattle()
     {
@@ -94,7 +94,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
     }
 
-    // Job 5: a chosen pre-battle prop (priced in gold) is bought from the server before the battle; a refusal shows the
+    // A chosen pre-battle prop (priced in gold) is bought from the server before the battle; a refusal shows the
     // server's message. With 50 gold (the prop costs 100) the start shows the gold tip instead, sending nothing; it closes.
     [Fact]
     public void AChosenPreBattlePropIsBoughtFirst()
@@ -131,7 +131,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Job 5: a pet's button opens the chooser with the player's pets of its colour; choosing the other red pet tells the
+    // A pet's button opens the chooser with the player's pets of its colour; choosing the other red pet tells the
     // server, the chooser and the dialog show it.
     [Fact]
     public void ThePetChooserListsThePetsAndChoosesOne()
@@ -160,7 +160,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Jobs 4, 5: a player past level 4 taps level 5: its story closes into its entry dialog; with too little energy the start
+    // A player past level 4 taps level 5: its story closes into its entry dialog; with too little energy the start
     // button opens the energy board instead of the battle.
     [Fact]
     public void TooLittleEnergyOpensTheEnergyBoard()
@@ -187,7 +187,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
-    // Job 4: a star box with its stars shows it is ready when the map opens and opens its board; taking it asks the server,
+    // A star box with its stars shows it is ready when the map opens and opens its board; taking it asks the server,
     // and a refusal shows the server's message. Taken, its rewards show one after the other, and their board goes.
     [Fact]
     public void AStarBoxWithItsStarsIsTaken()
@@ -209,7 +209,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => !game.Screen().Contains("AwardTipAnimation(Clone)")));
     }
 
-    // Job 4: a box that needs more stars than the player has shows it is locked when the map opens, shows how many and
+    // A box that needs more stars than the player has shows it is locked when the map opens, shows how many and
     // cannot be taken.
     [Fact]
     public void AStarBoxWithTooFewStarsCannotBeTaken()

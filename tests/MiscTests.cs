@@ -1,5 +1,5 @@
-// Jobs 23-26: guide and story, settings, sweepstake, share and five-star rewards, by the player's commands (notices and the
-// native bridge, jobs 27 and 29: DeviceTests).
+// Guide and story, settings, sweepstake, share and five-star rewards, by the player's commands (notices and the
+// native bridge: DeviceTests).
 using System;
 using System.IO;
 using System.Linq;
@@ -34,7 +34,7 @@ public class MiscTests : IClassFixture<GameFixture>
         return game.Sent(action).Count;
     }
 
-    // ---- 24: settings ----
+    // ---- settings ----
 
     // The settings dialog as the map's settings button opens it; returns its path.
     string OpenSettings()
@@ -52,7 +52,7 @@ public class MiscTests : IClassFixture<GameFixture>
         return "Canvas/SetPlaneDialog";
     }
 
-    // Job 24: the music slider, the light and friend switches; the plane's music and sound switches (on for a new player), its
+    // The music slider, the light and friend switches; the plane's music and sound switches (on for a new player), its
     // credits, support, social and language dialogs, each closed back to the plane (its prefabs).
     [Fact]
     public void SettingsSwitchSlideAndShowCreditsAndLanguages()
@@ -115,7 +115,7 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.DoesNotContain("prefabs(Clone)", game.Screen());
     }
 
-    // Job 24: binding on a device that never signs in to Weibo sends nothing and leaves the dialog as it was.
+    // Binding on a device that never signs in to Weibo sends nothing and leaves the dialog as it was.
     [Fact]
     public void BindingWithoutAWeiboSignInSendsNothing()
     {
@@ -129,7 +129,7 @@ public class MiscTests : IClassFixture<GameFixture>
         Do("click " + settings + "/OnClickClose");
     }
 
-    // ---- 25: sweepstake ----
+    // ---- sweepstake ----
 
     const string Cat = "Canvas/MainMap/sweeppreats/SweepstakePass(Clone)";
 
@@ -152,7 +152,7 @@ public class MiscTests : IClassFixture<GameFixture>
 
     const string Prize = "PlayerInfoUI/PlayerInfoUICanvas/stateprefabs1(Clone)";
 
-    // Job 25: the fortune cat's free and paid draws and the wheel's free draw show the prize of the answer and give it; the wheel's
+    // The fortune cat's free and paid draws and the wheel's free draw show the prize of the answer and give it; the wheel's
     // paid draw without the diamonds gives the game's message. Logged in again with 45 s to the free draw, the map keeps the
     // login's countdown: the cat's draw is a paid one.
     [Fact]
@@ -207,7 +207,7 @@ public class MiscTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => game.Screen(wheel) == ""));
     }
 
-    // ---- 26: share and five-star rating ----
+    // ---- share and five-star rating ----
 
     // The five-star board, the rating and the share asks: nothing of the game that a player reaches opens them (the win
     // screen's five-star board is switched off in FiveStarRequestBoard.WillShowFiveStarRewardBoard): open.
@@ -218,7 +218,7 @@ public class MiscTests : IClassFixture<GameFixture>
         return "Canvas/" + screen;
     }
 
-    // Job 26: rating five stars asks for its reward and shows it; the rating and share asks close on their buttons; the invite
+    // Rating five stars asks for its reward and shows it; the rating and share asks close on their buttons; the invite
     // dialog copies the invite code.
     [Fact]
     public void FiveStarRatingGivesItsRewardAndTheAsksClose()
@@ -247,7 +247,7 @@ public class MiscTests : IClassFixture<GameFixture>
         Do("click PlayerInfoUI/PlayerInfoUICanvas/ShareAward(Clone)/OnClickClose");
     }
 
-    // Job 26: a reward given already: the server refuses, the game shows its message and takes the board away.
+    // A reward given already: the server refuses, the game shows its message and takes the board away.
     [Fact]
     public void ASecondFiveStarRewardIsRefused()
     {
@@ -288,7 +288,7 @@ public sealed class Level4PlayerFixture : GameFixture
     }
 }
 
-// Job 23: the level that opens the pets (4), its guide at its entry, shows its battle's two guides; won by a line over its red
+// The level that opens the pets (4), its guide at its entry, shows its battle's two guides; won by a line over its red
 // row, it shows the new function's panel on the win screen, whose sure goes back to the map, which shows alone. Level 3's battle
 // shows its guide once the hamsters' story on the map is told. The pets' training guide points at each next button.
 public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
@@ -367,7 +367,7 @@ public class NewFunctionTests : IClassFixture<Level4PlayerFixture>
     }
 }
 
-// Job 23: guide and story, as a new player meets them.
+// Guide and story, as a new player meets them.
 public class GuideTests : IClassFixture<NewPlayerFixture>
 {
     readonly GameFixture game;
@@ -377,7 +377,7 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         this.game = game;
     }
 
-    // Job 23: after the login's sync a new player's guide stands at its first step, which the map of levels shows on its
+    // After the login's sync a new player's guide stands at its first step, which the map of levels shows on its
     // guide canvas; pressed, the guide moves on to its next step (tap level 1, shown at Maruko on the map). The tap tells level
     // 1's story, which moves on when pressed (a press on a line still showing only finishes it), once; the guide then shows on
     // the canvas the entry dialog opens on and, pressed, points at the entry's start; the battle shows its guide, whose sure

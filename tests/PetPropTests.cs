@@ -1,4 +1,4 @@
-// Jobs 21-22: pets (details, level up, star up, choosing the fighting pet, summoning), props and the backpack, by the player's
+// Pets (details, level up, star up, choosing the fighting pet, summoning), props and the backpack, by the player's
 // commands.
 using System.IO;
 using System.Linq;
@@ -49,7 +49,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         return game.Sent(action).Count;
     }
 
-    // Job 21: the icon opens the pet's details; level up and star up send their requests (the show of each closes by its OK),
+    // The icon opens the pet's details; level up and star up send their requests (the show of each closes by its OK),
     // the pet is chosen for the fight, and locked pets are summoned from their stones (each new pet's panel closes by its
     // OK), one chosen for the fight; the list's close goes back to the map.
     [Fact]
@@ -127,7 +127,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + Details + "/LevelUp/btnBack");
     }
 
-    // Job 21: starring up short of gold opens the tip of missing gold: cancel closes it, OK opens the gold wheel, whose
+    // Starring up short of gold opens the tip of missing gold: cancel closes it, OK opens the gold wheel, whose
     // draw gives the gold; without the stones then, the game's message, nothing sent. Levelling up short of germs buys
     // them in the pets' shop, then levels up.
     [Fact]
@@ -172,7 +172,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         Do("click " + pets + "/ClickCloseButton");
     }
 
-    // Job 22: the backpack as the map's backpack button opens it; returns its path.
+    // The backpack as the map's backpack button opens it; returns its path.
     string OpenBackpack()
     {
         Do("click Canvas/MainMap/GotoBackPack");
@@ -180,7 +180,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         return "Canvas/MainMap/BagParent/BackPack1(Clone)";
     }
 
-    // Job 22: the backpack's page buttons turn its pages; its close button closes it.
+    // The backpack's page buttons turn its pages; its close button closes it.
     [Fact]
     public void TheBackpacksButtonsTurnPagesAndClose()
     {
@@ -193,7 +193,7 @@ public class PetPropTests : IClassFixture<GameFixture>
         Assert.DoesNotContain("BackPackweizhi", game.Screen());
     }
 
-    // Job 22: after the fortune cat's (the map's lucky cat) free and paid draws took the diamonds, unlocking the props browser's
+    // After the fortune cat's (the map's lucky cat) free and paid draws took the diamonds, unlocking the props browser's
     // second slot shows the game's "too few diamonds" dialog and unlocks nothing. (Nothing a player reaches opens the browser: open.)
     [Fact]
     public void UnlockingASlotWithTooFewDiamondsShowsTheDialog()

@@ -1,4 +1,4 @@
-// Jobs 10-12 from the map: energy (the top bar, its board, buying, asking friends), the shop and payment, VIP and the
+// From the map: energy (the top bar, its board, buying, asking friends), the shop and payment, VIP and the
 // monthly card. The player's state comes from the server's sync answer at a new login.
 using System;
 using System.Linq;
@@ -86,7 +86,7 @@ public class ShopTests : IClassFixture<GameFixture>
         return game.Sent("PlayerShopAction/playerBuyGoods").Count;
     }
 
-    // Job 10: the top bar shows the energy and its regain timer; its board fills the energy for diamonds and asks friends.
+    // The top bar shows the energy and its regain timer; its board fills the energy for diamonds and asks friends.
     [Fact]
     public void EnergyShowsOnTheMapAndItsBoardBuysAndAsksFriends()
     {
@@ -161,7 +161,7 @@ public class ShopTests : IClassFixture<GameFixture>
         Click(Board + "/Cancle");
     }
 
-    // Job 11: the map's shop shows only the page asked for; a prop is bought through the buy panel (more, less, buy); a
+    // The map's shop shows only the page asked for; a prop is bought through the buy panel (more, less, buy); a
     // diamond pack paid with money goes through the choice of payment and ends unpaid.
     [Fact]
     public void TheShopBuysAPropAndMoneyGoodsEndUnpaid()
@@ -224,7 +224,7 @@ public class ShopTests : IClassFixture<GameFixture>
         Click(shop + "/Close");
     }
 
-    // Job 12: the top bar's VIP button shows the VIP page, whose reward is taken; its monthly card button shows the cards,
+    // The top bar's VIP button shows the VIP page, whose reward is taken; its monthly card button shows the cards,
     // the held card's daily reward is taken, and buying the other ends unpaid.
     [Fact]
     public void TheVipRewardAndTheMonthlyCardAreTakenAndACardPurchaseEndsUnpaid()

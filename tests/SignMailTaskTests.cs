@@ -1,4 +1,4 @@
-// Jobs 13, 14, 19, 20: daily sign-in, mail, daily tasks and online rewards, achievements and activeness, through the
+// Daily sign-in, mail, daily tasks and online rewards, achievements and activeness, through the
 // player's commands only.
 using System.Linq;
 using UnityEngine;
@@ -86,7 +86,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         return SignDataManager.GetInstance().playerData.GetData(day);
     }
 
-    // Job 13: the calendar marks the signed days without paying them again; today is signed, a missed day repaired, the
+    // The calendar marks the signed days without paying them again; today is signed, a missed day repaired, the
     // cumulative reward taken; the seven-day board signs once a day.
     [Fact]
     public void TheCalendarSignsTodayRepairsADayAndGivesTheCumulativeReward()
@@ -163,7 +163,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         game.Player.Do("click " + board + "/Over");
     }
 
-    // Job 14: a plain mail is read and closed; a mail's attachment is taken; take all and delete all of the system mail;
+    // A plain mail is read and closed; a mail's attachment is taken; take all and delete all of the system mail;
     // take all and ignore all of the friend mail.
     [Fact]
     public void MailAttachmentsAreTakenAndTheMailsDeletedOrIgnored()
@@ -219,7 +219,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         game.Player.Do("click " + panel + "/BackMapsences");
     }
 
-    // Job 19: a finished daily task gives its reward (an unfinished one takes no press); the map's online icon counts down
+    // A finished daily task gives its reward (an unfinished one takes no press); the map's online icon counts down
     // and opens the online rewards, whose reached one is taken.
     [Fact]
     public void TasksAndOnlineRewardsAreTakenAndTheOnlineTimeCountsDown()
@@ -276,7 +276,7 @@ public class SignMailTaskTests : IClassFixture<GameFixture>
         game.Player.Do("click " + panel + "/BackMapsences");
     }
 
-    // Job 20: the achievement board shows each one's progress; the reached one's take button gives its reward tip and
+    // The achievement board shows each one's progress; the reached one's take button gives its reward tip and
     // moves it among the taken ones.
     [Fact]
     public void AchievementsShowTheirProgressAndTheReachedOneIsTaken()

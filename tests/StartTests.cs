@@ -1,4 +1,4 @@
-// Jobs 1-3: start-up and login, the game's tables, save and sync.
+// Start-up and login, the game's tables, save and sync.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -56,7 +56,7 @@ public class StartTests : IClassFixture<GameFixture>
         game.Answer("LoginGame/login", answer.Replace("\"status\":1,\"info\":{\"message\":\"\"}", "\"status\":-20,\"info\":{\"message\":{\"url\":\"http://127.0.0.1/apk\",\"status\":\"" + type + "\"}}"));
     }
 
-    // Job 1: a new version the player must take leaves the game for its page; one the player may skip goes on to the map.
+    // A new version the player must take leaves the game for its page; one the player may skip goes on to the map.
     [Fact]
     public void TheNewVersionDialogLeavesOrGoesOnWithTheLogin()
     {
@@ -96,7 +96,7 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.True(OnTheMap());
     }
 
-    // Job 1: the account and play buttons ask the server's address, then go through the start's loaders (with the start
+    // The account and play buttons ask the server's address, then go through the start's loaders (with the start
     // scene's WWWLoadAssets, the only one of a fresh start) to the tourist login and the map; a tourist login after.
     [Fact]
     public void TheAccountAndPlayButtonsGoThroughTheLoadersToTheMap()
@@ -116,7 +116,7 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.Empty(Frames.Errors.Select(e => e.Message));
     }
 
-    // Job 1: the login answer's start ad (openAD: common/GameStartAD3 of the asset list) shows on the map; its button closes it.
+    // The login answer's start ad (openAD: common/GameStartAD3 of the asset list) shows on the map; its button closes it.
     [Fact]
     public void TheStartAdShowsAndItsButtonClosesIt()
     {
@@ -137,7 +137,7 @@ public class StartTests : IClassFixture<GameFixture>
         Assert.Equal(5, WelrotroConfig.instance().getConfigValueInt("openMaxLevel"));
     }
 
-    // Job 2: after login the loading screen reads the asset list the login answer names and loads its first packs.
+    // After login the loading screen reads the asset list the login answer names and loads its first packs.
     [Fact]
     public void TheAssetListIsReadAndItsPacksLoad()
     {
