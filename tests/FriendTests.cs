@@ -222,6 +222,12 @@ public class FriendTests : IClassFixture<GameFixture>
             Assert.True(game.Screen().Split("已无可索要体力的好友").Length > 2);
             Click("Canvas/MainMap/Activity/Parent/InviteEnergy(Clone)/Cancle");
             Assert.DoesNotContain("InviteEnergy(Clone)", game.Screen());
+            // the server refuses the marks: its message shows and the waiting mask goes
+            list = OpenFriendList();
+            game.Answer("PlayerFriendAction/GetSendMailMark", "{\"status\":0,\"info\":{\"message\":\"\"},\"data\":{}}");
+            Click(list + "/BtnMain/AskFriendPhysical");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("获取发送邮件列表 失败")));
+            Assert.Equal("", game.Screen("NetLoading"));
         }
         finally
         {
