@@ -84,6 +84,33 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
+    // A ticket draw of the fortune cat during its free draw's countdown reloads its info but starts no second countdown:
+    // when the countdown runs out the info is asked once more, not once per countdown.
+    [Fact]
+    public void AFortuneCatDrawDuringTheCountdownKeepsOneCountdown()
+    {
+        const string info = "playerMoneyCatAction/getInitParam";
+        game.Answer(info, "{\"status\":1,\"info\":{\"message\":\"\"},\"data\":{\"sysFreeNum\":1,\"alreadyFreeNum\":1,\"playerFreePropNum\":1,\"countdown\":5,\"singlePayDiamondsNum\":20,\"manyPayDiamondsNum\":180,\"reward\":[{\"propID\":\"1\"},{\"propID\":\"2\"},{\"propID\":\"3\"},{\"propID\":\"5\"}]}}");
+        try
+        {
+            string cat = Choose("FortuneCat", "ActivityFortuneCatSmallPanel", "00:00:05");
+            int asked = game.Sent(info).Count;
+            Click(cat + "/LotteryOnceButton");
+            Assert.True(game.Answered(info, asked + 1));
+            Assert.Single(game.Sent("playerMoneyCatAction/propPlay"));
+            // the countdown's end reloads the info, now with the free draw due
+            game.Restore(info);
+            Assert.True(game.RunUntil(() => game.Screen(cat).Contains("本次免费")));
+            // and no other countdown ends within a countdown's length (5 s) to ask it again
+            game.RunUntil(() => game.Sent(info).Count > asked + 2, 150);
+            Assert.Equal(asked + 2, game.Sent(info).Count);
+        }
+        finally
+        {
+            game.Restore(info);
+        }
+    }
+
     [Fact]
     public void AnEnergyBonusIsTaken()
     {
