@@ -63,6 +63,31 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Assert.DoesNotContain("AwardPop", game.Screen());
     }
 
+    // Not charged yet: the recharge button opens the shop, and again once the shop's pack is loaded; the loading mask goes each time.
+    [Fact]
+    public void TheFirstChargeRechargeButtonOpensTheShopAndTheLoadingMaskGoes()
+    {
+        game.Answer("PlayerRechargActivityAction/getFirstReward", "{\"status\":1,\"info\":{\"message\":\"\"},\"data\":[{\"id\":\"1\",\"status\":\"0\"}]}");
+        try
+        {
+            // the tab shown takes no tap: another first
+            Choose("AddEnergy", "ActivityAddEnergy", "12:00-14:00");
+            string panel = Choose("FirstCharge", "ActivityFirstChargeSmallPanel", "GetAwardBtn (inactive)");
+            const string shop = "Canvas/MainMap/Activity/Parent/VipShopPrefab(Clone)";
+            for (int i = 0; i < 2; i++)
+            {
+                Click(panel + "/RechargeBtn");
+                Assert.True(game.RunUntil(() => game.Screen(shop + "/effect") != ""));
+                Assert.Equal("", game.Screen("NetLoading"));
+                Click(shop + "/Close");
+            }
+        }
+        finally
+        {
+            game.Restore("PlayerRechargActivityAction/getFirstReward");
+        }
+    }
+
     [Fact]
     public void AFreeShakeOfTheMoneyTreeIsMadeAndCounted()
     {
