@@ -45,8 +45,8 @@ public class ActivityTaskSmallPanel : MonoBehaviour
 
 
         //在这里执行动态加载图片逻辑，是否显示逻辑判断
-        StartCoroutine(LoadSpriteAndShow());
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadSpriteAndShow());
     }
 
     IEnumerator LoadSpriteAndShow()

@@ -66,8 +66,8 @@ public class ActivityGroupRechargeItem : ActivityGruopItem
 
     public override void PopActivityPanel(ActivityData data)
     {
-        StartCoroutine(LoadSmallPanelPrefabAndShow());
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadSmallPanelPrefabAndShow());
 
     }
     IEnumerator LoadSmallPanelPrefabAndShow()

@@ -31,16 +31,16 @@ public class SetInterfascBtn : MonoBehaviour
     //好友
     public void FriendPanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
-        StartCoroutine(LoadResutBoardAsset("common/FriendPanelPrefab", "FriendPanelPrefab"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/FriendPanelPrefab", "FriendPanelPrefab"));
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickFriend, 0);
     }
 
     //邮件
     public void MailPanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
-        StartCoroutine(LoadResutBoardAsset("common/MailPanel", "MailPanel"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/MailPanel", "MailPanel"));
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickMail, 0);
     }
 
@@ -63,8 +63,8 @@ public class SetInterfascBtn : MonoBehaviour
         {
             ActivityCenter.IsOnlyPackage = 2;
             ActivityCenter.OpenType = ActivityData.ActivityType.Type_FirstCharge;
-            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
             NetLoading.GetInstance().ShowLoading();
+            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         }
 
     }
@@ -101,8 +101,8 @@ public class SetInterfascBtn : MonoBehaviour
     public void ActivityPanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
         ActivityCenter.IsOnlyPackage = 2;
-        StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickActivity, 0);
     }
 
@@ -110,8 +110,8 @@ public class SetInterfascBtn : MonoBehaviour
     public void PackagePanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
         ActivityCenter.IsOnlyPackage = 1;
-        StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         TalkDataManager.getInstance().EventWithLevelAndRole(TalkDataManager.ClickActivity, 0);
     }
 
@@ -120,8 +120,8 @@ public class SetInterfascBtn : MonoBehaviour
     //排行
     public void OnlinePanelPrefabButtonOnClickCoroutine(GameObject obj)
     {
-        StartCoroutine(LoadResutBoardAsset("common/OnlinePanel", "OnlinePanel"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadResutBoardAsset("common/OnlinePanel", "OnlinePanel"));
     }
 
     public void CatPanelPrefabButtonOnClickCoroutine(GameObject obj)
@@ -134,8 +134,8 @@ public class SetInterfascBtn : MonoBehaviour
         {
             ActivityCenter.IsOnlyPackage = 2;
             ActivityCenter.OpenType = ActivityData.ActivityType.Type_LuckyCatNew;
-            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
             NetLoading.GetInstance().ShowLoading();
+            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         }
     }
 
@@ -149,8 +149,8 @@ public class SetInterfascBtn : MonoBehaviour
         {
             ActivityCenter.IsOnlyPackage = 2;
             ActivityCenter.OpenType = ActivityData.ActivityType.Type_ShakeTreeNew;
-            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
             NetLoading.GetInstance().ShowLoading();
+            StartCoroutine(LoadResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         }
     }
 

@@ -54,8 +54,8 @@ public class ActivityCatSmallItem : ActivityGruopItem
 	}
 	public override void PopActivityPanel(ActivityData data)
 	{
-		StartCoroutine( LoadSmallPanelPrefabAndShow());
 		NetLoading.GetInstance ().ShowLoading ();
+		StartCoroutine( LoadSmallPanelPrefabAndShow());
 	}
 	
 	IEnumerator LoadSmallPanelPrefabAndShow()

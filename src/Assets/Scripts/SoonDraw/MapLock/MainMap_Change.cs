@@ -286,8 +286,8 @@ public class MainMap_Change : MonoBehaviour
         ActivityCenter.OpenType = ActivityData.ActivityType.Type_ShakeTreeNew;
 
 
-        StartCoroutine(LoadGoldResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadGoldResutBoardAsset("common/ActivityCenterPanel", "ActivityCenterPanel"));
     }
 
     IEnumerator LoadGoldResutBoardAsset(string assetName, string prefabName)
@@ -745,8 +745,8 @@ public class MainMap_Change : MonoBehaviour
 
     public void ShopPanelPrefabButtonOnClickCoroutine(string parentName, ShopType type, VipShopMain.CloseShopMainBack closeCallBack = null)
     {
-        StartCoroutine(ShopPanelPrefabLoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab", parentName, type, closeCallBack));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(ShopPanelPrefabLoadResutBoardAsset("common/VipShopPrefab", "VipShopPrefab", parentName, type, closeCallBack));
     }
 
     IEnumerator ShopPanelPrefabLoadResutBoardAsset(string assetName, string prefabName, string parentName, ShopType type, VipShopMain.CloseShopMainBack closeCallBack = null)
@@ -779,8 +779,8 @@ public class MainMap_Change : MonoBehaviour
 
     public void MailPanelPrefabButtonOnClickCoroutine()
     {
-        StartCoroutine(MailPanelLoadResutBoardAsset("common/MailPanel", "MailPanel", MailPanel.MailType.Type_Friend));
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(MailPanelLoadResutBoardAsset("common/MailPanel", "MailPanel", MailPanel.MailType.Type_Friend));
     }
     IEnumerator MailPanelLoadResutBoardAsset(string assetName, string prefabName, MailPanel.MailType type)
     {

@@ -192,13 +192,13 @@ public class MailPanel : MonoBehaviour
     {
         if (item.data.Item_MailStatus == MailData.MailState.State_NormalOpen || item.data.Item_MailStatus == MailData.MailState.State_Normal)
         {
-            StartCoroutine(MailNormalOpenPanelLoadResutBoardAsset("common/MailNormalOpenPanel", "MailNormalOpenPanel", item));
             NetLoading.GetInstance().ShowLoading();
+            StartCoroutine(MailNormalOpenPanelLoadResutBoardAsset("common/MailNormalOpenPanel", "MailNormalOpenPanel", item));
         }
         else
         {
-            StartCoroutine(MailAttachmentOpenPanelLoadResutBoardAsset("common/MailAttachmentOpenPanel", "MailAttachmentOpenPanel", item));
             NetLoading.GetInstance().ShowLoading();
+            StartCoroutine(MailAttachmentOpenPanelLoadResutBoardAsset("common/MailAttachmentOpenPanel", "MailAttachmentOpenPanel", item));
         }
 
         item.ItemOpen();

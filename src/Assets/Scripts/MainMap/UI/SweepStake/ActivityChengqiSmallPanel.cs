@@ -41,9 +41,8 @@ public class ActivityChengqiSmallPanel : MonoBehaviour
 		this.data = data; 
 
 		bg.sprite = WelrotroSprite.LoadSprite (data.Activity_ImageFileName, "ActivityBg");
-		StartCoroutine (LoadSpriteAndShow ());
-
 		NetLoading.GetInstance ().ShowLoading ();
+		StartCoroutine (LoadSpriteAndShow ());
 
 		TalkDataManager.getInstance ().TalkData (data.Activity_Name, TalkDataManager.ShowActivityPage, 1);
 	}

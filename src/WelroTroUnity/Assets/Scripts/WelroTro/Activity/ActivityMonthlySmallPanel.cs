@@ -37,8 +37,8 @@ public class ActivityMonthlySmallPanel : MonoBehaviour {
     public void Init(ActivityMonthlyData data) {
         this.data = data;
         this.bg.sprite = WelrotroSprite.LoadSprite(this.data.Activity_ImageFileName, "ActivityBg");
-        StartCoroutine(LoadSpriteAndShow());
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadSpriteAndShow());
     }
 
     private IEnumerator LoadSpriteAndShow() {
