@@ -4131,19 +4131,19 @@ public class LinesGameHttpByPhp
                 }
                 if (getJson.Contains("appkey"))
                 {
-                    noticeData.noticeId = (string)getJson["appkey"];
+                    noticeData.appkey = (string)getJson["appkey"];
                 }
                 if (getJson.Contains("title"))
                 {
-                    noticeData.noticeId = (string)getJson["title"];
+                    noticeData.noticeTitle = (string)getJson["title"];
                 }
                 if (getJson.Contains("content"))
                 {
-                    noticeData.noticeId = (string)getJson["content"];
+                    noticeData.noticeContent = (string)getJson["content"];
                 }
                 if (getJson.Contains("link"))
                 {
-                    noticeData.noticeId = (string)getJson["link"];
+                    noticeData.noticeLink = (string)getJson["link"];
                 }
                 GameNoticeDataManager.GetInstance().noticeData = noticeData;
             }
