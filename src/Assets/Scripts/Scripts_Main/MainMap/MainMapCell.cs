@@ -206,10 +206,6 @@ public class MainMapCell : MonoBehaviour
     private void SetCameraToMaxLevel()
     {
         int maxlevel = LevelRecordDataList.GetInstance().GetMaxOpenLevel();
-        if (maxlevel < mapRootIndex
-            || maxlevel >= mapRootIndex + mapButtonNormal.Length)
-            return;
-
         int maxOpenLevel = GameConfig.instance().getConfigValueInt("openMaxLevel");
         if(maxOpenLevel == 0)
         {
@@ -219,6 +215,9 @@ public class MainMapCell : MonoBehaviour
         {
             maxlevel = maxOpenLevel;
         }
+        if (maxlevel < mapRootIndex
+            || maxlevel >= mapRootIndex + mapButtonNormal.Length)
+            return;
 
 		int mapLevel = maxlevel - mapRootIndex;
         Transform buttonTransfrom = mapButtonNormal[mapLevel].parent;
