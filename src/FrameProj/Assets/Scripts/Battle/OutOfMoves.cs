@@ -21,9 +21,9 @@ public class OutOfMoves : MonoBehaviour {
         levelAddFive.text = WelrotroLanguage.GetInstance().GetText("Level_lose_movesbtn");
         endLevel.text = WelrotroLanguage.GetInstance().GetText("Level_lose_endlevelbtn");
         battleLogic = transform.parent.GetComponent<BattleFail>().battleLogic;
-        levelName.text = "" + battleLogic.currentLevelData.levelManager.levelID + ":" + WelrotroLanguage.GetInstance().GetText("Level_title" + battleLogic.currentLevelData.levelManager.levelID);
         if (battleLogic != null)
         {
+            levelName.text = "" + battleLogic.currentLevelData.levelManager.levelID + ":" + WelrotroLanguage.GetInstance().GetText("Level_title" + battleLogic.currentLevelData.levelManager.levelID);
             IList<LevelTargetManager.TargetData> targets = battleLogic.targetManager.GetLessTarget();
 
             if (targetData != null)
