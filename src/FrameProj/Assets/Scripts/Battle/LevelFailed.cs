@@ -157,8 +157,6 @@ public class LevelFailed : MonoBehaviour
 
     public void RestartEvent()
     {
-        sendMessage();
-
         if (PlayerInfo.instance.playerData.playerRemainEnergy < battleLogic.currentLevelData.levelManager.levelCostEnergy)
         {
             GameObject uiEnergy = (GameObject)GameObject.Instantiate(noEnnergyDialog);
@@ -169,6 +167,7 @@ public class LevelFailed : MonoBehaviour
             uiEnergy.transform.localPosition = new Vector3(0, 0, 0);
             return;
         }
+        sendMessage();
         PlayerInfo.instance.playerData.addPlayerRemainEnergy(-battleLogic.currentLevelData.levelManager.levelCostEnergy, false, 1);
         mapLevelReward.RewardOver();
         CustomsDataList.GetInstance().ReadLevelData(battleLogic.currentLevelData.levelManager.levelID);
