@@ -24,9 +24,9 @@ public class RPOrderGetFriendRankList : RPOrderBase
             JsonData jsonData = JsonMapper.ToObject(this.result);
             JsonData data = jsonData["data"];//这个用来判断是否有错误的
             int status = (int)jsonData["status"];
-            JsonData jsonData1 = data["list"];
             if (status == 1)
             {
+                JsonData jsonData1 = data["list"];
                 for (int i = 0; i < jsonData1.Count; i++)
                 {
                     RankData temp = new RankData();
