@@ -77,18 +77,17 @@ public class PauseDialog : MonoBehaviour
         Dictionary<string, object> dic = new Dictionary<string, object>();
         dic.Add("level", battleLogic.currentLevelData.levelManager.levelID);
         TalkingDataGA.OnEvent("战斗内暂停界面-点击重新开始", dic);
-        LevelRecordDataList.GetInstance().AddLevelRecordData(battleLogic.currentLevelData.levelManager.levelID, battleLogic.totalScore, 
-        battleLogic.levelStar, 2, 
-        battleLogic.currentLevelData.levelManager.levelCostEnergy, battleLogic.battleRewardDiamonds, 
-        battleLogic.battleRewardGerms, battleLogic.battleRewardVirus, 
-        battleLogic.dateTime, battleLogic.GetUseStepNumber(), battleLogic.GetBuyStepNumber(), battleLogic.GetBattleUseProps(),battleLogic.GetLevelDifficulty());
-
-        PlayerInfo.instance.playerData.addPlayerGolds(battleLogic.battleRewardDiamonds);
-        PlayerInfo.instance.playerData.addPlayerGerms(battleLogic.battleRewardGerms);
-        PlayerInfo.instance.playerData.addPlayerVirus(battleLogic.battleRewardVirus);
-
         if (PlayerInfo.instance.playerData.infiniteEneryLeftTime > 0 || PlayerInfo.instance.playerData.playerRemainEnergy >= lmData.levelCostEnergy)
         {
+            LevelRecordDataList.GetInstance().AddLevelRecordData(battleLogic.currentLevelData.levelManager.levelID, battleLogic.totalScore, 
+            battleLogic.levelStar, 2, 
+            battleLogic.currentLevelData.levelManager.levelCostEnergy, battleLogic.battleRewardDiamonds, 
+            battleLogic.battleRewardGerms, battleLogic.battleRewardVirus, 
+            battleLogic.dateTime, battleLogic.GetUseStepNumber(), battleLogic.GetBuyStepNumber(), battleLogic.GetBattleUseProps(),battleLogic.GetLevelDifficulty());
+
+            PlayerInfo.instance.playerData.addPlayerGolds(battleLogic.battleRewardDiamonds);
+            PlayerInfo.instance.playerData.addPlayerGerms(battleLogic.battleRewardGerms);
+            PlayerInfo.instance.playerData.addPlayerVirus(battleLogic.battleRewardVirus);
             CustomsDataList.GetInstance().ReadLevelData(battleLogic.currentLevelData.levelManager.levelID);
             battleLogic.ResumeGame();
             PlayerInfo.instance.playerData.addPlayerRemainEnergy(-lmData.levelCostEnergy, false, 1);
