@@ -63,7 +63,7 @@ public class SignInDialog : MonoBehaviour
 			return;
 		}
 
-		if(now.Day == WelrotroSave.GetInt ("NOW_DAY") && now.Year == WelrotroSave.GetInt("NOW_YEAR"))
+		if(now.DayOfYear == WelrotroSave.GetInt ("NOW_DAY") && now.Year == WelrotroSave.GetInt("NOW_YEAR"))
 		{
 			nowDay ();
 			ReceiveText.text = "已签到";
@@ -71,7 +71,7 @@ public class SignInDialog : MonoBehaviour
 		}
 
 		DateTime yesterday = now.AddDays (-1);
-		if (yesterday.Day == WelrotroSave.GetInt ("NOW_DAY") && yesterday.Year == WelrotroSave.GetInt("NOW_YEAR")) {
+		if (yesterday.DayOfYear == WelrotroSave.GetInt ("NOW_DAY") && yesterday.Year == WelrotroSave.GetInt("NOW_YEAR")) {
 			newDay ();
 			return;
 		} 
@@ -97,7 +97,7 @@ public class SignInDialog : MonoBehaviour
         {
             LinesGameHttp.GetInstance().SignBoard(null, PlayerInfo.instance.playerData.playerID, 0);
             //判断上次登录时间，如果超过一天，退回去
-            if (WelrotroSave.GetInt("NOW_DAY") != 0 && now.AddDays(-1).Day != WelrotroSave.GetInt("NOW_DAY") && now.Day != WelrotroSave.GetInt("NOW_DAY"))
+            if (WelrotroSave.GetInt("NOW_DAY") != 0 && now.AddDays(-1).DayOfYear != WelrotroSave.GetInt("NOW_DAY") && now.DayOfYear != WelrotroSave.GetInt("NOW_DAY"))
             {
 				i = 1;
 				SignInDay.text = "连续签到第"+ i +"天";
@@ -132,7 +132,7 @@ public class SignInDialog : MonoBehaviour
 		RewardCount.text = reward[WelrotroSave.GetInt ("SIGNIN_DAY") - 1] + string.Empty;
 		btn.enabled = false;
 		Bqbtn.SetActive (false);
-		WelrotroSave.SetInt ("NOW_DAY", now.Day);
+		WelrotroSave.SetInt ("NOW_DAY", now.DayOfYear);
 		WelrotroSave.SetInt ("NOW_YEAR",now.Year);
     }
 
@@ -146,7 +146,7 @@ public class SignInDialog : MonoBehaviour
 		btn.enabled = false;
 		Bqbtn.SetActive (false);
 		WelrotroSave.SetInt ("SIGNIN_DAY", 1);
-		WelrotroSave.SetInt ("NOW_DAY", now.Day);
+		WelrotroSave.SetInt ("NOW_DAY", now.DayOfYear);
 		WelrotroSave.SetInt ("NOW_YEAR",now.Year);
 	}
 
@@ -162,7 +162,7 @@ public class SignInDialog : MonoBehaviour
 		WelrotroSave.SetInt ("SIGNIN_DAY",i);
 		PlayerInfo.instance.playerData.addPlayerDiamonds (reward[i - 1]);
 		SignInDay.text = "连续签到第"+ i +"天";
-		WelrotroSave.SetInt ("NOW_DAY", now.Day);
+		WelrotroSave.SetInt ("NOW_DAY", now.DayOfYear);
 		WelrotroSave.SetInt ("NOW_YEAR",now.Year);
 		addDiamods ();
 	}
