@@ -72,7 +72,8 @@ public class BuyPanel : MonoBehaviour
         if (data.Item_PropID == 13)
             return;
 
-        int tempInt = (int)(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerGolds/ onePrice);
+        float money = data.Item_SpendData.Types == SpendType.Type_Diamond ? WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerDiamonds : WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerGolds;
+        int tempInt = (int)(money / onePrice);
         if (BuyCount >= tempInt)
             return;
         BuyCount += 1;
