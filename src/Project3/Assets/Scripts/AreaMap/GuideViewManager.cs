@@ -252,6 +252,11 @@ public class GuideViewManager : MonoBehaviour {
             Destroy(guideUIAddChild.gameObject);
             guideUIAddChild = null;
         }
+        if (nowGuideObject != null && nowGuideObject.selectObject != null && nowGuideObject.selectObject.GetComponent<Button>() != null)
+        {
+            //完成的引导按钮不再完成别的引导
+            nowGuideObject.selectObject.GetComponent<Button>().onClick.RemoveListener(UIGuideObjectOnClick);
+        }
         nowGuideObject = null;
         CheckGuideStep(guideType_, GuideDataManager.instance.GetGuideStep(guideType_));
     }
