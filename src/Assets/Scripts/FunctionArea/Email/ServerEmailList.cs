@@ -94,8 +94,13 @@ public class ServerEmailList : MonoBehaviour
 
     public void SubEmailCell(EmailCell cell)
     {
-        nowListData.Remove(cell.inputField.text);
+        nowListData.RemoveAt(cell.nowIndex);
         cells.Remove(cell);
+        for (int i = 0; i < cells.Count; i++)
+        {
+            if (cells[i].nowIndex > cell.nowIndex)
+                cells[i].nowIndex--;
+        }
         Destroy(cell.gameObject);
         ResetSize();
     }
