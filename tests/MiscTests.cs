@@ -417,6 +417,10 @@ public class GuideTests : IClassFixture<NewPlayerFixture>
         Assert.DoesNotContain("Guide_MainGuide_EnterLevel1(Clone)", game.Screen());
         game.Player.Do("click " + dialog);
         Assert.Contains("Guide_MainGuide_EnterLevel1(Clone)", game.Screen());
+        // the canvas pressed again leaves the guide at the entry's start, its pointer still shown
+        game.Player.Do("click " + dialog);
+        Assert.Equal((int)GuideDataManager.MainGuideStep.EnterLevel1, GuideDataManager.instance.GetGuideStep(GuideDataManager.GuideType.MainGuide));
+        Assert.Contains("Guide_MainGuide_EnterLevel1(Clone)", game.Screen());
         game.Player.Do("click " + dialog + "/NewCheckpointDialogPrefabs2(Clone)/_StartButton");
         Assert.True(game.RunUntil(() => game.Screen().Contains("GuideBattle_1(Clone)"), 900));
         game.Player.Do("click GuideBattle_1(Clone)/ClickSure");
