@@ -189,6 +189,9 @@ public class ActivityTests : IClassFixture<GameFixture>, IDisposable
         Assert.True(game.RunUntil(() => game.Screen().Contains("您已经成功提交")));
         Assert.Equal("13800138000", game.Sent("PlayerActivityUserAction/addActivityUser").Last()["mobile"]);
         Assert.DoesNotContain("ActivityRechargeSmallPanelPrefabs(Clone)", game.Screen());
+        // chosen again, its pack already loaded, the panel leaves no loading mask
+        Choose("Chengqi", "ActivityChengqiSmallPanel", "<chengqi_bg>");
+        Assert.True(game.RunUntil(() => game.Screen("NetLoading") == ""));
     }
 
     [Fact]
