@@ -207,7 +207,8 @@ public class ShopTests : IClassFixture<GameFixture>
         Click(shop + "/Close");
     }
 
-    // Too few diamonds for a prop: the game's message, nothing sent or spent.
+    // Too few diamonds for a prop: its count goes no higher (plenty of gold doesn't count), and buying shows the game's
+    // message, nothing sent or spent.
     [Fact]
     public void BuyingAPropWithTooFewDiamondsShowsTheMessage()
     {
@@ -216,8 +217,11 @@ public class ShopTests : IClassFixture<GameFixture>
         Click("Canvas/MainMap/Activity/ShopPanelPrefabButtonOnClickCoroutine");
         Click(shop + "/effect/OpenPropGridPanel");
         Click(shop + "/PropGridPanel/Grid/Item(Clone)/btn");
+        string buy = shop + "/PropGridPanel/BuyPanelPrefab(Clone)";
+        Click(buy + "/MoreButtonClick");
+        Assert.Equal("1", Text(buy + "/count"));
         int sent = Bought();
-        Click(shop + "/PropGridPanel/BuyPanelPrefab(Clone)/BuyButtonClick");
+        Click(buy + "/BuyButtonClick");
         Assert.Contains("钻石不足", game.Screen());
         Assert.Equal(sent, Bought());
         Assert.Equal(5, (int)Data.playerDiamonds);
