@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using WelroTro;
 using WelroTro.Data.Customs;
@@ -83,6 +84,35 @@ public class BattleTests : IClassFixture<GameFixture>
         Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
         Assert.Contains("MainMap_0", game.Screen());
         Assert.Empty(Frames.Errors.Select(e => e.Message));
+    }
+
+    // With 4 energy left after entering level 1 (it costs 5), the pause dialog's restart opens the energy board instead; leaving
+    // then sends the lost level's record to the server once.
+    [Fact]
+    public void ThePauseRestartWithoutEnergyOpensTheEnergyBoardAndTheLeaveRecordsTheLossOnce()
+    {
+        const string Pause = Down + "/pauseButton/ParentTransform/PauseDialog(Clone)";
+        game.LogInAgain("\"energyNum\":\"30\"", "\"energyNum\":\"9\"");
+        try
+        {
+            int syncs = game.Sent("SynchroDataAction/index").Count;
+            Enter(1);
+            Assert.Equal(4, PlayerInfo.instance.playerData.playerRemainEnergy);
+            game.Player.Do("click " + Down + "/pauseButton");
+            game.Player.Do("click " + Pause + "/Board/RestartGame");
+            Assert.True(game.RunUntil(() => GameObject.Find(Pause + "/EnergyBoard(Clone)") != null));
+            Assert.True(game.Answered("SynchroDataAction/index", syncs + 1));
+            game.Player.Do("click " + Pause + "/EnergyBoard(Clone)/Cancle");
+            game.Player.Do("click " + Pause + "/Board/BackMap");
+            Assert.True(game.RunUntil(() => !game.Screen().Contains("BattleScene(Clone)")));
+            Assert.True(game.Answered("SynchroDataAction/index", syncs + 2));
+            Assert.Single(game.Sent("SynchroDataAction/index").Skip(syncs).SelectMany(s => Regex.Matches(s["data"], "\"levelID\":1,[^}]*\"winStatus\":2")));
+            Assert.Empty(Frames.Errors.Select(e => e.Message));
+        }
+        finally
+        {
+            game.LogInAgain();
+        }
     }
 
     // Lines, up to that many cells, of the first of these colours that the board holds a line of (else of any other), until the
