@@ -55,7 +55,7 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
     }
 
     // The entry dialog's ranking: the level's friends in order, the player's place, then the nationwide players by
-    // its tab; a refused nationwide answer shows the server's message.
+    // its tab; a refused nationwide or friends' answer shows the server's message.
     [Fact]
     public void TheRankingShowsFriendsThenTheNationwidePlayers()
     {
@@ -76,6 +76,13 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         game.Player.Do("click " + Rank + "/TopBtns/CountryBtn");
         Assert.True(game.RunUntil(() => game.Screen().Contains("排行榜维护中")));
         game.Restore("PlayerFriendInfoAction/getNationwideRank");
+        game.Player.Do("click " + Dialog + "/XXX");
+
+        // the friends' ranking is asked for as the dialog opens
+        game.Answer("PlayerFriendInfoAction/getFriendRank", "{\"status\":0,\"info\":{\"message\":\"好友排行维护中\"},\"data\":{}}");
+        game.Tap("Levels/1");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("好友排行维护中")));
+        game.Restore("PlayerFriendInfoAction/getFriendRank");
         game.Player.Do("click " + Dialog + "/XXX");
     }
 
