@@ -194,6 +194,30 @@ public class MapTests : IClassFixture<GameFixture>, IDisposable
         }
     }
 
+    // A player past level 61, beyond the open cap (level 5), sees the map's second part (levels 61 to 120) without an
+    // exception, level 61 not shown open (it lies past the cap).
+    [Fact]
+    public void APlayerPastLevel61SeesTheSecondPartOfTheMap()
+    {
+        game.LogInAgain("\"levelStar\":\"2\"}]", "\"levelStar\":\"2\"},{\"levelID\":\"61\",\"levelScore\":\"900\",\"levelStar\":\"1\"}]");
+        try
+        {
+            Frames.Errors.Clear();
+            game.Player.Do("click Canvas/MainMap/MapButton");
+            game.Player.Do("frames 30");
+            string screen = game.Screen();
+            Assert.Contains("\nMainMap_1\n  Levels\n    61\n", screen);
+            Assert.DoesNotContain("MainMap_0", screen);
+            Assert.Contains("mapButtonNormal0 (inactive)", screen);
+            Assert.Empty(Frames.Errors.Select(e => e.Message));
+        }
+        finally
+        {
+            Dispose();
+            game.LogInAgain();
+        }
+    }
+
     // A star box with its stars shows it is ready when the map opens and opens its board; taking it asks the server,
     // and a refusal shows the server's message. Taken, its rewards show one after the other, and their board goes.
     [Fact]
